@@ -1,0 +1,112 @@
+using System;
+using System.Collections;
+
+namespace CommonData
+{
+    public class Device : IComparer
+    {
+        #region IComparer Members
+
+        int IComparer.Compare(object x, object y)
+        {
+            if (x is Device && y is Device)
+            {
+                return new CaseInsensitiveComparer().Compare(((Device)y).compareValue, ((Device)x).compareValue);
+            }
+            return 0;
+        }
+
+        #endregion
+
+        public string compareValue
+        {
+            get
+            {
+                string newCompareValue = "";
+                if (ServerId.Substring(0, 4) == "0x01" && ServerId.Length == 20) newCompareValue += "wmbus";
+                else if (ServerId.Substring(0, 4) == "0x05") newCompareValue += "muc";
+                return newCompareValue + "-" + this.visible.ToString() + this.active.ToString() + "-" + this.visible.ToString() + "-" + this.active.ToString();
+            }
+            set { }
+        }
+
+        public enum eStatus { Idle, Working, OK, NotOK, Timeout, NotNecessary, NoAccessEntry, NoTemplateFile, TemplateFileError, WorkingOnActivation, WorkingOnRights, WorkingOnDataMirror, WorkingOnPush, WorkingOnSeasonPrg, WorkingOnPatch, WorkingOnFWUpdate };
+
+        public enum eMeterType { Unknown=0, Electric=1, Gas=2, Water=3, HotWater=4, HeatMeter=5, Default=6 };
+
+        public void ResetJobStatus()
+        {
+            StateActivation = eStatus.Idle;
+            StateRights = eStatus.Idle;
+            StateDataMirror = eStatus.Idle;
+            StatePush = eStatus.Idle;
+            StateSwitchingRule = eStatus.Idle;
+        }
+
+        public System.Nullable<System.DateTime> LastSynchTime;
+        public System.Nullable<System.DateTime> LastHashTime;
+
+        public String ServerId = "";
+        public String DeviceType = "";
+        public String Time = "";
+        public String ParentServerId = "";
+
+        public System.Nullable<bool> StateOverload;
+        public System.Nullable<bool> StateRemoveForced;
+        public System.Nullable<System.DateTime> DataMirrorCreatedTime;
+
+        public String OperatingSecondsCounter = "";
+        public String IP = "";
+        public String Mac = "";
+        public String Manufactor = "";
+        public int NumSynchJobs = -1;
+        public int NumSynchSuccesses = -1;
+        public int NumSynchFails = -1;
+        public int NumPushJobs = -1;
+        public int NumPushSuccesses = -1;
+        public int NumPushFails = -1;
+        public int MaxBitrate = -1;
+        public int MinBitrate = -1;
+        // fw
+        public System.Collections.Generic.List<CommonData.Firmware> FirmwareList = new System.Collections.Generic.List<CommonData.Firmware>();
+
+        public int gridIndex = -1;
+        public bool visible = false;
+        public bool active = false;
+        public System.Nullable<System.DateTime> timestampOfRequest = null;
+        public System.Nullable<System.DateTime> timestampOfResponse = null;
+        public Object Tag = null;
+        public object RowInfo;
+
+        public eStatus StateStart = eStatus.Idle;
+        public eStatus StateActivation = eStatus.Idle;
+        public eStatus StateRights = eStatus.Idle;
+        public eStatus StateDataMirror = eStatus.Idle;
+        public eStatus StatePush = eStatus.Idle;
+        public eStatus StateSwitchingRule = eStatus.Idle;
+        public Object GUIReference;
+        public Object GUIReference2;
+        public Object GUIReference3;
+        public String AES_KEY;
+        public String Username;
+        public String Password;
+        public String Status;
+        public eMeterType MeterType;
+        public String PushTarget = "NONE";
+        public int SourceFileLineNumber = -1;
+        public int SourceFileStatusNumber = -1;
+        public int OnTimeoutRetries = 0;
+    }
+    public class DevicePLC : Device
+    {
+        public String FWName_Current = "";
+        public String FWName_Last = "";
+        public String FWName_NextToLast = "";
+        public String FWName_Production = "";
+        public String KernelName = "";
+        public System.Nullable<System.DateTime> Timestamp;
+    }
+    public class DeviceList : System.Collections.Generic.Dictionary<string, Device>
+    {
+    }
+}

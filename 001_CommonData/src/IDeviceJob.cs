@@ -1,0 +1,45 @@
+namespace CommonData
+{
+    /// <summary>
+    /// The order matters, because Idle is fixed at 0 and the values after it count up from there.
+    /// </summary>
+    public enum DeviceStatusId
+    {
+        Idle = 0,
+        Initialized,
+        WaitingForRsp,
+        Processing,
+        NoConnection,
+        ConnectionLost,
+        LoginRejected,
+        ResponseTimeout,
+        Done,
+        Abbort,
+        Once,
+        NoMore
+
+    }
+
+    public interface IDeviceJob 
+    {
+        void setStatus(DeviceStatusId next_status);
+        int getProgressValue();
+        void setStartTime();
+        string getStartTime();
+        string getStartSince();
+
+        bool addMsgJob(IMsgJob msgJob);
+
+        IMsgJob getNextHandledIMsgJob();
+        IMsgJob getNextUnhandledIMsgJob();
+
+        void resetSeeking_NextHandledIMsgJob();
+        void resetSeeking_NextUnhandledIMsgJob();
+
+        int getXSMLReqMsgCount();
+        int getXSMLRspMsgCount();
+
+        void Clear();
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace CommonData
+{
+    public class Tag_Wochentag
+	{
+        public uint Bitcoding;
+	}
+}

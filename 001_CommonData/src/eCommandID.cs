@@ -1,0 +1,320 @@
+namespace CommonData
+{
+    /// <summary>
+    /// Befehle, die in den TS-Fenster gesendet werden
+    /// </summary>
+    public enum eCommandID
+    {
+
+        #region Korekte nummerierung
+
+        /// <summary>
+        /// Values are implicit, starting at zero and counting up in declaration order, so inserting
+        /// or reordering a member shifts every later value; append new members at the end if values
+        /// are stored or exchanged.
+        /// </summary>
+        Cmd_DeregisterWatchdogClient,
+        /// <summary>
+        /// Spelling differs from the Cmd_ name; refer to it exactly as written.
+        /// </summary>
+        Rsp_DergisterWatchdogClient,
+        Cmd_RegisterWatchdogClient,
+        Rsp_RegisterWatchdogClient,
+        Cmd_Watchdog,
+        Rsp_Watchdog,
+        Cmd_WatchdogMissed,
+        /// <summary>
+        /// The reply name does not mirror Cmd_WatchdogMissed; use the exact member name when
+        /// pairing.
+        /// </summary>
+        Rsp_WatchdogMissing,
+
+        /// <summary>
+        /// Per the existing note, a ping leaves the DC status unchanged, so it is not a sign of
+        /// activity.
+        /// </summary>
+        Cmd_Ping,                       // nicht beeinflusst den DC-Status
+        Rsp_Ping,
+
+        Cmd_IncomingData,               // eingehende Normal-Daten
+        Rsp_IncomingData,
+        Cmd_IncomingUDPData,            // eingehende UDP-Daten
+        Rsp_IncomingUDPData,
+        /// <summary>
+        /// Sending data also goes through the incoming-data path, as the existing note says.
+        /// </summary>
+        Cmd_SendData,                   // eingehende Send-Daten
+        Rsp_SendData,
+
+        Cmd_SetDJCounts,
+        Rsp_SetDJCounts,
+
+        Cmd_CheckFiles,
+        Rsp_CheckFiles,
+        Cmd_ImportFiles,
+        Rsp_ImportFiles,
+
+        Cmd_WrongState,
+        Rsp_WrongState,
+
+        Cmd_ConnectToIPTMaster,
+        Rsp_ConnectToIPTMaster,
+        Cmd_ConnectToLan,
+        Rsp_ConnectToLan,
+        Cmd_ConnectToSerialModem,
+        Rsp_ConnectToSerialModem,
+
+        Cmd_UDP_Activate,
+        Rsp_UDP_Activate,
+
+        Cmd_ConnectTimeout,
+        Rsp_ConnectTimeout,
+
+        Cmd_DisconnectIPT,
+        Rsp_DisconnectIPT,
+        Cmd_DisconnectTCP,
+        Rsp_DisconnectTCP,
+        /// <summary>
+        /// Loss notifications have no Rsp_ partner, so do not assume every Cmd_ has a matching
+        /// reply.
+        /// </summary>
+        Cmd_ConnectionLostTCP,
+        Cmd_DisconnectSerialModem,
+        Rsp_DisconnectSerialModem,
+        Cmd_ConnectionLostSerialModem,
+
+        Cmd_ReconnectToIPTMaster,
+        Rsp_ReconnectToIPTMaster,
+        Cmd_ReconnectToLan,
+        Rsp_ReconnectToLan,
+        Cmd_ReconnectToSerialModem,
+        Rsp_ReconnectToSerialModem,
+
+        Cmd_UDP_Deactivate,
+        Rsp_UDP_Deactivate,
+
+        Cmd_DisconnectTimeout,
+        Rsp_DisconnectTimeout,
+
+        Cmd_DisconnectBySocket,
+        Rsp_DisconnectBySocket,
+        Cmd_DisconnectFromClientByClient,
+        /// <summary>
+        /// The reply name differs from its command, which has no IPT in it.
+        /// </summary>
+        Rsp_DisconnectFromIPTClientByIPTClient,
+
+        Cmd_IPTMasterConnectionLost,
+        Cmd_IPTMasterConnectionLostWhileOnConnect,
+        /// <summary>
+        /// Paired with neither lost-connection command by name; three members describe three
+        /// situations.
+        /// </summary>
+        Rsp_IPTMasterConnectionLostInIdle,
+
+        Cmd_ConnectToIPTClient,
+        Rsp_ConnectToIPTClient,
+        Cmd_ConnectToClient,
+        Rsp_ConnectToClient,
+
+        Cmd_DisconnectFromIPTClient,
+        Rsp_DisconnectFromIPTClient,
+        Cmd_DisconnectFromClient,
+        Rsp_DisconnectFromClient,
+
+        Cmd_Done,
+        Rsp_Done,
+
+        Cmd_IPTSendData,
+        Rsp_IPTSendData,
+        Cmd_LANSendData,
+        Rsp_LANSendData,
+        Cmd_ModemSendData,
+        Rsp_ModemSendData,
+        Cmd_UDPSendData,
+        Rsp_UDPSendData,
+
+
+        Cmd_CacheStoreRes,
+        Rsp_CacheStoreRes,
+        Cmd_CacheStoreReq,
+        Rsp_CacheStoreReq,
+
+        Cmd_CacheFetch,
+        Rsp_CacheFetch,
+
+        Cmd_ImportStore,
+        Rsp_ImportStore,
+        Cmd_ImportFetch,
+        Rsp_ImportFetch,
+
+        Cmd_OnDJStateChanged,
+        Rsp_OnDJStateChanged,
+
+        Cmd_DJStart,
+        Rsp_DJStart,
+        Cmd_DJRemove,
+        Rsp_DJRemove,
+
+        /// <summary>
+        /// Spelled as written; has no reply member.
+        /// </summary>
+        Cmd_CreatDummyDJ,
+        Cmd_DJProcess,
+        Rsp_DJProcess,
+        Cmd_DJSendData,
+        Rsp_DJSendData,
+        Cmd_UpdateFirmeware_Start,          // zum DJ, Firmwareupdate starten
+        Rsp_UpdateFirmeware_Start,
+        /// <summary>
+        /// Stopping the firmware update works the same way as Cmd_DJStop.
+        /// </summary>
+        Cmd_UpdateFirmeware_Stop,           // analog "Cmd_DJStop"
+        Rsp_UpdateFirmeware_Stop,
+        Cmd_UpdateFirmeware_Status,
+        /// <summary>
+        /// Firmeware and Firmware spellings are mixed across this group; match each member by its
+        /// exact name.
+        /// </summary>
+        Rsp_UpdateFirmware_Status,
+        /// <summary>
+        /// Status and check-file commands each have two possible replies.
+        /// </summary>
+        Rsp_UpdateFirmware_Status_Ready,
+        /// <summary>
+        /// The check-file command goes to the USC rather than to a DJ.
+        /// </summary>
+        Cmd_UpdateFirmeware_CheckFile,          // zum USC
+        Rsp_UpdateFirmware_CheckFile,
+        Rsp_UpdateFirmware_CheckFile_Info,
+        Cmd_UpdateFirmeware_Init,
+        Rsp_UpdateFirmeware_Init,
+        Cmd_UpdateFirmeware_Build,
+        Rsp_UpdateFirmeware_Build,
+        Cmd_UpdateFirmware_SendData,
+        Rsp_UpdateFirmeware_SendData,
+        Cmd_UpdateFirmeware_RcvData,
+        Rsp_UpdateFirmeware_RcvData,
+        Cmd_UpdateFirmware_AllDataTransmitted,
+        Rsp_UpdateFirmeware_AllDataTransmitted,
+        Cmd_UpdateFirmeware_RcvDataFragmentary,
+        Rsp_UpdateFirmeware_RcvDataFragmentary,
+        Cmd_UpdateFirmeware_Retry,
+        Rsp_UpdateFirmeware_Retry,
+        Cmd_UpdateFirmeware_OK,
+        Rsp_UpdateFirmware_OK,
+        Cmd_UpdateFirmeware_Error,
+        Rsp_UpdateFirmware_Error,
+        Cmd_UpdateFirmeware_Timeout,
+        Rsp_UpdateFirmeware_Timeout,
+        Cmd_UpdateFirmware_FileReadingError,
+        Rsp_UpdateFirmeware_FileReadingError,
+        /// <summary>
+        /// Has no reply member.
+        /// </summary>
+        Cmd_UpdateFirmware_WrongCmdError,
+        /// <summary>
+        /// Its reply comes after the blank line; the pair stays adjacent in value.
+        /// </summary>
+        Cmd_DJStop,
+
+        Rsp_DJStop,
+        Cmd_Pause,
+        Rsp_Pause,
+        Cmd_Reset,
+        Rsp_Reset,
+        Cmd_Resume,
+        Rsp_Resume,
+
+        Cmd_DJResponseTimeout,
+        Rsp_DJResponseTimeout,
+
+        Cmd_BuildPLCDJs,
+        Rsp_BuildPLCDJs,
+
+        Cmd_ExportFile,
+        Rsp_ExportFile,
+
+        Cmd_ExportDevFile,
+        Rsp_ExportDevFile,
+
+        Cmd_OnDJProgressChanged,
+        Rsp_OnDJProgressChanged,
+
+        Cmd_OnUCtrlStatusChanged,
+        Rsp_OnUCtrlStatusChanged,
+
+        Cmd_PrintLog,
+        Rsp_PrintLog,
+
+        Cmd_ResetProgressBarTimeout,
+        Rsp_ResetProgressBarTimeout,
+        Cmd_DisableProgressBarTimeout,
+        Rsp_DisableProgressBarTimeout,
+
+        Cmd_ShowAdjustionPanel,
+        Rsp_ShowAdjustionPanel,
+        Cmd_ShowNextAdjustionPanel,
+        Cmd_ShowPrevAdjustionPanel,
+        Cmd_ShowWizard,
+        Rsp_ShowWizard,
+
+        Cmd_ProcessMonitorClicked,
+        Rsp_ProcessMonitorClicked,
+
+        Cmd_JobCanceled,
+        Rsp_JobCanceled,
+
+        /// <summary>
+        /// The commands from here on have no Rsp_ partners.
+        /// </summary>
+        Cmd_SetConnectionStatus,
+        Cmd_DevTypeDetected,
+        Cmd_GuiChange,
+
+        Cmd_GetAtResponse,
+
+        Cmd_Disconnect,
+
+
+
+        // *****************************************************
+        // Commands for Template
+        // *****************************************************
+        Cmd_Template_OK,
+        /// <summary>
+        /// Template commands follow the general commands in value, so adding a member above shifts
+        /// these too.
+        /// </summary>
+        Cmd_Template_NotOK,
+        Cmd_Template_Start,
+        Cmd_Template_SelectNextDevice,
+        Cmd_Template_DoWork,
+        Cmd_Template_Pause,
+        Cmd_Template_OnTimeOut,
+        Cmd_Template_WatchdogTimeout,
+        // *****************************************************
+        // Commands for Template End
+        // *****************************************************
+
+
+
+        // *****************************************************
+        // Commands for Quick Update
+        // *****************************************************
+        Cmd_QuickUpdate_OnStatus,
+        /// <summary>
+        /// Quick update commands have the highest values; members can be added after the last of
+        /// them without shifting existing values.
+        /// </summary>
+        Cmd_QuickUpdate_Start,
+        Cmd_QuickUpdate_End,
+        Cmd_QuickUpdate_OnTimeOut,
+        Cmd_QuickUpdate_DoWork,
+        Cmd_QuickUpdate_WatchdogTimeout,
+        // *****************************************************
+        // Commands for Quick Update End
+        // *****************************************************
+    }
+    #endregion
+}

@@ -1,0 +1,53 @@
+namespace CommonData
+{
+    /// <summary>
+    /// Verschiedene Gerätetypen
+    /// </summary>
+    public enum eDeviceType
+    {
+        /// <summary>
+        /// UNKNOWN is zero and is the default of an unset field.
+        /// </summary>
+        UNKNOWN,
+        /// <summary>
+        /// Auth-Modem
+        /// </summary>
+        ATT_AUTH,
+        /// <summary>
+        /// Identifikations- (GMOD-) Modem
+        /// </summary>
+        ATT_SID,
+        /// <summary>
+        /// Sonstiges
+        /// </summary>
+        ATT_MISC,
+        /// <summary>
+        /// Plain meter device, with no further kind given.
+        /// </summary>
+        Meter,
+        /// <summary>
+        /// DC-GPRS
+        /// </summary>
+        DC_GPRS,
+        /// <summary>
+        /// GPRS-Gerät (nicht DC)
+        /// </summary>
+        GPRS,
+        /// <summary>
+        /// LAN/DSL
+        /// </summary>
+        LANDSL,
+        /// <summary>
+        /// PLC-Gerät
+        /// </summary>
+        PLC,
+        /// <summary>
+        /// GPRS BJE (= GPRS oder DC-GPRS)
+        /// </summary>
+        GPRS_BJE,
+        /// <summary>
+        /// PLC BJE
+        /// </summary>
+        PLC_BJE
+    }
+}

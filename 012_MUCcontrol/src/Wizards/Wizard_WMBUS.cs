@@ -1,0 +1,95 @@
+namespace MUCcontrol.Wizards
+{
+    using CommonData;
+    using MUCcontrol;
+    using MUCcontrol.Wizards.Types;
+    using ProcessMonitor;
+    using System;
+    using System.IO;
+
+    /// <summary>
+    /// Wizard with a single page for wireless M-Bus parameters.
+    /// </summary>
+    public class Wizard_WMBUS : Wizard
+    {
+        private MUC_Device MUC_ref;
+        private ProcessMonitor.StationPoint sPoint_Start;
+        private MUCcontrol.UCtrlPage ucStart;
+        private MUCcontrol.Infos.UCtrlInfo ucStart_Info;
+        private bool WizStart = true;
+
+        public Wizard_WMBUS(MUC_Device muc)
+        {
+            this.MUC_ref = muc;
+            this.init();
+        }
+
+        public Wizard_WMBUS(MUC_Device muc, bool start)
+        {
+            this.MUC_ref = muc;
+            this.WizStart = start;
+            this.init();
+        }
+
+        /// <summary>
+        /// Returns false while no tree node is set; otherwise loads the XML and replays it as file
+        /// data.
+        /// </summary>
+        public override bool LoadData(string xml)
+        {
+            if (base.treeNode == null)
+            {
+                return false;
+            }
+            this.ucStart.LoadData(xml);
+            this.ucStart.SendDummyDJ(eReadSource.RS_FILE);
+            return true;
+        }
+
+        public override void onStationPointClicked(ProcessMonitor.StationPoint sp)
+        {
+        }
+
+        public override void SaveData(TextWriter tw)
+        {
+            // Type "WMBUS" identifies this block in the saved file.
+            tw.WriteLine("<WIZZARD Type=\"WMBUS\">");
+            this.ucStart.SaveData(tw);
+            tw.WriteLine("</WIZZARD>");
+        }
+
+        public override void Start()
+        {
+            // With start false, the page opens without reading from the device.
+            if (this.WizStart)
+            {
+                ((UC_WMBUS) this.ucStart).WMBUS_read();
+            }
+        }
+
+        private void init()
+        {
+            base.functionItemId = "WMBUS";
+            this.ucStart = new UC_WMBUS("ucDC_WMBUS", this.MUC_ref);
+            this.ucStart.Enabled = true;
+            this.ucStart.setWizardRef(this);
+            this.ucStart.setProcessMonitorRef(base.userCtrlProcessMonitor);
+            base.AddPage(this.ucStart);
+            this.sPoint_Start = new ProcessMonitor.StationPoint();
+            // The description text names PLC even though the page edits WMBUS parameters.
+            this.sPoint_Start.addStationPointInfo("DE", "Verwalten", "WMBUS verwalten", "PLC Parameter einsehen oder ändern");
+            this.sPoint_Start.addStationPointInfo("EN", "Management", "WMBUS management", "Look or change PLC parameters");
+            this.ucStart.setStationPointRef(this.sPoint_Start);
+            this.ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            this.ucStart_Info.addInfo("DE", "WMBUS\n\n", "WMBUS Parameter können hier eingesehen oder geändert werden.", System.Drawing.Color.Black);
+            this.ucStart_Info.addInfo("EN", "WMBUS\n\n", "WMBUS parameters can be looked or changed here.", System.Drawing.Color.Blue);
+            this.ucStart_Info.switchToLanguage();
+            this.ucStart.setUCtrlInfoRef(this.ucStart_Info);
+            ProcessMonitor.StationPoint[] pointArray1 = new ProcessMonitor.StationPoint[] { this.sPoint_Start };
+            base.stationPoints = pointArray1;
+            base.userCtrlProcessMonitor.buildStationPoints(base.stationPoints);
+            base.CurrentPage = this.ucStart;
+            base.CurrentPage.focusStationPoint(false);
+        }
+    }
+}
