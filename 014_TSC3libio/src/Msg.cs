@@ -477,46 +477,46 @@ namespace TSC3.lib.io
             String sTraceLevel = "";
             
             debug_info di = new debug_info();
-            // The trace line is written only when the state is eENABLED. In every other case
+            // The trace line is written only when the state is DebugOn. In every other case
             // nothing is written, and the method still returns true.
             switch (di.DebugState)
             {
-                case debug_info.eDebug.eENABLED:
+                case debug_info.eDebug.DebugOn:
                     switch (iTraceLevel)
                     {
-                        case eTLevel.eFATAL:
+                        case eTLevel.Fatal:
                             sTraceLevel = "Fatal";
                             break;
 
-                        case eTLevel.eERROR:
+                        case eTLevel.Error:
                             sTraceLevel = "Error";
                             break;
 
-                        case eTLevel.eWARN:
+                        case eTLevel.Warning:
                             sTraceLevel = "Warning";
                             break;
 
-                        case eTLevel.eINFO:
+                        case eTLevel.Info:
                             sTraceLevel = "Info";
                             break;
 
-                        case eTLevel.eDEBUG:
+                        case eTLevel.Debug:
                             sTraceLevel = "Debug";
                             break;
 
-                        case eTLevel.eTC:
+                        case eTLevel.ProtCmd:
                             sTraceLevel = "ProtCmd";
                             break;
 
-                        case eTLevel.eDA:
+                        case eTLevel.DataApp:
                             sTraceLevel = "DataApp";
                             break;
 
-                        case eTLevel.eTI:
+                        case eTLevel.ProtInt:
                             sTraceLevel = "ProtInt";
                             break;
 
-                        case eTLevel.eDC:
+                        case eTLevel.DataInt:
                             sTraceLevel = "DataCmd";
                             break;
                     }
@@ -532,7 +532,7 @@ namespace TSC3.lib.io
                     
                     break;
 
-                case debug_info.eDebug.eDISABLED:
+                case debug_info.eDebug.DebugOff:
                     break;
             }
 

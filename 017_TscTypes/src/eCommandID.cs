@@ -236,7 +236,12 @@ namespace TscTypes
 
         Cmd_SetJobTracelevel,
         Cmd_ListNodeConnections,
-        Cmd_RemoveNodeConnection
+        Cmd_RemoveNodeConnection,
+
+        // named by TSC3.lib.io's Msg.ToString
+        EV_QUERY_LOGIN_REQUEST, EV_QUERY_LOGIN_RESPONSE,
+        EV_GETCHANNELINFO_REQUEST, EV_GETCHANNELINFO_RESPONSE,
+        EV_INITIALIZEGATE_REQUEST, EV_GETGATESTATUS_REQUEST, EV_GETGATESTATUS_RESPONSE
     }
 
 
