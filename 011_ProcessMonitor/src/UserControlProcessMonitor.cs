@@ -368,6 +368,10 @@ namespace ProcessMonitor
 
         private void onStationPointClicked(StationPoint sp)
         {
+            // Hands a click on one of this control's stations on to the static event the wizards
+            // subscribe to.
+            if (onStationPointClickedDelegate != null && currentStationPointList != null && System.Array.IndexOf(currentStationPointList, sp) >= 0)
+                onStationPointClickedDelegate(sp);
         }
 
 
