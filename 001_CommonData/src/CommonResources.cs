@@ -1710,7 +1710,9 @@ namespace CommonData
         {
             Unknown,
             DC_GPRS_PLC,
-            DC_PLC_DISTRIBUTION
+            DC_PLC_DISTRIBUTION,
+            CONFIG,
+            FIRMWARE
         }
 
         public enum eUploadVariant

@@ -54,8 +54,13 @@ namespace CommonData
             return new string(bytes.Select(b => (char)b).ToArray());
         }
 
+        /// <summary>Text starting with "0x" is read as hex ("0x1A2B" gives 1A 2B), other text as its characters; null gives no bytes.</summary>
         public static byte[] StringToByteArray(string text)
         {
+            if (text == null)
+                return new byte[0];
+            if (text.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
+                return HexStringToByteArray(text);
             return StringToByteArray(text, Encoding.Default);
         }
 
@@ -64,9 +69,10 @@ namespace CommonData
             return encoding.GetBytes(text);
         }
 
-        public static byte[] ConcateByteArrays(List<byte[]> arrays)
+        /// <summary>The byte arrays of the list (an ArrayList or a List of byte[]) one after the other.</summary>
+        public static byte[] ConcateByteArrays(System.Collections.IEnumerable arrays)
         {
-            return arrays.SelectMany(a => a).ToArray();
+            return arrays.Cast<byte[]>().SelectMany(a => a).ToArray();
         }
 
         /// <summary>Position of pattern in data at or after start, or -1.</summary>
@@ -103,11 +109,10 @@ namespace CommonData
             return Convert.ToUInt64(StripHex(hex), 16);
         }
 
-        /// <summary>Hex digits of the value, an even number of them.</summary>
+        /// <summary>Hex digits of the value without leading zeros, 0x010000090B00 gives "10000090B00".</summary>
         public static string ULongToHexString(ulong value)
         {
-            string hex = value.ToString("X");
-            return hex.Length % 2 == 1 ? "0" + hex : hex;
+            return value.ToString("X");
         }
 
         public static string SLongToHexString(long value)
@@ -127,10 +132,13 @@ namespace CommonData
             return UnsignedByteArrayToToULong(HexStringToByteArray(hex)).ToString();
         }
 
-        /// <summary>"192.168.0.1" as one number, the first part in the highest byte.</summary>
+        /// <summary>
+        /// An address ("127.0.0.1", or one number as IPAddress.Parse reads it) as one number with the
+        /// first part in the lowest byte (16777343), the way SML.checkXsml reads it back.
+        /// </summary>
         public static uint IpStringToUint(string ip)
         {
-            return (uint)UnsignedByteArrayToToULong(ip.Split('.').Select(p => byte.Parse(p.Trim())).ToArray());
+            return BitConverter.ToUInt32(System.Net.IPAddress.Parse(ip.Trim()).GetAddressBytes(), 0);
         }
 
         /// <summary>The hex digits of this machine's first network address, or of the named one.</summary>

@@ -48,6 +48,10 @@ namespace CommonData
         /// <summary>
         /// PLC BJE
         /// </summary>
-        PLC_BJE
+        PLC_BJE,
+        /// <summary>
+        /// DC panel 7 (has no WAN interface to read: RequestGenerator.Build_Misc_Request)
+        /// </summary>
+        DCPanel_7
     }
 }

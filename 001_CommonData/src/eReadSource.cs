@@ -19,6 +19,8 @@ namespace CommonData
         /// DEFAULT and NONE are separate values; neither counts as the other.
         /// </summary>
         DEFAULT,
-        NONE
+        NONE,
+        FAKE,
+        USER
     }
 }

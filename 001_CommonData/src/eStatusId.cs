@@ -65,6 +65,10 @@ namespace CommonData
         /// <summary>
         /// @note: Z. Zt. benutzt von DSL-Abarbeiter.
         /// </summary>
-        Ignored
+        Ignored,
+        /// <summary>
+        /// Neu angelegt, noch nicht bearbeitet (SMLInteropt.Parameter)
+        /// </summary>
+        Created
     }
 }

@@ -12,6 +12,9 @@ namespace CommonData
         BELVERIX,
         NORSANO,
         JALBETIX,
-        EXTENDED
+        EXTENDED,
+        // editions the access-right trees (009) gate branches on; ToolType does not return them yet
+        MdmUserMuc,
+        MdmCentralQuanoRex
     }
 }

@@ -1500,8 +1500,8 @@ namespace SMLInteropt
             attentionResponseNos = new List<UInt64>();
             firmwareList = null;
             xSmlNode= null;
-            List<String> rfidReports = CommonResources.TempList0;
-            List<String> abReports = CommonResources.TempList1;
+            ArrayList rfidReports = CommonResources.TempList0;
+            ArrayList abReports = CommonResources.TempList1;
             // All out values are set before any work, so the early return leaves them defined.
             // smlMessageType stays SML_UNKNOWN_IDENTIFIER when no handled message is seen.
             smlMessageType = SML_MESSAGE_BODY_TYPE.SML_UNKNOWN_IDENTIFIER;
