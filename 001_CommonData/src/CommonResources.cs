@@ -336,7 +336,9 @@ namespace CommonData
         public enum eMsgComVariant
         {
             Variant_Cascade,
-            Variant_StepByStep
+            Variant_StepByStep,
+            // names the program's screens use (012)
+            WAIT_BEFORE_SEND_NEXTREQUEST
         };
 
         /// <summary>
@@ -1677,7 +1679,24 @@ namespace CommonData
         {
             Usually,
             Progress100Percent,
-            Progress0Percent
+            Progress0Percent,
+            // names the program's screens use (012)
+            BREAK,
+            CloseConnection,
+            ConnectionTestRequest,
+            ForceTriggerTimeout,
+            IMMEDIATELY,
+            RESTART_HANDLING_IMMEDIATELY,
+            RESUME_ON_RECONNECT,
+            RETURNMSG,
+            Retry,
+            STOP_JOB,
+            Wait_For_Reconnect,
+            getNextDeviceJob,
+            insertJob2Pipe,
+            ret,
+            retrieveAfterwards,
+            waitOnDevice
         }
 
         public enum eDataType
@@ -1703,7 +1722,10 @@ namespace CommonData
         public enum eExpectedRspVariant
         {
             UnknownRspCount,
-            WellknownRspCount
+            WellknownRspCount,
+            // names the program's screens use (012)
+            EXACTLY_COUNT,
+            SINGLE_PROFILE_LIST_RESPONSE
         }
 
         public enum eUploadType
@@ -1712,14 +1734,23 @@ namespace CommonData
             DC_GPRS_PLC,
             DC_PLC_DISTRIBUTION,
             CONFIG,
-            FIRMWARE
+            FIRMWARE,
+            // names the program's screens use (012)
+            MUC,
+            PLCDIST,
+            eFW_DIRECT,
+            ePLC_Dist
         }
 
         public enum eUploadVariant
         {
             Unknown,
             Variant_Cascade,
-            Variant_StepByStep
+            Variant_StepByStep,
+            // names the program's screens use (012)
+            BOOTCODE,
+            NONE,
+            STANDARD
         }
         #endregion
 

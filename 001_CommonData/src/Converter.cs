@@ -70,9 +70,10 @@ namespace CommonData
         }
 
         /// <summary>The byte arrays of the list (an ArrayList or a List of byte[]) one after the other.</summary>
+        /// <summary>The arrays (and single bytes) of the list, one after the other.</summary>
         public static byte[] ConcateByteArrays(System.Collections.IEnumerable arrays)
         {
-            return arrays.Cast<byte[]>().SelectMany(a => a).ToArray();
+            return arrays.Cast<object>().SelectMany(a => a is byte ? new[] { (byte)a } : (byte[])a).ToArray();
         }
 
         /// <summary>Position of pattern in data at or after start, or -1.</summary>

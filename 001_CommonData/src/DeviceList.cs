@@ -30,9 +30,9 @@ namespace CommonData
             set { }
         }
 
-        public enum eStatus { Idle, Working, OK, NotOK, Timeout, NotNecessary, NoAccessEntry, NoTemplateFile, TemplateFileError, WorkingOnActivation, WorkingOnRights, WorkingOnDataMirror, WorkingOnPush, WorkingOnSeasonPrg, WorkingOnPatch, WorkingOnFWUpdate };
+        public enum eStatus { Idle, Working, OK, NotOK, Timeout, NotNecessary, NoAccessEntry, NoTemplateFile, TemplateFileError, WorkingOnActivation, WorkingOnRights, WorkingOnDataMirror, WorkingOnPush, WorkingOnSeasonPrg, WorkingOnPatch, WorkingOnFWUpdate, ACTIVATION, BAD, COMMUNICATION_ERROR, CORRUPTED_TEMPLATES_FILE, DATE_SPIEGEL, FAILURE, FILE_DAMAGED, GOOD, MISSING_ACCESS_DATA, MISSING_TEMPLATES_FILE, NO_ACCESS_DATA, NO_DATA_FILE, PUSH_JOB, RIGHTS, SPRGEXECUTIONER, STATE_ACTIVATION, STATE_DATA_MIRROR, STATE_PUSH, STATE_RIGHTS, STATE_SWITCHINGRULE, SUCCESS, TIMEOUTOCCORED };
 
-        public enum eMeterType { Unknown=0, Electric=1, Gas=2, Water=3, HotWater=4, HeatMeter=5, Default=6 };
+        public enum eMeterType { Unknown=0, Electric=1, Gas=2, Water=3, HotWater=4, HeatMeter=5, Default=6, NoAccess };
 
         public void ResetJobStatus()
         {

@@ -16,8 +16,9 @@ namespace CommonData
         Done,
         Abbort,
         Once,
-        NoMore
-
+        NoMore,
+        // names the program's screens use (012)
+        DeviceResponsed
     }
 
     public interface IDeviceJob 

@@ -52,6 +52,19 @@ namespace CommonData
         /// <summary>
         /// DC panel 7 (has no WAN interface to read: RequestGenerator.Build_Misc_Request)
         /// </summary>
-        DCPanel_7
+        DCPanel_7,
+        /// <summary>
+        /// PRIVAVIO control unit (CtrlStatePush treats its push targets apart)
+        /// </summary>
+        PRIVAVIO_CONTROL,
+        // names the program's screens use (012)
+        BUSCHJAEGER_GPRS,
+        BUSCHJAEGER_PLC,
+        DT360,
+        DataCollectorWLANCPMUC,
+        MUC_DC,
+        MUC_TX,
+        MUC_TX_plus,
+        eDeviceType_MUC_300_DC
     }
 }

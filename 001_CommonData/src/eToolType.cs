@@ -15,6 +15,12 @@ namespace CommonData
         EXTENDED,
         // editions the access-right trees (009) gate branches on; ToolType does not return them yet
         MdmUserMuc,
-        MdmCentralQuanoRex
+        MdmCentralQuanoRex,
+        // names the program's screens use (012)
+        MUC_EXTENDED,
+        MUC_INDIGO_SMART,
+        MUC_LIGHT,
+        MUC_SIMPLE,
+        MUC_SMALL
     }
 }

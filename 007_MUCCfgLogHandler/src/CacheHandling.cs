@@ -225,7 +225,7 @@ namespace MUCCfgLogHandler
                     foreach ( XmlNode xsmlMsg in root.ChildNodes )
                     {
                         // ist überhaupt ein xml-node in der Datei vorhanden
-                        if (SML.getXSMLMsgBody(xsmlMsg, ref xsmlMsgBody_SmlMsgBodyType, ref xsmlMsgBody))
+                        if (SML.getXSMLMsgBody(xsmlMsg, out xsmlMsgBody_SmlMsgBodyType, out xsmlMsgBody))
                             if (xsmlMsgBody_SmlMsgBodyType != 0)
                             {
                                 // body: OPEN
@@ -256,7 +256,7 @@ namespace MUCCfgLogHandler
                                                 foreach (XmlNode node in xmlDoc_old.DocumentElement.ChildNodes)
                                                 {
                                                     // each xsml in input-file
-                                                    if (SML.getXSMLMsgBody(node, ref xsmlMsgHdr_SmlMmsg, ref smlMmsg))
+                                                    if (SML.getXSMLMsgBody(node, out xsmlMsgHdr_SmlMmsg, out smlMmsg))
                                                     {
                                                         // Only the first cached OpenRes is used; break stops
                                                         // at it. The cached response is answered regardless
@@ -283,7 +283,7 @@ namespace MUCCfgLogHandler
                                         // The message is parsed again on the imported copy,
                                         // because smlMmsg must belong to xmlDoc_result for
                                         // ReplaceChild to work.
-                                        if (SML.getXSMLMsgBody(xsmlMsgImport, ref xsmlMsgHdr_SmlMmsg, ref smlMmsg))
+                                        if (SML.getXSMLMsgBody(xsmlMsgImport, out xsmlMsgHdr_SmlMmsg, out smlMmsg))
                                         {
                                             // On a miss, the request body is renamed to SmlOpenRes
                                             // and keeps all of its attributes and children. It is
@@ -329,7 +329,7 @@ namespace MUCCfgLogHandler
                                                 foreach (XmlNode node in xmlDoc_old.DocumentElement.ChildNodes)
                                                 {
                                                     // each xsml in input-file
-                                                    if (SML.getXSMLMsgBody(node, ref xsmlMsgHdr_SmlMmsg, ref smlMmsg))
+                                                    if (SML.getXSMLMsgBody(node, out xsmlMsgHdr_SmlMmsg, out smlMmsg))
                                                     {
                                                         if (xsmlMsgHdr_SmlMmsg == SML_CLOSE_RES)
                                                         {
@@ -350,7 +350,7 @@ namespace MUCCfgLogHandler
                                     {
                                         // copy xsml-node to new document and edit
                                         XmlNode xsmlMsgImport = xmlDoc_result.ImportNode(xsmlMsg, true);
-                                        if (SML.getXSMLMsgBody(xsmlMsgImport, ref xsmlMsgHdr_SmlMmsg, ref smlMmsg))
+                                        if (SML.getXSMLMsgBody(xsmlMsgImport, out xsmlMsgHdr_SmlMmsg, out smlMmsg))
                                         {
                                             XmlElement smlCloseRes = CpyXmlNodeToName(smlMmsg, "SmlCloseRes");
                                             smlCloseRes.SetAttribute("Attention", "CacheMiss");
@@ -396,7 +396,7 @@ namespace MUCCfgLogHandler
                                                         bool pathNameEqual = false;
                                                         string tagType = "";
                                                         string pathName = "";
-                                                        if (SML.getXSMLMsgBody(node, ref xsmlMsgHdr_SmlMmsg, ref smlMmsg))
+                                                        if (SML.getXSMLMsgBody(node, out xsmlMsgHdr_SmlMmsg, out smlMmsg))
                                                         {
                                                             if (xsmlMsgHdr_SmlMmsg == SML_GET_PROC_PAR_RES)
                                                             {
@@ -415,8 +415,8 @@ namespace MUCCfgLogHandler
                                                                             // flag pathsEqual is set when any entry differs in
                                                                             // name, type or value, so a match requires
                                                                             // !pathsEqual.
-                                                                            if (SML.getXmlAttributes(xn.ChildNodes[index], ref tagName_old, ref tagType_old, ref pathName_old) &&
-                                                                                SML.getXmlAttributes(xnpO.ChildNodes[index], ref tagName_new, ref tagType_new, ref pathName_new))
+                                                                            if (SML.getXmlAttributes(xn.ChildNodes[index], out tagName_old, out tagType_old, out pathName_old) &&
+                                                                                SML.getXmlAttributes(xnpO.ChildNodes[index], out tagName_new, out tagType_new, out pathName_new))
                                                                             {
                                                                                 if (tagName_old != tagName_new || tagType_old != tagType_new || pathName_old != pathName_new)
                                                                                 {
@@ -451,7 +451,7 @@ namespace MUCCfgLogHandler
                                                             XmlNode parameter = SML.getXmlSmlNode(smlMmsg, readedvalueRootNameToFind, true);
 
                                                             string tagName_par = null, tagType_par = null, pathName_par = null;
-                                                            if (parameter != null && SML.getXmlAttributes(parameter, ref tagName_par, ref tagType_par, ref pathName_par))
+                                                            if (parameter != null && SML.getXmlAttributes(parameter, out tagName_par, out tagType_par, out pathName_par))
                                                             {
                                                                 // A cached response answers the request only when
                                                                 // both the whole parTreePath and the parName equal
@@ -482,7 +482,7 @@ namespace MUCCfgLogHandler
                                         {
                                             // copy xsml-node to new document and edit
                                             XmlNode xsmlMsgImport = xmlDoc_result.ImportNode(xsmlMsg, true);
-                                            if (SML.getXSMLMsgBody(xsmlMsgImport, ref xsmlMsgHdr_SmlMmsg, ref smlMmsg))
+                                            if (SML.getXSMLMsgBody(xsmlMsgImport, out xsmlMsgHdr_SmlMmsg, out smlMmsg))
                                             {
                                                 // On a miss, the body is renamed to SmlGetProcParRes
                                                 // and gets an added parTree/parName child. That
@@ -501,7 +501,7 @@ namespace MUCCfgLogHandler
                                                 // with null.
                                                 XmlNode lastnode_XmlSmlMsg = xn.ChildNodes[xn.ChildNodes.Count - 1];
                                                 string tagName = null, tagType = null, pathName = null;
-                                                if (SML.getXmlAttributes(lastnode_XmlSmlMsg, ref tagName, ref tagType, ref pathName))
+                                                if (SML.getXmlAttributes(lastnode_XmlSmlMsg, out tagName, out tagType, out pathName))
                                                 {
                                                     procParValue.SetAttribute("Type", tagType);
                                                     procParValue.SetAttribute("Value", pathName);
@@ -629,7 +629,7 @@ namespace MUCCfgLogHandler
                                 foreach (XmlNode node in xmlDoc_new.DocumentElement.ChildNodes)
                                 {
                                     // ist überhaupt ein xml-node in der Datei vorhanden
-                                    if (SML.getXSMLMsgBody(node, ref xsmlMsgHdr_SmlMmsg, ref smlMmsg) && xsmlMsgHdr_SmlMmsg != 0 &&
+                                    if (SML.getXSMLMsgBody(node, out xsmlMsgHdr_SmlMmsg, out smlMmsg) && xsmlMsgHdr_SmlMmsg != 0 &&
                                             xsmlMsgHdr_SmlMmsg != SML_OPEN_REQ &&
                                             xsmlMsgHdr_SmlMmsg != SML_OPEN_RES &&
                                             xsmlMsgHdr_SmlMmsg != SML_CLOSE_REQ &&
@@ -654,7 +654,7 @@ namespace MUCCfgLogHandler
                                                 for (int index = 0; index < xn.ChildNodes.Count; index++)
                                                 {
                                                     // ist überhaupt ein xml-node in der Datei vorhanden
-                                                    if (SML.getXmlAttributes(xn.ChildNodes[index], ref tagName, ref tagType, ref pathName) && pathName != null)
+                                                    if (SML.getXmlAttributes(xn.ChildNodes[index], out tagName, out tagType, out pathName) && pathName != null)
                                                     {
                                                         // Get path from new request
                                                         treepaths_new.Add(pathName);
@@ -679,13 +679,13 @@ namespace MUCCfgLogHandler
                                                     uint xsmlMsgHdr_old = 0;
                                                     XmlNode smlMmsg_old = null;
     
-                                                    if (SML.getXSMLMsgBody(node_old, ref xsmlMsgHdr_old, ref smlMmsg_old) &&
+                                                    if (SML.getXSMLMsgBody(node_old, out xsmlMsgHdr_old, out smlMmsg_old) &&
                                                         xsmlMsgHdr_old == SML_GET_PROC_PAR_RES)
                                                     {   // GEFUNDEN: first node is SmlGetProcParRes
                                                         XmlNode xnpO = SML.getXmlSmlNode(smlMmsg_old, this.getXsmlPatternTreepath("SmlGetProcParRes"), true);
 
                                                         if (xnpO != null && xnpO.HasChildNodes &&
-                                                                SML.getXmlAttributes(xnpO.ChildNodes[0], ref tagName, ref tagType, ref pathName)
+                                                                SML.getXmlAttributes(xnpO.ChildNodes[0], out tagName, out tagType, out pathName)
                                                             )
                                                         {
                                                             // Precondition: Should match to the first node request
@@ -694,7 +694,7 @@ namespace MUCCfgLogHandler
                                                                 for (int index = 0; index < xnpO.ChildNodes.Count; index++)
                                                                 {
                                                                     // ist überhaupt ein xml-node in der Datei vorhanden
-                                                                    if (SML.getXmlAttributes(xnpO.ChildNodes[index], ref tagName, ref tagType, ref pathName) && pathName != null)
+                                                                    if (SML.getXmlAttributes(xnpO.ChildNodes[index], out tagName, out tagType, out pathName) && pathName != null)
                                                                     {
                                                                         treepaths_old.Add(pathName);
                                                                     }
@@ -771,7 +771,7 @@ namespace MUCCfgLogHandler
                                                     XmlNode smlMmsg_old = null;
 
                                                     // ist die Antwort in der Cachedatei vom selben Typ?
-                                                    if (SML.getXSMLMsgBody(node_old, ref xsmlMsgHdr_old, ref smlMmsg_old) &&
+                                                    if (SML.getXSMLMsgBody(node_old, out xsmlMsgHdr_old, out smlMmsg_old) &&
                                                             xsmlMsgHdr_old == xsmlMsgHdr_SmlMmsg)
                                                     {
                                                         XmlNode xnpO = SML.getXmlSmlNode(smlMmsg_old, this.getXsmlPatternTreepath("SmlGetProcParRes"), true);
@@ -788,8 +788,8 @@ namespace MUCCfgLogHandler
                                                             string tagName_old = null, tagType_old = null, pathName_old = null;
                                                             for (int index = 0; index < xn.ChildNodes.Count; index++)
                                                             {
-                                                                if (SML.getXmlAttributes(xn.ChildNodes[index], ref tagName_new, ref tagType_new, ref pathName_new) &&
-                                                                    SML.getXmlAttributes(xnpO.ChildNodes[index], ref tagName_old, ref tagType_old, ref pathName_old))
+                                                                if (SML.getXmlAttributes(xn.ChildNodes[index], out tagName_new, out tagType_new, out pathName_new) &&
+                                                                    SML.getXmlAttributes(xnpO.ChildNodes[index], out tagName_old, out tagType_old, out pathName_old))
                                                                 {
                                                                     // hat sich der Pfad geändert?
                                                                     if (tagName_new != tagName_old || tagType_new != tagType_old || pathName_new != pathName_old)
@@ -814,8 +814,8 @@ namespace MUCCfgLogHandler
                                                         string values_new = null, type_new = null, attr_new = null;
                                                         string values_old = null, type_old = null, attr_old = null;
                                                         if (parameter != null && parameter_old != null &&
-                                                            SML.getXmlAttributes(parameter, ref values_new, ref type_new, ref attr_new) &&
-                                                            SML.getXmlAttributes(parameter_old, ref values_old, ref type_old, ref attr_old) &&
+                                                            SML.getXmlAttributes(parameter, out values_new, out type_new, out attr_new) &&
+                                                            SML.getXmlAttributes(parameter_old, out values_old, out type_old, out attr_old) &&
                                                             values_new == values_old && type_new == type_old && attr_new == attr_old)
                                                         {
                                                             fileworked = true;
@@ -895,7 +895,7 @@ namespace MUCCfgLogHandler
                 }
                 else
                 {
-                    if (SML.getXmlAttributes(node, ref tagName, ref tagType, ref pathName) && tagType != null && tagType == "data")
+                    if (SML.getXmlAttributes(node, out tagName, out tagType, out pathName) && tagType != null && tagType == "data")
                     {
                         // Conversion happens only for "data" values longer than 2 characters whose
                         // first character is not '0' and whose second is not 'x'. Values that
@@ -978,7 +978,7 @@ namespace MUCCfgLogHandler
 
             foreach (XmlNode node in parTree.ChildNodes)
             {
-                if (SML.getXmlAttributes(node, ref tagName, ref tagType, ref tagValue))
+                if (SML.getXmlAttributes(node, out tagName, out tagType, out tagValue))
                 {
                     // ist der Knoten ein parName, muss ein neuer Eintrag in die Obis-Pfad-Liste geschrieben werden.
                     if ((tagName == "parName" && tagType == "uint64"))
@@ -1024,7 +1024,7 @@ namespace MUCCfgLogHandler
                                     // The walk stops at the first ancestor that directly contains
                                     // a uint64 parName. That ancestor's name is not added, because
                                     // it belongs to the previous obis path.
-                                    if (SML.getXmlAttributes(val, ref tagName_2, ref tagType_2, ref tagValue_2) &&
+                                    if (SML.getXmlAttributes(val, out tagName_2, out tagType_2, out tagValue_2) &&
                                         tagName_2 == "parName" && tagType_2 == "uint64")
                                     {
                                         nextNode = null;
@@ -1231,7 +1231,7 @@ namespace MUCCfgLogHandler
                             foreach (XmlNode node in xmlNodeOld.ChildNodes)
                             {
                                 string tagName_1 = null; string tagType_1 = null; string tagValue_1 = null;
-                                if (SML.getXmlAttributes(node, ref tagName_1, ref tagType_1, ref tagValue_1) &&
+                                if (SML.getXmlAttributes(node, out tagName_1, out tagType_1, out tagValue_1) &&
                                         tagName_1 == recordNames[index] &&
                                         tagType_1 == "record")
                                 {

@@ -23,7 +23,7 @@ namespace MUCCfgLogHandler
             {
                 switch (msg.CommandID)
                 {
-                    case eCommandID.WRITE_XSML_RES:
+                    case eCommandID.Cmd_CacheStoreRes:
                         {
                             string lotID = msg.sData;
                             string ModuleName = msg.sData;
@@ -44,7 +44,7 @@ namespace MUCCfgLogHandler
                         }
 
                         break;
-                    case eCommandID.WRITE_XSML_REQ:
+                    case eCommandID.Cmd_CacheStoreReq:
                         {
                             string lotID = msg.sData;
                             string ModuleName = msg.sData;
@@ -69,7 +69,7 @@ namespace MUCCfgLogHandler
                             }
                         }
                         break;
-                    case eCommandID.READ_XSML_REQ:
+                    case eCommandID.Cmd_CacheFetch:
                         {
                             string lotID = msg.sData;
                             string FileName = msg.sData1;
@@ -99,9 +99,9 @@ namespace MUCCfgLogHandler
                             }
 
                             //reply that the handler has done the work
-                            Msg retMsg = new Msg(eCommandID.ASYNC_XML_COMM_APPLICATION);
+                            Msg retMsg = new Msg(eCommandID.CMD_MSGS_IN_SET_SML_REQ);
                             retMsg.SourceAddr = this.Address;
-                            retMsg.source = eReadSource.LOCAL;
+                            retMsg.source = eReadSource.CACHE;
                             retMsg.JobId = msg.JobId;
                             retMsg.msgJob = aMsgJob;
                             this.PostMsg(retMsg, "DevHandler");
