@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 
 using TSC3.lib.io;
-using TSC3.lib.timer;
 using TscTypes;
 
 namespace TSC3

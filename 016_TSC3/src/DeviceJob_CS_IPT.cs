@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using System.Collections;
-using TSC3.lib.xobj;
 using TSC3.lib.io;
-using TSC3.lib.data;
-using TSC3.lib.timer;
-using TSC3.lib.xception;
-using TSC3.Data;
 using TSC3.Device;
 using TscTypes;
 using System.Threading;

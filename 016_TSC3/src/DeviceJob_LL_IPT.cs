@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using TSC3.lib.io;
-using log = Log.MsgLog;
-using cfg = LocalConfiguration.LocalCfg;
 
 namespace TSC3
 {

@@ -6,16 +6,11 @@ using System.Threading;
 using System.Timers;
 
 using System.Collections;
-using Tsc3Common;
 using TscTypes;
-using LocalConfiguration;
 
 using TSC3.Device;
 using TSC3.lib.io;
-using TSC3.lib.util;
-using Log;
 
-using TSC3.DataHandler;
 
 namespace TSC3
 {

@@ -1,9 +1,7 @@
 using System;
 using TscTypes;
 using System.Net.Sockets;
-using TSC3.plugin;
 using Configuration;
-using TSCSchedulerNS;
 
 namespace TSC3
 {
@@ -146,7 +144,7 @@ namespace TSC3
             // is posted.
             if ((cLogEntry.TraceLevel & (int)Level) == cLogEntry.TraceLevel)
             {
-                cLogEntry.Module = (int)TscEnvironment.ModuleName.LogManager;
+                cLogEntry.Module = (int)eModuleID.Device;
                 { // ログ出力リクエスト送信
                     TSC3.lib.io.Msg reqMessage;
                     reqMessage = new TSC3.lib.io.Msg(eCommandID.TSC_LOGADD, cLogEntry);

@@ -6,8 +6,6 @@ using TSC3;
 using TSC3.Device;
 using System.Timers;
 using TscTypes;
-using LocalConfiguration;
-using Log;
 
 
 
@@ -16,6 +14,7 @@ namespace TSC3
 {
     public partial class TscDevice : xClientTCP
     {
+#if TSCDEVICE3_OWN_EVENTS // these delegates and events repeat TscDevice.6.cs and TscDevice.cs, which are built
         #region DELEGATE_DEFS
 
         public delegate void OnIptScrambledLoginResult_Delegate(TscDevice Device);
@@ -601,6 +600,7 @@ namespace TSC3
         }
 
         #endregion
+#endif
         
 
         #region FIELDS

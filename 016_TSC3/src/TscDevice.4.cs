@@ -1,10 +1,7 @@
 using System.Net.Sockets;
 
 using TscTypes;
-using LocalConfiguration;
-using Log;
 
-using GosTscXSocket;
 using TSC3.Device;
 
 using TSC3;
@@ -23,59 +20,59 @@ namespace TSC3
         {
             // Tracing needs both a non-null bj and the trace_Msg bit set in
             // device_properties.trace. Other bits of that mask have no effect in this file.
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 // Substring(25) cuts off the first 25 characters of ToString(). If that string is
                 // shorter, ArgumentOutOfRangeException is thrown and the delegate call below never
                 // runs. This can only happen while tracing is on.
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
             }
             // The sequence number is printed only under the cmd protocol, but the delegate
             // receives it under every protocol.
-            if (ar != null)
+            if (OnIptConnectionOpenResponse != null)
             {
                 // The response value and sequence are the only fields used from this message, both
                 // in the trace and in the call.
-                ar(this, msg.response.val, msg.Header.Sequence);
+                OnIptConnectionOpenResponse(this, msg.response.val, msg.Header.Sequence);
             }
         }
 
         #region receive decoded telegrams
         private void MsgDispatcher_OnIptConnectionOpenRequest(TscDeviceMsg_IptConnectionOpenRequest msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " num:" + msg.number, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " num:" + msg.number, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " num:" + msg.number, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " num:" + msg.number, device_properties.devicename, -1, 0);
             }
-            if (aq != null)
+            if (OnIptConnectionOpenRequest != null)
             {
                 // Only number and the sequence are forwarded. The rest of the request is not
                 // passed on.
-                aq(this, msg.number, msg.Header.Sequence);
+                OnIptConnectionOpenRequest(this, msg.number, msg.Header.Sequence);
             }
         }
 
         private void MsgDispatcher_OnTERMRQU(TscDeviceMsg_TERMRQU msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
             }
-            if (q != null)
+            if (OnTERMRQU != null)
             {
                 // q receives only the sender, not even the sequence number. Unlike every other
                 // handler here, a TERMRQU therefore cannot be matched to a sequence by its
                 // receiver.
-                q(this);
+                OnTERMRQU(this);
             }
         }
 
@@ -86,18 +83,18 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptPushDataTransferResponse(TscDeviceMsg_IptPushDataTransferResponse msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val + " chn:" + msg.channelNumber.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val + " chn:" + msg.channelNumber.val, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val + " chn:" + msg.channelNumber.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val + " chn:" + msg.channelNumber.val, device_properties.devicename, -1, 0);
             }
-            if (ay != null)
+            if (OnIptPushDataTransferResponse != null)
             {
                 // The delegate also gets status, blockNumber and dataSourceId, which the trace
                 // leaves out.
-                ay(this, msg.response.val, msg.status.val, msg.blockNumber.val, msg.channelNumber.val, msg.dataSourceId.val, msg.Header.Sequence);
+                OnIptPushDataTransferResponse(this, msg.response.val, msg.status.val, msg.blockNumber.val, msg.channelNumber.val, msg.dataSourceId.val, msg.Header.Sequence);
             }
         }
 
@@ -107,18 +104,18 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptPushTargetNameListResponse(TscDeviceMsg_IptPushTargetNamelistResponse msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
             }
-            if (aw != null)
+            if (OnIptPushTargetNameListResponsed != null)
             {
                 // Unlike most handlers here, aw gets the whole message object. The receiver
                 // therefore sees every field, not only the response shown in the trace.
-                aw(this, msg, msg.Header.Sequence);
+                OnIptPushTargetNameListResponsed(this, msg, msg.Header.Sequence);
             }
         }
 
@@ -128,18 +125,18 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptPushTargetNameListRequest(TscDeviceMsg_IptPushTargetNamelistRequest msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
             }
-            if (av != null)
+            if (OnIptPushTargetNameListRequested != null)
             {
                 // The five filter values are read from pushTargetNameListFilter only when av is
                 // set. None of them are traced.
-                av(this, msg.pushTargetNameListFilter.targetName, msg.pushTargetNameListFilter.account, msg.pushTargetNameListFilter.number, msg.pushTargetNameListFilter.version, msg.pushTargetNameListFilter.deviceId, msg.Header.Sequence);
+                OnIptPushTargetNameListRequested(this, msg.pushTargetNameListFilter.targetName, msg.pushTargetNameListFilter.account, msg.pushTargetNameListFilter.number, msg.pushTargetNameListFilter.version, msg.pushTargetNameListFilter.deviceId, msg.Header.Sequence);
             }
         }
 
@@ -149,35 +146,35 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptPushDataTransferRequest(TscDeviceMsg_IptPushDataTransferRequest msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " chn:" + msg.channelNumber.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " chn:" + msg.channelNumber.val, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " chn:" + msg.channelNumber.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " chn:" + msg.channelNumber.val, device_properties.devicename, -1, 0);
             }
-            if (ax != null)
+            if (OnIptPushDataTransferRequest != null)
             {
                 // status, blockNumber, dataSourceId, ArraySize.val and dataBlock go only to the
                 // delegate. The trace shows just the channel, so data content never appears in the
                 // log.
-                ax(this, msg.status.val, msg.blockNumber.val, msg.channelNumber.val, msg.dataSourceId.val, msg.ArraySize.val, msg.dataBlock, msg.Header.Sequence);
+                OnIptPushDataTransferRequest(this, msg.status.val, msg.blockNumber.val, msg.channelNumber.val, msg.dataSourceId.val, msg.ArraySize.val, msg.dataBlock, msg.Header.Sequence);
             }
         }
 
         private void MsgDispatcher_OnIptPushChannelCloseResponse(TscDeviceMsg_IptPushChannelCloseResponse msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val + " chn:" + msg.PushChannelNumber.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val + " chn:" + msg.PushChannelNumber.val, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val + " chn:" + msg.PushChannelNumber.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val + " chn:" + msg.PushChannelNumber.val, device_properties.devicename, -1, 0);
             }
-            if (ba != null)
+            if (OnIptPushChannelCloseResponse != null)
             {
                 // response and channel are forwarded in the same order they are traced.
-                ba(this, msg.response.val, msg.PushChannelNumber.val, msg.Header.Sequence);
+                OnIptPushChannelCloseResponse(this, msg.response.val, msg.PushChannelNumber.val, msg.Header.Sequence);
             }
         }
 
@@ -187,17 +184,17 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptPushChannelCloseRequest(TscDeviceMsg_IptPushChannelCloseRequest msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " chn:" + msg.PushChannelNumber.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " chn:" + msg.PushChannelNumber.val, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " chn:" + msg.PushChannelNumber.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " chn:" + msg.PushChannelNumber.val, device_properties.devicename, -1, 0);
             }
-            if (az != null)
+            if (OnIptPushChannelCloseRequest != null)
             {
                 // Only the channel and sequence go to az.
-                az(this, msg.PushChannelNumber.val, msg.Header.Sequence);
+                OnIptPushChannelCloseRequest(this, msg.PushChannelNumber.val, msg.Header.Sequence);
             }
         }
 
@@ -207,18 +204,18 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptPushTargetDeregisterResponse(TscDeviceMsg_IptPushTargetDeregisterResponse msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val + " tn:" + msg.targetName, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val + " tn:" + msg.targetName, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val + " tn:" + msg.targetName, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val + " tn:" + msg.targetName, device_properties.devicename, -1, 0);
             }
-            if (bc != null)
+            if (OnIptPushTargetDeregisterResponse != null)
             {
                 // The deregister response forwards targetName, not a channel number, so the
                 // receiver matches it by name.
-                bc(this, msg.response.val, msg.targetName, msg.Header.Sequence);
+                OnIptPushTargetDeregisterResponse(this, msg.response.val, msg.targetName, msg.Header.Sequence);
             }
         }
 
@@ -228,17 +225,17 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptPushTargetDeregisterRequest(TscDeviceMsg_IptPushTargetDeregisterRequest msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " tn:" + msg.targetName, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " tn:" + msg.targetName, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " tn:" + msg.targetName, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " tn:" + msg.targetName, device_properties.devicename, -1, 0);
             }
-            if (bb != null)
+            if (OnIptPushTargetDeregisterRequest != null)
             {
                 // bb receives just the target name and the sequence.
-                bb(this, msg.targetName, msg.Header.Sequence);
+                OnIptPushTargetDeregisterRequest(this, msg.targetName, msg.Header.Sequence);
             }
         }
 
@@ -248,17 +245,17 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptPushTargetRegisterResponse(TscDeviceMsg_IptPushTargetRegisterResponse msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val + " chn:" + msg.channelNumber.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val + " chn:" + msg.channelNumber.val, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val + " chn:" + msg.channelNumber.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val + " chn:" + msg.channelNumber.val, device_properties.devicename, -1, 0);
             }
-            if (be != null)
+            if (OnIptPushTargetRegisterResponse != null)
             {
                 // response and channelNumber are passed exactly as traced.
-                be(this, msg.response.val, msg.channelNumber.val, msg.Header.Sequence);
+                OnIptPushTargetRegisterResponse(this, msg.response.val, msg.channelNumber.val, msg.Header.Sequence);
             }
         }
 
@@ -268,16 +265,16 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptPushTargetRegisterRequest(TscDeviceMsg_IptPushTargetRegisterRequest msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " tn:" + msg.targetName + " mps:" + msg.maxPacketSize.val + " mws:" + msg.maxWindowSize.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " tn:" + msg.targetName + " mps:" + msg.maxPacketSize.val + " mws:" + msg.maxWindowSize.val, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " tn:" + msg.targetName + " mps:" + msg.maxPacketSize.val + " mws:" + msg.maxWindowSize.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " tn:" + msg.targetName + " mps:" + msg.maxPacketSize.val + " mws:" + msg.maxWindowSize.val, device_properties.devicename, -1, 0);
             }
-            if (bd != null)
+            if (OnIptPushTargetRegisterRequest != null)
             {
-                bd(this, msg.targetName, msg.maxPacketSize.val, msg.maxWindowSize.val, msg.Header.Sequence);
+                OnIptPushTargetRegisterRequest(this, msg.targetName, msg.maxPacketSize.val, msg.maxWindowSize.val, msg.Header.Sequence);
             }
         }
 
@@ -287,22 +284,22 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptPushChannelOpenResponse(TscDeviceMsg_IptPushChannelOpenResponse msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val + " chn:" + msg.channelNumber.val + " sid:" + msg.dataSourceId.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val + " chn:" + msg.channelNumber.val + " sid:" + msg.dataSourceId.val, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val + " chn:" + msg.channelNumber.val + " sid:" + msg.dataSourceId.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val + " chn:" + msg.channelNumber.val + " sid:" + msg.dataSourceId.val, device_properties.devicename, -1, 0);
             }
             // When this handler is edited, the delegate's parameter order must stay in step with
             // its declaration. Several of the arguments have the same kind of value and could be
             // swapped without notice.
-            if (bg != null)
+            if (OnIptPushChannelOpenResponse != null)
             {
                 // The argument order here (response, targetCount, status, maxPacketSize,
                 // maxWindowSize, dataSourceId, channelNumber) differs from the trace order. Only
                 // response, channel and source id are traced.
-                bg(this, msg.response.val, msg.targetCount.val, msg.status.val, msg.maxPacketSize.val, msg.maxWindowSize.val, msg.dataSourceId.val, msg.channelNumber.val, msg.Header.Sequence);
+                OnIptPushChannelOpenResponse(this, msg.response.val, msg.targetCount.val, msg.status.val, msg.maxPacketSize.val, msg.maxWindowSize.val, msg.dataSourceId.val, msg.channelNumber.val, msg.Header.Sequence);
             }
         }
 
@@ -312,20 +309,20 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptPushChannelOpenRequest(TscDeviceMsg_IptPushChannelOpenRequest msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 // The trace reads targetName through msg.target, while bf receives the whole
                 // target object together with ackTimeout.val.
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " tn:" + msg.target.targetName, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " tn:" + msg.target.targetName, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " tn:" + msg.target.targetName, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " tn:" + msg.target.targetName, device_properties.devicename, -1, 0);
             }
-            if (bf != null)
+            if (OnIptPushChannelOpenRequest != null)
             {
                 // ackTimeout is passed on as a raw value, and no timing is applied in this
                 // handler.
-                bf(this, msg.target, msg.ackTimeout.val, msg.Header.Sequence);
+                OnIptPushChannelOpenRequest(this, msg.target, msg.ackTimeout.val, msg.Header.Sequence);
             }
         }
 
@@ -335,17 +332,17 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptIPStatisticResponse(TscDeviceMsg_IptIPStatisticResponse msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
             }
-            if (an != null)
+            if (OnIptIPStatisticResponse != null)
             {
                 // IP_RX and IP_TX go only to an. The trace shows just the response.
-                an(this, msg.response.val, msg.IP_RX.val, msg.IP_TX.val, msg.Header.Sequence);
+                OnIptIPStatisticResponse(this, msg.response.val, msg.IP_RX.val, msg.IP_TX.val, msg.Header.Sequence);
             }
         }
 
@@ -355,17 +352,17 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptProtocolVersionResponse(TscDeviceMsg_IptProtocolVersionResponse msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
             }
-            if (al != null)
+            if (OnIptProtocolVersionResponse != null)
             {
                 // al gets only the response code and the sequence.
-                al(this, msg.response.val, msg.Header.Sequence);
+                OnIptProtocolVersionResponse(this, msg.response.val, msg.Header.Sequence);
             }
         }
 
@@ -375,18 +372,18 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptDeviceFirmwareResponse(TscDeviceMsg_IptDeviceFirmwareResponse msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " ver:" + msg.version, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " ver:" + msg.version, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " ver:" + msg.version, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " ver:" + msg.version, device_properties.devicename, -1, 0);
             }
-            if (aj != null)
+            if (OnIptDeviceFirmwareResponse != null)
             {
                 // version is forwarded without .val, as the message holds it, and the same value
                 // is traced.
-                aj(this, msg.version, msg.Header.Sequence);
+                OnIptDeviceFirmwareResponse(this, msg.version, msg.Header.Sequence);
             }
         }
 
@@ -397,18 +394,18 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptIPStatisticRequest(TscDeviceMsg_IptIPStatisticRequest msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
             }
-            if (am != null)
+            if (OnIptIPStatisticRequest != null)
             {
                 // am receives Header.Command from the header, not any payload field, along with
                 // the sequence.
-                am(this, msg.Header.Command, msg.Header.Sequence);
+                OnIptIPStatisticRequest(this, msg.Header.Command, msg.Header.Sequence);
             }
         }
 
@@ -418,18 +415,18 @@ namespace TSC3
         /// <param name="msg"></param>
         private void MsgDispatcher_OnIptProtocolVersionRequest(TscDeviceMsg_IptProtocolVersionRequest msg)
         {
-            if ((bj != null) && ((device_properties.trace & (int)eTraceFlags.trace_Msg) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (int)eTLevel.msg) > 0))
             {
                 if (device_status.Protocol == eGateProtocol.cmd)
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
                 else
-                    bj(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.msg, eEventID.Tsc_General_Info, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
             }
-            if (ak != null)
+            if (OnIptProtocolVersionRequest != null)
             {
                 // ak gets only the sequence. The request has no other field that this handler
                 // uses.
-                ak(this, msg.Header.Sequence);
+                OnIptProtocolVersionRequest(this, msg.Header.Sequence);
             }
         }
 

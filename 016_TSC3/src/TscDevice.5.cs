@@ -14,443 +14,443 @@ namespace TSC3
 			// of the message's text form. ToString must therefore return at least 25 characters,
 			// or this throws ArgumentOutOfRangeException before the handler below is raised. The
 			// same rule holds for every handler in this file.
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         // The header sequence is logged only under the IP protocol. Other protocols log the
         // message text without it.
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
         }
 
 			}
 
-			if (ai != null) 
+			if (OnIptDeviceFirmwareRequest != null) 
 			{
-				ai(this, msg.Header.Sequence);
+				OnIptDeviceFirmwareRequest(this, msg.Header.Sequence);
 			}
 		}
 
 		void MsgDispatcher_OnIptDeviceIdentifierResponse(TscDeviceMsg_IptDeviceIdentifierResponse msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " id:" + msg.deviceID, device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence + " id:" + msg.deviceID, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) + " id:" + msg.deviceID, device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) + " id:" + msg.deviceID, device_properties.devicename, -1, 0);
         }
 			}
 
-			if (ah != null) 
+			if (OnIptDeviceIdentifierResponse != null) 
 			{
-				ah(this, msg.deviceID, msg.Header.Sequence);
+				OnIptDeviceIdentifierResponse(this, msg.deviceID, msg.Header.Sequence);
 			}
 		}
 
 		void MsgDispatcher_OnIptDeviceIdentifierRequest(TscDeviceMsg_IptDeviceIdentifierRequest msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
         }
 			}
 
-			if (ag != null) 
+			if (OnIptDeviceIdentifierRequest != null) 
 			{
-				ag(this, msg.Header.Sequence);
+				OnIptDeviceIdentifierRequest(this, msg.Header.Sequence);
 			}
 		}
 
 		void MsgDispatcher_OnIptPublicLoginResponse(TscDeviceMsg_IptPublicLoginResponse msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
         }
 			}
 
-			if (ae != null) 
+			if (OnIptPublicLoginResponse != null) 
 			{
 				// The success flag, watchdog value and new address are passed on as received,
 				// without being checked here.
-				ae(this, msg.SuccessFlag.val, msg.WDT.val, msg.newAddress);
+				OnIptPublicLoginResponse(this, msg.SuccessFlag.val, msg.WDT.val, msg.newAddress);
 			}
 		}
 
 		void MsgDispatcher_OnIptScrambledLoginResponse(TscDeviceMsg_IptScrambledLoginResponse msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
         }
 			}
 
-			if (af != null) 
+			if (OnIptScrambledLoginResponse != null) 
 			{
-				af(this, msg.SuccessFlag.val, msg.WDT.val, msg.newAddress);
+				OnIptScrambledLoginResponse(this, msg.SuccessFlag.val, msg.WDT.val, msg.newAddress);
 			}
 		}
 
     void MsgDispatcher_OnIPSTATRQU(TscDeviceMsg_IPSTATRQU msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
         }
 			}
 
-			if (y != null) 
+			if (OnIPSTATRQU != null) 
 			{
-        y(this);
+        OnIPSTATRQU(this);
 			}
 		}
 
 		void MsgDispatcher_OnIPSTATRSP(TscDeviceMsg_IPSTATRSP msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
         }
 			}
 
-			if (z != null) 
+			if (OnIPSTATRSP != null) 
 			{
 				// The receive and transmit counters are passed as separate high and low parts.
 				// Combining them is left to the handler.
-				z(this, msg.IP_RX_HB.val, msg.IP_RX_LB.val, msg.IP_TX_HB.val, msg.IP_TX_LB.val);
+				OnIPSTATRSP(this, msg.IP_RX_HB.val, msg.IP_RX_LB.val, msg.IP_TX_HB.val, msg.IP_TX_LB.val);
 			}
 		}
 
     void MsgDispatcher_OnPVERRSP(TscDeviceMsg_PVERRSP msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence + " ver:" + msg.version.val, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " ver:" + msg.version.val, device_properties.devicename, -1, 0);
         }
 			}
 
-			if (x != null) 
+			if (OnPVERRSP != null) 
 			{
-				x(this, msg.version.val);
+				OnPVERRSP(this, msg.version.val);
 			}
 		}
 
     void MsgDispatcher_OnPVERRQU(TscDeviceMsg_PVERRQU msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
         }
 			}
 
-			if (w != null) 
+			if (OnPVERRQU != null) 
 			{
-				w(this);
+				OnPVERRQU(this);
 			}
 		}
 
     void MsgDispatcher_OnFWVERRSP(TscDeviceMsg_FWVERRSP msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence + " ver:" + msg.version, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " ver:" + msg.version, device_properties.devicename, -1, 0);
         }
 			}
 
-			if (v != null) 
+			if (OnFWVERRSP != null) 
 			{
-				v(this, msg.version);
+				OnFWVERRSP(this, msg.version);
 			}
 		}
 
     void MsgDispatcher_OnFWVERRQU(TscDeviceMsg_FWVERRQU msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
 				if (device_status.Protocol == TscTypes.eGateProtocol.IP)
 				{
-					bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
+					OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
 				}
 				else
 				{
-					bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+					OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
 				}
 			}
 
-			if (u != null) 
+			if (OnFWVERRQU != null) 
 			{
-				u(this);
+				OnFWVERRQU(this);
 			}
 		}
 
     void MsgDispatcher_OnLOGINRSP(TscDeviceMsg_LOGINRSP msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
         }
 			}
 
-			if (m != null) 
+			if (OnLoginRSP != null) 
 			{
-				m(this, msg.SuccessFlag.val, msg.WDT.val);
+				OnLoginRSP(this, msg.SuccessFlag.val, msg.WDT.val);
 			}
 		}
 
     void MsgDispatcher_OnDEVIDRQU(TscDeviceMsg_DEVIDRQU msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
         }
 			}
 
-			if (s != null) 
+			if (OnDEVIDRQU != null) 
 			{
-				s(this);
+				OnDEVIDRQU(this);
 			}
 		}
 
     void MsgDispatcher_OnDEVIDRSP(TscDeviceMsg_DEVIDRSP msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence + " id:" + msg.DeviceID, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " id:" + msg.DeviceID, device_properties.devicename, -1, 0);
         }
 			}
 
-			if (t != null) 
+			if (OnDEVIDRSP != null) 
 			{
-				t(this, msg.DeviceID);
+				OnDEVIDRSP(this, msg.DeviceID);
 			}
 		}
 
     void MsgDispatcher_OnTERMRSP(TscDeviceMsg_TERMRSP msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " resp:" + msg.response.val, device_properties.devicename, -1, 0);
         }
 			}
 
-			if (r != null) 
+			if (OnTERMRSP != null) 
 			{
-				r(this, msg.response.val);
+				OnTERMRSP(this, msg.response.val);
 			}
 		}
 
     void MsgDispatcher_OnIptScrambledLoginRequest(TscDeviceMsg_IptScrambledLoginRequest msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
         }
 			}
 
 			// Protocol and scrambling are recorded only when a login handler is registered, and
 			// always before it is called, so the handler already sees the IP protocol. The log
 			// line above was built from the protocol as it stood before this login.
-			if (l != null) 
+			if (OnLogin != null) 
 			{
         // The peer address is read from the connected socket and passed to the handler as text.
         string s = ((IPEndPoint)socket.Client.RemoteEndPoint).Address.ToString();
         device_status.Protocol = TscTypes.eGateProtocol.IP;
         device_status.IPT_is_scambled = true;
-				l(this, msg.User, msg.Password, s, msg.Header.Sequence);
+				OnLogin(this, msg.User, msg.Password, s, msg.Header.Sequence);
 			}
 		}
 
     void MsgDispatcher_OnIptPublicLoginRequest(TscDeviceMsg_IptPublicLoginRequest msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
         }
 			}
 
 			// This does the same as the scrambled login, except that the scrambling flag is
 			// cleared.
-			if (l != null) 
+			if (OnLogin != null) 
 			{
         string s = ((IPEndPoint)socket.Client.RemoteEndPoint).Address.ToString();
         device_status.Protocol = TscTypes.eGateProtocol.IP;
         device_status.IPT_is_scambled = false;
-				l(this, msg.User, msg.Password, s, msg.Header.Sequence);
+				OnLogin(this, msg.User, msg.Password, s, msg.Header.Sequence);
 			}
 		}
 
     void MsgDispatcher_OnCONNRSP(TscDeviceMsg_CONNRSP msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence + " resp:" + msg.response.val, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) + 
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) + 
             " resp:" + msg.response.val, device_properties.devicename, -1, 0);
         }
 			}
 
-			if (p != null) 
+			if (OnCONNRSP != null) 
 			{
-				p(this, msg.response.val);
+				OnCONNRSP(this, msg.response.val);
 			}
 		}
 
     void MsgDispatcher_OnCONNRQU(TscDeviceMsg_CONNRQU msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence + " num:" + msg.PhoneNumber, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) + 
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) + 
             " num:" + msg.PhoneNumber, device_properties.devicename, -1, 0);
         }
 			}
 
-			if (o != null) 
+			if (OnCONNRQU != null) 
 			{
-				o(this, msg.PhoneNumber);
+				OnCONNRQU(this, msg.PhoneNumber);
 			}
 		}
 
     void MsgDispatcher_OnLOGOUTRQU(TscDeviceMsg_LOGOUTRQU msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence + " reas:" + msg.Reason.val, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " reas:" + msg.Reason.val, device_properties.devicename, -1, 0);
         }
 			}
 
-			if (n != null) 
+			if (OnLOGOUTRQU != null) 
 			{
-				n(this, msg.Reason.val);
+				OnLOGOUTRQU(this, msg.Reason.val);
 			}
 		}
 
@@ -460,16 +460,16 @@ namespace TSC3
     /// </summary>
     void MsgDispatcher_OnUNKNOWN(TscDeviceMsg_UNKNOWN msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence + " cmd:" + msg.Header.Command.ToString("X"), device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " cmd:" + msg.Header.Command.ToString("X"), device_properties.devicename, -1, 0);
         }
 			}
@@ -479,102 +479,102 @@ namespace TSC3
 		{
 			// Raw data is gated by the IM_DATA bit rather than IM_DEBUG, and only the byte count
 			// is logged, not the bytes.
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DATA) > 0)
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DATA) > 0)
 			{
-        bj(this, TscTypes.eTLevel.IM_DATA, TscTypes.eEventID.MSG_DEBUG, "DATA rec count=" + count, device_properties.devicename, -1, 0);
+        OnTscDeviceLog(this, TscTypes.eTLevel.IM_DATA, TscTypes.eEventID.MSG_DEBUG, "DATA rec count=" + count, device_properties.devicename, -1, 0);
 			}
 
-			if (k != null)
+			if (OnData != null)
 			{
-				k(this, buff, count);
+				OnData(this, buff, count);
 			}
 		}
 
     void MsgDispatcher_OnLOGINRQU(TscDeviceMsg_LOGINRQU msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
         }
 			}
 
 			// E1 logins pass 0 as the sequence, where IP logins pass the header sequence.
-			if (l != null) 
+			if (OnLogin != null) 
 			{
         string s = ((IPEndPoint)socket.Client.RemoteEndPoint).Address.ToString();
         // IPT_is_scambled and CPS_Mode are left as they were.
         device_status.Protocol = TscTypes.eGateProtocol.E1;
-				l(this, msg.User, msg.Password, s, 0);
+				OnLogin(this, msg.User, msg.Password, s, 0);
 			}
 		}
 
     void MsgDispatcher_OnLOGINRQU_CPS(TscDeviceMsg_LOGINRQU_CPS msg)
 		{
 			// This is logged without a sequence, whatever the current protocol is.
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
-        bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+        OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
 			}
 
-			if (l != null) 
+			if (OnLogin != null) 
 			{
         string s = ((IPEndPoint)socket.Client.RemoteEndPoint).Address.ToString();
         device_status.Protocol = TscTypes.eGateProtocol.E1;
         // Nothing in this file sets CPS_Mode back to false.
         device_status.CPS_Mode = true;
-				l(this, msg.User, msg.Password, s, 0);
+				OnLogin(this, msg.User, msg.Password, s, 0);
 			}
 		}
 
     void MsgDispatcher_OnWDT(TscDeviceMsg_WDT msg)
 		{
-			if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0) 
+			if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0) 
 			{
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
         }
 			}
 
 			// The E1 watchdog and the IP watchdog response both raise aa, so the handler cannot
 			// tell which of the two arrived.
-			if (aa != null) 
+			if (OnWatchdog != null) 
 			{
-        aa(this);
+        OnWatchdog(this);
 			}
 		}
 
     void MsgDispatcher_OnIptWtgResponse(TscDeviceMsg_IptWtgResponse msg)
     {
-      if (bj != null && (device_properties.trace & TscTypes.eTLevel.IM_DEBUG) > 0)
+      if (OnTscDeviceLog != null && (device_properties.trace & (int)TscTypes.eTLevel.IM_DEBUG) > 0)
       {
         if (device_status.Protocol == TscTypes.eGateProtocol.IP)
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25) +
             " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
         }
         else
         {
-          bj(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+          OnTscDeviceLog(this, TscTypes.eTLevel.IM_DEBUG, TscTypes.eEventID.MSG_DEBUG, "IN:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
         }
       }
 
       // This is the same handler as the E1 watchdog message, raised with no message data.
-      if (aa != null)
+      if (OnWatchdog != null)
       {
-        aa(this);
+        OnWatchdog(this);
       }
     }
 
@@ -594,9 +594,9 @@ namespace TSC3
     public override void OnConnect(bool success)
     {
       // The connect handler is told of failed attempts as well as successful ones.
-      if (i != null)
+      if (OnConnected != null)
       {
-        i(this, success);
+        OnConnected(this, success);
       }
 
       // Reading starts only on success, and only after i has returned.
@@ -612,9 +612,9 @@ namespace TSC3
       // closed.
       base.OnClose();
       Closed = true;
-      if (h != null)
+      if (OnClosed != null)
       {
-        h(this);
+        OnClosed(this);
       }
     }
 

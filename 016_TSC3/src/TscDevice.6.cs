@@ -69,17 +69,17 @@ namespace TSC3
                 MsgDispatcher.ScrambleIPT(Qtmp.ToArray(), Qtmp.Count, Qdata);
             }
 
-            if ((bj != null) && ((device_properties.trace & (uint)eTLevel.trace) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (uint)eTLevel.trace) > 0))
             {
                 if (device_status.Protocol != eGateProtocol.IPT)
                 {
                     // Substring(25) throws ArgumentOutOfRangeException if ToString() returns fewer
                     // than 25 characters. Only IPT traces add the sequence number.
-                    bj(this, eTLevel.trace, eEventID.GS_TscOutTrc, "OUT:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.trace, eEventID.GS_TscOutTrc, "OUT:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
                 }
                 else
                 {
-                    bj(this, eTLevel.trace, eEventID.GS_TscOutTrc, "OUT:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.trace, eEventID.GS_TscOutTrc, "OUT:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
                 }
             }
 
@@ -106,15 +106,15 @@ namespace TSC3
                 MsgDispatcher.ScrambleIPT(Qtmp.ToArray(), Qtmp.Count, Qdata);
             }
 
-            if ((bj != null) && ((device_properties.trace & (uint)eTLevel.trace) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (uint)eTLevel.trace) > 0))
             {
                 if (device_status.Protocol != eGateProtocol.IPT)
                 {
-                    bj(this, eTLevel.trace, eEventID.GS_TscOutTrc, "OUT:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.trace, eEventID.GS_TscOutTrc, "OUT:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
                 }
                 else
                 {
-                    bj(this, eTLevel.trace, eEventID.GS_TscOutTrc, "OUT:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
+                    OnTscDeviceLog(this, eTLevel.trace, eEventID.GS_TscOutTrc, "OUT:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
                 }
             }
 
@@ -147,15 +147,15 @@ namespace TSC3
 
                 // One trace entry is written per message, and all of them are written before any
                 // bytes are sent.
-                if ((bj != null) && ((device_properties.trace & (uint)eTLevel.trace) > 0))
+                if ((OnTscDeviceLog != null) && ((device_properties.trace & (uint)eTLevel.trace) > 0))
                 {
                     if (device_status.Protocol != eGateProtocol.IPT)
                     {
-                        bj(this, eTLevel.trace, eEventID.GS_TscOutTrc, "OUT:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
+                        OnTscDeviceLog(this, eTLevel.trace, eEventID.GS_TscOutTrc, "OUT:" + msg.ToString().Substring(25), device_properties.devicename, -1, 0);
                     }
                     else
                     {
-                        bj(this, eTLevel.trace, eEventID.GS_TscOutTrc, "OUT:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
+                        OnTscDeviceLog(this, eTLevel.trace, eEventID.GS_TscOutTrc, "OUT:" + msg.ToString().Substring(25) + " seq:" + msg.Header.Sequence, device_properties.devicename, -1, 0);
                     }
                 }
             }
@@ -200,9 +200,9 @@ namespace TSC3
 
             // Data traces are gated by the trace_data bit rather than the trace bit used for
             // messages, and they log only the byte count.
-            if ((bj != null) && ((device_properties.trace & (uint)eTLevel.trace_data) > 0))
+            if ((OnTscDeviceLog != null) && ((device_properties.trace & (uint)eTLevel.trace_data) > 0))
             {
-                bj(this, eTLevel.trace_data, eEventID.GS_TscOutTrc, "DATA snd count=" + count, device_properties.devicename, -1, 0);
+                OnTscDeviceLog(this, eTLevel.trace_data, eEventID.GS_TscOutTrc, "DATA snd count=" + count, device_properties.devicename, -1, 0);
             }
 
             // The caller gets the queue state reported by WriteQueued for this write.
@@ -303,9 +303,9 @@ namespace TSC3
         {
             // This callback runs on every receive with the unparsed bytes, before any dispatching
             // and even when the parser is disabled.
-            if (j != null)
+            if (OnRawDataReceive != null)
             {
-                j(this, buff, count);
+                OnRawDataReceive(this, buff, count);
             }
 
             // Any incoming bytes restart the watchdog once logged in, whether or not they parse as

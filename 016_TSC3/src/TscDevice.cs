@@ -1,7 +1,6 @@
 using System.Timers;
 using xSocket;
 using TscTypes;
-using Log;
 
 namespace TSC3
 {
@@ -80,8 +79,8 @@ namespace TSC3
     public event OnIptConnectionOpenResponse_Delegate OnIptConnectionOpenResponse;
     public event OnIptConnectionCloseRequest_Delegate OnIptConnectionCloseRequest;
     public event OnIptConnectionCloseResponse_Delegate OnIptConnectionCloseResponse;
-    public event OnIptPushTargetNameListRequestDelegate OnIptPushTargetNameListRequest;
-    public event OnIptPushTargetNameListResponseDelegate OnIptPushTargetNameListResponse;
+    public event OnIptPushTargetNameListRequestDelegate OnIptPushTargetNameListRequested;
+    public event OnIptPushTargetNameListResponseDelegate OnIptPushTargetNameListResponsed;
     public event OnIptPushDataTransferRequestDelegate OnIptPushDataTransferRequest;
     public event OnIptPushDataTransferResponseDelegate OnIptPushDataTransferResponse;
     public event OnIptPushChannelCloseRequestDelegate OnIptPushChannelCloseRequest;

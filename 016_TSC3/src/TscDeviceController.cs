@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Threading;
 
 using xSocket;
-using xSocket.Interface;
-using xSocket.Utils;
 
 using TscTypes;
 
-using TSC3.Configuration;
+using Configuration;
 using TSC3.lib.io;
 using TSC3.Device;
 using System.Diagnostics;
@@ -165,7 +163,7 @@ namespace TSC3
            // dropped.
            if ((loginfo.TraceLevel & DeviceLogLevel) == loginfo.TraceLevel)
             {
-                loginfo.Module = (int)GatewayModules.DEVICE_CONTROLLER;
+                loginfo.Module = (int)eModuleID.Device;
                 Msg msg = new Msg(eCommandID.CMD_LOG_ENTRY, loginfo);
 
                 base.PostMsg(msg, "DBCTRL");
@@ -1128,7 +1126,7 @@ namespace TSC3
             }
         }
 
-        public void DevLogWrite(int DevTraceLevel, eTLevel Level, eEventID EventID, string sMessage, string DeviceName, int iGateStatus, int iCode1)
+        public void DevLogWrite(int DevTraceLevel, eTLevel Level, eEventID EventID, string sMessage, string DeviceName, int iGateStatus = -1, int iCode1 = 0)
         {
             bool lockTaken = false;
             try
@@ -1225,13 +1223,13 @@ namespace TSC3
 
                 //--- write LogEntry (SQL LogEntry table )
                 LogEntry logEntry = new LogEntry();
-                logEntry.Module = (int)GatewayModules.DEVICE_CONTROLLER;
+                logEntry.Module = (int)eModuleID.Device;
                 logEntry.ConnectionStatus = -1;
                 logEntry.EventID = (int)eEventID.Gateway_IP_Statistic;
                 logEntry.GateName = device.device_properties.devicename;
                 logEntry.GateStatus = -1;
                 logEntry.GatewayStatus = -1;
-                logEntry.Module = (int)GatewayModules.DEVICE_CONTROLLER;
+                logEntry.Module = (int)eModuleID.Device;
                 logEntry.TraceLevel = (int)eTLevel.VERBOSE;
                 logEntry.Text = "IP Statistic: RX=" + ((UInt32)(IP_RX_HB * -1 + IP_RX_LB)).ToString() +
                                            " TX=" + ((UInt32)(IP_TX_HB * -1 + IP_TX_LB)).ToString();
@@ -1262,13 +1260,13 @@ namespace TSC3
             
                 //--- write LogEntry (SQL LogEntry table )
                 LogEntry logEntry = new LogEntry();
-                logEntry.Module = (int)GatewayModules.DEVICE_CONTROLLER;
+                logEntry.Module = (int)eModuleID.Device;
                 logEntry.ConnectionStatus = -1;
                 logEntry.EventID = (int)eEventID.Gateway_Protcolversion;
                 logEntry.GateName = device.device_properties.devicename;
                 logEntry.GateStatus = -1;
                 logEntry.GatewayStatus = -1;
-                logEntry.Module = (int)GatewayModules.DEVICE_CONTROLLER;
+                logEntry.Module = (int)eModuleID.Device;
                 logEntry.TraceLevel = (int)eTLevel.VERBOSE;
                 logEntry.Text = "ProtocolVersion=" + version;
 
@@ -1303,13 +1301,13 @@ namespace TSC3
 
                 //--- write LogEntry (SQL LogEntry table )
                 LogEntry logEntry = new LogEntry();
-                logEntry.Module = (int)GatewayModules.DEVICE_CONTROLLER;
+                logEntry.Module = (int)eModuleID.Device;
                 logEntry.ConnectionStatus = -1;
                 logEntry.EventID = (int)eEventID.Gateway_Firmwareversion;
                 logEntry.GateName = device.device_properties.devicename;
                 logEntry.GateStatus = -1;
                 logEntry.GatewayStatus = -1;
-                logEntry.Module = (int)GatewayModules.DEVICE_CONTROLLER;
+                logEntry.Module = (int)eModuleID.Device;
                 logEntry.TraceLevel = (int)eTLevel.VERBOSE;
                 logEntry.Text = "FirmwareVersion=" + version;
 
@@ -1343,13 +1341,13 @@ namespace TSC3
 
                 //--- write LogEntry (SQL LogEntry table )
                 LogEntry logEntry = new LogEntry();
-                logEntry.Module = (int)GatewayModules.DEVICE_CONTROLLER;
+                logEntry.Module = (int)eModuleID.Device;
                 logEntry.ConnectionStatus = -1;
                 logEntry.EventID = (int)eEventID.Gateway_IP_Statistic;
                 logEntry.GateName = device.device_properties.devicename;
                 logEntry.GateStatus = -1;
                 logEntry.GatewayStatus = -1;
-                logEntry.Module = (int)GatewayModules.DEVICE_CONTROLLER;
+                logEntry.Module = (int)eModuleID.Device;
                 logEntry.TraceLevel = (int)eTLevel.VERBOSE;
                 // The cast keeps only the low 32 bits of each counter.
                 logEntry.Text = "IP Statistic: RX=" + ((UInt32)IP_RX).ToString() +
@@ -1383,13 +1381,13 @@ namespace TSC3
             
                 //--- write LogEntry (SQL LogEntry table )
                 LogEntry logEntry = new LogEntry();
-                logEntry.Module = (int)GatewayModules.DEVICE_CONTROLLER;
+                logEntry.Module = (int)eModuleID.Device;
                 logEntry.ConnectionStatus = -1;
                 logEntry.EventID = (int)eEventID.Gateway_Protcolversion;
                 logEntry.GateName = device.device_properties.devicename;
                 logEntry.GateStatus = -1;
                 logEntry.GatewayStatus = -1;
-                logEntry.Module = (int)GatewayModules.DEVICE_CONTROLLER;
+                logEntry.Module = (int)eModuleID.Device;
                 logEntry.TraceLevel = (int)eTLevel.VERBOSE;
                 logEntry.Text = "ProtocolVersion=" + version;
 
@@ -1426,13 +1424,13 @@ namespace TSC3
 
                 //--- write LogEntry (SQL LogEntry table )
                 LogEntry logEntry = new LogEntry();
-                logEntry.Module = (int)GatewayModules.DEVICE_CONTROLLER;
+                logEntry.Module = (int)eModuleID.Device;
                 logEntry.ConnectionStatus = -1;
                 logEntry.EventID = (int)eEventID.Gateway_Firmwareversion;
                 logEntry.GateName = device.device_properties.devicename;
                 logEntry.GateStatus = -1;
                 logEntry.GatewayStatus = -1;
-                logEntry.Module = (int)GatewayModules.DEVICE_CONTROLLER;
+                logEntry.Module = (int)eModuleID.Device;
                 logEntry.TraceLevel = (int)eTLevel.VERBOSE;
                 logEntry.Text = "FirmwareVersion=" + version;
 

@@ -6,7 +6,6 @@ using System.Net.Sockets;
 using xSocket;
 using TSC3.Device;
 using TscTypes;
-using TSC3.NodeController;
 
 namespace TSC3
 {
@@ -118,7 +117,7 @@ namespace TSC3
             // by startWDT_Timer, for example after the next packet leaves the write queue.
             WDT_Timer.Enabled = false;
 
-            eDeviceType devType = device_properties.ServingNode;
+            string devType = device_properties.ServingNode;
 
             if(OnWatchdogTimeout != null)
             {
@@ -128,7 +127,7 @@ namespace TSC3
                 // timeout instead of a plain watchdog timeout, so subscribers can tell a failed
                 // send from a silent peer. OnDataWdtTimeout is only raised on this path if
                 // OnWatchdogTimeout also has a subscriber.
-                if(qState == QueueState.ERROR)
+                if(qState == QueueState.full)
                 {
                     if (OnDataWdtTimeout != null)
                         OnDataWdtTimeout(this);

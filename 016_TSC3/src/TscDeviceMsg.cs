@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using Log;
 using System.Timers;
 using TSC3.lib.io;
-using LocalConfiguration;
 using TscTypes;
 using TSC3.Device;
 

@@ -98,8 +98,23 @@ namespace TscTypes
         NodeRestart,
         NodeServicePause,				// GM100 _δ_ ServicePause
         NodeServiceResume,				// GM100 _δ_ ServiceResumed
-        NodeServiceSTOP					// GM100 _δ_ ServiceSTOP
+        NodeServiceSTOP,					// GM100 _δ_ ServiceSTOP
 
+        // events of the TSC3 device jobs
+        CMDS_TRACE_ERROR, CMDS_TRACE_INFO, CMDS_TRACE_WARNING, Circuit_Switched,
+        ContController, DEBUG_DEVICECTRL_1049, DEBUG_DEVICECTRL_1051, DEBUG_DEVICECTRL_1052,
+        DEBUG_DEVICECTRL_1058, DEBUG_DEVICECTRL_1072, DEBUG_DEVICECTRL_1073, DEBUG_DEVICECTRL_1074,
+        DEBUG_DEVICECTRL_1076, DEBUG_DEVICECTRL_1077, DEV_JOB_LOG_START_ID, EnterControlDB,
+        GATE_YIELD, JOB, JOB_DB, None,
+        Notification, Push_ScheduleTransfering, Push_TransferNG, Push_TransferOK,
+
+        // telegram traces of TscDevice, under the names its files use
+        MSG_DEBUG = Dev_ProtCmd, Tsc_General_Info = Dev_ProtCmd, COMMUNICATION_MSG = Dev_ProtCmd, GS_TscOutTrc = Dev_ProtCmd,
+        // events of TscDeviceController, under the names its file uses
+        Not_Defined = Unspecific, Gateway_WrongDeviceIdentifier = Dev_WrongDEVID, Gateway_DeviceIdentifier = Dev_OnDEVIDRSP,
+        Gateway_Firmwareversion = Dev_FW_Rsp, Gateway_Protcolversion = Dev_PV_Rsp, Gateway_IP_Statistic = Dev_IP_Rsp,
+        Gateway_WatchdogTimeout = Dev_WatchdogTimeout, Gateway_DataWatchdogTimeout = Dev_OnDataWdtTimeout,
+        Gateway_DeviceIdentifierTimeout = Dev_DEVID_TimeOut, Gateway_LostDevice = Dev_Close
     }
 
     /// <summary>
@@ -125,7 +140,23 @@ namespace TscTypes
         /// 32768 is bit 15, well apart from the numbered levels, so it cannot collide with levels
         /// added up to bit 14.
         /// </summary>
-        Spam = 32768            // beliebige Debuggen
+        Spam = 32768,           // beliebige Debuggen
+
+        // the same levels under the names the TSC3 files use
+        ERROR = Error, WARNING = Warning, WARN = Warning,
+        INFO = Info, NORMAL = Info, NOTICE = Info,
+        DEBUG = Debug, VERBOSE = Spam, NONE = 0, None = 0, SPECIAL = Warning,
+        // bits of DeviceInformation.trace: telegrams in and out, data
+        msg = ProtCmd, trace = ProtCmd, IM_DEBUG = ProtCmd, COMMUNICATION = ProtCmd,
+        trace_data = DataInt, IM_DATA = DataInt,
+        // the levels of TSC3's Log (005_TSC3/src/Log.cs), each its own bit
+        L_NEVER_LOG = 0x10000, L_ERROR = 0x20000, L_CONFIG = 0x40000, L_TRACE = 0x80000, L_DEBUG = 0x100000,
+        L_MSGOUT = 0x200000, L_MSGIN = 0x400000, L_SERIAL = 0x800000, L_ALWAYS_LOG = 0x1000000,
+        // levels of the device jobs
+        Highest = Fatal, Medium = Warning, Low = Debug, UPDOWN = 0x2000000,
+        DEVICE_D0 = 0x4000000, DEVICE_D1 = 0x8000000, DEVICE_D2 = 0x10000000, DEVICE_D3 = 0x20000000, DEVICE_D8 = 0x40000000,
+        // levels of the push log (DeviceJob_Push_Log)
+        Ordinary = 0x200, Down = 0x400, Lolevel = 0x800, Hilevel = 0x1000, IO = 0x2000, Timer = 0x4000, DB = 0x6000
     }
 
     /// <summary>

@@ -111,12 +111,18 @@ namespace TscTypes
     /// Codes are reported in push status fields; 255 is reserved for fatal errors, keeping room for
     /// further specific codes in between.
     /// </summary>
-    public class Push_Error_Codes
+    public enum Push_Error_Codes
     {
-        public const int Invalid_Channel_Number = 1;
-        public const int Max_Paket_Size_Exceeded = 2;
-        public const int Fatal_Error = 255;
+        Invalid_Channel_Number = 1,
+        Max_Paket_Size_Exceeded = 2,
+        Fatal_Error = 255,
+        // the same codes under the names the TSC3 push jobs use
+        INVALID_CHANNEL_NUMBER = Invalid_Channel_Number, Push_Error_Invalid_Channel_Number = Invalid_Channel_Number,
+        MAX_PAKET_SIZE_EXCEEDED = Max_Paket_Size_Exceeded, Push_Error_Max_Paket_Size_Exceeded = Max_Paket_Size_Exceeded
     }
+
+    /// <summary>Response codes a push data transfer is refused with (0: transport not possible, 3: connection to the target interrupted).</summary>
+    public enum Push_Response_Codes { Resp_TargetBusy = 0, Resp_WindowBusy = 3 }
 
     public class PushTargetNameList
     {
@@ -252,7 +258,19 @@ namespace TscTypes
     /// <summary>
     /// TSC2 is 0, so an unset protocol field reads as TSC2.
     /// </summary>
-    public enum eGateProtocol { TSC2, IPT };
+    public enum eGateProtocol { TSC2, IPT, MPT = TSC2, E1 = TSC2, SS2 = TSC2, IP = IPT, cmd = IPT, UMTS = IPT };
+
+    /// <summary>Administrative status of a gate (DeviceInformation.status).</summary>
+    public enum eGateAdminStatus { INACTIVE };
+
+    /// <summary>Kind of a connection (LL_CS_Info.type).</summary>
+    public enum eConFamily { CS };
+
+    /// <summary>Outcome of a connection step as a job reports it (status fields).</summary>
+    public enum eStates { OK, AlreadyConnected, CallDenied, Cancel, SetChannelProblem };
+
+    /// <summary>Status of a database look-up: HasEntry, the device was found.</summary>
+    public enum eEntryStatus { HasEntry = 1 };
 
 
 }
