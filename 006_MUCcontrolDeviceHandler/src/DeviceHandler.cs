@@ -151,7 +151,7 @@ namespace MUCcontrol_DeviceHandler
                         }
                         break;
 
-                    case eCommandID.CMD_WIZ_INN_START_DISCOVERY:
+                    case eCommandID.hwCmdIncomming:
                     case eCommandID.CMD_WIZ_INN_RESTART_DISCOVERY:
                     case eCommandID.TIMER_INN_START_DISCOVERY:
                         {
@@ -168,7 +168,7 @@ namespace MUCcontrol_DeviceHandler
                             if (!this.deviceJobs.ContainsKey(((DeviceJob)msg.deviceJob).Id))
                             {
                                 this.deviceJobs.Add(((DeviceJob)msg.deviceJob).Id, (DeviceJob)msg.deviceJob);   
-                                ((DeviceJob)msg.deviceJob).setStatus(DeviceStatusId.STATF_DEVICEJOB_LOADED_AND_STORED);
+                                ((DeviceJob)msg.deviceJob).setStatus(DeviceStatusId.WaitingForRsp);
                             }
                             // A timer-driven discovery throws away the old update handler, so the
                             // code below creates and starts a new one.
@@ -200,19 +200,19 @@ namespace MUCcontrol_DeviceHandler
                         }
                         break;
 
-                    case eCommandID.CMD_DEV_INN_SEND_DEVICE_LOGIN:
+                    case eCommandID.swMsgSendReceive:
                         Msg discMsgNew = null;
                         // An unknown connection type leaves the message null, and nothing is sent.
                         switch (ConnectionType)
                         {
-                            case eConnectionSource.OPTCL:
-                                discMsgNew = new Msg(eCommandID.CMD_MSGS_OUT_OPTCL_READ_SML_REQ_CMDLINE);                               
+                            case eConnectionSource.MODEM:
+                                discMsgNew = new Msg(eCommandID.Cmd_ModemSendData);                               
                                 break;
-                            case eConnectionSource.TCPACTIVE:
-                                discMsgNew = new Msg(eCommandID.CMD_MSGS_OUT_TCPACTIVE_READ_SML_REQ_CMDLINE);
+                            case eConnectionSource.IPT:
+                                discMsgNew = new Msg(eCommandID.Cmd_IPTSendData);
                                 break;
-                            case eConnectionSource.TCP:
-                                discMsgNew = new Msg(eCommandID.CMD_MSGS_OUT_TCP_READ_SML_REQ_CMDLINE);
+                            case eConnectionSource.LAN:
+                                discMsgNew = new Msg(eCommandID.Cmd_LANSendData);
                                 // Only TCP logins here get a fixed internal message delay of 20.
                                 // Other connection types leave the delay as it is.
                                 discMsgNew.SMLInternMsgDelay = 20;
@@ -238,7 +238,7 @@ namespace MUCcontrol_DeviceHandler
                                 // does not touch the state of smlBiblio, which parses responses.
                                 this.sml_debug_upload.AllowDebugIfNecessary = false;
                                 List<XmlDocument> list_debug = null;
-                                sml_debug_upload.SmlFileParser(discMsgNew.dataBlock, discMsgNew.dataBlock.Length, ref list_debug);
+                                sml_debug_upload.SmlFileParser(discMsgNew.dataBlock, discMsgNew.dataBlock.Length, out list_debug);
                                 if (list_debug != null)
                                 {
                                     foreach (XmlDocument doc in list_debug)
@@ -266,14 +266,14 @@ namespace MUCcontrol_DeviceHandler
                         Msg newDiscMsg = null;
                         switch (ConnectionType)
                         {
-                            case eConnectionSource.OPTCL:
-                                newDiscMsg = new Msg(eCommandID.CMD_MSGS_OUT_OPTCL_READ_SML_REQ_CMDLINE);
+                            case eConnectionSource.MODEM:
+                                newDiscMsg = new Msg(eCommandID.Cmd_ModemSendData);
                                 break;
-                            case eConnectionSource.TCPACTIVE:
-                                newDiscMsg = new Msg(eCommandID.CMD_MSGS_OUT_TCPACTIVE_READ_SML_REQ_CMDLINE);
+                            case eConnectionSource.IPT:
+                                newDiscMsg = new Msg(eCommandID.Cmd_IPTSendData);
                                 break;
-                            case eConnectionSource.TCP:
-                                newDiscMsg = new Msg(eCommandID.CMD_MSGS_OUT_TCP_READ_SML_REQ_CMDLINE);
+                            case eConnectionSource.LAN:
+                                newDiscMsg = new Msg(eCommandID.Cmd_LANSendData);
                                 break;
                         }
                         if (newDiscMsg != null)
@@ -326,11 +326,11 @@ namespace MUCcontrol_DeviceHandler
                             // finished at once. Otherwise it is reset to loaded.
                             if (dev.MsgReqCount == 0 && dev.MsgRspCount == 0)
                             {
-                                dev.setStatus(DeviceStatusId.STATF_DEVICEJOB_IS_FINISHED);
+                                dev.setStatus(DeviceStatusId.Done);
                             }
                             else
                             {
-                                dev.setStatus(DeviceStatusId.STATF_DEVICEJOB_LOADED_AND_STORED);
+                                dev.setStatus(DeviceStatusId.WaitingForRsp);
                             }
                             dev.resetSeeking_NextUnhandledIMsgJob();
 
@@ -350,7 +350,7 @@ namespace MUCcontrol_DeviceHandler
                                     {
                                         case eReadSource.CACHE:
                                             {
-                                                Msg readMsgOutCacheReq = new Msg(eCommandID.CMD_MSGS_OUT_READ_SML_REQ_CACHE);
+                                                Msg readMsgOutCacheReq = new Msg(eCommandID.Cmd_CacheFetch);
                                                 readMsgOutCacheReq.SourceAddr = this.Address;
 
                                                 // A message job's server ID is used without its "0x"
@@ -377,24 +377,24 @@ namespace MUCcontrol_DeviceHandler
                                             }
                                             break;
 
-                                        case eReadSource.PLANT:
+                                        case eReadSource.MUC:
                                             {
                                                 Msg readMsgOutReq = null;
                                                 switch (ConnectionType)
                                                 {
-                                                    case eConnectionSource.OPTCL:
-                                                        readMsgOutReq = new Msg(eCommandID.CMD_MSGS_OUT_OPTCL_READ_SML_REQ_CMDLINE);
+                                                    case eConnectionSource.MODEM:
+                                                        readMsgOutReq = new Msg(eCommandID.Cmd_ModemSendData);
                                                         // The maximum response timeout is the same product
                                                         // for every connection type. It is set before the
                                                         // request is built.
                                                         dev.ResponseTimeoutValue_Max = CommonResources.Timeout_All * CommonResources.Timeout_Factor;
                                                         break;
-                                                    case eConnectionSource.TCPACTIVE:
-                                                        readMsgOutReq = new Msg(eCommandID.CMD_MSGS_OUT_TCPACTIVE_READ_SML_REQ_CMDLINE);
+                                                    case eConnectionSource.IPT:
+                                                        readMsgOutReq = new Msg(eCommandID.Cmd_IPTSendData);
                                                         dev.ResponseTimeoutValue_Max = CommonResources.Timeout_All * CommonResources.Timeout_Factor;
                                                         break;
-                                                    case eConnectionSource.TCP:
-                                                        readMsgOutReq = new Msg(eCommandID.CMD_MSGS_OUT_TCP_READ_SML_REQ_CMDLINE);
+                                                    case eConnectionSource.LAN:
+                                                        readMsgOutReq = new Msg(eCommandID.Cmd_LANSendData);
                                                         dev.ResponseTimeoutValue_Max = CommonResources.Timeout_All * CommonResources.Timeout_Factor;
                                                         break;
                                                 }
@@ -512,7 +512,7 @@ namespace MUCcontrol_DeviceHandler
                                                         sml_debug = new SML();
                                                         sml_debug.AllowDebugIfNecessary = false;
                                                         List<XmlDocument> list_debug = null;
-                                                        sml_debug.SmlFileParser(readMsgOutReq.dataBlock, readMsgOutReq.dataBlock.Length, ref list_debug);
+                                                        sml_debug.SmlFileParser(readMsgOutReq.dataBlock, readMsgOutReq.dataBlock.Length, out list_debug);
                                                         if (list_debug != null)
                                                         {
                                                             foreach (XmlDocument doc in list_debug)
@@ -549,7 +549,7 @@ namespace MUCcontrol_DeviceHandler
                                                     // sent.
                                                     if (dev.Cacheable_Req)
                                                     {
-                                                        Msg readMsgOutCacheReq = new Msg(eCommandID.CMD_MSGS_OUT_WRITE_SML_REQ_CACHE);
+                                                        Msg readMsgOutCacheReq = new Msg(eCommandID.Cmd_CacheStoreReq);
                                                         readMsgOutCacheReq.SourceAddr = this.Address;
                                                         readMsgOutCacheReq.sData = dev.serverId;     // only for Data-base access
                                                         readMsgOutCacheReq.sData1 = dev.WizzardFunctionItemId;
@@ -564,14 +564,14 @@ namespace MUCcontrol_DeviceHandler
                                                 // pending requests at once. CACHE, FAKE, NONE and
                                                 // USER jobs are only marked sent, and the loop
                                                 // continues.
-                                                if (actualMsgComVariant == CommonResources.eMsgComVariant.Normal)
+                                                if (actualMsgComVariant == CommonResources.eMsgComVariant.Variant_StepByStep)
                                                 {
                                                     goOn = false;
                                                     break;
                                                 }
                                                 else
                                                 {
-                                                    if (actualMsgComVariant == CommonResources.eMsgComVariant.StubbornSmlReqs)
+                                                    if (actualMsgComVariant == CommonResources.eMsgComVariant.Variant_Cascade)
                                                     {
                                                         goOn = true;    // nur auf fertig gesetzt, damit die Schleife die nReqs rausschickt.
                                                     }
@@ -636,8 +636,8 @@ namespace MUCcontrol_DeviceHandler
                                             // Otherwise each job is judged on its own counts.
                                             if (rspCount >= reqCount)
                                             {
-                                                dev.setStatus(DeviceStatusId.STATF_DEVICEJOB_IS_FINISHED);
-                                                job.setStatus(DeviceStatusId.STATF_DEVICEJOB_IS_FINISHED);
+                                                dev.setStatus(DeviceStatusId.Done);
+                                                job.setStatus(DeviceStatusId.Done);
                                             }
                                             else
                                             {
@@ -645,13 +645,13 @@ namespace MUCcontrol_DeviceHandler
                                                 int rspCountOne = job.getXSMLRspMsgCount();
                                                 if (rspCountOne >= reqCountOne)
                                                 {
-                                                    job.setStatus(DeviceStatusId.STATF_DEVICEJOB_IS_FINISHED);
+                                                    job.setStatus(DeviceStatusId.Done);
                                                 }
                                                 else
                                                 {
                                                     if (rspCountOne > 0)
                                                     {
-                                                        job.setStatus(DeviceStatusId.STATF_DEVICEJOB_LOADED_AND_STORED);
+                                                        job.setStatus(DeviceStatusId.WaitingForRsp);
                                                     }
                                                 }
                                             }
@@ -676,7 +676,7 @@ namespace MUCcontrol_DeviceHandler
                                         // iData gives the number of valid bytes in dataBlock. A
                                         // null document list means nothing could be parsed, and
                                         // the message is dropped.
-                                        success = smlBiblio.SmlFileParser(msg.dataBlock, iData, ref aDocList);
+                                        success = smlBiblio.SmlFileParser(msg.dataBlock, iData, out aDocList);
                                         if (aDocList == null)
                                         {
                                             goto case eReadSource.NONE;
@@ -705,7 +705,7 @@ namespace MUCcontrol_DeviceHandler
                                                     String target = "";
                                                     String sType = "";
                                                     String value = "";
-                                                    if (SML.getXmlAttributes(tIdNode, ref target, ref sType, ref value))
+                                                    if (SML.getXmlAttributes(tIdNode, out target, out sType, out value))
                                                     {
                                                         tIdList.Add(value);
 
@@ -765,14 +765,14 @@ namespace MUCcontrol_DeviceHandler
                                                             // OpenRes or CloseRes, the flag stays set.
                                                             if (!containsSmlOpen)
                                                             {
-                                                                if (SML.containsSmlMsg(node, SML_MESSAGE_BODY_TYPE.SML_OpenRes))
+                                                                if (SML.containsSmlMsg(node, SML_MESSAGE_BODY_TYPE.SML_OPEN_RESP))
                                                                 {
                                                                     containsSmlOpen = true;
                                                                 }
                                                             }
                                                             if (!containsSmlClose)
                                                             {
-                                                                if (SML.containsSmlMsg(node, SML_MESSAGE_BODY_TYPE.SML_CloseRes))
+                                                                if (SML.containsSmlMsg(node, SML_MESSAGE_BODY_TYPE.SML_CLOSE_RESP))
                                                                 {
                                                                     containsSmlClose = true;
                                                                 }
@@ -887,7 +887,7 @@ namespace MUCcontrol_DeviceHandler
                                                         // response document, so one job gathers all its
                                                         // fragments. A document with no root element is
                                                         // replaced outright.
-                                                        if (mJob.expectedRspVariant == CommonResources.eExpectedRspVariant.CUMULATED)
+                                                        if (mJob.expectedRspVariant == CommonResources.eExpectedRspVariant.WellknownRspCount)
                                                         {
                                                             XmlDocument xDoc = mJob.getXSmlResDoc();
                                                             if (xDoc != null)
@@ -920,7 +920,7 @@ namespace MUCcontrol_DeviceHandler
                                                             if (dev1.Cacheable_Req && success)
                                                             {
                                                                 {
-                                                                    Msg readMsgLogReq = new Msg(eCommandID.CMD_MSGS_OUT_CACHE_SML_RSP);
+                                                                    Msg readMsgLogReq = new Msg(eCommandID.Cmd_CacheStoreRes);
                                                                     readMsgLogReq.SourceAddr = this.Address;
                                                                     readMsgLogReq.sData = dev1.serverId;     // only for Data-base access
                                                                     readMsgLogReq.sData1 = dev1.WizzardFunctionItemId;
@@ -929,7 +929,7 @@ namespace MUCcontrol_DeviceHandler
                                                                 }
                                                             }
                                                         }
-                                                        else if (mJob.expectedRspVariant == CommonResources.eExpectedRspVariant.SEPERATED)
+                                                        else if (mJob.expectedRspVariant == CommonResources.eExpectedRspVariant.UnknownRspCount)
                                                         {
                                                             // With SEPERATED responses, each document becomes
                                                             // its own finished "Special_Once" job added to the
@@ -938,8 +938,8 @@ namespace MUCcontrol_DeviceHandler
                                                             MsgJob mJobPlus = new MsgJob("Special_Once", null, mJob.tID_List);
                                                             mJobPlus.setXSmlResDoc(aDoc);
                                                             mJobPlus.transactionIds = tIdList;
-                                                            mJobPlus.setStatus(DeviceStatusId.STATF_IMSGJOB_IS_FINISHED);
-                                                            mJobPlus.expectedRspVariant = CommonResources.eExpectedRspVariant.SEPERATED;
+                                                            mJobPlus.setStatus(DeviceStatusId.Done);
+                                                            mJobPlus.expectedRspVariant = CommonResources.eExpectedRspVariant.UnknownRspCount;
                                                             int tmp2 = mJobPlus.getXSMLRspMsgCount();
                                                             mJob.lastXSMLRspMsgCountAll += tmp2;
                                                             mJobPlus.ContainsOpenRsp = containsSmlOpen;
@@ -950,7 +950,7 @@ namespace MUCcontrol_DeviceHandler
                                                             if (dev1.Cacheable_Req && success)
                                                             {
                                                                 {
-                                                                    Msg readMsgLogReq = new Msg(eCommandID.CMD_MSGS_OUT_CACHE_SML_RSP);
+                                                                    Msg readMsgLogReq = new Msg(eCommandID.Cmd_CacheStoreRes);
                                                                     readMsgLogReq.SourceAddr = this.Address;
                                                                     readMsgLogReq.sData = dev1.serverId;     // only for Data-base access
                                                                     readMsgLogReq.sData1 = dev1.WizzardFunctionItemId;
@@ -969,8 +969,8 @@ namespace MUCcontrol_DeviceHandler
                                                         // timer is restarted to wait for more.
                                                         if (newRspCountAll >= newReqCountAll && containsSmlClose != false)
                                                         {
-                                                            dev1.setStatus(DeviceStatusId.STATF_DEVICEJOB_IS_FINISHED);
-                                                            mJob.setStatus(DeviceStatusId.STATF_DEVICEJOB_IS_FINISHED);
+                                                            dev1.setStatus(DeviceStatusId.Done);
+                                                            mJob.setStatus(DeviceStatusId.Done);
                                                             dev1.resetResponseTimer();
                                                             dev1.disableResponseTimer();
                                                         }
@@ -981,11 +981,11 @@ namespace MUCcontrol_DeviceHandler
 
                                                             if (newRspCountOne >= newReqCountOne && containsSmlClose != false)
                                                             {
-                                                                mJob.setStatus(DeviceStatusId.STATF_DEVICEJOB_IS_FINISHED);
+                                                                mJob.setStatus(DeviceStatusId.Done);
                                                             }
                                                             else if (newRspCountOne > 0 || mJob.lastXSMLRspMsgCountAll > 0)
                                                             {
-                                                                mJob.setStatus(DeviceStatusId.STATF_DEVICEJOB_LOADED_AND_STORED);
+                                                                mJob.setStatus(DeviceStatusId.WaitingForRsp);
                                                             }
                                                             dev1.resetResponseTimer();
                                                             dev1.enableResponseTimer();
@@ -1004,7 +1004,7 @@ namespace MUCcontrol_DeviceHandler
                                                         // through the controller. In Normal mode this sends
                                                         // the requests one at a time, each after the
                                                         // previous response.
-                                                        if (mJob.current_status == DeviceStatusId.STATF_DEVICEJOB_IS_FINISHED && (mJobx = dev1.getNextUnhandledMsgJob()) != null && !mJobx.AlreadySent)
+                                                        if (mJob.current_status == DeviceStatusId.Done && (mJobx = dev1.getNextUnhandledMsgJob()) != null && !mJobx.AlreadySent)
                                                         {
                                                             Msg umsg = new Msg(eCommandID.CMD_MSGS_IN_READ_SML_REQ);
                                                             umsg.SourceAddr = this.Address;
@@ -1027,7 +1027,7 @@ namespace MUCcontrol_DeviceHandler
                                                     {
                                                         DeviceJob devJob = updH.DeviceJob;
 
-                                                        Msg default_Msg1 = new Msg(eCommandID.CMD_UPDH_SPECIALTIDHANDLER_CALLBACK);
+                                                        Msg default_Msg1 = new Msg(eCommandID.hwMsgAttentionResponse);
                                                         default_Msg1.SourceAddr = this.Address;
                                                         default_Msg1.dataBlock = msg.dataBlock;
                                                         default_Msg1.obj = tIdList;
@@ -1038,7 +1038,7 @@ namespace MUCcontrol_DeviceHandler
                                                         MsgJob specialTidJobDELETEALTER = new MsgJob("Special_UP", null, null);
                                                         specialTidJobDELETEALTER.setXSmlResDoc(aDoc);
                                                         specialTidJobDELETEALTER.transactionIds = tIdList;
-                                                        specialTidJobDELETEALTER.setStatus(DeviceStatusId.STATF_IMSGJOB_IS_FINISHED);
+                                                        specialTidJobDELETEALTER.setStatus(DeviceStatusId.Done);
                                                         specialTidJobDELETEALTER.ContainsOpenRsp = containsSmlOpen;
                                                         specialTidJobDELETEALTER.ContainsCloseRsp = containsSmlClose;
                                                         devJob.addMsgJob(specialTidJobDELETEALTER); 

@@ -215,7 +215,7 @@ namespace MUCcontrol_DeviceHandler
             msgJobsTraverseUnhandled = new List<IMsgJob>();
             msgJobsTraverseAll = new List<IMsgJob>();
 
-            current_status = DeviceStatusId.undefined;
+            current_status = DeviceStatusId.Idle;
             previos_status = current_status;
 
             MsgReqCount = 0;
@@ -235,15 +235,15 @@ namespace MUCcontrol_DeviceHandler
 
             // With Resume, a success that arrives while responses are still missing counts as
             // finished and the bar shows 100.
-            if (next_status == DeviceStatusId.Success_Rx && behaviorOnConnectionLost == CommonResources.eBehaviorOnConnectionLost.Resume && MsgReqCount > MsgRspCount)
+            if (next_status == DeviceStatusId.Done && behaviorOnConnectionLost == CommonResources.eBehaviorOnConnectionLost.Progress100Percent && MsgReqCount > MsgRspCount)
             {
                 ProgressValue = 100;
             }
 
             // With Restart, the counters and the timeout are reset instead, so the transfer is
             // counted again from zero.
-            if (next_status == DeviceStatusId.Success_Rx &&
-                behaviorOnConnectionLost == CommonResources.eBehaviorOnConnectionLost.Restart &&
+            if (next_status == DeviceStatusId.Done &&
+                behaviorOnConnectionLost == CommonResources.eBehaviorOnConnectionLost.Progress0Percent &&
                 MsgReqCount > MsgRspCount
             )
             {
@@ -419,7 +419,7 @@ namespace MUCcontrol_DeviceHandler
                         // Abortable jobs that are still running switch the ratio below to the sum
                         // of expected transaction ids, because their response count can exceed the
                         // request count.
-                        if (msgJob.expectedRspVariant == CommonResources.eExpectedRspVariant.Abortable && msgJob.current_status != DeviceStatusId.Aborted && msgJob.current_status != DeviceStatusId.Success_Rx)
+                        if (msgJob.expectedRspVariant == CommonResources.eExpectedRspVariant.UnknownRspCount && msgJob.current_status != DeviceStatusId.Abbort && msgJob.current_status != DeviceStatusId.Done)
                         {
                             isOverloading = true;
                             responseCount += responseCount_local;
@@ -585,7 +585,7 @@ namespace MUCcontrol_DeviceHandler
                     switch (msgJob.ReadSource)
                     {
 
-                        case eReadSource.Cache:
+                        case eReadSource.CACHE:
                             // The check before adding keeps the sum equal to a bitwise OR when
                             // several jobs share a source.
                             if ((deliveryModes & (uint)eDeliveryModes.Cache) != (uint)eDeliveryModes.Cache)
@@ -594,14 +594,14 @@ namespace MUCcontrol_DeviceHandler
                             }
                             break;
 
-                        case eReadSource.Device:
+                        case eReadSource.IMPORT:
                             if ((deliveryModes & (uint)eDeliveryModes.Import) != (uint)eDeliveryModes.Import)
                             {
                                 deliveryModes += (uint)eDeliveryModes.Import;
                             }
                             break;
 
-                        case eReadSource.Muc:
+                        case eReadSource.MUC:
                             if ((deliveryModes & (uint)eDeliveryModes.Muc) != (uint)eDeliveryModes.Muc)
                             {
                                 deliveryModes += (uint)eDeliveryModes.Muc;
@@ -670,7 +670,7 @@ namespace MUCcontrol_DeviceHandler
                         {
                             MsgJob msgJob = (MsgJob)enumerator.Current;
 
-                            if (msgJob.current_status != DeviceStatusId.Aborted && !msgJobsTraverseAll.Contains(msgJob))
+                            if (msgJob.current_status != DeviceStatusId.Abbort && !msgJobsTraverseAll.Contains(msgJob))
                             {
                                 retVal = msgJob;
                                 msgJobsTraverseAll.Add(msgJob);
@@ -731,7 +731,7 @@ namespace MUCcontrol_DeviceHandler
                             
                             // A job counts as handled only when it succeeded and its response
                             // document has content.
-                            if (msgJob.current_status == DeviceStatusId.Success_Rx && msgJob.XSmlResDoc.HasChildNodes)
+                            if (msgJob.current_status == DeviceStatusId.Done && msgJob.XSmlResDoc.HasChildNodes)
                             {
 
                                 if (msgJobsTraverseHandled.Contains(msgJob))
@@ -746,7 +746,7 @@ namespace MUCcontrol_DeviceHandler
                                 
                             }
                             // ... wo Aborted-Abkürzungen aufgegriffen werden müssen
-                            else if (msgJob.current_status == DeviceStatusId.Aborted && msgJob.XSmlResDoc.HasChildNodes)
+                            else if (msgJob.current_status == DeviceStatusId.Abbort && msgJob.XSmlResDoc.HasChildNodes)
                             {
                                 retVal = msgJob;
                                 msgJobs.Remove(msgJob);
@@ -788,7 +788,7 @@ namespace MUCcontrol_DeviceHandler
                     foreach (MsgJob msgJob in msgJobs)
                     {
                         
-                        if (msgJob.current_status != DeviceStatusId.Success_Rx && !msgJobsTraverseUnhandled.Contains(msgJob))
+                        if (msgJob.current_status != DeviceStatusId.Done && !msgJobsTraverseUnhandled.Contains(msgJob))
                         {
                             retVal = msgJob;
                             msgJobsTraverseUnhandled.Add(msgJob);
@@ -819,7 +819,7 @@ namespace MUCcontrol_DeviceHandler
             {
                 foreach (MsgJob msgJob in msgJobs)
                 {
-                    if (msgJob.current_status != DeviceStatusId.Aborted)
+                    if (msgJob.current_status != DeviceStatusId.Abbort)
                     {
                         reqCount += msgJob.getXSMLReqMsgCount();
                     }
@@ -841,18 +841,18 @@ namespace MUCcontrol_DeviceHandler
                 foreach (MsgJob msgJob in msgJobs)
                 {
 
-                    if (msgJob.current_status != DeviceStatusId.Aborted)
+                    if (msgJob.current_status != DeviceStatusId.Abbort)
                     {
 
                         if (forceCount)
                         {
                             rspCount += msgJob.getXSMLRspMsgCount();
                         }
-                        else if (msgJob.expectedRspVariant == CommonResources.eExpectedRspVariant.Exhausted)
+                        else if (msgJob.expectedRspVariant == CommonResources.eExpectedRspVariant.WellknownRspCount)
                         {
                             rspCount += msgJob.getXSMLRspMsgCount();
                         }
-                        else if (msgJob.expectedRspVariant == CommonResources.eExpectedRspVariant.Abortable)
+                        else if (msgJob.expectedRspVariant == CommonResources.eExpectedRspVariant.UnknownRspCount)
                         {
                             rspCount += msgJob.lastXSMLRspMsgCountAll;
                         } 

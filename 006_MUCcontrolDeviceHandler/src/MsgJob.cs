@@ -23,7 +23,7 @@ namespace MUCcontrol_DeviceHandler
         public IPAddress IP;
         public uint Port;
 
-        public CommonResources.eExpectedRspVariant expectedRspVariant = CommonResources.eExpectedRspVariant.Exhausted;
+        public CommonResources.eExpectedRspVariant expectedRspVariant = CommonResources.eExpectedRspVariant.WellknownRspCount;
         public int expectedRspCount = -1;
 
         public object PageReference;
@@ -144,7 +144,7 @@ namespace MUCcontrol_DeviceHandler
 
                 // Undefined is replaced by the current global read source, so a job never keeps
                 // Undefined.
-                if (value == eReadSource.Undefined)
+                if (value == eReadSource.UNKNOWN)
                 {
                     readSource = CommonResources.CurrentReadSource;
                 }
@@ -171,7 +171,7 @@ namespace MUCcontrol_DeviceHandler
             this.ReadSource = CommonResources.CurrentReadSource;
             this.OpenReqId = null;
 
-            current_status = DeviceStatusId.undefined;
+            current_status = DeviceStatusId.Idle;
             previos_status = current_status;
 
             XSmlReqDoc = new XmlDocument();

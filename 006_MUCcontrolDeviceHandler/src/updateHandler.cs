@@ -104,13 +104,13 @@ namespace MUCcontrol_DeviceHandler
             sml_file_paser = new SML();
             transferedTransactionId = new List<String>();
             this.fileInfo = null;
-            this.uploadVariant = CommonResources.eUploadVariant.none;
+            this.uploadVariant = CommonResources.eUploadVariant.Unknown;
             this.transferBlock_info = new TransferBlock();
             context = new CtrlStateContext(this);
             msgCtrl = new MsgController();
             msgCtrl.RegisterMsgNode(this);
             this.retry_max = CommonResources.fileUpload_retries_max;
-            this.uploadType = CommonResources.eUploadType.none;
+            this.uploadType = CommonResources.eUploadType.Unknown;
         }
 
         /// <summary>
@@ -252,7 +252,7 @@ namespace MUCcontrol_DeviceHandler
             {
                 Byte[] bytes = new Byte[bufferLength];
                 readSize = this.stream.Read(bytes, 0, bytes.Length);
-                sml.SmlMsgParser(bytes, readSize, ref xmlDoc);
+                sml.SmlMsgParser(bytes, readSize, out xmlDoc);
 
                 return true;
             }
@@ -508,7 +508,7 @@ namespace MUCcontrol_DeviceHandler
                     // document is returned, and the loop goes on only when none is found.
                     while ((readSize = this.stream.Read(bytes, 0, bytes.Length)) > 0)
                     {
-                        if (this.sml_file_paser.SmlMsgParser(bytes, readSize, ref xmlDoc))
+                        if (this.sml_file_paser.SmlMsgParser(bytes, readSize, out xmlDoc))
                         {
                             if (xmlDoc != null)
                             {
@@ -524,11 +524,11 @@ namespace MUCcontrol_DeviceHandler
                                     }
                                     foreach (XmlNode xmlNode_smlMessage in root.ChildNodes)
                                     {
-                                        if (SML.getXSMLMsgBody(xmlNode_smlMessage, ref msgid, ref xmlNode_parTree))
+                                        if (SML.getXSMLMsgBody(xmlNode_smlMessage, out msgid, out xmlNode_parTree))
                                         {
                                             if (msgid != 0)
                                             {
-                                                if (msgid == (uint)XSML_MessageBodyTags.SmlBodySetProcParReq)
+                                                if (msgid == (uint)SML_MESSAGE_BODY_TYPE.SML_SETPROCPARAMETER_REQ)
                                                 {
                                                     countSetProcParRequests++;
 
@@ -546,7 +546,7 @@ namespace MUCcontrol_DeviceHandler
                                                     // the request.
                                                     if (xmlNode_parTree_data != null)
                                                     {
-                                                        if (SML.getXmlAttributes(xmlNode_parTree_data, ref name, ref type, ref blocknumber_))
+                                                        if (SML.getXmlAttributes(xmlNode_parTree_data, out name, out type, out blocknumber_))
                                                         {
                                                             // Only a parTree with an empty or missing value is
                                                             // removed. Filled ones stay.
@@ -563,7 +563,7 @@ namespace MUCcontrol_DeviceHandler
                                                     XmlNode xmlNode_transactionId = SML.getXmlSmlNode(xmlNode_smlMessage, SML_transactionId_PATTERN, true);
                                                     if (xmlNode_transactionId != null)
                                                     {
-                                                        if (SML.getXmlAttributes(xmlNode_transactionId, ref name, ref type, ref value))
+                                                        if (SML.getXmlAttributes(xmlNode_transactionId, out name, out type, out value))
                                                         {
                                                             transactionId = value;
                                                         }
@@ -584,7 +584,7 @@ namespace MUCcontrol_DeviceHandler
                                                     }
                                                     if (xmlNode_blocknumber != null)
                                                     {
-                                                        if (SML.getXmlAttributes(xmlNode_blocknumber, ref name, ref type, ref blocknumber_))
+                                                        if (SML.getXmlAttributes(xmlNode_blocknumber, out name, out type, out blocknumber_))
                                                         {
                                                             try
                                                             {
@@ -853,18 +853,18 @@ namespace MUCcontrol_DeviceHandler
                 this.stream.Seek(0, SeekOrigin.Begin);
                 readSize = this.stream.Read(bytes, 0, bytes.Length);
                 this.sml.Reset();
-                if (this.sml.SmlMsgParser(bytes, readSize, ref xmlDoc))
+                if (this.sml.SmlMsgParser(bytes, readSize, out xmlDoc))
                 {
                     XmlElement root = xmlDoc.DocumentElement;
                     if (root != null)
                     {
                         foreach (XmlNode xmlNode_smlMessage in root.ChildNodes)
                         {
-                            if (SML.getXSMLMsgBody(xmlNode_smlMessage, ref msgid, ref xmlNode_paramTemplate))
+                            if (SML.getXSMLMsgBody(xmlNode_smlMessage, out msgid, out xmlNode_paramTemplate))
                             {
                                 if (msgid != 0)
                                 {
-                                    if (msgid == (uint)XSML_MessageBodyTags.SmlBodyOpenReq)
+                                    if (msgid == (uint)SML_MESSAGE_BODY_TYPE.SML_OPEN_REQ)
                                     {
                                         xsml_openreq = xmlNode_smlMessage;
                                         break;
@@ -911,7 +911,7 @@ namespace MUCcontrol_DeviceHandler
                         XmlNode xmlNode_paramTemplate = SML.getXmlSmlNode(xmlNode_smlMessage, XSML_PATTERN, true);
                         if (xmlNode_paramTemplate != null)
                         {
-                            if (SML.getXmlAttributes(xmlNode_paramTemplate, ref name, ref type, ref value))
+                            if (SML.getXmlAttributes(xmlNode_paramTemplate, out name, out type, out value))
                             {
                                 return true;
                             }
@@ -998,7 +998,7 @@ namespace MUCcontrol_DeviceHandler
                         XmlNode xmlNode_filename = SML.getXmlSmlNode(xsml_setProcParReq, SML_Filename_PATTERN, true);
                         if (xmlNode_filename != null)
                         {
-                            if (SML.getXmlAttributes(xmlNode_filename, ref name, ref type, ref value))
+                            if (SML.getXmlAttributes(xmlNode_filename, out name, out type, out value))
                             {
                                 if ((name != null) && (type != null) && (value != null))
                                 {
@@ -1098,7 +1098,7 @@ namespace MUCcontrol_DeviceHandler
                             if (xmlNode_attentionRsp != null)
                             {
                                 xsmlMsgBlock.isChecked = true;
-                                if (SML.getXmlAttributes(xmlNode_attentionRsp, ref name, ref type, ref value))
+                                if (SML.getXmlAttributes(xmlNode_attentionRsp, out name, out type, out value))
                                 {
                                     xsmlMsgBlock.attentionRsp = Converter.HexStringToULong(value);
                                     break;
@@ -1134,7 +1134,7 @@ namespace MUCcontrol_DeviceHandler
                         XmlNode xmlNode_attentionRsp = SML.getXmlSmlNode(xmlNode_smlMessage, XSML_PATTERN_GetAttentionRsp(null), true);
                         if (xmlNode_attentionRsp != null)
                         {
-                            if (SML.getXmlAttributes(xmlNode_attentionRsp, ref name, ref type, ref value))
+                            if (SML.getXmlAttributes(xmlNode_attentionRsp, out name, out type, out value))
                             {
                                 if ((value != null) && (value.Length > 0))
                                 {
@@ -1178,7 +1178,7 @@ namespace MUCcontrol_DeviceHandler
                 xmlNode_attentionRsp = SML.getXmlSmlNode(xmlElement_openreq, SML_abortOnError_PATTERN, true);
                 if (xmlNode_attentionRsp != null)
                 {
-                    if (SML.getXmlAttributes(xmlNode_attentionRsp, ref name, ref type, ref value))
+                    if (SML.getXmlAttributes(xmlNode_attentionRsp, out name, out type, out value))
                     {
                         ABORTONERROR = Convert.ToUInt16(value);
                     }
@@ -1191,7 +1191,7 @@ namespace MUCcontrol_DeviceHandler
                 xmlNode_attentionRsp = SML.getXmlSmlNode(xmlElement_openreq, SML_messageIdentifier_PATTERN, true);
                 if (xmlNode_attentionRsp != null)
                 {
-                    if (SML.getXmlAttributes(xmlNode_attentionRsp, ref name, ref type, ref value))
+                    if (SML.getXmlAttributes(xmlNode_attentionRsp, out name, out type, out value))
                     {
                         MSGID = Convert.ToUInt16(value);
                     }
@@ -1229,7 +1229,7 @@ namespace MUCcontrol_DeviceHandler
                     fileSize = stream.Length;
                     while ((readSize = this.stream.Read(bytes, 0, bytes.Length)) > 0)
                     {
-                        if (this.sml.SmlMsgParser(bytes, readSize, ref xmlDoc))
+                        if (this.sml.SmlMsgParser(bytes, readSize, out xmlDoc))
                         {
                             if (xmlDoc != null)
                             {
@@ -1282,7 +1282,7 @@ namespace MUCcontrol_DeviceHandler
                     fileSize = stream.Length;
                     while ((readSize = this.stream.Read(bytes, 0, bytes.Length)) > 0)
                     {
-                        if (this.sml.SmlMsgParser(bytes, readSize, ref xmlDoc))
+                        if (this.sml.SmlMsgParser(bytes, readSize, out xmlDoc))
                         {
                             if (xmlDoc != null)
                             {
@@ -1291,11 +1291,11 @@ namespace MUCcontrol_DeviceHandler
                                 {
                                     foreach (XmlNode xmlNode_smlMessage in root.ChildNodes)
                                     {
-                                        if (SML.getXSMLMsgBody(xmlNode_smlMessage, ref msgid, ref xmlNode_parTree))
+                                        if (SML.getXSMLMsgBody(xmlNode_smlMessage, out msgid, out xmlNode_parTree))
                                         {
                                             if (msgid != 0)
                                             {
-                                                if (msgid == (uint)XSML_MessageBodyTags.SmlBodySetProcParReq)
+                                                if (msgid == (uint)SML_MESSAGE_BODY_TYPE.SML_SETPROCPARAMETER_REQ)
                                                 {
                                                     String SMLSetProcParReq_Path = "<SmlSetProcParReq Type=\"record\"><parTreePath Type=\"record\"><path_Entry Type=\"uint64\" Value=\"0x8181C78101FF\" ItemIsTarget=\"true\"/></parTreePath></SmlSetProcParReq>";
                                                     XmlNode xmlNode_parTree_data = SML.getXmlSmlNode(xmlNode_parTree, SMLSetProcParReq_Path, true);
@@ -1555,7 +1555,7 @@ namespace MUCcontrol_DeviceHandler
                                 if ((deviceJob = this.UH.deviceJob) != null)
                                 {
                                     deviceJob.resetSeeking_NextHandledIMsgJob();
-                                    if ((msgJob = deviceJob.getNextHandledMsgJob()) != null)
+                                    if ((msgJob = deviceJob.getNextHandledMsgJobOnPop()) != null)
                                     {
                                         if (VersionInfo.DEBUG_MODE)
                                         {
@@ -1581,7 +1581,7 @@ namespace MUCcontrol_DeviceHandler
                                                             XmlNode xmlNode_attentionRsp = SML.getXmlSmlNode(xmlNode_smlMessage, this.UH.XSML_PATTERN_GetAttentionRsp(respTId), true);
                                                             if (xmlNode_attentionRsp != null)
                                                             {
-                                                                if (SML.getXmlAttributes(xmlNode_attentionRsp, ref name, ref type, ref value))
+                                                                if (SML.getXmlAttributes(xmlNode_attentionRsp, out name, out type, out value))
                                                                 {
                                                                     attentionRsp = Converter.HexStringToULong(value);
                                                                     found = true;
@@ -1868,7 +1868,7 @@ namespace MUCcontrol_DeviceHandler
                                 // The five-response variant does not begin with the init frame. It
                                 // opens with a status retry round, so the device's accepted block
                                 // number decides where the cascade starts.
-                                if (context.UH.uploadVariant == CommonResources.eUploadVariant.UPLOADVARIANT_FIVERESP)
+                                if (context.UH.uploadVariant == CommonResources.eUploadVariant.Variant_Cascade)
                                 {
                                     context.UH.seekFileStream(0L, SeekOrigin.Begin);
                                     context.CurrentState = new CtrlStateRetry(context);
@@ -1880,7 +1880,7 @@ namespace MUCcontrol_DeviceHandler
                                     msgM.SourceAddr = context.UH.Address;
                                     context.PostMsg(msgM, eDestination.Extern);
                                 }
-                                else if (context.UH.uploadVariant == CommonResources.eUploadVariant.UPLOADVARIANT_ATTN)
+                                else if (context.UH.uploadVariant == CommonResources.eUploadVariant.Variant_StepByStep)
                                 {
                                     context.UH.seekFileStream(0L, SeekOrigin.Begin);
                                     context.CurrentState = new CtrlStateRetry(context);
@@ -1992,7 +1992,7 @@ namespace MUCcontrol_DeviceHandler
 
                     case eCommandID.swMsgBuildIXMLFile:
 
-                        if (context.UH.uploadVariant == CommonResources.eUploadVariant.UPLOADVARIANT_FIVERESP)
+                        if (context.UH.uploadVariant == CommonResources.eUploadVariant.Variant_Cascade)
                         {
                             try
                             {
@@ -2486,7 +2486,7 @@ namespace MUCcontrol_DeviceHandler
                             {
                             }
                         }
-                        else if (context.UH.uploadVariant == CommonResources.eUploadVariant.UPLOADVARIANT_ATTN)
+                        else if (context.UH.uploadVariant == CommonResources.eUploadVariant.Variant_StepByStep)
                         {
                             try
                             {
@@ -2630,7 +2630,7 @@ namespace MUCcontrol_DeviceHandler
                 {
                     case eCommandID.swMsgSendReceive:
                         {
-                            if (this.context.UH.uploadVariant == CommonResources.eUploadVariant.UPLOADVARIANT_FIVERESP)
+                            if (this.context.UH.uploadVariant == CommonResources.eUploadVariant.Variant_Cascade)
                             {
                                 try
                                 {
@@ -2638,7 +2638,7 @@ namespace MUCcontrol_DeviceHandler
                                     ArrayList transactionIds = null;
                                     TransferBlock transferBlock = context.UH.transferBlock;
                                     XmlElement root = transferBlock.xmlDoc.DocumentElement;
-                                    if (context.UH.sml_encoder.XMLToSML(root, ref outputBytes, ref transactionIds))
+                                    if (context.UH.sml_encoder.XMLToSML(root, out outputBytes, out transactionIds))
                                     {
                                         DeviceJob deviceJob;
                                         if ((deviceJob = this.context.UH.deviceJob) != null)
@@ -2723,7 +2723,7 @@ namespace MUCcontrol_DeviceHandler
                                 {
                                 }
                             }
-                            else if (this.context.UH.uploadVariant == CommonResources.eUploadVariant.UPLOADVARIANT_ATTN)
+                            else if (this.context.UH.uploadVariant == CommonResources.eUploadVariant.Variant_StepByStep)
                             {
                                 try
                                 {
@@ -2731,7 +2731,7 @@ namespace MUCcontrol_DeviceHandler
                                     ArrayList transactionIds = null;
                                     TransferBlock transferBlock = context.UH.transferBlock;
                                     XmlElement root = transferBlock.xmlDoc.DocumentElement;
-                                    if (context.UH.sml_encoder.XMLToSML(root, ref outputBytes, ref transactionIds))
+                                    if (context.UH.sml_encoder.XMLToSML(root, out outputBytes, out transactionIds))
                                     {
                                         DeviceJob deviceJob;
                                         if ((deviceJob = this.context.UH.deviceJob) != null)
@@ -2771,9 +2771,9 @@ namespace MUCcontrol_DeviceHandler
                             {
                                 deviceJob.resetSeeking_NextHandledIMsgJob();
                                 MsgJob msgJob;
-                                if ((msgJob = deviceJob.getNextHandledMsgJob()) != null)
+                                if ((msgJob = deviceJob.getNextHandledMsgJobOnPop()) != null)
                                 {
-                                    if (context.UH.uploadVariant == CommonResources.eUploadVariant.UPLOADVARIANT_FIVERESP)
+                                    if (context.UH.uploadVariant == CommonResources.eUploadVariant.Variant_Cascade)
                                     {
                                         ArrayList transactionIds = msgJob.transactionIds;
                                         // Replies can come in several message jobs. Response
@@ -2909,7 +2909,7 @@ namespace MUCcontrol_DeviceHandler
                                             }
                                         }
                                     }
-                                    else if (context.UH.uploadVariant == CommonResources.eUploadVariant.UPLOADVARIANT_ATTN)
+                                    else if (context.UH.uploadVariant == CommonResources.eUploadVariant.Variant_StepByStep)
                                     {
                                         ArrayList transactionIds = msgJob.transactionIds;
                                         int expectedTransactionIdsCount = transferBlock.getTransactionIdsCount();
@@ -3085,7 +3085,7 @@ namespace MUCcontrol_DeviceHandler
                                 deviceJob.resetSeeking_NextHandledIMsgJob();
                                 MsgJob msgJob;
 
-                                while ((msgJob = deviceJob.getNextHandledMsgJob()) != null)
+                                while ((msgJob = deviceJob.getNextHandledMsgJobOnPop()) != null)
                                 {
                                     ArrayList transactionIds = msgJob.transactionIds;
                                     int expectedTransactionIdsCount = lastTransferBlock.getTransactionIdsCount();
@@ -3227,7 +3227,7 @@ namespace MUCcontrol_DeviceHandler
                                 byte[] outputBytes = null;
                                 ArrayList transactionIds = null;
                                 XmlElement root = lastTransferBlock.xmlDoc.DocumentElement;
-                                if (context.UH.sml_encoder.XMLToSML(root, ref outputBytes, ref transactionIds))
+                                if (context.UH.sml_encoder.XMLToSML(root, out outputBytes, out transactionIds))
                                 {
                                     DeviceJob deviceJob;
                                     if ((deviceJob = context.UH.deviceJob) != null)

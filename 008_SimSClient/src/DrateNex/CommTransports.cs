@@ -340,7 +340,7 @@ namespace DrateNex
 			if (!device_ref.IsSSL)
 			{
 				xSocket.xClientTCP.QueueState resultState = ((xSocket.xClientTCP)device_ref).WriteQueued(DataBuffer, len);
-				if (resultState == xSocket.xClientTCP.QueueState.Success)
+				if (resultState == xSocket.xClientTCP.QueueState.available)
 				{
 					return true;
 				}

@@ -228,7 +228,7 @@ namespace DrateNex
                 switch (msg.CommandID)
                 {
                     #region Cmd_LogIn
-                    case eCommandID.Cmd_LogIn:
+                    case eCommandID.Cmd_ConnectToIPTMaster:
                         #region IP-T Login
                         string hostIP = msg.IP;
                         int port = msg.Port;
@@ -236,8 +236,8 @@ namespace DrateNex
                         string password = msg.sData1;
                         // Login always uses TSC3 with public login here, so the SCD and scrambled
                         // branches in IPT_LogIn are not reached from this command.
-                        iProtocolUsage protokolUsage = iProtocolUsage.Usage_TSC3;
-                        iProtocolUsage logIn = iProtocolUsage.LogIn_public;
+                        iProtocolUsage protokolUsage = iProtocolUsage.USE_PROTOCOL_IPT;
+                        iProtocolUsage logIn = iProtocolUsage.USE_PUBLIC_LOGIN;
 
                         // An existing client for the same gate name is unhooked and dropped first,
                         // so a repeated login always starts with a fresh client and no doubled
@@ -255,7 +255,7 @@ namespace DrateNex
                     #endregion
 
                     #region Cmd_LogoutAndClose
-                    case eCommandID.Cmd_LogoutAndClose:
+                    case eCommandID.Cmd_DisconnectIPT:
                         #region IP-T Logout
                         string gateName = msg.sData;
                         IPT_Logout(gateName);
@@ -264,7 +264,7 @@ namespace DrateNex
                     #endregion
 
                     #region Cmd_LANConnect
-                    case eCommandID.Cmd_LanConnect:
+                    case eCommandID.Cmd_ConnectToLan:
                         #region LAN Connect
                         string sServerIP = msg.IP;
                         int iServerPort = msg.Port;
@@ -286,7 +286,7 @@ namespace DrateNex
                     #endregion
 
                     #region Cmd_LANDisconnect
-                    case eCommandID.Cmd_LANDisconnect:
+                    case eCommandID.Cmd_DisconnectTCP:
                         #region LAN Disconnect
                         string sServerIP1 = msg.IP;
                         int iServerPort1 = msg.Port;
@@ -296,7 +296,7 @@ namespace DrateNex
                     #endregion
 
                     #region Cmd_MODEMConnect
-                    case eCommandID.Cmd_MODEMConnect:
+                    case eCommandID.Cmd_ConnectToSerialModem:
                         #region Modem Connect
                         int inbaudRate = msg.iData;
                         int indataBits = msg.iData1;
@@ -328,7 +328,7 @@ namespace DrateNex
                     #endregion
 
                     #region Cmd_MODEMDisconnect
-                    case eCommandID.Cmd_MODEMDisconnect:
+                    case eCommandID.Cmd_DisconnectSerialModem:
                         #region Modem Disconnect
                         MODEM_Disconnect(msg.sData);
                         #endregion
@@ -336,7 +336,7 @@ namespace DrateNex
                     #endregion
 
                     #region Cmd_UDPStart
-                    case eCommandID.Cmd_UDPConnect:
+                    case eCommandID.Cmd_UDP_Activate:
                         #region UDP-Broadcast Statup
                         registerDevUDP();
                         #endregion
@@ -344,7 +344,7 @@ namespace DrateNex
                     #endregion
 
                     #region Cmd_UDPDisconnect
-                    case eCommandID.Cmd_UDPDisconnect:
+                    case eCommandID.Cmd_UDP_Deactivate:
                         #region UDP-Broadcast Close
                         deregisterDevUDP();
                         #endregion
@@ -353,7 +353,7 @@ namespace DrateNex
 
                     #region Cmd_IPTConnectToClient
 
-                    case eCommandID.Cmd_IPTConnectToClient:
+                    case eCommandID.Cmd_ConnectToIPTClient:
                         #region IP-T Connect to Client
                         string gateName1 = msg.sData; // sDeviceName
                         string clientName = msg.sData1;
@@ -393,7 +393,7 @@ namespace DrateNex
 
                     #region Cmd_IPTDisconnectFromClient
 
-                    case eCommandID.Cmd_IPTDisconnectFromClient:
+                    case eCommandID.Cmd_DisconnectFromIPTClient:
                         #region IP-T Disconnect from Client
                         string gateName2 = msg.sData; // sDeviceName
                         string clientName1 = msg.sData1;
@@ -432,7 +432,7 @@ namespace DrateNex
 
                     #region Cmd_MODEMSendData
 
-                    case eCommandID.Cmd_MODEMSendData:
+                    case eCommandID.Cmd_ModemSendData:
                         #region MODEM Send Data
                         currentJobId = msg.JobId;
                         // The modem port comes from CommonResources, not from the message, so data
@@ -486,24 +486,24 @@ namespace DrateNex
             {
                 switch (iProtocolUsages)
                 {
-                    case iProtocolUsage.Usage_SCD:
+                    case iProtocolUsage.USE_PROTOCOL_TSC:
                         SendOK = ClientDevObj.SCD_LogIn(sServerIP, iServerPort, sDeviceName, sPassword, DEVICEID);
                         if (SendOK == false)
                         {
                             return;
                         }
                         break;
-                    case iProtocolUsage.Usage_TSC3:
+                    case iProtocolUsage.USE_PROTOCOL_IPT:
                         switch (iLogInUsage)
                         {
-                            case iProtocolUsage.LogIn_public:
+                            case iProtocolUsage.USE_PUBLIC_LOGIN:
                                 SendOK = IPTClient.SCD_IPT_Public_LogIn(sServerIP, iServerPort, sDeviceName, sPassword, DEVICEID);
                                 if (SendOK == false)
                                 {
                                     return;
                                 }
                                 break;
-                            case iProtocolUsage.LogIn_scrambled:
+                            case iProtocolUsage.USE_SCRAMBLED_LOGIN:
                                 SendOK = IPTClient.SCD_IPT_Scrambled_LogIn(sServerIP, iServerPort, sDeviceName, sPassword, DEVICEID);
                                 break;
                         }
@@ -524,10 +524,10 @@ namespace DrateNex
             {
                 switch (iProtocolUsages)
                 {
-                    case iProtocolUsage.Usage_SCD:
+                    case iProtocolUsage.USE_PROTOCOL_TSC:
                         LogedOut = ClientDevObj.SCD_LogOutAndClose();
                         break;
-                    case iProtocolUsage.Usage_TSC3:
+                    case iProtocolUsage.USE_PROTOCOL_IPT:
                         LogedOut = IPTClient.SCD_IPT_LogOutAndClose();
                         break;
                 }
@@ -563,7 +563,7 @@ namespace DrateNex
                                 // Usage_SCD sends through the shared ClientDevObj, not the
                                 // per-gate client, yet a per-gate entry must still exist for this
                                 // branch to run.
-                                case iProtocolUsage.Usage_SCD:
+                                case iProtocolUsage.USE_PROTOCOL_TSC:
                                     if (lastdata is string)
                                     {
                                         // The extra trailing byte stays zero, so the string goes
@@ -587,7 +587,7 @@ namespace DrateNex
                                         ClientDevObj.SendDataByInterMsgDelay((ArrayList)data, delay);
                                     }
                                     break;
-                                case iProtocolUsage.Usage_TSC3:
+                                case iProtocolUsage.USE_PROTOCOL_IPT:
                                     if (lastdata is string)
                                     {
                                         sendData = new byte[((string)lastdata).Length + 1];
@@ -632,14 +632,14 @@ namespace DrateNex
                 bool SendOK;
                 switch (iProtocolUsages)
                 {
-                    case iProtocolUsage.Usage_SCD:
+                    case iProtocolUsage.USE_PROTOCOL_TSC:
                         SendOK = ClientDevObj.SCD_ConnectRequest(clientName, sNumberToCall);
                         if (SendOK == false)
                         {
                             return;
                         }
                         break;
-                    case iProtocolUsage.Usage_TSC3:
+                    case iProtocolUsage.USE_PROTOCOL_IPT:
                         SendOK = IPTClient.SCD_ConnectRequest(clientName, sNumberToCall);
                         break;
                 }
@@ -654,14 +654,14 @@ namespace DrateNex
                 bool SendOK;
                 switch (iProtocolUsages)
                 {
-                    case iProtocolUsage.Usage_SCD:
+                    case iProtocolUsage.USE_PROTOCOL_TSC:
                         SendOK = ClientDevObj.SCD_DisconnectRequest();
                         if (SendOK == false)
                         {
                             return;
                         }
                         break;
-                    case iProtocolUsage.Usage_TSC3:
+                    case iProtocolUsage.USE_PROTOCOL_IPT:
                         SendOK = IPTClient.SCD_DisconnectRequest();
                         break;
                 }
@@ -679,7 +679,7 @@ namespace DrateNex
                 IPTDevReceiveDataWrite(Msg, buff, count, device.getClientsServerID(), device.getClientConnectTo());
             }
 
-            CommonData.Msg msg = new CommonData.Msg(eCommandID.Cmd_IPTDevReceive);
+            CommonData.Msg msg = new CommonData.Msg(eCommandID.CMD_MSGS_IN_SET_SML_REQ);
             msg.SourceAddr = base.Address;
             msg.JobId = currentJobId;
             msg.dataBlock = buff;
@@ -707,7 +707,7 @@ namespace DrateNex
                 IPT_Logout(device.device_properties.devicename);
             }
 
-            Msg msg = new Msg(eCommandID.Cmd_IPTDevLogedIn);
+            Msg msg = new Msg(eCommandID.Rsp_ConnectToIPTMaster);
             msg.SourceAddr = base.Address;
             msg.bData = success;
             msg.bData1 = newAddress;
@@ -724,7 +724,7 @@ namespace DrateNex
                 IPTClosed();
             }
 
-            Msg msg = new Msg(eCommandID.Cmd_IPTClosed);
+            Msg msg = new Msg(eCommandID.CONNECTION_LOST);
             msg.SourceAddr = base.Address;
             msgCtrl.PostMsg(msg, ControllerID);
         }
@@ -748,7 +748,7 @@ namespace DrateNex
                 IPTClientOpenResponse(clientName, sNumberToCall, response);
             }
 
-            Msg msg = new Msg(eCommandID.Cmd_IPTClientOpenResponse);
+            Msg msg = new Msg(eCommandID.Rsp_ConnectToIPTClient);
             msg.SourceAddr = base.Address;
             msg.bData = clientConnected;
             msg.iData = response;
@@ -766,7 +766,7 @@ namespace DrateNex
 
             // An incoming close request is answered to the controller as a close response with
             // bData true, since clientConnected was just cleared.
-            Msg msg = new Msg(eCommandID.Cmd_IPTClientCloseResponse);
+            Msg msg = new Msg(eCommandID.Rsp_DisconnectFromIPTClient);
             msg.SourceAddr = base.Address;
             msg.bData = !clientConnected;
             msgCtrl.PostMsg(msg, ControllerID);
@@ -788,7 +788,7 @@ namespace DrateNex
                 IPTClientCloseResponse(clientName, sNumberToCall, closeState);
             }
 
-            Msg msg = new Msg(eCommandID.Cmd_IPTClientCloseResponse);
+            Msg msg = new Msg(eCommandID.Rsp_DisconnectFromIPTClient);
             msg.SourceAddr = base.Address;
             msg.bData = !clientConnected;
             msgCtrl.PostMsg(msg, ControllerID);
@@ -833,7 +833,7 @@ namespace DrateNex
                 LANConnected(xclient.IP, xclient.Port, success);
             }
 
-            Msg msg = new Msg(eCommandID.Cmd_LanConnected);
+            Msg msg = new Msg(eCommandID.Rsp_ConnectToLan);
             msg.SourceAddr = base.Address;
             msg.bData = success;
             msgCtrl.PostMsg(msg, ControllerID);
@@ -853,7 +853,7 @@ namespace DrateNex
                 LANDisconnected(xclient.IP, xclient.Port);
             }
 
-            Msg msg = new Msg(eCommandID.Cmd_LanDisconnected);
+            Msg msg = new Msg(eCommandID.CONNECTION_LOST);
             msg.SourceAddr = base.Address;
             msgCtrl.PostMsg(msg, ControllerID);
         }
@@ -912,7 +912,7 @@ namespace DrateNex
 
             // LAN receptions are reported with the same command ID as IPT receptions, without
             // server IP or port.
-            Msg msg = new Msg(eCommandID.Cmd_IPTDevReceive);
+            Msg msg = new Msg(eCommandID.CMD_MSGS_IN_SET_SML_REQ);
             msg.SourceAddr = base.Address;
             msg.JobId = currentJobId;
             msg.dataBlock = buff;
@@ -952,7 +952,7 @@ namespace DrateNex
                 MODEMConnected(success);
             }
 
-            Msg msg = new Msg(eCommandID.Cmd_MODEMConnected);
+            Msg msg = new Msg(eCommandID.Rsp_ConnectToSerialModem);
             msg.SourceAddr = base.Address;
             msg.bData = success;
             msgCtrl.PostMsg(msg, ControllerID);
@@ -967,7 +967,7 @@ namespace DrateNex
                 MODEMDisconnected();
             }
 
-            Msg msg = new Msg(eCommandID.Cmd_MODEMClosed);
+            Msg msg = new Msg(eCommandID.CONNECTION_LOST);
             msg.SourceAddr = base.Address;
             msgCtrl.PostMsg(msg, ControllerID);
         }
@@ -1036,7 +1036,7 @@ namespace DrateNex
         {
             // Modem receptions use the IPT receive command ID as well, with only the data and
             // count.
-            Msg msg = new Msg(eCommandID.Cmd_IPTDevReceive);
+            Msg msg = new Msg(eCommandID.CMD_MSGS_IN_SET_SML_REQ);
             msg.SourceAddr = base.Address;
             msg.JobId = currentJobId;
             msg.dataBlock = buff;
@@ -1060,7 +1060,7 @@ namespace DrateNex
 
         private void UDP_Broadcast_UDPDataReceived(byte[] buff, int count, IPEndPoint remoteIP)
         {
-            Msg msg = new Msg(eCommandID.Cmd_UDPReceive);
+            Msg msg = new Msg(eCommandID.Cmd_IncomingUDPData);
             msg.SourceAddr = base.Address;
             // The received data is copied into a block of exactly count bytes, so the controller
             // never gets the buffer's unused tail.

@@ -110,7 +110,7 @@ namespace SimSClient
 
 
             device_ref = new TscDevice();
-            device_ref.device_status.Protocol = eGateProtocol.IPTransport;
+            device_ref.device_status.Protocol = eGateProtocol.IPT;
 
 
             // callbacks

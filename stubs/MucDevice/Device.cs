@@ -1,0 +1,339 @@
+// Stand-in for a MUC device (stubs/MucDevice): what the device holds (its user, password,
+// parameter tree by OBIS path and profile entries, loaded from its data file) and how it answers a
+// request file: open and close, get-proc-parameter from the tree, set-proc-parameter into the tree,
+// profile requests from the entries, attention answers for a wrong user/password or unknown path.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+
+namespace MucDevice
+{
+    public class Device
+    {
+        // SML attention numbers
+        const string AttOk = "0x8181C7C7FD00";
+        const string AttAuthFailed = "0x8181C7C7FE02";
+        const string AttNotWritten = "0x8181C7C7FE05";
+        const string AttNotRead = "0x8181C7C7FE06";
+        const string AttNoEntries = "0x8181C7C7FE13";
+        const string ServerIdPath = "8181C78201FF/8181C78204FF";
+
+        readonly XmlDocument doc = new XmlDocument();
+        /// <summary>Top of the parameter tree: its children are parTree elements.</summary>
+        readonly XmlElement tree;
+        readonly List<Entry> entries = new List<Entry>();
+        string username = "";
+        string password = "";
+        readonly object sync = new object();
+
+        class Entry
+        {
+            public ulong[] Path;
+            public uint Time;
+            public XmlElement PeriodList;
+        }
+
+        Device()
+        {
+            tree = doc.CreateElement("tree");
+            doc.AppendChild(tree);
+        }
+
+        /// <summary>
+        /// Lines of the data file: "user NAME", "password WORD", "par PATH TYPE VALUE" and
+        /// "entry PATH SECONDS OBIS=TYPE:VALUE ...", PATH being OBIS codes joined by '/', TYPE one of
+        /// text, hex, uint, int, uint64, bool; '#' starts a comment line.
+        /// </summary>
+        public static Device Load(string file)
+        {
+            Device d = new Device();
+            foreach (string raw in File.ReadAllLines(file))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                string[] f = line.Split(new[] { ' ', '\t' }, 4, StringSplitOptions.RemoveEmptyEntries);
+                switch (f[0])
+                {
+                    case "user": d.username = f.Length > 1 ? f[1] : ""; break;
+                    case "password": d.password = f.Length > 1 ? f[1] : ""; break;
+                    case "par":
+                        XmlElement node = d.Node(ParsePath(f[1]), true);
+                        XmlElement ppv = d.Element("procParVal", "record", null);
+                        ppv.AppendChild(d.Element("type", "uint", "1"));
+                        ppv.AppendChild(d.Value(f[2], f.Length > 3 ? f[3] : ""));
+                        d.SetValue(node, ppv);
+                        break;
+                    case "entry":
+                        Entry e = new Entry { Path = ParsePath(f[1]), Time = Convert.ToUInt32(f[2]) };
+                        e.PeriodList = d.Element("period_List", "record", null);
+                        foreach (string item in (f.Length > 3 ? f[3] : "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                        {
+                            string[] kv = item.Split(new[] { '=' }, 2);
+                            string[] tv = kv[1].Split(new[] { ':' }, 2);
+                            XmlElement pe = d.Element("SmlPeriodEntry", "record", null);
+                            pe.AppendChild(d.Element("objName", "uint64", "0x" + kv[0]));
+                            pe.AppendChild(d.Element("unit", "uint", "255"));
+                            pe.AppendChild(d.Element("scaler", "int", "0"));
+                            pe.AppendChild(d.Value(tv[0], tv[1]));
+                            e.PeriodList.AppendChild(pe);
+                        }
+                        d.entries.Add(e);
+                        break;
+                }
+            }
+            return d;
+        }
+
+        static ulong[] ParsePath(string path)
+        {
+            string[] parts = path.Split('/');
+            ulong[] p = new ulong[parts.Length];
+            for (int i = 0; i < parts.Length; i++) p[i] = Convert.ToUInt64(parts[i], 16);
+            return p;
+        }
+
+        XmlElement Value(string type, string text)
+        {
+            switch (type)
+            {
+                case "text": return Element("value", "data", "0x" + SmlCodec.Hex(System.Text.Encoding.Default.GetBytes(text)));
+                case "hex": return Element("value", "data", "0x" + text);
+                case "uint64": return Element("value", "uint64", "0x" + text);
+                default: return Element("value", type, text);
+            }
+        }
+
+        XmlElement Element(string name, string type, string value)
+        {
+            XmlElement el = doc.CreateElement(name);
+            el.SetAttribute("Type", type);
+            if (value != null) el.SetAttribute("Value", value);
+            return el;
+        }
+
+        public string ServerIdHex
+        {
+            get
+            {
+                XmlElement v = (XmlElement)Node(ParsePath(ServerIdPath), false)?.SelectSingleNode("procParVal/value");
+                return v == null ? "0x" : v.GetAttribute("Value");
+            }
+        }
+
+        /// <summary>The parTree at the path; with create, missing ones are added on the way.</summary>
+        XmlElement Node(ulong[] path, bool create)
+        {
+            XmlElement node = null;
+            foreach (ulong obis in path)
+            {
+                node = Child(node, obis, create);
+                if (node == null) return null;
+            }
+            return node;
+        }
+
+        /// <summary>The child parTree named obis of parent (null: the top of the tree).</summary>
+        XmlElement Child(XmlElement parent, ulong obis, bool create)
+        {
+            XmlElement list = parent == null ? tree : (XmlElement)parent.SelectSingleNode("child_List");
+            if (list != null)
+            {
+                foreach (XmlElement pt in list.SelectNodes("parTree"))
+                    if (SmlCodec.Number(((XmlElement)pt.SelectSingleNode("parName")).GetAttribute("Value")) == obis) return pt;
+            }
+            if (!create) return null;
+            if (list == null)
+            {
+                list = Element("child_List", "record", null);
+                parent.AppendChild(list);
+            }
+            XmlElement node = Element("parTree", "record", null);
+            node.AppendChild(Element("parName", "uint64", "0x" + obis.ToString("X12")));
+            list.AppendChild(node);
+            return node;
+        }
+
+        /// <summary>Puts procParVal (type and value) into node, after its name.</summary>
+        void SetValue(XmlElement node, XmlElement procParVal)
+        {
+            XmlElement old = (XmlElement)node.SelectSingleNode("procParVal");
+            if (old != null) node.ReplaceChild(procParVal, old);
+            else node.InsertAfter(procParVal, node.SelectSingleNode("parName"));
+        }
+
+        /// <summary>Writes the value and the children of a set request's parTree into node.</summary>
+        void Merge(XmlElement node, XmlElement from)
+        {
+            XmlElement ppv = (XmlElement)from.SelectSingleNode("procParVal");
+            if (ppv != null) SetValue(node, (XmlElement)doc.ImportNode(ppv, true));
+            foreach (XmlElement child in from.SelectNodes("child_List/parTree"))
+            {
+                ulong obis = SmlCodec.Number(((XmlElement)child.SelectSingleNode("parName")).GetAttribute("Value"));
+                Merge(Child(node, obis, true), child);
+            }
+        }
+
+        /// <summary>
+        /// The answer messages to one request file, in its order. A request carrying user and
+        /// password is checked with them, one without them with those of the open request.
+        /// </summary>
+        public List<XmlElement> Answer(List<XmlElement> requests)
+        {
+            List<XmlElement> answers = new List<XmlElement>();
+            lock (sync)
+            {
+                bool loggedIn = false;
+                foreach (XmlElement req in requests)
+                {
+                    XmlElement header = (XmlElement)req.SelectSingleNode("SmlMsgHeader");
+                    XmlElement body = null;
+                    foreach (XmlNode n in req.ChildNodes)
+                        if (n is XmlElement && n.Name.StartsWith("Sml") && n.Name.EndsWith("Req")) { body = (XmlElement)n; break; }
+                    if (header == null || body == null) continue;
+
+                    string user = Text(body, "username");
+                    string password = Text(body, "password");
+                    bool authorised = user == null && password == null ? loggedIn : user == username && password == this.password;
+                    XmlElement path = (XmlElement)body.SelectSingleNode("parTreePath");
+                    XmlElement answer;
+                    if (body.Name == "SmlOpenReq")
+                    {
+                        loggedIn = authorised;
+                        answer = authorised ? Body("SmlOpenRes", Copy(body, "clientId"), Copy(body, "reqFileId"), ServerId()) : Attention(AttAuthFailed);
+                        answers.Add(Message(header, answer, authorised ? SmlCodec.OpenRes : SmlCodec.AttentionRes));
+                    }
+                    else if (body.Name == "SmlCloseReq")
+                    {
+                        answers.Add(Message(header, Body("SmlCloseRes"), SmlCodec.CloseRes));
+                    }
+                    else if (!authorised)
+                    {
+                        answers.Add(Message(header, Attention(AttAuthFailed), SmlCodec.AttentionRes));
+                    }
+                    else if (body.Name == "SmlGetProcParReq")
+                    {
+                        XmlElement node = path == null ? null : Node(PathOf(path), false);
+                        answers.Add(node == null
+                            ? Message(header, Attention(AttNotRead), SmlCodec.AttentionRes)
+                            : Message(header, Body("SmlGetProcParRes", ServerId(), Copy(body, "parTreePath"), (XmlElement)node.CloneNode(true)), SmlCodec.GetProcParRes));
+                    }
+                    else if (body.Name == "SmlSetProcParReq")
+                    {
+                        XmlElement from = (XmlElement)body.SelectSingleNode("parTree");
+                        ulong[] p = path == null ? new ulong[0] : PathOf(path);
+                        XmlElement node = from == null || p.Length == 0 ? null : Node(p, false);
+                        bool nameOnly = from != null && from.SelectSingleNode("procParVal") == null && from.SelectSingleNode("child_List") == null;
+                        if (node != null && nameOnly)
+                            node.ParentNode.RemoveChild(node); // a parTree of its name alone deletes the entry
+                        else
+                        {
+                            // a new entry may be added below a node the device has, not anywhere else
+                            if (node == null && from != null && !nameOnly && p.Length > 1 && Node(SubPath(p), false) != null)
+                                node = Node(p, true);
+                            if (node != null) Merge(node, from);
+                        }
+                        answers.Add(Message(header, Attention(node != null ? AttOk : AttNotWritten), SmlCodec.AttentionRes));
+                    }
+                    else if (body.Name.StartsWith("SmlGetProf"))
+                    {
+                        ulong[] p = path == null ? new ulong[0] : PathOf(path);
+                        uint begin = TimeOf(body, "beginTime", 0);
+                        uint end = TimeOf(body, "endTime", uint.MaxValue);
+                        int before = answers.Count;
+                        foreach (Entry e in entries)
+                        {
+                            if (!Same(e.Path, p) || e.Time < begin || e.Time > end) continue;
+                            answers.Add(Message(header, Body("SmlGetProfListRes", ServerId(),
+                                Time("actTime", (uint)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds),
+                                Element("regPeriod", "uint", "0"), Copy(body, "parTreePath"), Time("valTime", e.Time),
+                                Element("status", "uint64", "0x0"), (XmlElement)e.PeriodList.CloneNode(true)), SmlCodec.GetProfileListRes));
+                        }
+                        if (answers.Count == before) answers.Add(Message(header, Attention(AttNoEntries), SmlCodec.AttentionRes));
+                    }
+                }
+            }
+            return answers;
+        }
+
+        static ulong[] SubPath(ulong[] p)
+        {
+            ulong[] s = new ulong[p.Length - 1];
+            Array.Copy(p, s, s.Length);
+            return s;
+        }
+
+        static bool Same(ulong[] a, ulong[] b)
+        {
+            if (a.Length != b.Length) return false;
+            for (int i = 0; i < a.Length; i++) if (a[i] != b[i]) return false;
+            return true;
+        }
+
+        static ulong[] PathOf(XmlElement parTreePath)
+        {
+            List<ulong> p = new List<ulong>();
+            foreach (XmlElement e in parTreePath.SelectNodes("path_Entry"))
+                p.Add(SmlCodec.Number(e.GetAttribute("Value")));
+            return p.ToArray();
+        }
+
+        static uint TimeOf(XmlElement body, string name, uint none)
+        {
+            XmlElement v = (XmlElement)body.SelectSingleNode(name + "/value");
+            return v == null ? none : (uint)SmlCodec.Number(v.GetAttribute("Value"));
+        }
+
+        static string Text(XmlElement body, string name)
+        {
+            XmlElement e = (XmlElement)body.SelectSingleNode(name);
+            return e == null ? null : System.Text.Encoding.Default.GetString(SmlCodec.Bytes(e.GetAttribute("Value")));
+        }
+
+        XmlElement Copy(XmlElement body, string name)
+        {
+            XmlNode e = body.SelectSingleNode(name);
+            return e == null ? null : (XmlElement)doc.ImportNode(e, true);
+        }
+
+        XmlElement ServerId()
+        {
+            return Element("serverId", "data", ServerIdHex);
+        }
+
+        XmlElement Time(string name, uint seconds)
+        {
+            XmlElement t = Element(name, "record", null);
+            t.AppendChild(Element("type", "uint", "2"));
+            t.AppendChild(Element("value", "uint", seconds.ToString()));
+            return t;
+        }
+
+        XmlElement Attention(string number)
+        {
+            return Body("SmlAttentionRes", ServerId(), Element("attentionNo", "uint64", number));
+        }
+
+        XmlElement Body(string name, params XmlElement[] items)
+        {
+            XmlElement b = Element(name, "record", null);
+            foreach (XmlElement i in items)
+                if (i != null) b.AppendChild(doc.ImportNode(i, true));
+            return b;
+        }
+
+        /// <summary>An answer message: the request's transaction id, group and abort flag, the body.</summary>
+        XmlElement Message(XmlElement reqHeader, XmlElement body, uint identifier)
+        {
+            XmlElement m = doc.CreateElement("SmlMessage");
+            XmlElement h = Element("SmlMsgHeader", "record", null);
+            h.AppendChild(Copy(reqHeader, "transactionId"));
+            h.AppendChild(Copy(reqHeader, "groupNo") ?? Element("groupNo", "uint", "0"));
+            h.AppendChild(Copy(reqHeader, "abortOnError") ?? Element("abortOnError", "uint", "0"));
+            h.AppendChild(Element("smlMsgIdentifier", "uint", identifier.ToString()));
+            m.AppendChild(h);
+            m.AppendChild(body);
+            return m;
+        }
+    }
+}
