@@ -1,7 +1,9 @@
 // Stand-in for a MUC device (stubs/MucDevice): listens on 127.0.0.1 at the port it is told, as a
 // MUC does for the program's LAN connection (TCP, or TLS when given a certificate), reads the SML
-// request files the program sends and writes back the device's answer to each.
+// request files the program sends and writes back the device's answer to each. With --ipt it
+// logs in to an IPT master instead and answers there (IptClient).
 //   mono MucDevice.exe --port N [--data device.txt] [--cert muc.pfx]
+//   mono MucDevice.exe --ipt 127.0.0.1:N --login name:password [--data device.txt]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,15 +23,34 @@ namespace MucDevice
             int port = 0;
             string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.txt");
             string cert = null;
+            string ipt = null, login = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--port") port = int.Parse(args[i + 1]);
                 else if (args[i] == "--data") data = args[i + 1];
                 else if (args[i] == "--cert") cert = args[i + 1];
+                else if (args[i] == "--ipt") ipt = args[i + 1];
+                else if (args[i] == "--login") login = args[i + 1];
+            }
+            if (ipt != null && login != null && login.Contains(":"))
+            {
+                string[] master = ipt.Split(':');
+                string[] account = login.Split(new[] { ':' }, 2);
+                IptClient client = new IptClient(Device.Load(data), account[0], account[1]);
+                client.LoginAnswered += response =>
+                {
+                    Console.WriteLine(response == 1 ? "MUC stand-in " + client.Device.ServerIdHex + " logged in to the IPT master " + ipt + " as " + account[0]
+                                                    : "IPT login refused (" + response + ")");
+                    if (response != 1) Environment.Exit(1);
+                };
+                client.Closed += () => { Console.WriteLine("IPT master closed the link"); Environment.Exit(1); };
+                client.Start(IPAddress.Parse(master[0]), int.Parse(master[1]));
+                Thread.Sleep(Timeout.Infinite);
             }
             if (port <= 0)
             {
                 Console.WriteLine("usage: MucDevice.exe --port N [--data device.txt] [--cert muc.pfx]");
+                Console.WriteLine("       MucDevice.exe --ipt host:port --login name:password [--data device.txt]");
                 Environment.Exit(2);
             }
             Server server = new Server(Device.Load(data), port, cert == null ? null : new X509Certificate2(cert));
