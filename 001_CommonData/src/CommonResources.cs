@@ -1696,7 +1696,15 @@ namespace CommonData
             insertJob2Pipe,
             ret,
             retrieveAfterwards,
-            waitOnDevice
+            waitOnDevice,
+            // names the main window (FormMSCfg) uses (012)
+            Waiting,
+            Fail,
+            Cancel,
+            // names the program's screens use (012)
+            SET_VALUE_ERROR,
+            reconnect,
+            QUEUED
         }
 
         public enum eDataType

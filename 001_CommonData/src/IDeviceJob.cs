@@ -18,7 +18,9 @@ namespace CommonData
         Once,
         NoMore,
         // names the program's screens use (012)
-        DeviceResponsed
+        DeviceResponsed,
+        // names the main window (FormMSCfg) uses (012)
+        Canceled
     }
 
     public interface IDeviceJob 

@@ -1331,7 +1331,7 @@ namespace CommonData {
 		/// <summary>
 		/// Selects the prompt wording in noticeSelectFileDirectory(DirectoryType).
 		/// </summary>
-		public enum DirectoryType { Source, Destination, UserSelection }
+		public enum DirectoryType { Source, Destination, UserSelection, IMPORTANT_DIRECTORY }
 		
 		public static string noticeSelectFileDirectory()
 		{

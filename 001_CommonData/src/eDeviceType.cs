@@ -65,6 +65,16 @@ namespace CommonData
         MUC_DC,
         MUC_TX,
         MUC_TX_plus,
-        eDeviceType_MUC_300_DC
+        eDeviceType_MUC_300_DC,
+        // names the main window (FormMSCfg) uses (012)
+        ORIGA_DC_DEVICE,
+        ORIGA_GPRS_DEVICE,
+        ORIGA_DSL_ETHERNET_GPRS,
+        ORIGA_DSL_ETHERNET,
+        ORIGA_PLC_ETHERNET,
+        ORIGA_PLC_POTS,
+        UNKNOWN_DEVICE,
+        DC,
+        DSL
     }
 }

@@ -57,6 +57,11 @@ namespace CommonData
         fromThisPageOnly,
         fromXML,
         fullDJ,
-        DEVICE
+        DEVICE,
+        // names the main window (FormMSCfg) uses (012)
+        Device,
+        Area,
+        // names the program's screens use (012)
+        Write
     }
 }

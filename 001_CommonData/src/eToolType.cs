@@ -21,6 +21,15 @@ namespace CommonData
         MUC_INDIGO_SMART,
         MUC_LIGHT,
         MUC_SIMPLE,
-        MUC_SMALL
+        MUC_SMALL,
+        // names the main window (FormMSCfg) uses (012)
+        GenericAlmelix,
+        MD7101,
+        CMi4110,
+        CMi2110,
+        Neutral,
+        MuCExtendedConfig,
+        MetPhaseAdjustment,
+        MTE8042
     }
 }

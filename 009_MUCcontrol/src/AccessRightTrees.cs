@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CommonData;
-using SML;
 
 
 namespace MUCcontrol
@@ -449,7 +448,7 @@ namespace MUCcontrol
 
             // The tree is registered only after all nodes, including the version- and
             // edition-dependent ones, have been added.
-            DeviceTrees.Add( eDeviceType.eDevice_DC, tree);
+            DeviceTrees.Add( eDeviceType.DC_GPRS, tree);
         }
 
         /// <summary>
@@ -749,7 +748,7 @@ namespace MUCcontrol
             }
 
             // This registers the tree under the PLC device kind.
-            DeviceTrees.Add(eDeviceType.eDevice_PLC, tree);
+            DeviceTrees.Add(eDeviceType.PLC, tree);
         }
 
         /// <summary>
@@ -1065,7 +1064,7 @@ namespace MUCcontrol
             }
 
             // This registers the tree under the GPRS device kind.
-            DeviceTrees.Add(eDeviceType.eDevice_GPRS, tree);
+            DeviceTrees.Add(eDeviceType.GPRS, tree);
         }
 
         /// <summary>
@@ -1357,7 +1356,7 @@ namespace MUCcontrol
             }
 
             // This registers the tree under the LAN/DSL device kind.
-            DeviceTrees.Add(eDeviceType.eDevice_LAN_DSL, tree);
+            DeviceTrees.Add(eDeviceType.LANDSL, tree);
         }
 
         /// <summary>
@@ -1414,7 +1413,7 @@ namespace MUCcontrol
                 tree.AddNode("Messstelle_freieRP" + i.ToString("X2"), null);
 
             // This registers the tree under the meter device kind.
-            DeviceTrees.Add(eDeviceType.eDevice_meter, tree);
+            DeviceTrees.Add(eDeviceType.Meter, tree);
         }
     }
 }

@@ -49,10 +49,10 @@ namespace MUCcontrol
                 // marked as counter events can copy into all of them. Add throws if a type is
                 // already present, so a second call lands in the outer catch and loads nothing
                 // more.
-                LogDefinitions.LogDefByType.Add(eDeviceType.MUC_Counter, new Dictionary<ulong, CommonData.LogEventText>());
-                LogDefinitions.LogDefByType.Add(eDeviceType.MUC_GPRS, new Dictionary<ulong, CommonData.LogEventText>());
-                LogDefinitions.LogDefByType.Add(eDeviceType.MUC_PLC, new Dictionary<ulong, CommonData.LogEventText>());
-                LogDefinitions.LogDefByType.Add(eDeviceType.MUC_LAN, new Dictionary<ulong, CommonData.LogEventText>());
+                LogDefinitions.LogDefByType.Add(eDeviceType.DC_GPRS, new Dictionary<ulong, CommonData.LogEventText>());
+                LogDefinitions.LogDefByType.Add(eDeviceType.GPRS, new Dictionary<ulong, CommonData.LogEventText>());
+                LogDefinitions.LogDefByType.Add(eDeviceType.PLC, new Dictionary<ulong, CommonData.LogEventText>());
+                LogDefinitions.LogDefByType.Add(eDeviceType.LANDSL, new Dictionary<ulong, CommonData.LogEventText>());
                 // The file is read as a state machine. A row whose first column is "---" is a
                 // section header that sets peerAddress, aktDevTyp and eHz. Every other row belongs
                 // to the most recent header.
@@ -122,24 +122,24 @@ namespace MUCcontrol
                                         // code is entered into all four device tables, but only
                                         // where that table does not already hold the code. The
                                         // same LogEventText instance ends up in several tables.
-                                        if (!LogDefinitions.LogDefByType[CommonData.eDeviceType.MUC_GPRS].ContainsKey(code))
+                                        if (!LogDefinitions.LogDefByType[CommonData.eDeviceType.GPRS].ContainsKey(code))
                                         {
-                                            LogDefinitions.LogDefByType[CommonData.eDeviceType.MUC_GPRS].Add(code, let);
+                                            LogDefinitions.LogDefByType[CommonData.eDeviceType.GPRS].Add(code, let);
                                         }
 
-                                        if (!LogDefinitions.LogDefByType[CommonData.eDeviceType.MUC_Counter].ContainsKey(code))
+                                        if (!LogDefinitions.LogDefByType[CommonData.eDeviceType.DC_GPRS].ContainsKey(code))
                                         {
-                                            LogDefinitions.LogDefByType[CommonData.eDeviceType.MUC_Counter].Add(code, let);
+                                            LogDefinitions.LogDefByType[CommonData.eDeviceType.DC_GPRS].Add(code, let);
                                         }
 
-                                        if (!LogDefinitions.LogDefByType[CommonData.eDeviceType.MUC_LAN].ContainsKey(code))
+                                        if (!LogDefinitions.LogDefByType[CommonData.eDeviceType.LANDSL].ContainsKey(code))
                                         {
-                                            LogDefinitions.LogDefByType[CommonData.eDeviceType.MUC_LAN].Add(code, let);
+                                            LogDefinitions.LogDefByType[CommonData.eDeviceType.LANDSL].Add(code, let);
                                         }
 
-                                        if (!LogDefinitions.LogDefByType[CommonData.eDeviceType.MUC_PLC].ContainsKey(code))
+                                        if (!LogDefinitions.LogDefByType[CommonData.eDeviceType.PLC].ContainsKey(code))
                                         {
-                                            LogDefinitions.LogDefByType[CommonData.eDeviceType.MUC_PLC].Add(code, let);
+                                            LogDefinitions.LogDefByType[CommonData.eDeviceType.PLC].Add(code, let);
                                         }
                                     }
 
@@ -160,22 +160,22 @@ namespace MUCcontrol
                                         break;
                                     case "Events MUC-GPRS":
                                         peerAddress = false;
-                                        aktDevTyp = CommonData.eDeviceType.MUC_GPRS;
+                                        aktDevTyp = CommonData.eDeviceType.GPRS;
                                         eHz = false;
                                         break;
                                     case "Events MUC-PLC":
                                         peerAddress = false;
-                                        aktDevTyp = CommonData.eDeviceType.MUC_PLC;
+                                        aktDevTyp = CommonData.eDeviceType.PLC;
                                         eHz = false;
                                         break;
                                     case "Events MUC-LAN-DSL":
                                         peerAddress = false;
-                                        aktDevTyp = CommonData.eDeviceType.MUC_LAN;
+                                        aktDevTyp = CommonData.eDeviceType.LANDSL;
                                         eHz = false;
                                         break;
                                     case "Events MUC-DC":
                                         peerAddress = false;
-                                        aktDevTyp = CommonData.eDeviceType.MUC_Counter;
+                                        aktDevTyp = CommonData.eDeviceType.DC_GPRS;
                                         eHz = false;
                                         break;
                                     case "Events eHZ-Counter":

@@ -308,8 +308,8 @@ namespace MUCcontrol
                 // failure into null.
                 if (ValueList.IsSequence)
                 {
-                    ObisObj procParVal = ((CommonData.ObisList)ValueList.value).ElementList["procParVal"];
-                    ObisObj child_list = ((CommonData.ObisList)ValueList.value).ElementList["child_List"];
+                    ObisObj procParVal = ((ObisList)ValueList.value).ElementList["procParVal"];
+                    ObisObj child_list = ((ObisList)ValueList.value).ElementList["child_List"];
 
                     // The parent's own value is written only when it is marked valid. Otherwise
                     // the parTree carries just its name and its children.
@@ -415,7 +415,7 @@ namespace MUCcontrol
             // An empty list yields an empty string, so no child_List element is written at all.
             // The delete loops elsewhere depend on this: they pass an empty list so that the
             // parTree carries only parName.
-            if (((CommonData.ObisList)ValueList.value).ElementList.Count > 0)
+            if (((ObisList)ValueList.value).ElementList.Count > 0)
             {
 
                 // A sequence needs "procParVal" and "child_List" entries. The indexers throw for a
@@ -423,8 +423,8 @@ namespace MUCcontrol
                 if (ValueList.IsSequence) // handelt es sich um eine Sequence ?
                 {
                     // Behandlung des procParVal Objektes innerhalb der Sequence
-                    ObisObj procParVal = ((CommonData.ObisList)ValueList.value).ElementList["procParVal"];
-                    ObisObj child_list = ((CommonData.ObisList)ValueList.value).ElementList["child_List"];
+                    ObisObj procParVal = ((ObisList)ValueList.value).ElementList["procParVal"];
+                    ObisObj child_list = ((ObisList)ValueList.value).ElementList["child_List"];
 
                     if (procParVal.ValueIsValid)
                         buffer = buffer + "<procParVal Type=\"record\"><type Type=\"uint\" Value=\"1\" /><value Type=\"" + procParVal.type + "\" Value=\"" + CommonResources.GetXMLConformedString(procParVal.value.ToString()) + "\" /></procParVal>";
@@ -463,7 +463,7 @@ namespace MUCcontrol
         {
             string buffer = "";
 
-            foreach (ObisObj obis in ((CommonData.ObisList)ValueList.value).ElementList.Values)
+            foreach (ObisObj obis in ((ObisList)ValueList.value).ElementList.Values)
             {
                 buffer = buffer + "<parTree Type=\"record\"><parName Type=\"uint64\" Value=\"" + obis.path.obisNr + "\"/>";
 
@@ -694,8 +694,8 @@ namespace MUCcontrol
             tid_list.Requests.Add(nv.FriendlyName, tidInfo);
      
             // Build Write Request
-            CommonData.ObisObj ob_root = new CommonData.ObisObj();
-            CommonData.ObisList ob_lst = new CommonData.ObisList();
+            ObisObj ob_root = new ObisObj();
+            ObisList ob_lst = new ObisList();
             ob_root.FriendlyName = nv.FriendlyName;
             // HasChildNodes and the list are set, but only the list elements are used below:
             // Build_SmlWriteValue_Request walks ob_root's list directly.
@@ -703,8 +703,8 @@ namespace MUCcontrol
             ob_root.value = ob_lst;
             ob_root.ValueIsValid = true;
 
-            CommonData.ObisObj ob_time = new CommonData.ObisObj();
-            CommonData.SearchPath path = CommonData.PathList.Path[nv.FriendlyName];
+            ObisObj ob_time = new ObisObj();
+            SearchPath path = PathList.Path[nv.FriendlyName];
             ob_time.path = path;
             ob_time.subtype = "2";
             ob_time.type = "record";
@@ -791,7 +791,7 @@ namespace MUCcontrol
 
             if (swList != null)
             {
-                foreach (CommonData.ObisObj obj in swList)
+                foreach (ObisObj obj in swList)
                 {
                     // List objects are keyed "N" + path1 + ";" + obisNr. For example, path1 "P"
                     // and obisNr "O" give "NP;O", which keeps them apart from keys of plain
@@ -849,7 +849,7 @@ namespace MUCcontrol
 
             if (swList != null)
             {
-                foreach (CommonData.ObisObj obj in swList)
+                foreach (ObisObj obj in swList)
                 {
                     buffer = buffer + Build_SmlWriteListMessage_Request("N" + obj.path.path1 + ";" + obj.path.obisNr, obj, ServerID, Username, Password, tid_list);
                 }
@@ -1120,7 +1120,7 @@ namespace MUCcontrol
 
             if (mappedCollectorList != null)
             {
-                foreach (CommonData.ObisObj obj in mappedCollectorList)
+                foreach (ObisObj obj in mappedCollectorList)
                 {
                     // The "N" prefix plus path1 and obisNr gives each list object its own TID key.
                     // Two objects with equal path1 and obisNr would produce the same key.
@@ -1133,7 +1133,7 @@ namespace MUCcontrol
 
             if (mappedMeterList != null)
             {
-                foreach (CommonData.ObisObj obj in mappedMeterList)
+                foreach (ObisObj obj in mappedMeterList)
                 {
                     string FriendlyName = "N" + obj.path.path1 + ";" + obj.path.obisNr;
 
@@ -1166,7 +1166,7 @@ namespace MUCcontrol
 
             if (displayList != null)
             {
-                foreach (CommonData.ObisObj obj in displayList)
+                foreach (ObisObj obj in displayList)
                 {
                     string FriendlyName = "N" + obj.path.path1 + ";" + obj.path.obisNr;
 
@@ -1177,7 +1177,7 @@ namespace MUCcontrol
 
             if (meterList != null)
             {
-                foreach (CommonData.ObisObj obj in meterList)
+                foreach (ObisObj obj in meterList)
                 {
                     string FriendlyName = "N" + obj.path.path1 + ";" + obj.path.obisNr;
 
@@ -1319,14 +1319,14 @@ namespace MUCcontrol
             {
                 // This type check lets a ValueList without an ObisList value pass without writing
                 // anything.
-                if ((ValueList.value != null) && ValueList.value is CommonData.ObisList)
+                if ((ValueList.value != null) && ValueList.value is ObisList)
                 {
-                    foreach (ObisObj obj in ((CommonData.ObisList)ValueList.value).ElementList.Values)
+                    foreach (ObisObj obj in ((ObisList)ValueList.value).ElementList.Values)
                     {
 
                         // Create new ObisList & each ObisObj = Write ObisList
-                        CommonData.ObisObj ob = new CommonData.ObisObj();
-                        CommonData.ObisList ob_lst = new CommonData.ObisList();
+                        ObisObj ob = new ObisObj();
+                        ObisList ob_lst = new ObisList();
                         // The wrapper reuses the parent's path, so every generated message
                         // addresses the parent node, with the single child below it.
                         ob.path = ValueList.path;
@@ -1403,7 +1403,7 @@ namespace MUCcontrol
         /// WriteValues and ValueList must both be non-null here. ValueList.value must be an
         /// ObisList, or the cast throws.
         /// </summary>
-        public XmlDocument Build_DcPushWrite_Request(CommonData.ObisObj ValueList, CommonData.Value_List WriteValues, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_DcPushWrite_Request(ObisObj ValueList, CommonData.Value_List WriteValues, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -1419,11 +1419,11 @@ namespace MUCcontrol
                 buffer = buffer + Build_SimpleSmlWriteMessage_Request(nv, ServerID, Username, Password, tid_list);
             }
 
-            foreach (CommonData.ObisObj obj in ((CommonData.ObisList)ValueList.value).ElementList.Values)
+            foreach (ObisObj obj in ((ObisList)ValueList.value).ElementList.Values)
             {
                 // Create new ObisList & each ObisObj = Write ObisList
-                CommonData.ObisObj ob = new CommonData.ObisObj();
-                CommonData.ObisList ob_lst = new CommonData.ObisList();
+                ObisObj ob = new ObisObj();
+                ObisList ob_lst = new ObisList();
                 ob.path = ValueList.path;
                 ob.type = ValueList.type;
                 ob.HasChildNodes = true;
@@ -1448,7 +1448,7 @@ namespace MUCcontrol
         /// <summary>
         /// Deletions are written before writes, so the device processes the removals first.
         /// </summary>
-        public XmlDocument Build_PushWrite_Request(CommonData.ObisObj ValueList, List<int> RemoveList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_PushWrite_Request(ObisObj ValueList, List<int> RemoveList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -1461,15 +1461,15 @@ namespace MUCcontrol
             // the OBIS number.
             foreach (int n in RemoveList)
             {
-                CommonData.ObisObj ob = new CommonData.ObisObj();
-                CommonData.ObisList ob_lst = new CommonData.ObisList();
+                ObisObj ob = new ObisObj();
+                ObisList ob_lst = new ObisList();
 
                 ob.path = ValueList.path;
                 ob.type = ValueList.type;
                 ob.HasChildNodes = true;
 
-                CommonData.ObisObj ValueObj = new CommonData.ObisObj();
-                CommonData.SearchPath path = new CommonData.SearchPath();
+                ObisObj ValueObj = new ObisObj();
+                SearchPath path = new SearchPath();
                 path.obisNr = "0x8181C78A01" + n.ToString("X2");
 
                 ValueObj.path = path;
@@ -1490,11 +1490,11 @@ namespace MUCcontrol
 
             }
 
-            foreach (CommonData.ObisObj obj in ((CommonData.ObisList)ValueList.value).ElementList.Values)
+            foreach (ObisObj obj in ((ObisList)ValueList.value).ElementList.Values)
             {
                 // Create new ObisList & each ObisObj = Write ObisList
-                CommonData.ObisObj ob = new CommonData.ObisObj();
-                CommonData.ObisList ob_lst = new CommonData.ObisList();
+                ObisObj ob = new ObisObj();
+                ObisList ob_lst = new ObisList();
                 ob.path = ValueList.path;
                 ob.type = ValueList.type;
                 ob.HasChildNodes = true;
@@ -1502,14 +1502,14 @@ namespace MUCcontrol
                 ob_lst.ElementList.Add(obj.path.obisNr, obj);
                 ob.value = ob_lst;
 
-                CommonData.ObisObj ob_del;
-                CommonData.ObisList ob_lst_del;
-                CommonData.ObisObj del_item;
+                ObisObj ob_del;
+                ObisList ob_lst_del;
+                ObisObj del_item;
 
                 // For every entry, a cleared copy is sent first and then the real value. This
                 // gives each entry its own delete and write messages, and two TIDs.
                 ob_del = ob.Copy();
-                ob_lst_del = (CommonData.ObisList)ob_del.value;
+                ob_lst_del = (ObisList)ob_del.value;
                 del_item = ob_lst_del.ElementList.Values.First();
                 del_item.value = null;
                 del_item.ValueIsValid = false;
@@ -1701,7 +1701,7 @@ namespace MUCcontrol
 
             buffer = buffer + buildHEAD(ServerID, Username, Password);
 
-            CommonData.SearchPath path = new CommonData.SearchPath();
+            SearchPath path = new SearchPath();
             path.type = "data";
             // This reads a fixed OBIS node with no outer path. The raw ServerID serves as the TID
             // key, and the ID without "0x" is passed to the builder.
@@ -2082,7 +2082,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_GsmWrite_Request(CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, List<int> NNforDelete, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_GsmWrite_Request(CommonData.Value_List ValuesToWrite, ObisObj ValueList, List<int> NNforDelete, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -2104,12 +2104,12 @@ namespace MUCcontrol
                 // This repeats the outer check and so always holds here.
                 if (ValueList != null)
                 {
-                    foreach (CommonData.ObisObj obj in ((CommonData.ObisList)ValueList.value).ElementList.Values)
+                    foreach (ObisObj obj in ((ObisList)ValueList.value).ElementList.Values)
                     {
 
                         // Create new ObisList & each ObisObj = Write ObisList
-                        CommonData.ObisObj ob = new CommonData.ObisObj();
-                        CommonData.ObisList ob_lst = new CommonData.ObisList();
+                        ObisObj ob = new ObisObj();
+                        ObisList ob_lst = new ObisList();
                         ob.path = ValueList.path;
                         ob.type = ValueList.type;
                         ob.HasChildNodes = true;
@@ -2127,9 +2127,9 @@ namespace MUCcontrol
                 foreach (int n in NNforDelete)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj ob = new CommonData.ObisObj();
-                    CommonData.ObisList ob_lst = new CommonData.ObisList();
-                    CommonData.SearchPath path = new CommonData.SearchPath();
+                    ObisObj ob = new ObisObj();
+                    ObisList ob_lst = new ObisList();
+                    SearchPath path = new SearchPath();
                     path.obisNr = ValueList.path.obisNr;
                     ob.path = path;
                     ob.type = ValueList.type;
@@ -2144,9 +2144,9 @@ namespace MUCcontrol
 
                     // del_obj only supplies the TID key. It is never added to ob_lst, so the list
                     // really is empty when it is sent.
-                    CommonData.ObisObj del_obj = new CommonData.ObisObj();
+                    ObisObj del_obj = new ObisObj();
                     del_obj.FriendlyName = "0x81040D0600" + n.ToString("X2");
-                    CommonData.SearchPath fspath = new CommonData.SearchPath();
+                    SearchPath fspath = new SearchPath();
                     fspath.obisNr = del_obj.FriendlyName;
                     del_obj.path = fspath;
                     del_obj.path.path1 = ValueList.path.obisNr;
@@ -2191,7 +2191,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_RightsUser_Request(CommonData.AccessUserRightRoles Roles, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_RightsUser_Request(AccessUserRightRoles Roles, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             
             /* zuerst bauen wir das Head-Telegramm */
@@ -2202,11 +2202,11 @@ namespace MUCcontrol
             buffer = buffer + buildHEAD(ServerID, Username, Password);
 
             // Build sml_get_proc_req for each existing role, user & groups:
-            foreach (CommonData.AccessRole role in Roles)
+            foreach (AccessRole role in Roles)
             {
-                foreach (CommonData.AccessUser user in role.Users.Values)
+                foreach (AccessUser user in role.Users.Values)
                 {
-                    foreach (CommonData.AccessSIdGroup group in user.SIdGroups.Values)
+                    foreach (AccessSIdGroup group in user.SIdGroups.Values)
                     {
                         // zuerst setzen wir den Pathstring zusammen:
                             
@@ -2215,7 +2215,7 @@ namespace MUCcontrol
 
                         // und jetzt die PathObject placeholder
                             
-                        CommonData.SearchPath path = new CommonData.SearchPath();
+                        SearchPath path = new SearchPath();
                         
                         // Path, from the outermost level: the fixed root, then the role level
                         // (role index followed by FF), then the role/user node, and finally the
@@ -2260,7 +2260,7 @@ namespace MUCcontrol
                 return doc;
         }
 
-        public XmlDocument Build_WANIfWrite_Request(CommonData.Value_List WriteValues, List<CommonData.ObisObj> listObjects, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_WANIfWrite_Request(CommonData.Value_List WriteValues, List<ObisObj> listObjects, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -2278,7 +2278,7 @@ namespace MUCcontrol
 
             if (listObjects != null)
             {
-                foreach (CommonData.ObisObj ob in listObjects)
+                foreach (ObisObj ob in listObjects)
                 {
                     // The key is path1 + ";" + obisNr with no prefix. Unlike the "N" keys
                     // elsewhere, it relies on that pair alone being unique.
@@ -2443,14 +2443,14 @@ namespace MUCcontrol
 
             buffer = buffer + buildHEAD(ServerID, Username, Password);
 
-            CommonData.SearchPath path = new CommonData.SearchPath();
+            SearchPath path = new SearchPath();
             path.type = "record";
             path.obisNr = "0x600800FF";
             // The "Oscounter_" and "DevFirmwareList_" prefixes keep the two TID keys apart on the
             // same server.
             buffer = buffer + Build_SimpleSmlMessage_Request(ServerID.Replace("0x", ""), Username, Password, "Oscounter_" + ServerID, path, tid_list);
 
-            path = new CommonData.SearchPath();
+            path = new SearchPath();
             path.type = "data";
             path.path1 = "0x8181C78201FF";
             path.obisNr = "0x8181C78206FF";
@@ -2620,7 +2620,7 @@ namespace MUCcontrol
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
 
-            CommonData.SearchPath path = new CommonData.SearchPath();
+            SearchPath path = new SearchPath();
             path.type = "data";
             path.path1 = "";
             path.obisNr = CollectorObisNo;
@@ -2649,13 +2649,13 @@ namespace MUCcontrol
 
             buffer = buffer + buildHEAD(ServerID, Username, Password);
 
-                CommonData.SearchPath path = new CommonData.SearchPath();
+                SearchPath path = new SearchPath();
                 path.type = "data";
                 path.obisNr = "0x8181C78600FF";
                 // "Mirror_" and "Coll_" prefixes separate the two reads' TID keys.
                 buffer = buffer + Build_SimpleSmlMessage_Request(ServerID.Replace("0x", ""), Username, Password, "Mirror_" + ServerID, path, tid_list);
  
-                CommonData.SearchPath path2 = new CommonData.SearchPath();
+                SearchPath path2 = new SearchPath();
                 path2.type = "data";
                 path2.obisNr = "0x8181C78620FF";
                 buffer = buffer + Build_SimpleSmlMessage_Request(ServerID.Replace("0x",""), Username, Password, "Coll_" + ServerID, path2, tid_list);
@@ -2712,7 +2712,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_GprsWrite_Request(CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, List<int> NNforDelete, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_GprsWrite_Request(CommonData.Value_List ValuesToWrite, ObisObj ValueList, List<int> NNforDelete, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -2733,7 +2733,7 @@ namespace MUCcontrol
             {
                 if (ValueList != null)
                 {
-                    foreach (CommonData.ObisObj obj in ((CommonData.ObisList)ValueList.value).ElementList.Values)
+                    foreach (ObisObj obj in ((ObisList)ValueList.value).ElementList.Values)
                     {
                         // Sequence elements are written as they are. Other elements are wrapped in
                         // a one-element copy of the parent, as in the GSM writer.
@@ -2744,8 +2744,8 @@ namespace MUCcontrol
                         else
                         {
                             // Create new ObisList & each ObisObj = Write ObisList
-                            CommonData.ObisObj ob = new CommonData.ObisObj();
-                            CommonData.ObisList ob_lst = new CommonData.ObisList();
+                            ObisObj ob = new ObisObj();
+                            ObisList ob_lst = new ObisList();
                             ob.path = ValueList.path;
                             ob.type = ValueList.type;
                             ob.HasChildNodes = true;
@@ -2761,9 +2761,9 @@ namespace MUCcontrol
                 foreach (int n in NNforDelete)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj ob = new CommonData.ObisObj();
-                    CommonData.ObisList ob_lst = new CommonData.ObisList();
-                    CommonData.SearchPath path = new CommonData.SearchPath();
+                    ObisObj ob = new ObisObj();
+                    ObisList ob_lst = new ObisList();
+                    SearchPath path = new SearchPath();
                     path.obisNr = ValueList.path.obisNr;
                     ob.path = path;
                     ob.type = ValueList.type;
@@ -2774,9 +2774,9 @@ namespace MUCcontrol
                     // again formatted as at least two hex digits.
                     ob.path.obisNr = "0x81040D0700" + n.ToString("X2");
 
-                    CommonData.ObisObj del_obj = new CommonData.ObisObj();
+                    ObisObj del_obj = new ObisObj();
                     del_obj.FriendlyName = "0x81040D0700" + n.ToString("X2");
-                    CommonData.SearchPath fspath = new CommonData.SearchPath();
+                    SearchPath fspath = new SearchPath();
                     fspath.obisNr = del_obj.FriendlyName;
                     del_obj.path = fspath;
                     del_obj.path.path1 = ValueList.path.obisNr;
@@ -2820,7 +2820,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_WriteWANSupervisor_Request(CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_WriteWANSupervisor_Request(CommonData.Value_List ValuesToWrite, ObisObj ValueList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -2900,7 +2900,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_NTPWrite_Request(CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_NTPWrite_Request(CommonData.Value_List ValuesToWrite, ObisObj ValueList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -2931,7 +2931,7 @@ namespace MUCcontrol
         }
 
 
-        public XmlDocument Build_NTPPLCWrite_Request(CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_NTPPLCWrite_Request(CommonData.Value_List ValuesToWrite, ObisObj ValueList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -2961,7 +2961,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_RightsWrite_Request(List<CommonData.ObisObj> SIdGroupObjectList, List<CommonData.ObisObj> RemoveUsersobisList, List<CommonData.ObisObj> NewUsersobisList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_RightsWrite_Request(List<ObisObj> SIdGroupObjectList, List<ObisObj> RemoveUsersobisList, List<ObisObj> NewUsersobisList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -2969,7 +2969,7 @@ namespace MUCcontrol
             string buffer = buildHEAD(ServerID, Username, Password);
 
             // erst alle String-Objekte zum Entfernen schreiben
-            foreach (CommonData.ObisObj obj in RemoveUsersobisList)
+            foreach (ObisObj obj in RemoveUsersobisList)
             {
                 // The "D" and "N" prefixes let a removal and an insert at the same path each have
                 // their own TID key.
@@ -2977,14 +2977,14 @@ namespace MUCcontrol
             }
 
             // jetzt die Neuen:
-            foreach (CommonData.ObisObj obj in NewUsersobisList)
+            foreach (ObisObj obj in NewUsersobisList)
             {
                 buffer = buffer + Build_SmlWriteListMessage_Request("N" + obj.path.path1 + ";" + obj.path.obisNr, obj, ServerID, Username, Password, tid_list);
 
             }
             // zu guter letzt: bestehende SIdGroups den Zugriffsrechten zuordnen
 
-            foreach (CommonData.ObisObj obj in SIdGroupObjectList)
+            foreach (ObisObj obj in SIdGroupObjectList)
             {
                 // The group keys add FriendlyName as a third part after path1 and obisNr.
                 buffer = buffer + Build_SmlWriteListMessage_Request(obj.path.path1 + ";" + obj.path.obisNr + ";" + obj.FriendlyName, obj, ServerID, Username, Password, tid_list);
@@ -3002,7 +3002,7 @@ namespace MUCcontrol
         /// <summary>
         /// Build_WriteDataCol_Request
         /// </summary> 
-        public XmlDocument Build_WriteDataCol_Request(CommonData.ObisObj MirrorObj, CommonData.ObisObj DataColObj, CommonData.ObisObj DeleteObj, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_WriteDataCol_Request(ObisObj MirrorObj, ObisObj DataColObj, ObisObj DeleteObj, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
 
@@ -3015,19 +3015,19 @@ namespace MUCcontrol
 
             // Wenn die Obis-List leer ist, darf der Wert nicht gesendet werden.
 
-            if (((CommonData.ObisList)MirrorObj.value).ElementList.Count > 0)
+            if (((ObisList)MirrorObj.value).ElementList.Count > 0)
             {
                 // Mirror, then delete, then collection, in that order. The prefixes keep the three
                 // TID keys distinct for the same server.
                 buffer = buffer + Build_SmlWriteListMessage_Request("Mirror_" + ServerID, MirrorObj, ServerID.Replace("0x", ""), Username, Password, tid_list); 
             }
             
-            if (((CommonData.ObisList)DeleteObj.value).ElementList.Count > 0)
+            if (((ObisList)DeleteObj.value).ElementList.Count > 0)
             {
                 buffer = buffer + Build_SmlWriteListMessage_Request("Del_" + ServerID, DeleteObj, ServerID.Replace("0x", ""), Username, Password, tid_list);
             }
 
-            if (((CommonData.ObisList)DataColObj.value).ElementList.Count > 0)
+            if (((ObisList)DataColObj.value).ElementList.Count > 0)
             {
                 buffer = buffer + Build_SmlWriteListMessage_Request("Coll_" + ServerID, DataColObj, ServerID.Replace("0x", ""), Username, Password, tid_list);
             }
@@ -3042,7 +3042,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_QuickUpdateFWActivationWrite_Request(CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_QuickUpdateFWActivationWrite_Request(CommonData.Value_List ValuesToWrite, ObisObj ValueList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -3090,7 +3090,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_FWRightsWrite_Request(List<CommonData.ObisObj> SIdGroupObjectList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_FWRightsWrite_Request(List<ObisObj> SIdGroupObjectList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
 
@@ -3098,7 +3098,7 @@ namespace MUCcontrol
 
             string buffer = buildHEAD(ServerID, Username, Password);
 
-            foreach (CommonData.ObisObj obj in SIdGroupObjectList)
+            foreach (ObisObj obj in SIdGroupObjectList)
             {
                 buffer = buffer + Build_SmlWriteListMessage_Request(obj.path.path1 + ";" + obj.path.obisNr + ";" + obj.FriendlyName, obj, ServerID, Username, Password, tid_list);
             }
@@ -3111,7 +3111,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_FWSaferKernelUpdateWrite_Request(CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_FWSaferKernelUpdateWrite_Request(CommonData.Value_List ValuesToWrite, ObisObj ValueList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
 
@@ -3142,7 +3142,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_FWDistActivationWrite_Request(CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_FWDistActivationWrite_Request(CommonData.Value_List ValuesToWrite, ObisObj ValueList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
 
@@ -3176,7 +3176,7 @@ namespace MUCcontrol
         /// <summary>
         /// Build_WriteDeviceActivation_Request
         /// </summary> 
-        public XmlDocument Build_WriteDeviceActivation_Request(CommonData.ObisObj ActObj, CommonData.ObisObj DeactObj, CommonData.ObisObj DeleteObj, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_WriteDeviceActivation_Request(ObisObj ActObj, ObisObj DeactObj, ObisObj DeleteObj, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
 
@@ -3189,13 +3189,13 @@ namespace MUCcontrol
 
             // Each of the three objects must hold an ObisList. Empty ones are skipped. Order:
             // activate, deactivate, delete.
-            if (((CommonData.ObisList)ActObj.value).ElementList.Count > 0)
+            if (((ObisList)ActObj.value).ElementList.Count > 0)
                 buffer = buffer + Build_SmlWriteListMessage_Request(ActObj.FriendlyName, ActObj, ServerID.Replace("0x", ""), Username, Password, tid_list); 
 
-            if (((CommonData.ObisList)DeactObj.value).ElementList.Count > 0)
+            if (((ObisList)DeactObj.value).ElementList.Count > 0)
                 buffer = buffer + Build_SmlWriteListMessage_Request(DeactObj.FriendlyName, DeactObj, ServerID.Replace("0x", ""), Username, Password, tid_list);
 
-            if (((CommonData.ObisList)DeleteObj.value).ElementList.Count > 0)
+            if (((ObisList)DeleteObj.value).ElementList.Count > 0)
                 buffer = buffer + Build_SmlWriteListMessage_Request(DeleteObj.FriendlyName, DeleteObj, ServerID.Replace("0x", ""), Username, Password, tid_list);
 
             buffer = buffer + buildTAIL();
@@ -3210,7 +3210,7 @@ namespace MUCcontrol
         /// <summary>
         /// Build_WriteDeviceActivation_Request
         /// </summary> 
-        public XmlDocument Build_WriteDeviceActivation_Request(List<CommonData.ObisObj> DelRootObjList, List<CommonData.ObisObj> ActRootObjList, List<CommonData.ObisObj> DeactRootObjList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_WriteDeviceActivation_Request(List<ObisObj> DelRootObjList, List<ObisObj> ActRootObjList, List<ObisObj> DeactRootObjList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
 
@@ -3221,15 +3221,15 @@ namespace MUCcontrol
 
             // Activations, then deactivations, then deletions. The keys are path2;path1;obisNr, so
             // each object needs a distinct path.
-            foreach (CommonData.ObisObj obj in ActRootObjList)
+            foreach (ObisObj obj in ActRootObjList)
             {
                 buffer = buffer + Build_SmlWriteProcParValMessage_Request(obj.path.path2 + ";" + obj.path.path1 + ";" + obj.path.obisNr, obj, ServerID, Username, Password, tid_list);
             }
-            foreach (CommonData.ObisObj obj in DeactRootObjList)
+            foreach (ObisObj obj in DeactRootObjList)
             {
                 buffer = buffer + Build_SmlWriteProcParValMessage_Request(obj.path.path2 + ";" + obj.path.path1 + ";" + obj.path.obisNr, obj, ServerID, Username, Password, tid_list);
             }
-            foreach (CommonData.ObisObj obj in DelRootObjList)
+            foreach (ObisObj obj in DelRootObjList)
             {
                 buffer = buffer + Build_SmlWriteProcParValMessage_Request(obj.path.path2 + ";" + obj.path.path1 + ";" + obj.path.obisNr, obj, ServerID, Username, Password, tid_list);
             }
@@ -3246,7 +3246,7 @@ namespace MUCcontrol
         /// <summary>
         /// Build_WriteDeviceDisconnectPLCNetwork_Request
         /// </summary>
-        public XmlDocument Build_WriteDeviceDisconnectPLCNetwork_Request(List<CommonData.ObisObj> DiscRootObjList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_WriteDeviceDisconnectPLCNetwork_Request(List<ObisObj> DiscRootObjList, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
 
@@ -3255,7 +3255,7 @@ namespace MUCcontrol
             // Build SML-Buffer
             string buffer = buildHEAD(ServerID, Username, Password);
 
-            foreach (CommonData.ObisObj obj in DiscRootObjList)
+            foreach (ObisObj obj in DiscRootObjList)
             {
                 buffer = buffer + Build_SmlWriteListMessage_Request(obj.FriendlyName, obj, ServerID, Username, Password, tid_list);
             }
@@ -3367,7 +3367,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_Write1107_Request(CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, List<int> NNforDelete, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_Write1107_Request(CommonData.Value_List ValuesToWrite, ObisObj ValueList, List<int> NNforDelete, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
 
@@ -3389,12 +3389,12 @@ namespace MUCcontrol
             {
                 if (ValueList != null)
                 {
-                    foreach (CommonData.ObisObj obj in ((CommonData.ObisList)ValueList.value).ElementList.Values)
+                    foreach (ObisObj obj in ((ObisList)ValueList.value).ElementList.Values)
                     {
 
                         // Create new ObisList & each ObisObj = Write ObisList
-                        CommonData.ObisObj ob = new CommonData.ObisObj();
-                        CommonData.ObisList ob_lst = new CommonData.ObisList();
+                        ObisObj ob = new ObisObj();
+                        ObisList ob_lst = new ObisList();
                         ob.path = ValueList.path;
                         ob.type = ValueList.type;
                         ob.HasChildNodes = true;
@@ -3409,9 +3409,9 @@ namespace MUCcontrol
                 foreach (int n in NNforDelete)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj ob = new CommonData.ObisObj();
-                    CommonData.ObisList ob_lst = new CommonData.ObisList();
-                    CommonData.SearchPath path = new CommonData.SearchPath();
+                    ObisObj ob = new ObisObj();
+                    ObisList ob_lst = new ObisList();
+                    SearchPath path = new SearchPath();
                     path.obisNr = ValueList.path.obisNr;
                     ob.path = path;
                     ob.type = ValueList.type;
@@ -3423,10 +3423,10 @@ namespace MUCcontrol
                     ob.path.path1 = "0x8181C79309FF";
                     ob.path.obisNr = "0x8181C79309" + n.ToString("X2"); 
 
-                    CommonData.ObisObj del_obj = new CommonData.ObisObj();
+                    ObisObj del_obj = new ObisObj();
 
                     del_obj.FriendlyName = "0x8181C79309" + n.ToString("X2");
-                    CommonData.SearchPath fspath = new CommonData.SearchPath();
+                    SearchPath fspath = new SearchPath();
                     fspath.obisNr = del_obj.FriendlyName; 
                     del_obj.path = fspath;
                     del_obj.path.path1 = ValueList.path.obisNr;
@@ -3553,7 +3553,7 @@ namespace MUCcontrol
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
 
-            CommonData.SearchPath path = new CommonData.SearchPath();
+            SearchPath path = new SearchPath();
 
             // The empty path values only affect the TID entry; Build_SmlGetList_Request does not
             // send a path.
@@ -3583,22 +3583,22 @@ namespace MUCcontrol
             // Build SML-Buffer
             string buffer = buildHEAD(ServerID, Username, Password);
 
-            CommonData.ObisObj ob = new CommonData.ObisObj();
-            CommonData.ObisList ob_lst = new CommonData.ObisList();
+            ObisObj ob = new ObisObj();
+            ObisList ob_lst = new ObisList();
 
             ob.FriendlyName = "Datensammler_leeren_Root";
-            ob.path = CommonData.PathList.Path["Datensammler_leeren_Root"];
+            ob.path = PathList.Path["Datensammler_leeren_Root"];
             ob.type = ob.path.type;
             ob.HasChildNodes = true;
 
-            CommonData.ObisObj mirror = new CommonData.ObisObj();
-            mirror.path = CommonData.PathList.Path["Datensammler_leeren_SrvID"];
+            ObisObj mirror = new ObisObj();
+            mirror.path = PathList.Path["Datensammler_leeren_SrvID"];
             mirror.type = mirror.path.type;
             mirror.value = Mirror;
             mirror.ValueIsValid = true;
 
-            CommonData.ObisObj coll = new CommonData.ObisObj();
-            coll.path = CommonData.PathList.Path["Datensammler_leeren_ID"];
+            ObisObj coll = new ObisObj();
+            coll.path = PathList.Path["Datensammler_leeren_ID"];
             coll.type = coll.path.type;
             coll.value = Collector;
             coll.ValueIsValid = true;
@@ -3655,7 +3655,7 @@ namespace MUCcontrol
             string buffer = "";
             buffer = buffer + buildHEAD(ServerID, Username, Password);
 
-            CommonData.SearchPath path = new CommonData.SearchPath();
+            SearchPath path = new SearchPath();
             path.type = "data";
 
             path.obisNr = RuleObis;
@@ -3681,7 +3681,7 @@ namespace MUCcontrol
             string buffer = "";
             buffer = buffer + buildHEAD(ServerID, Username, Password);
 
-            CommonData.SearchPath path = new CommonData.SearchPath();
+            SearchPath path = new SearchPath();
             path.type = "data";
 
             path.path1 = RuleObis;
@@ -3710,7 +3710,7 @@ namespace MUCcontrol
             string buffer = "";
             buffer = buffer + buildHEAD(ServerID, Username, Password);
 
-            CommonData.SearchPath path = new CommonData.SearchPath();
+            SearchPath path = new SearchPath();
             path.type = "data";
 
             path.path2 = RuleObis;
@@ -3741,7 +3741,7 @@ namespace MUCcontrol
             string buffer = "";
             buffer = buffer + buildHEAD(ServerID, Username, Password);
 
-            CommonData.SearchPath path = new CommonData.SearchPath();
+            SearchPath path = new SearchPath();
             path.type = "data";
 
             // Actions are read under a fixed parent node, with only the action's own OBIS number
@@ -3770,7 +3770,7 @@ namespace MUCcontrol
             string buffer = "";
             buffer = buffer + buildHEAD(ServerID, Username, Password);
 
-            CommonData.SearchPath path = new CommonData.SearchPath();
+            SearchPath path = new SearchPath();
             path.type = "data";
 
             // Rule definitions are read under their own fixed parent. The key is the definition's
@@ -3790,7 +3790,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_RuleParams_Write_Request(CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, List<int> NNforDelete, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_RuleParams_Write_Request(CommonData.Value_List ValuesToWrite, ObisObj ValueList, List<int> NNforDelete, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -3807,9 +3807,9 @@ namespace MUCcontrol
                 foreach (CommonData.NameValue nv in ValuesToWrite.Values.Values)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj wValue = new CommonData.ObisObj();
+                    ObisObj wValue = new ObisObj();
                     wValue.FriendlyName = nv.FriendlyName;
-                    CommonData.SearchPath path = new CommonData.SearchPath();
+                    SearchPath path = new SearchPath();
                     path.obisNr = nv.FriendlyName;
                     path.type = "data";
                     wValue.path = path;
@@ -3827,9 +3827,9 @@ namespace MUCcontrol
                 foreach (int n in NNforDelete)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj ob = new CommonData.ObisObj();
-                    CommonData.ObisList ob_lst = new CommonData.ObisList();
-                    CommonData.SearchPath path = new CommonData.SearchPath();
+                    ObisObj ob = new ObisObj();
+                    ObisList ob_lst = new ObisList();
+                    SearchPath path = new SearchPath();
                     path.obisNr = "0x8181C7A001" + n.ToString("X2"); 
                     ob.path = path;
                     ob.type = "data";
@@ -3837,10 +3837,10 @@ namespace MUCcontrol
                     
                     ob.path.obisNr = "0x8181C7A001" + n.ToString("X2"); 
 
-                    CommonData.ObisObj del_obj = new CommonData.ObisObj();
+                    ObisObj del_obj = new ObisObj();
 
                     del_obj.FriendlyName = "0x8181C7A001" + n.ToString("X2");
-                    path = new CommonData.SearchPath();
+                    path = new SearchPath();
                     path.obisNr = "0x8181C7A001" + n.ToString("X2");
                     del_obj.path = path; 
 
@@ -3862,7 +3862,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_SrvIdList_Write_Request(string RuleSetObis, CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, List<int> NNforDelete, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_SrvIdList_Write_Request(string RuleSetObis, CommonData.Value_List ValuesToWrite, ObisObj ValueList, List<int> NNforDelete, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -3875,9 +3875,9 @@ namespace MUCcontrol
             // empty or null value list.
             if (ValuesToWrite != null && ValuesToWrite.Values.Count > 0 )
             {
-                CommonData.ObisObj ob = new CommonData.ObisObj();
-                CommonData.ObisList ob_lst = new CommonData.ObisList();
-                CommonData.SearchPath path = new CommonData.SearchPath();
+                ObisObj ob = new ObisObj();
+                ObisList ob_lst = new ObisList();
+                SearchPath path = new SearchPath();
                 path.path1 = RuleSetObis;
                 path.obisNr = "0x8181C7A002FF"; 
                 path.type = "data";
@@ -3888,9 +3888,9 @@ namespace MUCcontrol
                 foreach (CommonData.NameValue nv in ValuesToWrite.Values.Values)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj wValue = new CommonData.ObisObj();
+                    ObisObj wValue = new ObisObj();
                     wValue.FriendlyName = RuleSetObis + ";" + nv.FriendlyName;
-                    path = new CommonData.SearchPath();
+                    path = new SearchPath();
                     path.path1 = RuleSetObis;
                     path.obisNr = nv.FriendlyName;
                     path.type = "data";
@@ -3914,9 +3914,9 @@ namespace MUCcontrol
                 foreach (int n in NNforDelete)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj ob = new CommonData.ObisObj();
-                    CommonData.ObisList ob_lst = new CommonData.ObisList();
-                    CommonData.SearchPath path = new CommonData.SearchPath();
+                    ObisObj ob = new ObisObj();
+                    ObisList ob_lst = new ObisList();
+                    SearchPath path = new SearchPath();
                     path.path2 = RuleSetObis;
                     path.path1 = "0x8181C7A002FF";
                     path.obisNr = "0x8181C7A002" + n.ToString("X2"); 
@@ -3928,12 +3928,12 @@ namespace MUCcontrol
                     ob.path.path1 = "0x8181C7A002FF";
                     ob.path.obisNr = "0x8181C7A002" + n.ToString("X2"); 
 
-                    CommonData.ObisObj del_obj = new CommonData.ObisObj();
+                    ObisObj del_obj = new ObisObj();
 
                     // The "SR" key combines the rule set with the entry, so deletes in different
                     // rule sets stay distinct.
                     del_obj.FriendlyName = "SR" + RuleSetObis + ";0x8181C7A002" + n.ToString("X2");
-                    path = new CommonData.SearchPath();
+                    path = new SearchPath();
                     path.path2 = RuleSetObis;
                     path.path1 = "0x8181C7A002FF";
                     path.obisNr = "0x8181C7A002" + n.ToString("X2");
@@ -3957,7 +3957,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_Seasonprog_Write_Request(string RuleSetObis, CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, List<int> NNforDelete, List<CommonData.DoubleInt> NNforDelete2, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_Seasonprog_Write_Request(string RuleSetObis, CommonData.Value_List ValuesToWrite, ObisObj ValueList, List<int> NNforDelete, List<CommonData.DoubleInt> NNforDelete2, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -3966,9 +3966,9 @@ namespace MUCcontrol
             string buffer = buildHEAD(ServerID, Username, Password);
             if (ValuesToWrite != null && ValuesToWrite.Values.Count > 0)
             {
-                CommonData.ObisObj ob = new CommonData.ObisObj();
-                CommonData.ObisList ob_lst = new CommonData.ObisList();
-                CommonData.SearchPath path = new CommonData.SearchPath();
+                ObisObj ob = new ObisObj();
+                ObisList ob_lst = new ObisList();
+                SearchPath path = new SearchPath();
                 path.path1 = RuleSetObis;
                 path.obisNr = "0x8181C7A003FF"; 
                 path.type = "data";
@@ -3979,9 +3979,9 @@ namespace MUCcontrol
                 foreach (CommonData.NameValue nv in ValuesToWrite.Values.Values)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj wValue = new CommonData.ObisObj();
+                    ObisObj wValue = new ObisObj();
                     wValue.FriendlyName = RuleSetObis + ";" + nv.FriendlyName;
-                    path = new CommonData.SearchPath();
+                    path = new SearchPath();
                     path.path1 = RuleSetObis;
                     path.obisNr = nv.FriendlyName;
                     path.type = "data";
@@ -4002,7 +4002,7 @@ namespace MUCcontrol
 
             if (ValueList != null)
             {
-                foreach (CommonData.ObisObj obj in ((CommonData.ObisList)ValueList.value).ElementList.Values)
+                foreach (ObisObj obj in ((ObisList)ValueList.value).ElementList.Values)
                 {
                     if (obj.IsSequence)
                     {
@@ -4011,8 +4011,8 @@ namespace MUCcontrol
                     else
                     {
                         // Create new ObisList & each ObisObj = Write ObisList
-                        CommonData.ObisObj ob = new CommonData.ObisObj();
-                        CommonData.ObisList ob_lst = new CommonData.ObisList();
+                        ObisObj ob = new ObisObj();
+                        ObisList ob_lst = new ObisList();
                         ob.path = ValueList.path;
                         ob.type = ValueList.type;
                         ob.HasChildNodes = true;
@@ -4030,9 +4030,9 @@ namespace MUCcontrol
                 foreach (int n in NNforDelete)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj ob = new CommonData.ObisObj();
-                    CommonData.ObisList ob_lst = new CommonData.ObisList();
-                    CommonData.SearchPath path = new CommonData.SearchPath();
+                    ObisObj ob = new ObisObj();
+                    ObisList ob_lst = new ObisList();
+                    SearchPath path = new SearchPath();
 
                     path.path2 = RuleSetObis;
                     path.obisNr = "0x8181C7A003" + n.ToString("X2"); 
@@ -4043,10 +4043,10 @@ namespace MUCcontrol
                     ob.path.path2 = RuleSetObis;
                     ob.path.obisNr = "0x8181C7A003" + n.ToString("X2"); 
 
-                    CommonData.ObisObj del_obj = new CommonData.ObisObj();
+                    ObisObj del_obj = new ObisObj();
 
                     del_obj.FriendlyName = "SPR" + RuleSetObis + ";0x8181C7A003" + n.ToString("X2");
-                    path = new CommonData.SearchPath();
+                    path = new SearchPath();
                     path.path2 = RuleSetObis;
                     path.obisNr = "0x8181C7A003" + n.ToString("X2");
                     del_obj.path = path;
@@ -4068,9 +4068,9 @@ namespace MUCcontrol
                 foreach (CommonData.DoubleInt di in NNforDelete2)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj ob = new CommonData.ObisObj();
-                    CommonData.ObisList ob_lst = new CommonData.ObisList();
-                    CommonData.SearchPath path = new CommonData.SearchPath();
+                    ObisObj ob = new ObisObj();
+                    ObisList ob_lst = new ObisList();
+                    SearchPath path = new SearchPath();
 
                     path.path3 = RuleSetObis;
                     path.path2 = "0x8181C7A003" + di.i1.ToString("X2");
@@ -4085,12 +4085,12 @@ namespace MUCcontrol
                     ob.path.path1 = "0x8181C7A007FF";
                     ob.path.obisNr = "0x8181C7A007" + di.i2.ToString("X2"); 
 
-                    CommonData.ObisObj del_obj = new CommonData.ObisObj();
+                    ObisObj del_obj = new ObisObj();
 
                     // The key carries both indices, so two pairs with equal i2 but different i1
                     // get distinct keys.
                     del_obj.FriendlyName = "SPTR" + RuleSetObis + ";0x8181C7A003" + di.i1.ToString("X2") + ";0x8181C7A007" + di.i2.ToString("X2");
-                    path = new CommonData.SearchPath();
+                    path = new SearchPath();
                     path.path3 = RuleSetObis;
                     path.path2 = "0x8181C7A003" + di.i2.ToString("X2");
                     path.path1 = "0x8181C7A007FF";
@@ -4114,7 +4114,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_Tagesprog_Write_Request(string RuleSetObis, string SeasonProgObis, CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, List<int> NNforDelete, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_Tagesprog_Write_Request(string RuleSetObis, string SeasonProgObis, CommonData.Value_List ValuesToWrite, ObisObj ValueList, List<int> NNforDelete, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -4124,10 +4124,10 @@ namespace MUCcontrol
 
             if (ValuesToWrite != null && ValuesToWrite.Values.Count > 0)
             {
-                CommonData.ObisObj ob = new CommonData.ObisObj();
-                CommonData.ObisList ob_lst = new CommonData.ObisList();
+                ObisObj ob = new ObisObj();
+                ObisList ob_lst = new ObisList();
 
-                CommonData.SearchPath path = new CommonData.SearchPath();
+                SearchPath path = new SearchPath();
                 path.path1 = RuleSetObis;
                 path.obisNr = "0x8181C7A003FF";
                 path.type = "data";
@@ -4139,9 +4139,9 @@ namespace MUCcontrol
                 foreach (CommonData.NameValue nv in ValuesToWrite.Values.Values)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj wValue = new CommonData.ObisObj();
+                    ObisObj wValue = new ObisObj();
                     wValue.FriendlyName = RuleSetObis + ";" + nv.FriendlyName;
-                    path = new CommonData.SearchPath();
+                    path = new SearchPath();
                     path.path1 = RuleSetObis;
                     path.obisNr = nv.FriendlyName;
                     path.type = "data";
@@ -4163,7 +4163,7 @@ namespace MUCcontrol
 
             if (ValueList != null)
             {
-                foreach (CommonData.ObisObj obj in ((CommonData.ObisList)ValueList.value).ElementList.Values)
+                foreach (ObisObj obj in ((ObisList)ValueList.value).ElementList.Values)
                 {
                     if (obj.IsSequence)
                     {
@@ -4172,8 +4172,8 @@ namespace MUCcontrol
                     else
                     {
                         // Create new ObisList & each ObisObj = Write ObisList
-                        CommonData.ObisObj ob = new CommonData.ObisObj();
-                        CommonData.ObisList ob_lst = new CommonData.ObisList();
+                        ObisObj ob = new ObisObj();
+                        ObisList ob_lst = new ObisList();
                         ob.path = ValueList.path;
                         ob.type = ValueList.type;
                         ob.HasChildNodes = true;
@@ -4191,10 +4191,10 @@ namespace MUCcontrol
                 foreach (int n in NNforDelete)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj ob = new CommonData.ObisObj();
-                    CommonData.ObisList ob_lst = new CommonData.ObisList();
+                    ObisObj ob = new ObisObj();
+                    ObisList ob_lst = new ObisList();
 
-                    CommonData.SearchPath path = new CommonData.SearchPath();
+                    SearchPath path = new SearchPath();
                     path.path2 = RuleSetObis;
                     path.path1 = SeasonProgObis;
                     path.obisNr = "0x8181C7A006" + n.ToString("X2"); 
@@ -4207,12 +4207,12 @@ namespace MUCcontrol
                     ob.path.path1 = SeasonProgObis;
                     ob.path.obisNr = "0x8181C7A006" + n.ToString("X2"); 
 
-                    CommonData.ObisObj del_obj = new CommonData.ObisObj();
+                    ObisObj del_obj = new ObisObj();
 
                     // The delete key joins rule set, season program and entry, matching the three
                     // path levels.
                     del_obj.FriendlyName = "TPR" + RuleSetObis + ";" + SeasonProgObis + ";0x8181C7A006" + n.ToString("X2");
-                    path = new CommonData.SearchPath();
+                    path = new SearchPath();
                     path.path2 = RuleSetObis;
                     path.path1 = SeasonProgObis;
                     path.obisNr = "0x8181C7A006" + n.ToString("X2");
@@ -4236,7 +4236,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_RegelUndAktionen_Write_Request(string RuleSetObis, string SeasonProgObis, string TagProgObis, CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, List<int> NNforDelete, List<CommonData.DoubleInt> NNforDelete2, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_RegelUndAktionen_Write_Request(string RuleSetObis, string SeasonProgObis, string TagProgObis, CommonData.Value_List ValuesToWrite, ObisObj ValueList, List<int> NNforDelete, List<CommonData.DoubleInt> NNforDelete2, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -4246,9 +4246,9 @@ namespace MUCcontrol
 
             if (ValuesToWrite != null && ValuesToWrite.Values.Count > 0)
             {
-                CommonData.ObisObj ob = new CommonData.ObisObj();
-                CommonData.ObisList ob_lst = new CommonData.ObisList();
-                CommonData.SearchPath path = new CommonData.SearchPath();
+                ObisObj ob = new ObisObj();
+                ObisList ob_lst = new ObisList();
+                SearchPath path = new SearchPath();
                 path.path1 = RuleSetObis;
                 path.obisNr = "0x8181C7A003FF"; 
                 path.type = "data";
@@ -4259,9 +4259,9 @@ namespace MUCcontrol
                 foreach (CommonData.NameValue nv in ValuesToWrite.Values.Values)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj wValue = new CommonData.ObisObj();
+                    ObisObj wValue = new ObisObj();
                     wValue.FriendlyName = RuleSetObis + ";" + nv.FriendlyName;
-                    path = new CommonData.SearchPath();
+                    path = new SearchPath();
                     path.path1 = RuleSetObis;
                     path.obisNr = nv.FriendlyName;
                     path.type = "data";
@@ -4280,7 +4280,7 @@ namespace MUCcontrol
 
             if (ValueList != null)
             {
-                foreach (CommonData.ObisObj obj in ((CommonData.ObisList)ValueList.value).ElementList.Values)
+                foreach (ObisObj obj in ((ObisList)ValueList.value).ElementList.Values)
                 {
                     if (obj.IsSequence)
                     {
@@ -4289,8 +4289,8 @@ namespace MUCcontrol
                     else
                     {
                         // Create new ObisList & each ObisObj = Write ObisList
-                        CommonData.ObisObj ob = new CommonData.ObisObj();
-                        CommonData.ObisList ob_lst = new CommonData.ObisList();
+                        ObisObj ob = new ObisObj();
+                        ObisList ob_lst = new ObisList();
                         ob.path = ValueList.path;
                         ob.type = ValueList.type;
                         ob.HasChildNodes = true;
@@ -4308,10 +4308,10 @@ namespace MUCcontrol
                 foreach (int n in NNforDelete)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj ob = new CommonData.ObisObj();
-                    CommonData.ObisList ob_lst = new CommonData.ObisList();
+                    ObisObj ob = new ObisObj();
+                    ObisList ob_lst = new ObisList();
 
-                    CommonData.SearchPath path = new CommonData.SearchPath();
+                    SearchPath path = new SearchPath();
                     // Four path levels from the rule set down to the action list. n selects the
                     // entry; for example, n=4 gives "0x8181C7A00A04".
                     path.path4 = RuleSetObis;
@@ -4330,13 +4330,13 @@ namespace MUCcontrol
                     ob.path.path1 = "0x8181C7A00AFF"; 
                     ob.path.obisNr = "0x8181C7A00A" + n.ToString("X2"); 
 
-                    CommonData.ObisObj del_obj = new CommonData.ObisObj();
+                    ObisObj del_obj = new ObisObj();
 
                     // The "RAR" key repeats all path parts, so deletes under different day
                     // programs stay distinct.
                     del_obj.FriendlyName = "RAR" + RuleSetObis + ";" + SeasonProgObis + ";" + TagProgObis + ";0x8181C7A00A" + n.ToString("X2");
 
-                    path = new CommonData.SearchPath();
+                    path = new SearchPath();
                     path.path4 = RuleSetObis;
                     path.path3 = SeasonProgObis;
                     path.path2 = TagProgObis;
@@ -4357,10 +4357,10 @@ namespace MUCcontrol
                 foreach (CommonData.DoubleInt di in NNforDelete2)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj ob = new CommonData.ObisObj();
-                    CommonData.ObisList ob_lst = new CommonData.ObisList();
+                    ObisObj ob = new ObisObj();
+                    ObisList ob_lst = new ObisList();
 
-                    CommonData.SearchPath path = new CommonData.SearchPath();
+                    SearchPath path = new SearchPath();
 
                     // Six path levels: i1 picks the action entry and i2 the sub-entry. For
                     // example, i1=2 and i2=5 give path2 "0x8181C7A00A02" and obisNr
@@ -4384,12 +4384,12 @@ namespace MUCcontrol
                     ob.path.path1 = "0x8181C7A014FF";
                     ob.path.obisNr = "0x8181C7A014" + di.i2.ToString("X2"); 
 
-                    CommonData.ObisObj del_obj = new CommonData.ObisObj();
+                    ObisObj del_obj = new ObisObj();
 
                     // The "RAAR" key includes both indices, keeping nested deletes distinct from
                     // the single-level "RAR" keys.
                     del_obj.FriendlyName = "RAAR" + RuleSetObis + ";" + SeasonProgObis + ";" + TagProgObis + ";0x8181C7A00A" + di.i1.ToString("X2") + ";0x8181C7A014" + di.i2.ToString("X2");
-                    path = new CommonData.SearchPath();
+                    path = new SearchPath();
                     path.path6 = RuleSetObis;
                     path.path5 = SeasonProgObis;
                     path.path4 = TagProgObis;
@@ -4417,7 +4417,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_AktionenDefinition_Write_Request(CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, List<int> NNforDelete, List<CommonData.DoubleInt> NNforDelete2, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_AktionenDefinition_Write_Request(CommonData.Value_List ValuesToWrite, ObisObj ValueList, List<int> NNforDelete, List<CommonData.DoubleInt> NNforDelete2, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -4427,7 +4427,7 @@ namespace MUCcontrol
 
             if (ValueList != null)
             {
-                foreach (CommonData.ObisObj obj in ((CommonData.ObisList)ValueList.value).ElementList.Values)
+                foreach (ObisObj obj in ((ObisList)ValueList.value).ElementList.Values)
                 {
                     if (obj.IsSequence)
                     {
@@ -4436,8 +4436,8 @@ namespace MUCcontrol
                     else
                     {
                         // Create new ObisList & each ObisObj = Write ObisList
-                        CommonData.ObisObj ob = new CommonData.ObisObj();
-                        CommonData.ObisList ob_lst = new CommonData.ObisList();
+                        ObisObj ob = new ObisObj();
+                        ObisList ob_lst = new ObisList();
                         ob.path = ValueList.path;
                         ob.type = ValueList.type;
                         ob.HasChildNodes = true;
@@ -4455,10 +4455,10 @@ namespace MUCcontrol
                 foreach (int n in NNforDelete)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj ob = new CommonData.ObisObj();
-                    CommonData.ObisList ob_lst = new CommonData.ObisList();
+                    ObisObj ob = new ObisObj();
+                    ObisList ob_lst = new ObisList();
 
-                    CommonData.SearchPath path = new CommonData.SearchPath();
+                    SearchPath path = new SearchPath();
                     path.path1 = "0x8181C7A015FF";
                     path.obisNr = "0x8181C7A015" + n.ToString("X2"); 
 
@@ -4469,12 +4469,12 @@ namespace MUCcontrol
                     ob.path.path1 = "0x8181C7A015FF";
                     ob.path.obisNr = "0x8181C7A015" + n.ToString("X2"); 
 
-                    CommonData.ObisObj del_obj = new CommonData.ObisObj();
+                    ObisObj del_obj = new ObisObj();
 
                     // The "ADR" prefix keys action-definition deletes. n selects the entry under
                     // the fixed action node.
                     del_obj.FriendlyName = "ADR0x8181C7A015" + n.ToString("X2");
-                    path = new CommonData.SearchPath();
+                    path = new SearchPath();
 
                     path.path1 = "0x8181C7A015FF";
                     path.obisNr = "0x8181C7A015" + n.ToString("X2");
@@ -4497,7 +4497,7 @@ namespace MUCcontrol
             return doc;
         }
 
-        public XmlDocument Build_RegelDefinitionen_Write_Request(CommonData.Value_List ValuesToWrite, CommonData.ObisObj ValueList, List<int> NNforDelete, List<CommonData.DoubleInt> NNforDelete2, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
+        public XmlDocument Build_RegelDefinitionen_Write_Request(CommonData.Value_List ValuesToWrite, ObisObj ValueList, List<int> NNforDelete, List<CommonData.DoubleInt> NNforDelete2, string ServerID, string Username, string Password, out CommonData.TID_List TIDs)
         {
             XmlDocument doc = new XmlDocument();
             CommonData.TID_List tid_list = new CommonData.TID_List();
@@ -4507,7 +4507,7 @@ namespace MUCcontrol
 
             if (ValueList != null)
             {
-                foreach (CommonData.ObisObj obj in ((CommonData.ObisList)ValueList.value).ElementList.Values)
+                foreach (ObisObj obj in ((ObisList)ValueList.value).ElementList.Values)
                 {
                     if (obj.IsSequence)
                     {
@@ -4516,8 +4516,8 @@ namespace MUCcontrol
                     else
                     {
                         // Create new ObisList & each ObisObj = Write ObisList
-                        CommonData.ObisObj ob = new CommonData.ObisObj();
-                        CommonData.ObisList ob_lst = new CommonData.ObisList();
+                        ObisObj ob = new ObisObj();
+                        ObisList ob_lst = new ObisList();
                         ob.path = ValueList.path;
                         ob.type = ValueList.type;
                         ob.HasChildNodes = true;
@@ -4535,9 +4535,9 @@ namespace MUCcontrol
                 foreach (int n in NNforDelete)
                 {
                     // Create new ObisList & each ObisObj = Write ObisList
-                    CommonData.ObisObj ob = new CommonData.ObisObj();
-                    CommonData.ObisList ob_lst = new CommonData.ObisList();
-                    CommonData.SearchPath path = new CommonData.SearchPath();
+                    ObisObj ob = new ObisObj();
+                    ObisList ob_lst = new ObisList();
+                    SearchPath path = new SearchPath();
 
                     path.path1 = "0x8181C7A035FF";
                     path.obisNr = "0x8181C7A035" + n.ToString("X2"); 
@@ -4548,11 +4548,11 @@ namespace MUCcontrol
                     ob.path.path1 = "0x8181C7A035FF";
                     ob.path.obisNr = "0x8181C7A035" + n.ToString("X2"); 
 
-                    CommonData.ObisObj del_obj = new CommonData.ObisObj();
+                    ObisObj del_obj = new ObisObj();
 
                     // The "RDR" prefix keys rule-definition deletes under their own fixed node.
                     del_obj.FriendlyName = "RDR0x8181C7A035" + n.ToString("X2");
-                    path = new CommonData.SearchPath();
+                    path = new SearchPath();
                     path.path1 = "0x8181C7A035FF";
                     path.obisNr = "0x8181C7A035" + n.ToString("X2");
                     del_obj.path = path; 

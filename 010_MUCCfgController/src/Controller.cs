@@ -14,7 +14,7 @@ namespace MUCCfgController
 
         public const string ID = "MUCCtrl";
 
-        private eConnectionSource _ConnectionType = eConnectionSource.UNDEFINED;
+        private eConnectionSource _ConnectionType = eConnectionSource.UNKNOWN;
         public eConnectionSource ConnectionType
         {
             get

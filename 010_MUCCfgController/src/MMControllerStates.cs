@@ -144,7 +144,7 @@ namespace MUCCfgController
                         context.PostMsg(msg, "DevHandler");
                     }
                     break;
-                case eCommandID.DEVICE_JOB:
+                case eCommandID.CMD_MSGS_IN_READ_SML_REQ:
                     {
                         // The message is expected to carry a DeviceJob; any other object throws
                         // and is swallowed by the context.
@@ -155,16 +155,16 @@ namespace MUCCfgController
                         // recomputes delivery modes before forwarding.
                         while ((msgJob = deviceJob.getNextUnhandledMsgJob()) != null)
                         {
-                            if (msgJob.ReadSource != eReadSource.FILE)
+                            if (msgJob.ReadSource != eReadSource.IMPORT)
                             {
-                                msgJob.ReadSource = eReadSource.DEVICE;
+                                msgJob.ReadSource = eReadSource.MUC;
                             }
                         }
                         deviceJob.refreshDeliveryModes();
                         context.PostMsg(msg, "DevHandler");
                     }
                     break;
-                case eCommandID.CONNECT_TO_IPTMASTER:
+                case eCommandID.Cmd_ConnectToIPTMaster:
                     {
                         // The state is switched before posting so the connect response finds the
                         // connecting state.
@@ -172,27 +172,27 @@ namespace MUCCfgController
                         context.PostMsg(msg, context.msgHandler.Address);
                     }
                     break;
-                case eCommandID.CONNECT_TO_LAN:
+                case eCommandID.Cmd_ConnectToLan:
                     {
                         context.CurrentState = new CtrlStateConnectingToLan();
                         context.PostMsg(msg, context.msgHandler.Address);
                     }
                     break;
-                case eCommandID.CONNECT_TO_SERIALMODEM:
+                case eCommandID.Cmd_ConnectToSerialModem:
                     {
                         context.CurrentState = new CtrlStateConnectingToSerialModem();
                         context.PostMsg(msg, context.msgHandler.Address);
                     }
                     break;
-                case eCommandID.PING_DEVICE:
+                case eCommandID.Cmd_Ping:
                 case eCommandID.READ_SERIAL_RESPONSE:
-                case eCommandID.PING_DEVICE_RESPONSE:
+                case eCommandID.Rsp_Ping:
                     {
                         // messages to MsgHandler...
                         context.PostMsg(msg, context.msgHandler.Address);
                     }
                     break;
-                case eCommandID.LOG1:
+                case eCommandID.Cmd_PrintLog:
                     {
                         context.controller.OnCtrlToGUI(msg, null);
                         break;
@@ -227,7 +227,7 @@ namespace MUCCfgController
             eCommandID cmdID = msg.CommandID;
             switch (cmdID)
             {
-                case eCommandID.CONNECT_TO_IPTMASTER_RESPONSE:
+                case eCommandID.Rsp_ConnectToIPTMaster:
                     {
                         bool isComEstablished = msg.bData;
                         if (isComEstablished)
@@ -241,14 +241,14 @@ namespace MUCCfgController
                         context.controller.OnCtrlToGUI(msg, null);
                     }
                     break;
-                case eCommandID.CONNECT_TO_IPTMASTER:
+                case eCommandID.Cmd_ConnectToIPTMaster:
                     {
                         context.PostMsg(msg, context.msgHandler.Address);
                     }
                     break;
                 // Switching to idle and re-dispatching lets idle start the other connection type.
-                case eCommandID.CONNECT_TO_LAN:
-                case eCommandID.CONNECT_TO_SERIALMODEM:
+                case eCommandID.Cmd_ConnectToLan:
+                case eCommandID.Cmd_ConnectToSerialModem:
                     {
                         context.CurrentState = new CtrlStateIdle();
                         context.Process(msg);
@@ -261,7 +261,7 @@ namespace MUCCfgController
                         context.controller.OnCtrlToGUI(fmsg, null);
                     }
                     break;
-                case eCommandID.DISCONNECT:
+                case eCommandID.Cmd_Disconnect:
                     {
                         context.CurrentState = new CtrlStateDisconnecting();
                         context.PostMsg(msg, context.msgHandler.Address);
@@ -290,7 +290,7 @@ namespace MUCCfgController
             eCommandID cmdID = msg.CommandID;
             switch (cmdID)
             {
-                case eCommandID.DISCONNECT: // or reset connection
+                case eCommandID.Cmd_Disconnect: // or reset connection
                     {
                         context.CurrentState = new CtrlStateDisconnecting();
                         (context.CurrentState as CtrlStateDisconnecting).initialisedByTSC = this.initialisedByTSC;
@@ -318,7 +318,7 @@ namespace MUCCfgController
                         context.controller.OnCtrlToGUI(msg, null);
                     }
                     break;
-                case eCommandID.CONNECT_TO_IPTCLIENT:
+                case eCommandID.Cmd_ConnectToIPTClient:
                     {
                         context.CurrentState = new CtrlStateConnectingToIPTClient();
                         context.PostMsg(msg, context.msgHandler.Address);
@@ -349,13 +349,13 @@ namespace MUCCfgController
                         context.controller.OnCtrlToGUI(msg, null);
                     }
                     break;
-                case eCommandID.DISCONNECT: // or reset connection
+                case eCommandID.Cmd_Disconnect: // or reset connection
                     {
                         context.CurrentState = new CtrlStateDisconnecting();
                         context.PostMsg(msg, context.msgHandler.Address);
                     }
                     break;
-                case eCommandID.IPTCLIENT_CONNECT_RESPONSE:
+                case eCommandID.Rsp_ConnectToIPTClient:
                     {
                         bool isComEstablished = msg.bData;
                         if (isComEstablished)
@@ -391,7 +391,7 @@ namespace MUCCfgController
             eCommandID cmdID = msg.CommandID;
             switch (cmdID)
             {
-                case eCommandID.CONNECT_TO_LAN_RESPONSE:
+                case eCommandID.Rsp_ConnectToLan:
                     {
                         bool isComEstablished = msg.bData;
                         if (isComEstablished)
@@ -433,14 +433,14 @@ namespace MUCCfgController
             eCommandID cmdID = msg.CommandID;
             switch (cmdID)
             {
-                case eCommandID.CONNECT_TO_IPTMASTER:
-                case eCommandID.CONNECT_TO_LAN:
+                case eCommandID.Cmd_ConnectToIPTMaster:
+                case eCommandID.Cmd_ConnectToLan:
                     {
                         context.CurrentState = new CtrlStateIdle();
                         context.Process(msg);
                     }
                     break;
-                case eCommandID.CONNECT_TO_SERIALMODEM_RESPONSE:
+                case eCommandID.Rsp_ConnectToSerialModem:
                     {
                         bool isComEstablished = msg.bData;
                         if (isComEstablished)
@@ -454,7 +454,7 @@ namespace MUCCfgController
                         context.controller.OnCtrlToGUI(msg, null);
                     }
                     break;
-                case eCommandID.CONNECT_TO_SERIALMODEM:
+                case eCommandID.Cmd_ConnectToSerialModem:
                     {
                         context.PostMsg(msg, context.msgHandler.Address);
                     }
@@ -497,8 +497,8 @@ namespace MUCCfgController
                 case eCommandID.READBYTE:
                 case eCommandID.READBYTE_RESPONSE:
                 case eCommandID.SAVEBYTE:
-                case eCommandID.DEVICE_JOB_RESPONSE:
-                case eCommandID.DEVICE_JOB:
+                case eCommandID.CMD_MSGS_IN_SET_SML_REQ:
+                case eCommandID.CMD_MSGS_IN_READ_SML_REQ:
                     {
                         context.PostMsg(msg, "DevHandler");
                     }
@@ -512,7 +512,7 @@ namespace MUCCfgController
                         context.controller.OnCtrlToGUI(msg, null);
                     }
                     break;
-                case eCommandID.DISCONNECT:
+                case eCommandID.Cmd_Disconnect:
                     {
                         context.CurrentState = new CtrlStateDisconnecting();
                         context.PostMsg(msg, context.msgHandler.Address);
@@ -536,7 +536,7 @@ namespace MUCCfgController
                         context.PostMsg(msg, context.msgHandler.Address);
                     }
                     break;
-                case eCommandID.IPTCLIENT_DISCONNECT_RESPONSE:
+                case eCommandID.Rsp_DisconnectFromIPTClient:
                     {
                         context.CurrentState = new CtrlStateDisconnectingFromIPTClient();
                         (context.CurrentState as CtrlStateDisconnectingFromIPTClient).initialisedByTSC = true;
@@ -585,7 +585,7 @@ namespace MUCCfgController
             eCommandID cmdID = msg.CommandID;
             switch (cmdID)
             {
-                case eCommandID.IPTCLIENT_DISCONNECT_RESPONSE:
+                case eCommandID.Rsp_DisconnectFromIPTClient:
                     {
                         bool isComEstablished = msg.bData;
                         if (isComEstablished)
@@ -625,14 +625,14 @@ namespace MUCCfgController
             {
                 // The message is re-dispatched to the new state, which posts it once, and then
                 // posted again here.
-                case eCommandID.CONNECT_TO_IPTMASTER:
+                case eCommandID.Cmd_ConnectToIPTMaster:
                     {
                         context.CurrentState = new CtrlStateConnectingToIPTMaster();
                         context.Process(msg);
                         context.PostMsg(msg, context.msgHandler.Address);
                     }
                     break;
-                case eCommandID.DISCONNECT:
+                case eCommandID.Cmd_Disconnect:
                     {
                         context.CurrentState = new CtrlStateIdle();
                         context.Process(msg);
@@ -672,7 +672,7 @@ namespace MUCCfgController
             eCommandID cmdID = msg.CommandID;
             switch (cmdID)
             {
-                case eCommandID.DISCONNECT:
+                case eCommandID.Cmd_Disconnect:
                     {
                         // For a disconnect, bData carries the background flag that is reported
                         // when the connection is lost.
@@ -715,19 +715,19 @@ namespace MUCCfgController
                         context.controller.OnCtrlToGUI(msg, null);
                     }
                     break;
-                case eCommandID.CONNECT_TO_IPTMASTER:
+                case eCommandID.Cmd_ConnectToIPTMaster:
                     {
                         context.CurrentState = new CtrlStateConnectingToIPTMaster();
                         context.PostMsg(msg, context.msgHandler.Address);
                     }
                     break;
-                case eCommandID.CONNECT_TO_LAN:
+                case eCommandID.Cmd_ConnectToLan:
                     {
                         context.CurrentState = new CtrlStateConnectingToLan();
                         context.PostMsg(msg, context.msgHandler.Address);
                     }
                     break;
-                case eCommandID.CONNECT_TO_SERIALMODEM:
+                case eCommandID.Cmd_ConnectToSerialModem:
                     {
                         context.CurrentState = new CtrlStateConnectingToSerialModem();
                         context.PostMsg(msg, context.msgHandler.Address);

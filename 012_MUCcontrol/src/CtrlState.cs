@@ -5,17 +5,10 @@ using System.Linq;
 using CommonData;
 using System.Windows.Forms;
 using MUCcontrol.Template;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol
 {
-    public interface IUserCtrl
-    {
-        void onUCtrlPageToWizard(Msg msg);
-        string GetPageID();
-        void SetStatusOnce(String msgText, bool replaceable, bool highlight);
-        String GetSourceDirPath();
-    }
-	
     /// <summary>
     /// Base class for one step of the template run. A subclass handles the messages for its step in
     /// Process and returns whether it handled them.

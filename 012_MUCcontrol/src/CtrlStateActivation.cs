@@ -4,6 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using CommonData;
+using MUC_Cfg_ResponseParser;
 using MUCcontrol_DeviceHandler;
 
 namespace MUCcontrol
@@ -187,8 +188,8 @@ namespace MUCcontrol
                             CommonData.CommonResources.RENEW_SML_PARSER = true;
 
                             // State timeout
-                            Template.CommonTemplateProperties.CurrentDevice.StateActivation = Device.eStatus.STATUS_COM_TIMEOUT;
-                            this.TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.STATUS_COM_TIMEOUT);
+                            Template.CommonTemplateProperties.CurrentDevice.StateActivation = Device.eStatus.Timeout;
+                            this.TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.Timeout);
                             addStatusToFile(Template.CommonTemplateProperties.CurrentDevice, "TIMEOUT ACTIVATION", Template.CommonTemplateProperties.AccessFilepath);
 
                             Msg newDevMsg = new Msg(eCommandID.CMD_STARTED_TEMPLATE);
@@ -202,7 +203,7 @@ namespace MUCcontrol
                         {
                             watchdog.EnableWatchdog(CtrlStateActivation.WatchdogTimerValue_Miscs);
 
-                            this.TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.STATUS_END);
+                            this.TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnActivation);
 
                             switch (this.StatusActivation)
                             {
@@ -225,13 +226,13 @@ namespace MUCcontrol
                                 case eStatusActivation.Error:
                                     {
                                         this.StatusActivation = eStatusActivation.Error;
-                                        Template.CommonTemplateProperties.CurrentDevice.StateActivation = Device.eStatus.STATUS_ERROR;
+                                        Template.CommonTemplateProperties.CurrentDevice.StateActivation = Device.eStatus.NotOK;
 
                                         // Device order continue
                                         addStatusToFile(Template.CommonTemplateProperties.CurrentDevice, "ACTIVATION ERROR", Template.CommonTemplateProperties.AccessFilepath);
 
-                                        this.TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.STATUS_END);
-                                        this.TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.STATUS_ERROR);
+                                        this.TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnActivation);
+                                        this.TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.NotOK);
 
                                         Msg newDevMsg = new Msg(eCommandID.CMD_TEMPLATE_NEXT_STATE);
                                         this.context.CurrentState = new CtrlStateStart(this.TW_REF);
@@ -260,7 +261,7 @@ namespace MUCcontrol
 
                                         // The job carries on when the connection is lost. A
                                         // stalled write is then caught by the watchdog timeout.
-                                        devJob.behaviorOnConnectionLost = CommonData.CommonResources.eBehaviorOnConnectionLost.carryOn;
+                                        devJob.behaviorOnConnectionLost = CommonData.CommonResources.eBehaviorOnConnectionLost.Usually;
 
                                         MsgJob msgJob = getWriteReqMj(Template.CommonTemplateProperties.CurrentDevice);
                                         if(msgJob != null)
@@ -346,10 +347,10 @@ namespace MUCcontrol
                                                 // being repeated for this device, unless
                                                 // AddActionActivation is set.
                                                 Template.CommonTemplateProperties.CurrentDevice.active = true;
-                                                Template.CommonTemplateProperties.CurrentDevice.StateActivation = Device.eStatus.STATUS_SUCCESS;
+                                                Template.CommonTemplateProperties.CurrentDevice.StateActivation = Device.eStatus.OK;
 
                                                 // Device order continue
-                                                this.TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.STATUS_END);
+                                                this.TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnActivation);
 
 
                                             }
@@ -362,10 +363,10 @@ namespace MUCcontrol
                                         {
                                             if (Template.CommonTemplateProperties.CurrentDevice != null)
                                             {
-                                                Template.CommonTemplateProperties.CurrentDevice.StateActivation = Device.eStatus.STATUS_ERROR;
+                                                Template.CommonTemplateProperties.CurrentDevice.StateActivation = Device.eStatus.NotOK;
 
                                                 // Device order continue
-                                                this.TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.STATUS_END);
+                                                this.TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnActivation);
                                             }
 
                                             // A rejected write goes through the Error branch on a

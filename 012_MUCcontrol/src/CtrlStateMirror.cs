@@ -5,6 +5,7 @@ using System.Diagnostics;
 using MUCcontrol_DeviceHandler;
 using MUCcontrol.Template;
 using CommonData;
+using MUC_Cfg_ResponseParser;
 using MUCcontrol;
 
 namespace MUCcontrol
@@ -224,17 +225,17 @@ namespace MUCcontrol
             deviceJob.OwnerReference = this;
 
             List<MsgJob> ListOfMsgJobs = generateMsgJobs();
-            foreach (CommonData.MsgJob SearchMsgJob in ListOfMsgJobs)
+            foreach (MsgJob SearchMsgJob in ListOfMsgJobs)
             {
                 SearchMsgJob.ReadSource = source;
                 deviceJob.addMsgJob(SearchMsgJob);
             }
 
-            // More than 10 requests switch the job to the x10 message variant. With 10 or fewer,
+            // More than 10 requests switch the job to the cascade variant. With 10 or fewer,
             // the default variant is kept.
             if (ListOfMsgJobs.Count > 10)
             {
-                deviceJob.msgComVariant = CommonResources.eMsgComVariant.x10_MESSAGES;
+                deviceJob.msgComVariant = CommonResources.eMsgComVariant.Variant_Cascade;
             }
 
             msg.deviceJob = deviceJob;
@@ -384,7 +385,7 @@ namespace MUCcontrol
                                 Datensammlung.path = Datensammlung_obisNr;
                                 Datensammlung.path.obisNr = "0x8181C78620" + dataCol.position.ToString("X2");
 
-                                MUCcontrol_DeviceHandler.ObisList DatensammlungDescription = new MUCcontrol_DeviceHandler.ObisList();
+                                ObisList DatensammlungDescription = new ObisList();
 
                                 ObisObj active = new ObisObj();
                                 SearchPath active_path = PathList.Path["Datensammler_active"].Copy();
@@ -419,7 +420,7 @@ namespace MUCcontrol
                                 DatensammlungDescription.ElementList.Add(Obis_Id.path.obisNr, Obis_Id);
 
                                 ObisObj ObisList = new ObisObj();
-                                MUCcontrol_DeviceHandler.ObisList ObisListObis = new MUCcontrol_DeviceHandler.ObisList();
+                                ObisList ObisListObis = new ObisList();
                                 foreach (CommonData.MeterValue meterObis in dataCol.Obis_List)
                                 {
                                     ObisObj meter = new ObisObj();
@@ -923,8 +924,8 @@ namespace MUCcontrol
                         {
                             this.timeoutOccored = true;
                             CommonData.CommonResources.RENEW_SML_PARSER = true;
-                            MUCcontrol.Template.CommonTemplateProperties.CurrentDevice.StateDataMirror = CommonData.Device.eStatus.TIMEOUT;
-                            TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.TIMEOUT);
+                            MUCcontrol.Template.CommonTemplateProperties.CurrentDevice.StateDataMirror = CommonData.Device.eStatus.Timeout;
+                            TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.Timeout);
                             addStatusToFile(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, "TIMEOUT MIRROR", MUCcontrol.Template.CommonTemplateProperties.AccessFilepath);
                             
                             Msg msg2 = new Msg(eCommandID.ERROR);
@@ -934,7 +935,7 @@ namespace MUCcontrol
                         break;
                     case eCommandID.MIC:
                         watchdog.EnableWatchdog(WatchdogTimerValue_Miscs);
-                        TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.DATACOL_WORKING);
+                        TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.WorkingOnDataMirror);
 
                         switch (StatusMirror)
                         {
@@ -965,10 +966,10 @@ namespace MUCcontrol
                             case eStatusMirror.Error:
                                 StatusMirror = eStatusMirror.Error;
 
-                                MUCcontrol.Template.CommonTemplateProperties.CurrentDevice.StateDataMirror = CommonData.Device.eStatus.DATACOL_ERROR;
+                                MUCcontrol.Template.CommonTemplateProperties.CurrentDevice.StateDataMirror = CommonData.Device.eStatus.NotOK;
                                 addStatusToFile(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, "DATACOL ERROR", MUCcontrol.Template.CommonTemplateProperties.AccessFilepath);
-                                TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.DATACOL_WORKING);
-                                TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.DATACOL_ERROR);
+                                TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.WorkingOnDataMirror);
+                                TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.NotOK);
                                 Msg msg3 = new Msg(eCommandID.MIC);
                                 context.CurrentState = new CtrlStateStart(TW_REF);
                                 context.Process(msg3);
@@ -994,14 +995,14 @@ namespace MUCcontrol
                                 deviceJob.RootMsgReference = msg4;
                                 deviceJob.OwnerReference = this;
 
-                                deviceJob.behaviorOnConnectionLost = CommonResources.eBehaviorOnConnectionLost.TRY_RECONNETION;
+                                deviceJob.behaviorOnConnectionLost = CommonResources.eBehaviorOnConnectionLost.Progress100Percent;
 
                                 // null means building failed and goes to Error. An empty list
                                 // means nothing changed and finishes as done.
                                 List<MsgJob> ListOfMsgJobs = getWriteReqMjobs();
                                 if (ListOfMsgJobs != null && ListOfMsgJobs.Count > 0)
                                 {
-                                    foreach (CommonData.MsgJob SearchMsgJob in ListOfMsgJobs)
+                                    foreach (MsgJob SearchMsgJob in ListOfMsgJobs)
                                     {
                                         deviceJob.addMsgJob(SearchMsgJob);
                                     }
@@ -1017,8 +1018,8 @@ namespace MUCcontrol
                                 {
                                     if ((CommonData.Device)MUCcontrol.Template.CommonTemplateProperties.CurrentDevice != null)
                                     {
-                                        MUCcontrol.Template.CommonTemplateProperties.CurrentDevice.StateDataMirror = CommonData.Device.eStatus.DATACOL_DONE;
-                                        TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.DATACOL_WORKING);
+                                        MUCcontrol.Template.CommonTemplateProperties.CurrentDevice.StateDataMirror = CommonData.Device.eStatus.OK;
+                                        TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.WorkingOnDataMirror);
                                     }
                                     Msg msg2 = new Msg(eCommandID.MIC);
                                     context.CurrentState = new CtrlStateStart(TW_REF);
@@ -1068,20 +1069,20 @@ namespace MUCcontrol
                                                     ObisList tmp_list = (ObisList)tmp_root.value;
                                                     try
                                                     {
-                                                        foreach (MUCcontrol_DeviceHandler.ObisObj TopListObj in tmp_list.ElementList.Values)
+                                                        foreach (ObisObj TopListObj in tmp_list.ElementList.Values)
                                                         {
                                                             try
                                                             {
                                                                 if (TopListObj.ValueIsValid)
                                                                 {
                                                                     ObisList actDevList = (ObisList)TopListObj.value;
-                                                                    foreach (MUCcontrol_DeviceHandler.ObisObj ActiveSensorsListObis in actDevList.ElementList.Values)
+                                                                    foreach (ObisObj ActiveSensorsListObis in actDevList.ElementList.Values)
                                                                     {
                                                                         try
                                                                         {
                                                                             string devId = "";
                                                                             ObisList actDevDescList = (ObisList)ActiveSensorsListObis.value;
-                                                                            foreach (MUCcontrol_DeviceHandler.ObisObj foundMirror in actDevDescList.ElementList.Values)
+                                                                            foreach (ObisObj foundMirror in actDevDescList.ElementList.Values)
                                                                             {
                                                                                 if (foundMirror.path.obisNr == "0x8181C78204FF")
                                                                                 {
@@ -1153,7 +1154,7 @@ namespace MUCcontrol
                                     try
                                     {
                                         bool tmp_parse_success = false;
-                                        tmp_parse_success = ParserObj.ParseWithSearchList(iMsgJob, RequestTID_ref, true);
+                                        tmp_parse_success = ParserObj.ParseWithSearchList(iMsgJob.XSmlResDoc, RequestTID_ref, true);
 
                                         if (tmp_parse_success)
                                         {
@@ -1173,7 +1174,7 @@ namespace MUCcontrol
                                                     {
                                                         DataMirror tmpDataMirror = new DataMirror();
 
-                                                        foreach (MUCcontrol_DeviceHandler.ObisObj devMirror in ((MUCcontrol_DeviceHandler.ObisList)ParserObj.result.searchList.Entry["Mirror_" + DevId].value).ElementList.Values)
+                                                        foreach (ObisObj devMirror in ((ObisList)ParserObj.result.searchList.Entry["Mirror_" + DevId].value).ElementList.Values)
                                                         {
                                                             try
                                                             {
@@ -1310,7 +1311,7 @@ namespace MUCcontrol
                                                     if (ParserObj.result.searchList.Entry["Coll_" + DevId].type != "EMPTY" &&
                                                         ParserObj.result.searchList.Entry["Coll_" + DevId].type != "ATTENTION")
                                                     {
-                                                        foreach (MUCcontrol_DeviceHandler.ObisObj devCollection in ((MUCcontrol_DeviceHandler.ObisList)ParserObj.result.searchList.Entry["Coll_" + DevId].value).ElementList.Values)
+                                                        foreach (ObisObj devCollection in ((ObisList)ParserObj.result.searchList.Entry["Coll_" + DevId].value).ElementList.Values)
                                                         {
                                                             try
                                                             {
@@ -1325,7 +1326,7 @@ namespace MUCcontrol
                                                                     DataCollector dataCol = new DataCollector();
                                                                     dataCol.position = CollNr;
 
-                                                                    foreach (MUCcontrol_DeviceHandler.ObisObj collItem in ((MUCcontrol_DeviceHandler.ObisList)devCollection.value).ElementList.Values)
+                                                                    foreach (ObisObj collItem in ((ObisList)devCollection.value).ElementList.Values)
                                                                     {
                                                                         try
                                                                         {
@@ -1372,7 +1373,7 @@ namespace MUCcontrol
                                                                                 case "0x8181C78A23FF":
                                                                                     if (collItem.ValueIsValid)
                                                                                     {
-                                                                                        foreach (MUCcontrol_DeviceHandler.ObisObj ObisElem in ((MUCcontrol_DeviceHandler.ObisList)collItem.value).ElementList.Values)
+                                                                                        foreach (ObisObj ObisElem in ((ObisList)collItem.value).ElementList.Values)
                                                                                         {
                                                                                             if (ObisElem.ValueIsValid)
                                                                                             {
@@ -1465,8 +1466,8 @@ namespace MUCcontrol
 
                                                 if ((CommonData.Device)MUCcontrol.Template.CommonTemplateProperties.CurrentDevice != null)
                                                 {
-                                                    MUCcontrol.Template.CommonTemplateProperties.CurrentDevice.StateDataMirror = CommonData.Device.eStatus.DATACOL_DONE;
-                                                    TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.DATACOL_WORKING);
+                                                    MUCcontrol.Template.CommonTemplateProperties.CurrentDevice.StateDataMirror = CommonData.Device.eStatus.OK;
+                                                    TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.WorkingOnDataMirror);
                                                 }
                                                 Msg msg2 = new Msg(eCommandID.MIC);
                                                 context.CurrentState = new CtrlStateStart(TW_REF);
@@ -1481,8 +1482,8 @@ namespace MUCcontrol
 
                                                 if ((CommonData.Device)MUCcontrol.Template.CommonTemplateProperties.CurrentDevice != null)
                                                 {
-                                                    MUCcontrol.Template.CommonTemplateProperties.CurrentDevice.StateDataMirror = CommonData.Device.eStatus.DATACOL_ERROR;
-                                                    TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.DATACOL_WORKING);
+                                                    MUCcontrol.Template.CommonTemplateProperties.CurrentDevice.StateDataMirror = CommonData.Device.eStatus.NotOK;
+                                                    TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.WorkingOnDataMirror);
                                                 }
 
                                                 StatusMirror = eStatusMirror.Error;

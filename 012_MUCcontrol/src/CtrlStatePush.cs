@@ -1,4 +1,5 @@
 using CommonData;
+using MUC_Cfg_ResponseParser;
 using MUCcontrol.Template;
 using MUCcontrol_DeviceHandler;
 using System;
@@ -6,7 +7,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Xml;
-using Wizard;
 
 namespace MUCcontrol
 {
@@ -171,7 +171,7 @@ namespace MUCcontrol
                     Build_PushGlobalValue_Request(MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, out RequestTIDs);
                 RequestTID_ref = RequestTIDs;
 
-                PrettyPrintXML(doc, System.Text.Encoding.Unicode);
+                Wizard.PrettyPrintXML(doc, System.Text.Encoding.Unicode);
                 MsgJob mj = new MsgJob(CommonResources.GenerateId(6), TW_REF, RequestTIDs);
                 mj.XSmlReqDoc = doc;
                 mj_list.Add(mj);
@@ -185,13 +185,13 @@ namespace MUCcontrol
                 foreach (string serverID in AllDevices)
                 {
                     RequestGenerator gen = new RequestGenerator();
-                    XmlDocument doc = gen.Build_Push_Request(serverID, MUC_ref.Username, MUC_ref.Password, ref reqTIDs);
+                    XmlDocument doc = gen.Build_Push_Request(serverID, MUC_ref.Username, MUC_ref.Password, out reqTIDs);
                     foreach (string key in reqTIDs.Requests.Keys)
                     {
                         NameToTID nTID = reqTIDs.Requests[key];
                         RequestTID_ref.Requests.Add(key, nTID);
                     }
-                    PrettyPrintXML(doc, System.Text.Encoding.Unicode);
+                    Wizard.PrettyPrintXML(doc, System.Text.Encoding.Unicode);
 
                     MsgJob mj = new MsgJob(CommonResources.GenerateId(6), TW_REF, reqTIDs);
                     mj.XSmlReqDoc = doc;
@@ -307,11 +307,11 @@ namespace MUCcontrol
                 mj.ReadSource = source;
                 DJ.addMsgJob(mj);
             }
-            // With more than 15 request jobs the device job is switched to the single_RC
+            // With more than 15 request jobs the device job is switched to the step-by-step
             // communication variant.
             if (mjList.Count > 15)
             {
-                DJ.msgComVariant = CommonResources.eMsgComVariant.single_RC;
+                DJ.msgComVariant = CommonResources.eMsgComVariant.Variant_StepByStep;
             }
 
             Wizard_msg.deviceJob = DJ;
@@ -346,7 +346,7 @@ namespace MUCcontrol
             }
             if (mjList.Count > 15)
             {
-                DJ.msgComVariant = CommonResources.eMsgComVariant.single_RC;
+                DJ.msgComVariant = CommonResources.eMsgComVariant.Variant_StepByStep;
             }
 
             Wizard_msg.deviceJob = DJ;
@@ -459,16 +459,16 @@ namespace MUCcontrol
                         Root.value = list;
                         Root.HasChildNodes = true;
                         Root.ValueIsValid = true;
-                        // The generator fills RequestTIDs through ref.
+                        // The generator fills RequestTIDs through out.
                         RequestTIDs = null;
-                        XmlDocument doc = gen.Build_PushWrite_Request(Root, pushList.RemoveList, server_id, MUC_ref.Username, MUC_ref.Password, ref RequestTIDs);
+                        XmlDocument doc = gen.Build_PushWrite_Request(Root, pushList.RemoveList, server_id, MUC_ref.Username, MUC_ref.Password, out RequestTIDs);
                         foreach (string key in RequestTIDs.Requests.Keys)
                         {
                             NameToTID nTID = RequestTIDs.Requests[key];
                             RequestTID_ref.Requests.Add(key, nTID);
                         }
 
-                        PrettyPrintXML(doc, System.Text.Encoding.Unicode);
+                        Wizard.PrettyPrintXML(doc, System.Text.Encoding.Unicode);
 
 
                         // Every write job receives the list accumulated so far, not only the TIDs
@@ -1018,8 +1018,8 @@ namespace MUCcontrol
                             // The SML parser is flagged for renewal, and the device is marked
                             // Failed in the state, in the UI and in the status file.
                             CommonResources.RENEW_SML_PARSER = true;
-                            CommonTemplateProperties.CurrentDevice.StatePush = Device.eStatus.Failed;
-                            TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.Failed);
+                            CommonTemplateProperties.CurrentDevice.StatePush = Device.eStatus.Timeout;
+                            TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.Timeout);
                             addStatusToFile(CommonTemplateProperties.CurrentDevice, "TIMEOUT PUSH", Template.CommonTemplateProperties.AccessFilepath);
 
                         Msg new_msg = new Msg(eCommandID.STOP);
@@ -1032,7 +1032,7 @@ namespace MUCcontrol
                             // Every PROCESS step rearms the watchdog, so a stalled step ends in
                             // TIMEOUT_ERR.
                             watchdog.EnableWatchdog(WatchdogTimerValue_Miscs);
-                            TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.Running);
+                            TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnPush);
                             switch (StatusPush)
                             {
                                 case eStatusPush.Idle:
@@ -1063,13 +1063,13 @@ namespace MUCcontrol
                                         // The device is shown as Running before Error, then the
                                         // controller returns to the start state.
                                         StatusPush = eStatusPush.Error;
-                                        CommonTemplateProperties.CurrentDevice.StatePush = Device.eStatus.Error;
+                                        CommonTemplateProperties.CurrentDevice.StatePush = Device.eStatus.NotOK;
                                         addStatusToFile(CommonTemplateProperties.CurrentDevice, "PUSH ERROR", Template.CommonTemplateProperties.AccessFilepath);
-                                        TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.Running);
-                                        TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.Error);
-                                        Msg new_msg = new Msg(eCommandID.PROCESS);
+                                        TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnPush);
+                                        TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.NotOK);
+                                        Msg process_msg = new Msg(eCommandID.PROCESS);
                                         context.CurrentState = new CtrlStateStart(this.TW_REF);
-                                        context.Process(new_msg);
+                                        context.Process(process_msg);
                                     }
                                     break;
 
@@ -1098,7 +1098,7 @@ namespace MUCcontrol
                                         DJ.Cacheable_Req = false;
                                         DJ.RootMsgReference = Wizard_msg;
                                         DJ.OwnerReference = this;
-                                        DJ.behaviorOnConnectionLost = CommonData.CommonResources.eBehaviorOnConnectionLost.ReportConnectionLossAsFailure;
+                                        DJ.behaviorOnConnectionLost = CommonData.CommonResources.eBehaviorOnConnectionLost.Usually;
 
                                         // A null list from an exception and an empty list with
                                         // nothing changed both end in Error.
@@ -1143,7 +1143,7 @@ namespace MUCcontrol
                             while ((mj = DJ.getNextHandledMsgJob()) != null)
                             {
                                 i++;
-                                PrettyPrintXML(mj.XSmlResDoc, System.Text.Encoding.Unicode);
+                                Wizard.PrettyPrintXML(mj.XSmlResDoc, System.Text.Encoding.Unicode);
                                 switch (State)
                                 {
                                     case eResponseState.READING:
@@ -1224,7 +1224,7 @@ namespace MUCcontrol
                                             try
                                             {
                                                 bool result = false;
-                                                result = ParserObj.ParseWithSearchList(mj, RequestTID_ref, true);
+                                                result = ParserObj.ParseWithSearchList(mj.XSmlResDoc, RequestTID_ref, true);
                                                 if (result == true)
                                                 {
                                                     TW_REF.SetStatus(UCtrlPage.eState.ReadyToShow);
@@ -1275,7 +1275,7 @@ namespace MUCcontrol
                                             try
                                             {
                                                 bool result = false;
-                                                result = ParserObj.ParseWithSearchList(mj, RequestTID_ref, true);
+                                                result = ParserObj.ParseWithSearchList(mj.XSmlResDoc, RequestTID_ref, true);
                                                 if (result == true)
                                                 {
                                                     TW_REF.SetStatus(UCtrlPage.eState.ReadyToShow);
@@ -1319,20 +1319,20 @@ namespace MUCcontrol
 
                                                     if (Template.CommonTemplateProperties.CurrentDevice != null)
                                                     {
-                                                        Template.CommonTemplateProperties.CurrentDevice.StatePush = Device.eStatus.Ok;
-                                                        TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.Running);
+                                                        Template.CommonTemplateProperties.CurrentDevice.StatePush = Device.eStatus.OK;
+                                                        TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnPush);
                                                     }
-                                                    Msg new_msg = new Msg(eCommandID.PROCESS);
+                                                    Msg process_msg = new Msg(eCommandID.PROCESS);
                                                     context.CurrentState = new CtrlStateStart(this.TW_REF);
-                                                    context.Process(new_msg);
+                                                    context.Process(process_msg);
                                                 }
                                                 else
                                                 {
                                                     SkipNextReading = false;
                                                     if (Template.CommonTemplateProperties.CurrentDevice != null)
                                                     {
-                                                        Template.CommonTemplateProperties.CurrentDevice.StatePush = Device.eStatus.Error;
-                                                        TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.Running);
+                                                        Template.CommonTemplateProperties.CurrentDevice.StatePush = Device.eStatus.NotOK;
+                                                        TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnPush);
                                                     }
                                                     StatusPush = eStatusPush.Error;
                                                     Msg mg = new Msg(eCommandID.PROCESS); //Start execution

@@ -7,9 +7,8 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 
 using CommonData;
-using Wizard;
+using MUC_Cfg_ResponseParser;
 using MUCcontrol_DeviceHandler;
-using CommonData.MeterData;
 using MUCcontrol.Template;
 
 namespace MUCcontrol
@@ -82,7 +81,7 @@ namespace MUCcontrol
             MsgJob mjReq = new MsgJob(CommonResources.GenerateId(6), TW_REF, RequestTIDs);
             mjReq.XSmlReqDoc = doc;
 
-            Wizard.Wizard.PrettyPrintXML(mjReq.XSmlReqDoc, Encoding.Unicode);
+            Wizard.PrettyPrintXML(mjReq.XSmlReqDoc, Encoding.Unicode);
             return mjReq;
         }
 
@@ -94,10 +93,10 @@ namespace MUCcontrol
             switch (step)
             {
                 case 1:
-                    doc = rg.Build_Rights_Request(MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, ref RequestTID_ref);
+                    doc = rg.Build_Rights_Request(MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, out RequestTID_ref);
                     break;
                 case 2:
-                    doc = rg.Build_RightsUser_Request(Roles, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, ref RequestTID_ref);
+                    doc = rg.Build_RightsUser_Request(Roles, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, out RequestTID_ref);
                     break;
                 default:
                     break;
@@ -466,9 +465,9 @@ namespace MUCcontrol
                 // The write search list is built from SIdGroupObjectList, so it has to be set
                 // after that list is filled and before the request goes out.
                 setWriteSearchList();
-                XmlDocument doc = rg.Build_RightsWrite_Request(SIdGroupObjectList, UserRemoveObjectList, NewUserObjectList, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, ref RequestTID_ref);
+                XmlDocument doc = rg.Build_RightsWrite_Request(SIdGroupObjectList, UserRemoveObjectList, NewUserObjectList, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, out RequestTID_ref);
 
-                Wizard.Wizard.PrettyPrintXML(doc, Encoding.Unicode);
+                Wizard.PrettyPrintXML(doc, Encoding.Unicode);
                 return BuildWriteReqMj(doc, RequestTID_ref);
             }
             catch
@@ -759,8 +758,8 @@ namespace MUCcontrol
                             // leave the current one mid-response.
                             CommonResources.RENEW_SML_PARSER = true;
 
-                            CommonTemplateProperties.CurrentDevice.StateRights = CommonData.Device.eStatus.error;
-                            TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.error);
+                            CommonTemplateProperties.CurrentDevice.StateRights = CommonData.Device.eStatus.Timeout;
+                            TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.Timeout);
                             addStatusToFile(CommonTemplateProperties.CurrentDevice, "TIMEOUT RIGHTS", CommonTemplateProperties.AccessFilepath);
                             
                             Msg tmpMsg = new Msg(eCommandID.RIGHTS_CTRL_RES);
@@ -775,7 +774,7 @@ namespace MUCcontrol
                         // timer.
                         watchdog.EnableWatchdog(WatchdogTimerValue_Miscs); // watchdog enable
 
-                        TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.reading);
+                        TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnRights);
                         switch (StatusRights)
                         {
                             case eStatusRights.Idle:
@@ -804,13 +803,13 @@ namespace MUCcontrol
                                 StatusRights = eStatusRights.Error;
 
 
-                                CommonTemplateProperties.CurrentDevice.StateRights = CommonData.Device.eStatus.aborted;
+                                CommonTemplateProperties.CurrentDevice.StateRights = CommonData.Device.eStatus.NotOK;
                                 addStatusToFile(CommonTemplateProperties.CurrentDevice, "RIGHTS ERROR", CommonTemplateProperties.AccessFilepath);
                                 // The status is set to reading first and then to aborted. The UI
                                 // seems to react to the change between the two states, so the
                                 // order is kept.
-                                TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.reading);
-                                TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.aborted);
+                                TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnRights);
+                                TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.NotOK);
 
                                 Msg tmpMsg2 = new Msg(eCommandID.RIGHTS_CTRL_INTERN);
                                 context.CurrentState = new CtrlStateStart(TW_REF);
@@ -836,7 +835,7 @@ namespace MUCcontrol
                                 WriteDevJob.OwnerReference = this;
                                 // The write job is retried if the connection drops, while the read
                                 // jobs keep their default behaviour.
-                                WriteDevJob.behaviorOnConnectionLost = CommonResources.eBehaviorOnConnectionLost.Retry;
+                                WriteDevJob.behaviorOnConnectionLost = CommonResources.eBehaviorOnConnectionLost.Progress0Percent;
 
                                 MsgJob mj2 = getWriteReqMj();
                                 if (mj2 != null)
@@ -872,7 +871,7 @@ namespace MUCcontrol
                         bool startNextState = false;
                         while ((mj = devJob.getNextHandledMsgJob()) != null)
                         {
-                            Wizard.Wizard.PrettyPrintXML(mj.XSmlResDoc, Encoding.Unicode);
+                            Wizard.PrettyPrintXML(mj.XSmlResDoc, Encoding.Unicode);
                             switch (State)
                             {
                                 case eResponseState.READING:
@@ -1177,8 +1176,8 @@ namespace MUCcontrol
                                             }
                                             if (CommonTemplateProperties.CurrentDevice != null)
                                             {
-                                                CommonTemplateProperties.CurrentDevice.StateRights = Device.eStatus.okay;
-                                                TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.reading);
+                                                CommonTemplateProperties.CurrentDevice.StateRights = Device.eStatus.OK;
+                                                TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnRights);
                                             }
 
                                             Msg tmpMsg = new Msg(eCommandID.RIGHTS_CTRL_INTERN);
@@ -1191,8 +1190,8 @@ namespace MUCcontrol
                                             SkipNextReading = false;
                                             if (CommonTemplateProperties.CurrentDevice != null)
                                             {
-                                                CommonTemplateProperties.CurrentDevice.StateRights = Device.eStatus.aborted;
-                                                TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.reading);
+                                                CommonTemplateProperties.CurrentDevice.StateRights = Device.eStatus.NotOK;
+                                                TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnRights);
                                             }
 
                                             StatusRights = eStatusRights.Error;

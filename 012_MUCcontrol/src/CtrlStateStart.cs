@@ -205,7 +205,7 @@ namespace MUCcontrol
                                                 isSupported = true;
                                                 break;
                                             }
-                                        case Device.eMeterType.UNKNOWN:
+                                        case Device.eMeterType.Unknown:
                                             {
                                                 fileType = CommonFileProperties.FileType.Default;
                                                 isSupported = true;
@@ -264,7 +264,7 @@ namespace MUCcontrol
                                                 this.context.IgnoredDevices.Add(dev);
 
                                                 // Device status
-                                                this.TW_REF.SetCurrentDevStatus(dev, Device.eStatus.STATUS_TEMPLATE_FILE_ERROR);
+                                                this.TW_REF.SetCurrentDevStatus(dev, Device.eStatus.TemplateFileError);
 
                                                 addStatusToFile(dev, "TEMPLATE FILE ERROR", CommonTemplateProperties.AccessFilepath);
                                             }
@@ -274,7 +274,7 @@ namespace MUCcontrol
                                             this.context.IgnoredDevices.Add(dev);
 
                                             // Device status
-                                            this.TW_REF.SetCurrentDevStatus(dev, Device.eStatus.STATUS_NO_TEMPLATE_FILE);
+                                            this.TW_REF.SetCurrentDevStatus(dev, Device.eStatus.NoTemplateFile);
 
                                             addStatusToFile(dev, "NO TEMPLATE FILE", CommonTemplateProperties.AccessFilepath);
                                         }
@@ -288,7 +288,7 @@ namespace MUCcontrol
                                         if (fileType == CommonFileProperties.FileType.Unknown)
                                         {
                                             // Device status
-                                            this.TW_REF.SetCurrentDevStatus(dev, Device.eStatus.STATUS_NO_ACCESS);
+                                            this.TW_REF.SetCurrentDevStatus(dev, Device.eStatus.NoAccessEntry);
 
                                             addStatusToFile(dev, "NO ACCESS", CommonTemplateProperties.AccessFilepath);
                                         }
@@ -319,12 +319,12 @@ namespace MUCcontrol
                             bool stopped_wrong = true;
 
                             // decrement retries
-                            if (tmp_dev.StateStart == Device.eStatus.STATUS_COM_TIMEOUT || 
-                                tmp_dev.StateActivation == Device.eStatus.STATUS_COM_TIMEOUT ||
-                                tmp_dev.StateRights == Device.eStatus.STATUS_COM_TIMEOUT ||
-                                tmp_dev.StateDataMirror == Device.eStatus.STATUS_COM_TIMEOUT ||
-                                tmp_dev.StatePush == Device.eStatus.STATUS_COM_TIMEOUT ||
-                                tmp_dev.StateSwitchingRule == Device.eStatus.STATUS_COM_TIMEOUT)
+                            if (tmp_dev.StateStart == Device.eStatus.Timeout || 
+                                tmp_dev.StateActivation == Device.eStatus.Timeout ||
+                                tmp_dev.StateRights == Device.eStatus.Timeout ||
+                                tmp_dev.StateDataMirror == Device.eStatus.Timeout ||
+                                tmp_dev.StatePush == Device.eStatus.Timeout ||
+                                tmp_dev.StateSwitchingRule == Device.eStatus.Timeout)
                             {
                                 // A timeout in any step uses one retry. With OnTimeoutRetries = 2,
                                 // the third timeout abandons the device.
@@ -340,11 +340,11 @@ namespace MUCcontrol
 
                             if (stopped_wrong)
                             {
-                                if (tmp_dev.StateActivation == Device.eStatus.STATUS_ERROR ||
-                                    tmp_dev.StateRights == Device.eStatus.STATUS_ERROR ||
-                                    tmp_dev.StateDataMirror == Device.eStatus.STATUS_ERROR ||
-                                    tmp_dev.StatePush == Device.eStatus.STATUS_ERROR ||
-                                    tmp_dev.StateSwitchingRule == Device.eStatus.STATUS_ERROR)
+                                if (tmp_dev.StateActivation == Device.eStatus.NotOK ||
+                                    tmp_dev.StateRights == Device.eStatus.NotOK ||
+                                    tmp_dev.StateDataMirror == Device.eStatus.NotOK ||
+                                    tmp_dev.StatePush == Device.eStatus.NotOK ||
+                                    tmp_dev.StateSwitchingRule == Device.eStatus.NotOK)
                                 {
                                     // activation failed - do not do any further actions
                                     stopped_wrong = false;
@@ -370,12 +370,12 @@ namespace MUCcontrol
                                     // A step is (re)entered only while it is NONE, ACTIVE or
                                     // COM_TIMEOUT. SUCCESS or ERROR skips it, and that is how a
                                     // retry resumes at the step that timed out.
-                                    if (tmp_dev.StateActivation == Device.eStatus.STATUS_NONE || tmp_dev.StateActivation == Device.eStatus.STATUS_ACTIVE || tmp_dev.StateActivation == Device.eStatus.STATUS_COM_TIMEOUT)
+                                    if (tmp_dev.StateActivation == Device.eStatus.Idle || tmp_dev.StateActivation == Device.eStatus.Working || tmp_dev.StateActivation == Device.eStatus.Timeout)
                                     {
                                         // Device status
                                         addStatusToFile(CommonTemplateProperties.CurrentDevice, "STARTED", CommonTemplateProperties.AccessFilepath);
 
-                                        tmp_dev.StateActivation = Device.eStatus.STATUS_ACTIVE;
+                                        tmp_dev.StateActivation = Device.eStatus.Working;
 
                                         Msg newMsg = new Msg(eCommandID.CMD_TEMPLATE_NEXT_STATE);
                                         // CurrentState is switched before Process, so the new step
@@ -389,12 +389,12 @@ namespace MUCcontrol
                                 // Rights
                                 if (this.context.TemplateTagList.Contains(eTemplateTags.Rights))
                                 {
-                                    if (tmp_dev.StateRights == Device.eStatus.STATUS_NONE || tmp_dev.StateRights == Device.eStatus.STATUS_ACTIVE || tmp_dev.StateRights == Device.eStatus.STATUS_COM_TIMEOUT)
+                                    if (tmp_dev.StateRights == Device.eStatus.Idle || tmp_dev.StateRights == Device.eStatus.Working || tmp_dev.StateRights == Device.eStatus.Timeout)
                                     {
                                         // Device status
                                         addStatusToFile(CommonTemplateProperties.CurrentDevice, "STARTED", CommonTemplateProperties.AccessFilepath);
 
-                                        tmp_dev.StateRights = Device.eStatus.STATUS_ACTIVE;
+                                        tmp_dev.StateRights = Device.eStatus.Working;
 
                                         Msg newMsg = new Msg(eCommandID.CMD_TEMPLATE_NEXT_STATE);
                                         this.context.CurrentState = new CtrlStateRights(this.TW_REF);
@@ -406,12 +406,12 @@ namespace MUCcontrol
                                 // Mirror
                                 if (this.context.TemplateTagList.Contains(eTemplateTags.Mirror))
                                 {
-                                    if (tmp_dev.StateDataMirror == Device.eStatus.STATUS_NONE || tmp_dev.StateDataMirror == Device.eStatus.STATUS_ACTIVE || tmp_dev.StateDataMirror == Device.eStatus.STATUS_COM_TIMEOUT)
+                                    if (tmp_dev.StateDataMirror == Device.eStatus.Idle || tmp_dev.StateDataMirror == Device.eStatus.Working || tmp_dev.StateDataMirror == Device.eStatus.Timeout)
                                     {
                                         // Device status
                                         addStatusToFile(CommonTemplateProperties.CurrentDevice, "STARTED", CommonTemplateProperties.AccessFilepath);
 
-                                        tmp_dev.StateDataMirror = Device.eStatus.STATUS_ACTIVE;
+                                        tmp_dev.StateDataMirror = Device.eStatus.Working;
 
                                         Msg newMsg = new Msg(eCommandID.CMD_TEMPLATE_NEXT_STATE);
                                         this.context.CurrentState = new CtrlStateMirror(this.TW_REF);
@@ -423,12 +423,12 @@ namespace MUCcontrol
                                 // Push
                                 if (this.context.TemplateTagList.Contains(eTemplateTags.Push))
                                 {
-                                    if (tmp_dev.StatePush == Device.eStatus.STATUS_NONE || tmp_dev.StatePush == Device.eStatus.STATUS_ACTIVE || tmp_dev.StatePush == Device.eStatus.STATUS_COM_TIMEOUT)
+                                    if (tmp_dev.StatePush == Device.eStatus.Idle || tmp_dev.StatePush == Device.eStatus.Working || tmp_dev.StatePush == Device.eStatus.Timeout)
                                     {
                                         // Device status
                                         addStatusToFile(CommonTemplateProperties.CurrentDevice, "STARTED", CommonTemplateProperties.AccessFilepath);
 
-                                        tmp_dev.StatePush = Device.eStatus.STATUS_ACTIVE;
+                                        tmp_dev.StatePush = Device.eStatus.Working;
 
                                         Msg newMsg = new Msg(eCommandID.CMD_TEMPLATE_NEXT_STATE);
                                         this.context.CurrentState = new CtrlStatePush(this.TW_REF);
@@ -440,12 +440,12 @@ namespace MUCcontrol
                                 // Switching Rules
                                 if (this.context.TemplateTagList.Contains(eTemplateTags.SwitchingPrg))
                                 {
-                                    if (tmp_dev.StateSwitchingRule == Device.eStatus.STATUS_NONE || tmp_dev.StateSwitchingRule == Device.eStatus.STATUS_ACTIVE || tmp_dev.StateSwitchingRule == Device.eStatus.STATUS_COM_TIMEOUT)
+                                    if (tmp_dev.StateSwitchingRule == Device.eStatus.Idle || tmp_dev.StateSwitchingRule == Device.eStatus.Working || tmp_dev.StateSwitchingRule == Device.eStatus.Timeout)
                                     {
                                         // Device status
                                         addStatusToFile(CommonTemplateProperties.CurrentDevice, "STARTED", CommonTemplateProperties.AccessFilepath);
 
-                                        tmp_dev.StateSwitchingRule = Device.eStatus.STATUS_ACTIVE;
+                                        tmp_dev.StateSwitchingRule = Device.eStatus.Working;
 
                                         Msg newMsg = new Msg(eCommandID.CMD_TEMPLATE_NEXT_STATE);
                                         this.context.CurrentState = new CtrlStateSwitchingRule(this.TW_REF);
@@ -460,28 +460,28 @@ namespace MUCcontrol
                                 // skipped for an already active device.
                                 bool successful = true;
                                 if (this.context.TemplateTagList.Contains(eTemplateTags.Activation) &&
-                                    tmp_dev.StateActivation != Device.eStatus.STATUS_SUCCESS &&
-                                    tmp_dev.StateActivation != Device.eStatus.STATUS_NONE)
+                                    tmp_dev.StateActivation != Device.eStatus.OK &&
+                                    tmp_dev.StateActivation != Device.eStatus.Idle)
                                 {
                                     successful = false;
                                 }
                                 else if (this.context.TemplateTagList.Contains(eTemplateTags.Rights) &&
-                                         tmp_dev.StateRights != Device.eStatus.STATUS_SUCCESS)
+                                         tmp_dev.StateRights != Device.eStatus.OK)
                                 {
                                     successful = false;
                                 }
                                 else if (this.context.TemplateTagList.Contains(eTemplateTags.Mirror) &&
-                                         tmp_dev.StateDataMirror != Device.eStatus.STATUS_SUCCESS)
+                                         tmp_dev.StateDataMirror != Device.eStatus.OK)
                                 {
                                     successful = false;
                                 }
                                 else if (this.context.TemplateTagList.Contains(eTemplateTags.Push) &&
-                                         tmp_dev.StatePush != Device.eStatus.STATUS_SUCCESS)
+                                         tmp_dev.StatePush != Device.eStatus.OK)
                                 {
                                     successful = false;
                                 }
                                 else if (this.context.TemplateTagList.Contains(eTemplateTags.SwitchingPrg) &&
-                                         tmp_dev.StateSwitchingRule != Device.eStatus.STATUS_SUCCESS)
+                                         tmp_dev.StateSwitchingRule != Device.eStatus.OK)
                                 {
                                     successful = false;
                                 }
@@ -491,7 +491,7 @@ namespace MUCcontrol
                                     // Check status
                                     addStatusToFile(CommonTemplateProperties.CurrentDevice, "ALL OK", CommonTemplateProperties.AccessFilepath);
 
-                                    this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.STATUS_SUCCESS);
+                                    this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.OK);
                                 }
 
                                 // The device is marked as handled whether it succeeded or not, so

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml;
 using CommonData;
+using MUC_Cfg_ResponseParser;
 using System.IO;
-using CSVParser;
 using MUCcontrol_DeviceHandler;
-using Wizard;
 using MUCcontrol.Template;
 using System.Diagnostics;
 using System.Windows.Forms;
@@ -2812,8 +2811,8 @@ namespace MUCcontrol
                         // Asks for a fresh SML parser on the next job, since this job was
                         // abandoned partway and its parser state cannot be reused.
                         CommonData.CommonResources.RENEW_SML_PARSER = true;
-                        CommonTemplateProperties.CurrentDevice.StateSwitchingRule = Device.eStatus.TIMEOUT;
-                        this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.TIMEOUT);
+                        CommonTemplateProperties.CurrentDevice.StateSwitchingRule = Device.eStatus.Timeout;
+                        this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.Timeout);
                         addStatusToFile(CommonTemplateProperties.CurrentDevice, "TIMEOUT SWITCHING PRG", CommonTemplateProperties.AccessFilepath);
 
                         Msg m = new Msg(eCommandID.COM_CTRLPROCESS_ALL_DONE);
@@ -2826,7 +2825,7 @@ namespace MUCcontrol
                         // The short miscellaneous watchdog (25 s) covers every dispatch. Reading
                         // and writing branches then re-arm it with the longer timeouts.
                         this.watchdog.EnableWatchdog(CtrlStateSwitchingRule.WatchdogTimerValue_Miscs);
-                        this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.READING);
+                        this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnSeasonPrg);
                         switch (this.StatusSwitchingRule)
                         {
                             case eStatusSwitchingRule.Idle:
@@ -2838,10 +2837,10 @@ namespace MUCcontrol
                                 break;
                             case eStatusSwitchingRule.Error:
                                 this.StatusSwitchingRule = eStatusSwitchingRule.Error;
-                                CommonTemplateProperties.CurrentDevice.StateSwitchingRule = Device.eStatus.ERROR;
+                                CommonTemplateProperties.CurrentDevice.StateSwitchingRule = Device.eStatus.NotOK;
                                 addStatusToFile(CommonTemplateProperties.CurrentDevice, "SWITCHINGPRG ERROR", CommonTemplateProperties.AccessFilepath);
-                                this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.READING);
-                                this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.ERROR);
+                                this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnSeasonPrg);
+                                this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.NotOK);
                                 m = new Msg(eCommandID.COM_CTRLPROCESS_GETSWITCHINGRULE);
                                 this.context.CurrentState = new CtrlStateStart(this.TW_REF);
                                 context.Process(m);
@@ -2875,7 +2874,7 @@ namespace MUCcontrol
                                 devJob.OwnerReference = this;
                                 // A lost connection during the write resets the whole process to
                                 // its first state instead of resuming partway through.
-                                devJob.behaviorOnConnectionLost = CommonResources.eBehaviorOnConnectionLost.ResetProcessToState_0;
+                                devJob.behaviorOnConnectionLost = CommonResources.eBehaviorOnConnectionLost.Progress0Percent;
                                 // getWriteReqMj returns null on any exception and an empty list
                                 // when nothing changed. Both cases are treated as Error, so a
                                 // template identical to the device content ends as an error.
@@ -3670,7 +3669,7 @@ namespace MUCcontrol
                                                 // The device list shows READING here. The final OK
                                                 // or ERROR of this step is kept in
                                                 // StateSwitchingRule.
-                                                this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.READING);
+                                                this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnSeasonPrg);
                                             }
                                             Msg m1 = new Msg(eCommandID.COM_CTRLPROCESS_GETSWITCHINGRULE);
                                             this.context.CurrentState = new CtrlStateStart(this.TW_REF);
@@ -3680,8 +3679,8 @@ namespace MUCcontrol
                                         {
                                             if (CommonTemplateProperties.CurrentDevice != null)
                                             {
-                                                CommonTemplateProperties.CurrentDevice.StateSwitchingRule = Device.eStatus.ERROR;
-                                                this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.READING);
+                                                CommonTemplateProperties.CurrentDevice.StateSwitchingRule = Device.eStatus.NotOK;
+                                                this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnSeasonPrg);
                                             }
                                             this.StatusSwitchingRule = eStatusSwitchingRule.Error;
                                             Msg m1 = new Msg(eCommandID.COM_CTRLPROCESS_GETSWITCHINGRULE);

@@ -103,7 +103,7 @@ namespace MUCcontrol
 
       // Entries are matched by code, so their order in the list does not matter; unknown codes are
       // ignored and leave the constructor defaults (empty strings, -1) in place.
-      foreach (ObisObj subObj in ((CommonData.ObisList)(obj.value)).ElementList.Values)
+      foreach (ObisObj subObj in ((ObisList)(obj.value)).ElementList.Values)
       {
         switch (subObj.path.obisNr)
         {
@@ -124,8 +124,8 @@ namespace MUCcontrol
               if (subObj.value is ObisList)
               {
                 // Both keys are required; a missing key throws from the dictionary indexer.
-                ObisObj procParVal = ((CommonData.ObisList)(subObj.value)).ElementList["procParVal"];
-                ObisObj child_list = ((CommonData.ObisList)(subObj.value)).ElementList["child_List"];
+                ObisObj procParVal = ((ObisList)(subObj.value)).ElementList["procParVal"];
+                ObisObj child_list = ((ObisList)(subObj.value)).ElementList["child_List"];
 
 
                 switch (procParVal.value.ToString())
@@ -156,7 +156,7 @@ namespace MUCcontrol
                       PushProfile profile = new PushProfile();
                       // ActiveProfile is replaced by a fresh profile built only from this child
                       // list, so nothing from an earlier profile survives.
-                      foreach (ObisObj subsubObj in (((CommonData.ObisList)(child_list.value)).ElementList.Values))
+                      foreach (ObisObj subsubObj in (((ObisList)(child_list.value)).ElementList.Values))
                       {
                         switch (subsubObj.path.obisNr)
                         {
@@ -170,7 +170,7 @@ namespace MUCcontrol
                           case "0x8181C78A82FF":
                               if(subsubObj.ValueIsValid)
                               {
-                                  foreach (ObisObj subsubsubObj in (((CommonData.ObisList)(subsubObj.value)).ElementList.Values))
+                                  foreach (ObisObj subsubsubObj in (((ObisList)(subsubObj.value)).ElementList.Values))
                                   {
                                     // A value identifier already present is skipped, so the first
                                     // position seen for a duplicate wins.
@@ -275,7 +275,7 @@ namespace MUCcontrol
             }
           case "0x8147170700FF":
             {
-              ObisObj subObj_ = (CommonData.ObisObj)(subObj);
+              ObisObj subObj_ = (ObisObj)(subObj);
               String target = "";
               // An invalid target becomes an empty hex string before conversion, rather than
               // keeping the NONE default.
@@ -294,7 +294,7 @@ namespace MUCcontrol
             {
               ObisObj subObj_; // subObj is const => additional variable
 
-              subObj_ = (CommonData.ObisObj)(subObj);
+              subObj_ = (ObisObj)(subObj);
               switch ((subObj_).value.ToString())
               {
                 case "0x8181C78A21FF":

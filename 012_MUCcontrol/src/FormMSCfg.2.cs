@@ -5,10 +5,8 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using CommonData;
-using Wizard;
 using MUCcontrol_DeviceHandler;
 using MUCcontrol.Remoting.MsgNodeHandler;
-using SMARTY.CommunicationHandler;
 using MUC_Cfg_ResponseParser;
 using DeviceJob = MUCcontrol_DeviceHandler.DeviceJob;
 using MsgJob = MUCcontrol_DeviceHandler.MsgJob;
@@ -253,7 +251,7 @@ namespace MUCcontrol
                                         // wizard's function item id.
                                         if (currentDeviceJob.WizardReference == null)
                                         {
-                                            Wizard.Wizard currentWizard = ucMsg.wizard as Wizard.Wizard;
+                                            Wizard currentWizard = ucMsg.wizard as Wizard;
                                             if (currentWizard != null)
                                             {
                                                 currentDeviceJob.WizardReference = currentWizard;
@@ -304,7 +302,7 @@ namespace MUCcontrol
                                         // wizard, so showWizard can later match the job by wizard.
                                         if (currentDeviceJob.PageReference != null && currentDeviceJob.WizardReference == null)
                                         {
-                                            Wizard.Wizard currentWizard = ((UCtrlPage)currentDeviceJob.PageReference).getWizardRef();
+                                            Wizard currentWizard = ((UCtrlPage)currentDeviceJob.PageReference).getWizardRef();
                                             if (currentWizard != null)
                                             {
                                                 currentDeviceJob.WizardReference = currentWizard;
@@ -579,7 +577,7 @@ namespace MUCcontrol
                                 // does nothing.
                                 switch (ConnectionType)
                                 {
-                                    case eConnectionSource.TCP: 
+                                    case eConnectionSource.LAN: 
                                         if (CommonResources.Device_Connected) {
                                             DisconnectFromTCP();
                                         }
@@ -601,7 +599,7 @@ namespace MUCcontrol
                             {
                                 try
                                 {
-                                    Wizard.Wizard wz = (Wizard.Wizard)ucMsg.obj;
+                                    Wizard wz = (Wizard)ucMsg.obj;
                                     showWizard(wz, true);
                                 }
                                 catch
@@ -640,7 +638,7 @@ namespace MUCcontrol
                                 // The next step takes the wizard from ucMsg.wizard, while the
                                 // previous step takes it from ucMsg.obj. A null wizard ends the
                                 // case without any change.
-                                Wizard.Wizard wizard = (Wizard.Wizard)ucMsg.wizard;
+                                Wizard wizard = (Wizard)ucMsg.wizard;
                                 if (wizard == null)
                                 {
                                     break;
@@ -650,7 +648,7 @@ namespace MUCcontrol
                             }
                         case eCommandID.CMD_MCC_MGUI_ChangeWizardToPrev:
                             {
-                                Wizard.Wizard wizard = (Wizard.Wizard)ucMsg.obj;
+                                Wizard wizard = (Wizard)ucMsg.obj;
                                 if (wizard == null)
                                 {
                                     break;
@@ -685,7 +683,7 @@ namespace MUCcontrol
         /// A wizard's focused page takes priority over its current page. A null wizard clears the
         /// process monitor and the adjusting panel.
         /// </summary>
-        private void showWizard(Wizard.Wizard wz, Boolean refreshDatagrid)
+        private void showWizard(Wizard wz, Boolean refreshDatagrid)
         {
             try
             {

@@ -151,7 +151,7 @@ namespace MUCcontrol
                         bool successful = msg.bData;
                         if (successful)
                         {
-                            SetConnectionStatusOnConnect(CommonData.eConnectionSource.IP);
+                            SetConnectionStatusOnConnect(CommonData.eConnectionSource.IPT);
                         }
                         else
                         {
@@ -204,7 +204,7 @@ namespace MUCcontrol
                             // and asked for device info.
                             if (this.ConnectWizard == null || !this.ConnectWizard.IsValid)
                                 this.ConnectWizard = new MUCcontrol.Wizards.ConnectWizard();
-                            SetConnectionStatusOnConnect(CommonData.eConnectionSource.GSM_CSD);
+                            SetConnectionStatusOnConnect(CommonData.eConnectionSource.MODEM);
                             CurrentWizard = this.ConnectWizard;
                             changeProcessMonitor(this.ConnectWizard.userCtrlProcessMonitor);
                             CurrentWizard.DoGUIChangeEvent();
@@ -236,7 +236,7 @@ namespace MUCcontrol
                         success = msg.bData;
                         if (success)
                         {
-                            SetConnectionStatusOnConnect(CommonData.eConnectionSource.GSM_GPRS_CSD);
+                            SetConnectionStatusOnConnect(CommonData.eConnectionSource.MODEM);
                             CurrentWizard = this.ConnectWizard;
                             changeProcessMonitor(this.ConnectWizard.userCtrlProcessMonitor);
                             CurrentWizard.DoGUIChangeEvent();
@@ -273,7 +273,7 @@ namespace MUCcontrol
                         success = msg.bData;
                         if (success)
                         {
-                            SetConnectionStatusOnConnect(CommonData.eConnectionSource.IP);
+                            SetConnectionStatusOnConnect(CommonData.eConnectionSource.IPT);
                             if (this.ConnectWizard == null || !this.ConnectWizard.IsValid)
                                 this.ConnectWizard = new MUCcontrol.Wizards.ConnectWizard();
                             CurrentWizard = this.ConnectWizard;
@@ -518,15 +518,15 @@ namespace MUCcontrol
                 {
                     switch (cmd)
                     {
-                        case DeviceJob.eCommandID.ChangedProperties:
+                        case DeviceJob.eCommandID.Cmd_Update:
                             this.updateDataGridView(deviceJob);
                             break;
 
-                        case DeviceJob.eCommandID.IsNotRelevant:
+                        case DeviceJob.eCommandID.Cmd_Clear:
                             this.RemoveDeviceJob(deviceJob, true);
                             break;
 
-                        case DeviceJob.eCommandID.TimeoutOccured:
+                        case DeviceJob.eCommandID.Cmd_ResponseTimeout:
                             if (deviceJob.PageReference != null)
                             {
                                 ((UCtrlPage)deviceJob.PageReference).onTimeoutOccored(deviceJob);
@@ -1046,7 +1046,7 @@ namespace MUCcontrol
 
                             switch (deliveryMode)
                             {
-                                case DeviceJob.eDeliveryModes.COILoadSerial:
+                                case DeviceJob.eDeliveryModes.Import:
                                     String deviceProgress = "100:100:i";
                                     if (dgvr.Cells[7].Value.ToString() != deviceProgress)
                                         dgvr.Cells[7].Value = deviceProgress;

@@ -2,12 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using SML;
-using MUC_Data_CfgRsp;
 using ProcessMonitor;
-using com.bratetra.smarty.MUCcontrol.MUCData;
-using Wizard;
-using CSVParser;
 using Microsoft.VisualBasic.PowerPacks;
 using System.Timers;
 
@@ -47,15 +42,15 @@ namespace MUCcontrol
                     // one-letter suffix for the delivery mode: C for CIT, i for COL, M for MUC.
                     // For example, progress 40 in COL mode gives "40:40:i". Any other mode gets no
                     // suffix, e.g. "40:40".
-                    if (deliveryMode == DeviceJob.eDeliveryModes.CIT)
+                    if (deliveryMode == DeviceJob.eDeliveryModes.Cache)
                     {
                         dataGridViewRow.Cells[7].Value = progressValue + ":" + progressValue + ":" + "C";
                     }
-                    else if (deliveryMode == DeviceJob.eDeliveryModes.COL)
+                    else if (deliveryMode == DeviceJob.eDeliveryModes.Import)
                     {
                         dataGridViewRow.Cells[7].Value = progressValue + ":" + progressValue + ":" + "i";
                     }
-                    else if (deliveryMode == DeviceJob.eDeliveryModes.MUC)
+                    else if (deliveryMode == DeviceJob.eDeliveryModes.Muc)
                     {
                         dataGridViewRow.Cells[7].Value = progressValue + ":" + progressValue + ":" + "M";
                     }

@@ -7,13 +7,11 @@ using CommonData;
 using dntlic;
 
 using MUC_Cfg_ResponseParser;
-using MUC_Cfg_DeviceJob;
 
 using MUCCfgController;
 
 using ProcessMonitor;
 
-using SmartyControllerAlmelix;
 
 namespace MUCcontrol
 {

@@ -10,20 +10,12 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 
 using CommonData;
-using CommonData.Remoting.SessionHandler;
-using CommonData.Remoting.MsgNodeHandler;
-using CommonData.Remoting.ClientSession;
 
 using MUCcontrol.Remoting.MsgNodeHandler;
-using MUCcontrol.Remoting.SessionHandler;
 
 using dntlic;
 using MUCCfgController;
 using MUC_Cfg_ResponseParser;
-using MUC_Cfg_ResponseParser.Responses;
-using MUC_Cfg_DeviceJob;
-using MUC_Cfg_DeviceJob.DeviceJobs;
-using MUC_Cfg_DeviceJob.DeviceJobs.MUCJobs;
 using MUCcontrol_DeviceHandler;
 
 using System.Runtime.InteropServices; // On UDP Broadcast
@@ -56,7 +48,7 @@ namespace MUCcontrol
         {
             try
             {
-                ConnectionType = CommonData.eConnectionSource.Offline;
+                ConnectionType = CommonData.eConnectionSource.OFFLINE;
 
                 // The wizard is only reused while it reports itself as valid, otherwise a fresh
                 // one replaces it.
@@ -78,7 +70,7 @@ namespace MUCcontrol
                 ((UC_Connect)ConnectWizard.CurrentPage).SendRequest(req, MUC, LicenseLevel, tidList);
 
                 // The status is switched to Offline only after the request has been sent.
-                this.SetConnectionStatusOnConnect(CommonData.eConnectionSource.Offline);
+                this.SetConnectionStatusOnConnect(CommonData.eConnectionSource.OFFLINE);
 
                 // License checks for the tree nodes are rerun, since the device info may change
                 // which functions are allowed.
@@ -415,9 +407,9 @@ namespace MUCcontrol
                     }
                     // Offline never sets Device_Connected, so the disconnected icon and the
                     // connect menu entry stay as they are.
-                    case(CommonData.eConnectionSource.Offline):
+                    case(CommonData.eConnectionSource.OFFLINE):
                     {
-                        this.ConnectionType = CommonData.eConnectionSource.Offline;
+                        this.ConnectionType = CommonData.eConnectionSource.OFFLINE;
 
                         if (CurrentWizard != null &&
                             !CurrentWizard.focusTreeListView())
@@ -593,7 +585,7 @@ namespace MUCcontrol
 
                         break;
                     }
-                    case(CommonData.eConnectionSource.Offline):
+                    case(CommonData.eConnectionSource.OFFLINE):
                     {
                         if (CurrentWizard.focusTreeListView() == false)
                         {
@@ -656,7 +648,7 @@ namespace MUCcontrol
 
                 // Listeners are told Offline regardless of which link was lost, because after this
                 // point no device link is active.
-                UCtrlPage.OnConnectionStatusChanged(CommonData.eConnectionSource.Offline);
+                UCtrlPage.OnConnectionStatusChanged(CommonData.eConnectionSource.OFFLINE);
             }
             catch { ; }
         }
@@ -769,7 +761,7 @@ namespace MUCcontrol
 
             SMLInteropt.SML SMLXMLLib = new SMLInteropt.SML();
             ArrayList NOIDList = null;
-            SMLXMLLib.XMLToSML(doc.DocumentElement, ref msg.dataBlock, ref NOIDList);
+            SMLXMLLib.XMLToSML(doc.DocumentElement, out msg.dataBlock, out NOIDList);
 
             MsgCtrl.PostMsg(msg, MUCCtrl.Address, delay);
         }

@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Operational;
 using CommonData;
-using MUCcontrol.Licensing;
-using MUCControl;
 using MUCcontrol;
 using MUCcontrol.Remoting;
-using Wizard;
 namespace MUCcontrol
 {
     public partial class FormMSCfg : System.Windows.Forms.Form

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using PRIVAVIO_Forms;
 
 using System.Timers;
 
@@ -11,18 +10,10 @@ using MUCcontrol_DeviceHandler;
 
 
 using MUCcontrol.Remoting;
-using PRIVAVIO.urls;
 using System.Collections.Generic;
-using PRIVAVIO;
-using PRIVAVIO.Dongle;
 using MUCcontrol.Remoting.MsgNodeHandler;
 using MUCcontrol.Remoting.FileHandler;
-using PRIVAVIO.server.gui.ARCCtrlUtil;
-using PRIVAVIO.server.gui;
-using MUCcontrol.MUC;
 using MUCcontrol;
-using PRIVAVIO.Properties;
-using CommonData.DashBoard;
 
 
 namespace MUCcontrol
@@ -63,7 +54,6 @@ namespace MUCcontrol
         {
         }
 
-        public delegate void OnSendAsyncMsgToARCCtrlDelegate(ARCMsg msg);
         private delegate void OnARCCtrlToGUI_InvokeRequired(object state);
         private delegate void InvokerDelegate_DeviceJobToGUI(DeviceJob deviceJob, DeviceJob.eCommandID cmd);
         private delegate void InvokerDelegate_ConnectIconBlinking(object sender, System.Timers.ElapsedEventArgs e);
@@ -127,6 +117,10 @@ namespace MUCcontrol
         }
 
         #region PInvoke
+        // window messages of a key press (ProcessCmdKey)
+        private const int WM_KEYDOWN = 0x0100;
+        private const int WM_SYSKEYDOWN = 0x0104;
+
         /// <summary>
         /// Sequential layout keeps X then Y as two ints, matching the native POINT for P/Invoke.
         /// The implicit conversions make it interchangeable with System.Drawing.Point.

@@ -9,17 +9,15 @@ using System.Windows.Forms;
 using System.Reflection;
 using Microsoft.Win32;
 using MUC_Cfg_ResponseParser;
-using MUC_Cfg_DeviceJob;
 using CommonData;
-using Auftragsverwaltung;
 using System.Timers;
 using System.Threading;
 using MUCcontrol.Remoting;
+using MsgNodeHandler = MUCcontrol.Remoting.MsgNodeHandler;
 
 using MUCcontrol_DeviceHandler;
 using MUCCfgController;
 
-using MUC_Server;
 
 using MUCcontrol.Wizards;
 
@@ -57,7 +55,7 @@ namespace MUCcontrol
 
         private Color PANEL_BORDER_COLOR = Color.SteelBlue;
 
-        private eConnectionSource _ConnectionType = eConnectionSource.IP_CONNECTION;
+        private eConnectionSource _ConnectionType = eConnectionSource.IPT;
         private eConnectionSource ConnectionType
         {
             get { return _ConnectionType; }
@@ -285,7 +283,7 @@ namespace MUCcontrol
                             {
                                 Verbindung.Refresh();
                             }
-                            Verbindung.SwitchToConnectionSource(eConnectionSource.LAN_CONNECTION);
+                            Verbindung.SwitchToConnectionSource(eConnectionSource.LAN);
                             Verbindung.ClearInfoTextBox();
                             Verbindung.DoConnect();
                         }
@@ -307,7 +305,7 @@ namespace MUCcontrol
                                 {
                                     Verbindung.Refresh();
                                 }
-                                Verbindung.SwitchToConnectionSource(eConnectionSource.IP_CONNECTION);
+                                Verbindung.SwitchToConnectionSource(eConnectionSource.IPT);
                                 Verbindung.ClearInfoTextBox();
                                 Verbindung.DoConnect();
                             }
@@ -326,7 +324,7 @@ namespace MUCcontrol
                                 {
                                     Verbindung.Refresh();
                                 }
-                                Verbindung.SwitchToConnectionSource(eConnectionSource.IP_CONNECTION);
+                                Verbindung.SwitchToConnectionSource(eConnectionSource.IPT);
                                 Verbindung.ClearInfoTextBox();
                                 Verbindung.DoConnect();
                             }
@@ -347,7 +345,7 @@ namespace MUCcontrol
                             {
                                 Verbindung.Refresh();
                             }
-                            Verbindung.SwitchToConnectionSource(eConnectionSource.GPRS_CONNECTION);
+                            Verbindung.SwitchToConnectionSource(eConnectionSource.MODEM);
                             Verbindung.ClearInfoTextBox();
                             Verbindung.DoConnect();
                         }
@@ -436,7 +434,7 @@ namespace MUCcontrol
         /// </summary>
         public FormMSCfg()
         {
-            Configuration.readConfig();
+            CommonData.Configuration.readConfig();
 
             FormMSCfg.CurrentLanguageID = CommonData.CommonResources.CurrentLanguageID;
             CommonResources.MainForm = this;

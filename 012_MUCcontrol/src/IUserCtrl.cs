@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using CommonData;
 using ProcessMonitor;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol
 {

@@ -6,8 +6,8 @@ using System.Xml;
 
 using CommonData;
 
-using MUCcontrol_ConfigParser;
 using MUCcontrol_DeviceHandler;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol
 {
@@ -103,7 +103,7 @@ namespace MUCcontrol
       MUCcontrol_DeviceHandler.DeviceJob DevJob = new MUCcontrol_DeviceHandler.DeviceJob(this.pageID+"R", "R", this);
       DevJob.RootMsgReference = msg;
       // Eine Message-Job, Abfragerequests an Server
-      MUCcontrol_DeviceHandler.MsgJob MsgJob = new MUCcontrol_DeviceHandler.MsgJob(CommonData.CommonResources.GenerateId(), this, RequestTIDs);
+      MUCcontrol_DeviceHandler.MsgJob MsgJob = new MUCcontrol_DeviceHandler.MsgJob(CommonData.CommonResources.GenerateId(6), this, RequestTIDs);
       DevJob.addMsgJob(MsgJob);
       MsgJob.XSmlReqDoc = doc;
       msg.deviceJob = DevJob;
@@ -120,7 +120,7 @@ namespace MUCcontrol
     private MUCcontrol_DeviceHandler.MsgJob BuildReqMj(XmlDocument doc, CommonData.TID_List RequestTIDs)
     {
   		// Eine Message-Job, Abfragerequests an Server
-      MUCcontrol_DeviceHandler.MsgJob MsgJob = new MUCcontrol_DeviceHandler.MsgJob(CommonData.CommonResources.GenerateId(), this, RequestTIDs);
+      MUCcontrol_DeviceHandler.MsgJob MsgJob = new MUCcontrol_DeviceHandler.MsgJob(CommonData.CommonResources.GenerateId(6), this, RequestTIDs);
       MsgJob.XSmlReqDoc = doc;
 			
 			return MsgJob;
@@ -286,7 +286,7 @@ namespace MUCcontrol
     private MUCcontrol_DeviceHandler.MsgJob BuildWriteReqMj(XmlDocument doc, CommonData.TID_List RequestTIDs)
     {
   		// Eine Message-Job, Abfragerequests an Server
-  		MUCcontrol_DeviceHandler.MsgJob MsgJob = new MUCcontrol_DeviceHandler.MsgJob(CommonData.CommonResources.GenerateId(), this, RequestTIDs);
+  		MUCcontrol_DeviceHandler.MsgJob MsgJob = new MUCcontrol_DeviceHandler.MsgJob(CommonData.CommonResources.GenerateId(6), this, RequestTIDs);
       MsgJob.XSmlReqDoc = doc;
 			
 			return MsgJob;
@@ -337,7 +337,7 @@ namespace MUCcontrol
       if (ReqNotEmpty) {
       	// Only the changed entries go into the request; TIDs is filled here and kept for parsing
       	// the response.
-      	XSml_doc = req.Build_BJXQIWrite_Request(this.ValuesToWrite, this.MUC_ref.ServerID, this.MUC_ref.Username, this.MUC_ref.Password, ref TIDs);
+      	XSml_doc = req.Build_BJXQIWrite_Request(this.ValuesToWrite, this.MUC_ref.ServerID, this.MUC_ref.Username, this.MUC_ref.Password, out TIDs);
       	this.RequestTID_ref = TIDs;
       	
   		  return this.BuildWriteReqMj(XSml_doc, this.RequestTID_ref);

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
 using CommonData;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol {
     //============================================================================
@@ -414,7 +415,7 @@ namespace MUCcontrol {
             // With no changed value this returns null, and button1_Click then sends nothing and
             // leaves the page state untouched.
             if (anychange) {
-                System.Xml.XmlDocument xsmlReqDoc = generator.Build_DcPlcNetworkWrite_Request(this.ListObj, ValuesToWrite, this.MUC_ref.ServerID, this.MUC_ref.Username, this.MUC_ref.Password, ref RequestTIDs);
+                System.Xml.XmlDocument xsmlReqDoc = generator.Build_DcPlcNetworkWrite_Request(this.ListObj, ValuesToWrite, this.MUC_ref.ServerID, this.MUC_ref.Username, this.MUC_ref.Password, out RequestTIDs);
                 Wizard.PrettyPrintXML(xsmlReqDoc, Encoding.Unicode);
                 RequestTID_ref = RequestTIDs;
                 return BuildWriteReqMj(xsmlReqDoc, RequestTID_ref);

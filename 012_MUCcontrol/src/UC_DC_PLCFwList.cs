@@ -9,6 +9,7 @@ using MUCcontrol_DeviceHandler;
 using System.IO;
 using System.Text;
 using System.Linq;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol
 {

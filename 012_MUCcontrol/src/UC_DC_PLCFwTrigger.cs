@@ -3,10 +3,9 @@ namespace MUCcontrol
   using System;
   using System.Text;
   using System.Windows.Forms;
-  using Wizard;
   using System.Xml;
   using CommonData;
-  using Cfg = MUCCfgController.Config;
+  using MUC_Cfg_ResponseParser;
 
   /// <summary>
   /// Wizard page showing whether the firmware list readout of power-line devices is active. It lets

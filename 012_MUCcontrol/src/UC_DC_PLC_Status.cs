@@ -4,7 +4,6 @@ using CommonData;
 using MUCcontrol_DeviceHandler;
 using MUCcontrol;
 using System.Xml.XPath;
-using MUC_Cfg_DeviceJob;
 using ProcessMonitor;
 using System.IO;
 using MUC_Cfg_ResponseParser;

@@ -11,6 +11,7 @@ using System.Xml.Linq;
 
 using CommonData;
 using MUCcontrol_DeviceHandler;
+using MUC_Cfg_ResponseParser;
 
 
 

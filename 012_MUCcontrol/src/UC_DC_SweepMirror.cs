@@ -6,12 +6,9 @@ using System.Xml;
 using CommonData;
 
 using MUCcontrol_DeviceHandler;
-using Wizard;
 
-using UnitTesting;
 
 using MUC_Cfg_ResponseParser;
-using MUC_Cfg_RequestGenerator;
 
 namespace MUCcontrol
 {
@@ -165,11 +162,11 @@ namespace MUCcontrol
             // call.
             switch (lanId)
             {
-                case CommonData.CommonResources.LanguageID_DE:
+                case Languages.DE:
                     messageBox_Title = "Sind Sie sich sicher?";
                     messageBox_Info = "Sollen alle nicht aktive Datenspiegel seit dem " + dateTimePicker1.Value.ToString("dddd dd-MMM-yyyy HH:mm") + " gelöscht werden?";
                     break;
-                case CommonData.CommonResources.LanguageID_EN:
+                case Languages.EN:
                     messageBox_Title = "Are you sure?";
                     messageBox_Info = "Do you want to delete all inactive data mirrors since " + dateTimePicker1.Value.ToString("dddd dd-MMM-yyyy HH:mm") + "?";
                     break;

@@ -8,10 +8,10 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using CommonData;
-using Wizard;
 using MUCcontrol_DeviceHandler;
 using MUCcontrol;
 using MUCcontrol.Wizards;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol
 {
@@ -587,7 +587,7 @@ namespace MUCcontrol
 				default:
 					break;
 			}
-			CommonResources.refreshComponentLanguages(this, topLevelControls);
+			CommonResources.refreshComponentLanguages(this, topLevelControls, null);
 		}
 
 		private void button1_Click(object sender, EventArgs e)

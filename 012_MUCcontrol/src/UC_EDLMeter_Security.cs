@@ -9,6 +9,7 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Xml.XPath;
 using ProcessMonitor;
+using MUC_Cfg_ResponseParser;
 
 
 namespace MUCcontrol

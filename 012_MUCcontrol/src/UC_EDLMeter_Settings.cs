@@ -6,6 +6,7 @@ using System.IO;
 using CommonData;
 using System.Xml;
 using MUCcontrol_DeviceHandler;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol
 {

@@ -9,6 +9,7 @@ using System.Xml;
 using MUCcontrol;
 using CommonData;
 using MUCcontrol_DeviceHandler;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol
 {
@@ -701,7 +702,7 @@ namespace MUCcontrol
             if (sendCommand)
             {
                 System.Xml.XmlDocument doc;
-                doc = Generator.Build_FWDistActivationWrite_Request(valuelist, obisFirmware_Verteilung_Aktivierung, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, ref TIDs);
+                doc = Generator.Build_FWDistActivationWrite_Request(valuelist, obisFirmware_Verteilung_Aktivierung, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, out TIDs);
                 this.RequestTID_ref = TIDs;
                 Wizard.PrettyPrintXML(doc, System.Text.Encoding.Unicode);
 

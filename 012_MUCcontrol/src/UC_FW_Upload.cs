@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using System.Xml;
 using CommonData;
 using MUCcontrol_DeviceHandler;
-using Wizard;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol
 {
@@ -966,9 +966,9 @@ namespace MUCcontrol
         {
             switch (lanId)
             {
-                case CommonData.Languages.LanID_DE:
+                case Languages.DE:
                     break;
-                case CommonData.Languages.LanID_EN:
+                case Languages.EN:
                     break;
             }
             CommonData.CommonResources.refreshComponentLanguages(this, null);
@@ -990,7 +990,7 @@ namespace MUCcontrol
             // as it was.
             switch (CurrentLanguageID)
             {
-                case Languages.LanID_DE:
+                case Languages.DE:
                     switch (status)
                     {
                         case eStatus.ReadingFirmewareList:
@@ -1034,7 +1034,7 @@ namespace MUCcontrol
                     }
                     break;
 
-                case Languages.LanID_EN:
+                case Languages.EN:
                     switch (status)
                     {
                         case eStatus.ReadingFirmewareList:
@@ -1086,7 +1086,7 @@ namespace MUCcontrol
             // overlapping a BUSY one.
             if (Status == eState.COMPLETED || Status == eState.ERROR || Status == eState.NONE)
             {
-                base.StatusTag.StatusTagChange(this);
+                StatusTag.StatusTagChange(this);
                 Firmeware_read(CommonData.eReadSource.REFRESH);
             }
         }
@@ -1211,7 +1211,7 @@ namespace MUCcontrol
             // set status
             switch (CurrentLanguageID)
             {
-                case Languages.LanID_DE:
+                case Languages.DE:
                     switch (iD)
                     {
                         case eStatus.ReadingFirmewareList:
@@ -1321,7 +1321,7 @@ namespace MUCcontrol
                             break;
                     }
                     break;
-                case Languages.LanID_EN:
+                case Languages.EN:
                     switch (iD)
                     {
                         case eStatus.ReadingFirmewareList:
@@ -1910,7 +1910,7 @@ namespace MUCcontrol
                     switch(this.uploadType)
                     {
                         case CommonResources.eUploadType.MUC:
-                            object commonUCtrlFWList_temp = CommonData.UCtrlPage.getCommonUCtrlData("FWList");
+                            object commonUCtrlFWList_temp = UCtrlPage.getCommonUCtrlData("FWList");
                             // This is a reference comparison. Each MUC read publishes a new list
                             // object, so the grid is rebuilt only when a newer list was published
                             // than the one shown last.

@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using CommonData;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol
 {

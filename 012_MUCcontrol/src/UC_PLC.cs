@@ -5,6 +5,7 @@ using MUCcontrol;
 using CommonData;
 using System.IO;
 using MUCcontrol_DeviceHandler;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol
 {
@@ -53,12 +54,12 @@ namespace MUCcontrol
             // and it alone shows the sync interval and synchronisation status fields.
             if (this.MUC_ref.DeviceType == CommonData.eDeviceType.DT360)
             {
-                CommonData.SearchList slist = this.ParserObj.BuildReadDcPlcSearchList();
+                SearchList slist = this.ParserObj.BuildReadDcPlcSearchList();
                 this.ParserObj.SetSearchList(slist);
             }
             else
             {
-                CommonData.SearchList slist = this.ParserObj.BuildReadPlcSearchList();
+                SearchList slist = this.ParserObj.BuildReadPlcSearchList();
                 this.ParserObj.SetSearchList(slist);
             }
             OnUCtrlLoaded();
@@ -114,12 +115,12 @@ namespace MUCcontrol
             // XmlParser setzen
             if (this.MUC_ref.DeviceType == CommonData.eDeviceType.DT360)
             {
-                CommonData.SearchList slist = this.ParserObj.BuildReadDcPlcSearchList();
+                SearchList slist = this.ParserObj.BuildReadDcPlcSearchList();
                 this.ParserObj.SetSearchList(slist);
             }
             else
             {
-                CommonData.SearchList slist = this.ParserObj.BuildReadPlcSearchList();
+                SearchList slist = this.ParserObj.BuildReadPlcSearchList();
                 this.ParserObj.SetSearchList(slist);
             }
 
@@ -181,12 +182,12 @@ namespace MUCcontrol
         {
             if (this.MUC_ref.DeviceType == CommonData.eDeviceType.DT360)
             {
-                CommonData.SearchList slist = this.ParserObj.BuildReadDcPlcSearchList();
+                SearchList slist = this.ParserObj.BuildReadDcPlcSearchList();
                 this.ParserObj.SetSearchList(slist);
             }
             else
             {
-                CommonData.SearchList slist = this.ParserObj.BuildReadPlcSearchList();
+                SearchList slist = this.ParserObj.BuildReadPlcSearchList();
                 this.ParserObj.SetSearchList(slist);
             }
             this.State = UC_PLC.eResponseState.READING;
@@ -328,7 +329,7 @@ namespace MUCcontrol
 
         public void setWriteSearchList()
         {
-            CommonData.SearchList slist = this.ParserObj.BuildWriteDcPlcSearchList(this.MUC_ref.DeviceType);
+            SearchList slist = this.ParserObj.BuildWriteDcPlcSearchList(this.MUC_ref.DeviceType);
             this.ParserObj.SetSearchList(slist);
         }
 

@@ -7,6 +7,7 @@ using System.IO;
 using System.Collections.Generic;
 using MUCcontrol_DeviceHandler;
 using CommonData;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol
 {
@@ -361,7 +362,7 @@ namespace MUCcontrol
                     RequestGenerator RG = new RequestGenerator();
 
                     TID_List RequestTIDs = null;
-                    XmlDocument doc = RG.Build_Push_Request(deviceid, this.MUC_ref.Username, this.MUC_ref.Password, ref RequestTIDs);
+                    XmlDocument doc = RG.Build_Push_Request(deviceid, this.MUC_ref.Username, this.MUC_ref.Password, out RequestTIDs);
 
                     // IMPORTANT
                     foreach (string tid in RequestTIDs.Requests.Keys)
@@ -750,7 +751,7 @@ namespace MUCcontrol
 
                                 case eResponseState.READING2:
                                     bool CheckResponse = false;
-                                    CheckResponse = ParserObj.ParseWithSearchList(handledMj, RequestTID_ref, true);
+                                    CheckResponse = ParserObj.ParseWithSearchList(handledMj.XSmlResDoc, RequestTID_ref, true);
 
                                     if (CheckResponse == true)
                                     {
@@ -807,9 +808,9 @@ namespace MUCcontrol
                                                         // Attention is hex text turned into a number, and
                                                         // the notice is built once in German and once in
                                                         // English so the info panel can switch language.
-                                                        UCtrlInfoMsgText1 = UCtrlInfoMsgText1 + "\"" + device + "\":\n" + Languages.noticeDeviceJobAttentionResponseNo(Converter.HexStringToULong(obj.Attention), CommonData.Languages.eLanguages.DE) + "\n\n";
+                                                        UCtrlInfoMsgText1 = UCtrlInfoMsgText1 + "\"" + device + "\":\n" + Languages.noticeDeviceJobAttentionResponseNo(Converter.HexStringToULong(obj.Attention), CommonData.Languages.eLanguages.German) + "\n\n";
 
-                                                        UCtrlInfoMsgText2 = UCtrlInfoMsgText2 + "\"" + device + "\":\n" + Languages.noticeDeviceJobAttentionResponseNo(Converter.HexStringToULong(obj.Attention), CommonData.Languages.eLanguages.EN) + "\n\n";
+                                                        UCtrlInfoMsgText2 = UCtrlInfoMsgText2 + "\"" + device + "\":\n" + Languages.noticeDeviceJobAttentionResponseNo(Converter.HexStringToULong(obj.Attention), CommonData.Languages.eLanguages.English) + "\n\n";
                                                     }
                                                 }
                                             }
@@ -857,7 +858,7 @@ namespace MUCcontrol
 
                                 case eResponseState.READING3:
                                     bool CheckResponse2 = false;
-                                    CheckResponse2 = ParserObj.ParseWithSearchList(handledMj, RequestTID_ref, true);
+                                    CheckResponse2 = ParserObj.ParseWithSearchList(handledMj.XSmlResDoc, RequestTID_ref, true);
 
                                     if (CheckResponse2 == true)
                                     {
@@ -885,9 +886,9 @@ namespace MUCcontrol
                                                             {
                                                                 if (obj.Attention.Length > 0)
                                                                 {
-                                                                    UCtrlInfoMsgText1 = UCtrlInfoMsgText1 + "\"" + obj.path.obisNr + "\":\n" + Languages.noticeDeviceJobAttentionResponseNo(Converter.HexStringToULong(obj.Attention), CommonData.Languages.eLanguages.DE) + "\n\n";
+                                                                    UCtrlInfoMsgText1 = UCtrlInfoMsgText1 + "\"" + obj.path.obisNr + "\":\n" + Languages.noticeDeviceJobAttentionResponseNo(Converter.HexStringToULong(obj.Attention), CommonData.Languages.eLanguages.German) + "\n\n";
 
-                                                                    UCtrlInfoMsgText2 = UCtrlInfoMsgText2 + "\"" + obj.path.obisNr + "\":\n" + Languages.noticeDeviceJobAttentionResponseNo(Converter.HexStringToULong(obj.Attention), CommonData.Languages.eLanguages.EN) + "\n\n";
+                                                                    UCtrlInfoMsgText2 = UCtrlInfoMsgText2 + "\"" + obj.path.obisNr + "\":\n" + Languages.noticeDeviceJobAttentionResponseNo(Converter.HexStringToULong(obj.Attention), CommonData.Languages.eLanguages.English) + "\n\n";
                                                                 }
                                                             }
                                                         }
@@ -1387,7 +1388,7 @@ namespace MUCcontrol
                     TpDetails_Root.ValueIsValid = true;
 
                     TID_List tids = null;
-                    XmlDocument doc = RG.Build_PushWrite_Request(TpDetails_Root, ljob.RemoveList, device, this.MUC_ref.Username, this.MUC_ref.Password, ref tids);
+                    XmlDocument doc = RG.Build_PushWrite_Request(TpDetails_Root, ljob.RemoveList, device, this.MUC_ref.Username, this.MUC_ref.Password, out tids);
 
                     // IMPORTANT
                     foreach (string tid in tids.Requests.Keys)
@@ -1432,7 +1433,7 @@ namespace MUCcontrol
                     TID_List tids = null;
                     // The global push property is written to the device's own server ID, not to a
                     // listed device.
-                    XmlDocument doc = RG.Build_DcPushWrite_Request(this.ValuesToWrite, this.MUC_ref.ServerID, this.MUC_ref.Username, this.MUC_ref.Password, ref tids);
+                    XmlDocument doc = RG.Build_DcPushWrite_Request(this.ValuesToWrite, this.MUC_ref.ServerID, this.MUC_ref.Username, this.MUC_ref.Password, out tids);
 
                     // IMPORTANT
                     foreach (string tid in tids.Requests.Keys)

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Xml;
 using CommonData;
 using System.Timers;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol
 {
@@ -301,7 +302,7 @@ namespace MUCcontrol
                 default:
                     break;
             }
-            CommonResources.refreshComponentLanguages(this);
+            CommonResources.refreshComponentLanguages(this, null);
         }
         private Color ColorError = Color.Orange;
         #endregion

@@ -3,11 +3,9 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using CommonData;
-using MUC_Cfg_DeviceJob;
 using MUC_Cfg_ResponseParser;
 using MUCcontrol_DeviceHandler;
 
-using SystemInterfaces;
 
 namespace MUCcontrol
 {
@@ -1062,21 +1060,7 @@ namespace MUCcontrol
 
         #region Delegates
 
-        /// <summary>
-        /// The read stages must follow this order. Each stage looks up keys that only the previous
-        /// stage has added.
-        /// </summary>
-        public enum eResponseState
-        {
-            READING,
-            READING2,
-            READING3,
-            READING4,
-            WRITING,
-        }
 
-        public delegate void OnReadComplete_Delegate(int readerID);
-        public delegate void OnWriteComplete_Delegate();
 
         /// <summary>
         /// Receives the stage number passed to fn. Only stage 2, which fills the tables, and stage

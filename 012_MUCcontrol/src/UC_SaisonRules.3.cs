@@ -9,19 +9,12 @@ using CommonData;
 using MUCcontrol_DeviceHandler;
 using System.Xml;
 using System.IO;
-using Wizard;
 using ProcessMonitor;
 
 namespace MUCcontrol
 {
     public partial class UC_SaisonRules : UCtrlPage
     {
-        enum eResponseState
-        {
-            WRITING,       // WRITE REQUEST SENT - WAITING FOR RESP
-            NAK_RECEIVED,  // NAK RECEIVED       - ERROR OCCURED
-            WRITE_OK,      // WRITE OK WITHOUT ERRORS
-        }
 
         public override void switchToLanguage(string lanId)
         {

@@ -6,7 +6,6 @@ using System.Resources;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.PowerPacks;
-using SMA_TD;
 
 using CommonData;
 

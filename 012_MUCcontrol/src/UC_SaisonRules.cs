@@ -1,9 +1,9 @@
 using System.Windows.Forms;
 using System.Xml;
 using System.Collections.Generic;
-using Wizard;
 using MUCcontrol_DeviceHandler;
 using CommonData;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol
 {
@@ -378,7 +378,7 @@ namespace MUCcontrol
                                     }
                                 // The pretty-printed result is not kept; the unchanged doc is what
                                 // gets sent. Stage 4 leaves this call out.
-                                Wizard.Wizard.PrettyPrintXML(doc, System.Text.Encoding.Unicode);
+                                Wizard.PrettyPrintXML(doc, System.Text.Encoding.Unicode);
 
                                 MsgJob mj = new MsgJob(CommonResources.GenerateId(6), (object)this, requestTIDs);
                                 mj.XSmlReqDoc = doc;
@@ -396,7 +396,7 @@ namespace MUCcontrol
                                 NameToTID val = requestTIDs.Requests[tidKey];
                                 RequestTID_ref.Requests.Add(tidKey, val);
                             }
-                            Wizard.Wizard.PrettyPrintXML(doc, System.Text.Encoding.Unicode);
+                            Wizard.PrettyPrintXML(doc, System.Text.Encoding.Unicode);
 
                             MsgJob mj = new MsgJob(CommonResources.GenerateId(6), (object)this, requestTIDs);
                             mj.XSmlReqDoc = doc;
@@ -414,7 +414,7 @@ namespace MUCcontrol
                                 NameToTID val = requestTIDs.Requests[tidKey];
                                 RequestTID_ref.Requests.Add(tidKey, val);
                             }
-                            Wizard.Wizard.PrettyPrintXML(doc, System.Text.Encoding.Unicode);
+                            Wizard.PrettyPrintXML(doc, System.Text.Encoding.Unicode);
 
                             MsgJob mj = new MsgJob(CommonResources.GenerateId(6), (object)this, requestTIDs);
                             mj.XSmlReqDoc = doc;
@@ -438,7 +438,7 @@ namespace MUCcontrol
                                     NameToTID val = requestTIDs.Requests[tidKey];
                                     RequestTID_ref.Requests.Add(tidKey, val);
                                 }
-                                Wizard.Wizard.PrettyPrintXML(doc, System.Text.Encoding.Unicode);
+                                Wizard.PrettyPrintXML(doc, System.Text.Encoding.Unicode);
 
                                 MsgJob mj = new MsgJob(CommonResources.GenerateId(6), (object)this, requestTIDs);
                                 mj.XSmlReqDoc = doc;

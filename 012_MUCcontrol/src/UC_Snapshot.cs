@@ -8,6 +8,7 @@ using MUCcontrol_DeviceHandler;
 using System.Xml;
 using System.Timers;
 using System.IO;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol
 { 
@@ -688,7 +689,7 @@ namespace MUCcontrol
             DeviceJob deviceJob = new DeviceJob(pageID + "R", "R", this);
             deviceJob.RootMsgReference = msg;
             MsgJob msgJob = new MsgJob(CommonResources.GenerateId(6), this, requestTIDs);
-            msgJob.ReadSource = CommonResources.eReadSource.DEVICE;
+            msgJob.ReadSource = eReadSource.DEVICE;
             msgJob.expectedRspVariant = CommonResources.eExpectedRspVariant.SINGLE_PROFILE_LIST_RESPONSE;
             // Up to MaxExpectedMsgCount responses are expected for this one request.
             msgJob.expectedRspCount = MaxExpectedMsgCount;

@@ -7,13 +7,13 @@ using System.Text;
 using System.Windows.Forms;
 using CommonData;
 using MUCcontrol_DeviceHandler;
-using Wizard;
 using System.Xml;
 using MUCcontrol.Template;
 using MUCcontrol.Template.FileHandler;
 using System.IO;
 using ExtendedControls;
 using Microsoft.VisualBasic.PowerPacks;
+using MUC_Cfg_ResponseParser;
 
 namespace MUCcontrol
 {
@@ -325,7 +325,7 @@ namespace MUCcontrol
                             switch (State)
                             {
                                 case eResponseState.READING:
-                                    Wizard.Wizard.PrettyPrintXML(mj.XSmlResDoc, UnicodeEncoding.GetEncoding("UTF-16"));
+                                    Wizard.PrettyPrintXML(mj.XSmlResDoc, UnicodeEncoding.GetEncoding("UTF-16"));
 
         		                    // vergleicht die letzte Antwort des Servers auf den Zeitbasisauslese Request
                                     bool Success = false;
@@ -628,7 +628,7 @@ namespace MUCcontrol
                                     break;
 
                                 case eResponseState.WRITING:
-                                    Wizard.Wizard.PrettyPrintXML(mj.XSmlResDoc, UnicodeEncoding.GetEncoding("UTF-16"));
+                                    Wizard.PrettyPrintXML(mj.XSmlResDoc, UnicodeEncoding.GetEncoding("UTF-16"));
 
                                     // vergleicht die letzte Antwort des Servers auf den Setzen des Zeitstempels
                                     bool gefunden = false;
@@ -858,7 +858,7 @@ namespace MUCcontrol
             setWriteSearchList();
             XmlDocument doc = RG.Build_WriteDeviceActivation_Request(DelRootObjList, ActRootObjList, DeactRootObjList, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, out RequestTIDs);
 
-            Wizard.Wizard.PrettyPrintXML(doc, UnicodeEncoding.GetEncoding("UTF-16"));
+            Wizard.PrettyPrintXML(doc, UnicodeEncoding.GetEncoding("UTF-16"));
 
             // Write responses are matched against these TIDs, replacing those of the last read.
             RequestTID_ref = RequestTIDs;

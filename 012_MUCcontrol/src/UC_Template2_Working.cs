@@ -4,8 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using CommonData;
 using System.IO;
-using WizardAPI;
-using CSVParser;
 using System.Drawing;
 using Microsoft.VisualBasic.PowerPacks;
 using MUCcontrol.Template;

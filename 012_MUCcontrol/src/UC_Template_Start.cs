@@ -4,7 +4,6 @@ using System.Text;
 using CommonData;
 using MUCcontrol_DeviceHandler;
 using MUCcontrol;
-using MUC_Cfg_DeviceJob;
 using MUC_Cfg_ResponseParser;
 using ProcessMonitor;
 

@@ -5,9 +5,9 @@ using System.Xml;
 using System.Windows.Forms;
 using System.Text;
 using MUCcontrol;
-using Wizard;
 using CommonData;
 using MUCcontrol_DeviceHandler;
+using MUC_Cfg_ResponseParser;
 
 
 namespace MUCcontrol
@@ -81,7 +81,7 @@ namespace MUCcontrol
             MsgJob reqMJ = getReqMj();
             dj.addMsgJob(reqMJ);
             msg.deviceJob = dj;
-            Wizard.Wizard.PrettyPrintXML(reqMJ.XSmlReqDoc, Encoding.Unicode);
+            Wizard.PrettyPrintXML(reqMJ.XSmlReqDoc, Encoding.Unicode);
             // Set before sending so the response is handled by the read branch. setSearchList
             // above also switches the parser back from a write search list.
             State = eResponseState.READING;
@@ -140,7 +140,7 @@ namespace MUCcontrol
                         MsgJob mj = dj.getNextHandledMsgJob();
                         if (mj != null)
                         {
-                            Wizard.Wizard.PrettyPrintXML(mj.XSmlResDoc, Encoding.Unicode);
+                            Wizard.PrettyPrintXML(mj.XSmlResDoc, Encoding.Unicode);
                             switch (State)
                             {
                                 case eResponseState.READING:
@@ -504,8 +504,8 @@ namespace MUCcontrol
                                         MUC_ref.ServerID,
                                         MUC_ref.Username,
                                         MUC_ref.Password,
-                                        ref RequestTIDs);
-                Wizard.Wizard.PrettyPrintXML(xmlDoc, Encoding.Unicode);
+                                        out RequestTIDs);
+                Wizard.PrettyPrintXML(xmlDoc, Encoding.Unicode);
 
                 RequestTID_ref = RequestTIDs;
                 return BuildWriteReqMj(xmlDoc, RequestTID_ref);

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using dntlic;
 using CommonData;
-using CommonData.PackageManagement;
-using CommonData.PackageManagement.MUC;
 
 namespace MUCcontrol
 {
@@ -28,7 +26,9 @@ namespace MUCcontrol
         public enum eUsingType
         {
             USE_TYPE_MUC,
-            USE_TYPE_METER
+            USE_TYPE_METER,
+            // a meter item that FormMSCfg.CreateStdListOfFunctions marks this way (METERLISTEDL)
+            ProjectForbiddenAndDialog
         }
 
         public bool ForceEnabled; //Forces that object will be always enabled
@@ -70,15 +70,15 @@ namespace MUCcontrol
                 if (LicenseLevels.Contains((Licence.Level)CommonData.ToolLicense.CurrentLicenseLevel))
                     return true;
 
-                // When DEV_AUTH_IS_DNT is set, all MUC-type items are enabled regardless of
+                // When DEV_AUTH_IS_RENVOVEL is set, all MUC-type items are enabled regardless of
                 // licence. METER items still need the other rules.
-                if (CommonData.CommonResources.DEV_AUTH_IS_DNT && UsingType == eUsingType.USE_TYPE_MUC)
+                if (CommonData.CommonResources.DEV_AUTH_IS_RENVOVEL && UsingType == eUsingType.USE_TYPE_MUC)
                     return true;
 
                 if (!CommonData.CommonResources.Device_Connected && OfflineAllowedByNoLic)
                     return true;
 
-                if (!CommonData.CommonResources.Device_Connected && CommonData.CommonResources.CurrentConnectionSource == eConnectionSource.NONE)
+                if (!CommonData.CommonResources.Device_Connected && CommonData.CommonResources.CurrentConnectionSource == eConnectionSource.UNKNOWN)
                     return true;
 
                 if (ForceEnabled)
@@ -359,7 +359,7 @@ namespace MUCcontrol
             {
                 // Text 80 pixels wide or more switches the node to a 7.7-point font. The first
                 // original font is saved once so it can be restored when shorter text fits again.
-                if(System.Windows.Forms.TextRenderer.MeasureText(THISNODE.Text, THISNODE.NodeFont).Width >= 80)
+                if(System.Windows.Forms.TextRenderer.MeasureText(THISNODE.Text, THISNODE.NodeFont ?? System.Windows.Forms.Control.DefaultFont).Width >= 80)
                 {
                     if(savedNodeFont == null)
                     savedNodeFont = THISNODE.NodeFont;
@@ -659,6 +659,15 @@ namespace MUCcontrol
             return b;
         }
         #endregion methods
+
+        /// <summary>
+        /// Hands a key press of another list (a page's) to the same listeners.
+        /// </summary>
+        public static void ForwardKeyEvent(object sender, System.Windows.Forms.KeyEventArgs e)
+        {
+            if (onForwardingKeyEventsDelegate != null)
+                onForwardingKeyEventsDelegate(sender, e);
+        }
 
         private void catchEventKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {

@@ -411,8 +411,8 @@ namespace MUCcontrol
                                             else
                                             {
                                                 // Configuration-type nodes stay enabled without the
-                                                // license level when DEV_AUTH_IS_DNT is set.
-                                                if((CommonData.CommonResources.DEV_AUTH_IS_DNT) && (menuNode.UsingType == MenuNode.eUsingType.USE_TYPE_CFG))
+                                                // license level when DEV_AUTH_IS_RENVOVEL is set.
+                                                if((CommonData.CommonResources.DEV_AUTH_IS_RENVOVEL) && (menuNode.UsingType == MenuNode.eUsingType.USE_TYPE_MUC))
                                                 {
                                                     TND.Enabled = true;
                                                 }
@@ -444,7 +444,7 @@ namespace MUCcontrol
                                                         }
                                                     }
                                                 }
-                                                else if ((!CommonResources.Device_Connected) && (CommonResources.CurrentConnectionSource == eConnectionSource.eOffline))
+                                                else if ((!CommonResources.Device_Connected) && (CommonResources.CurrentConnectionSource == eConnectionSource.OFFLINE))
                                                 {
                                                     TND.Enabled = true;
                                                 }

@@ -6,7 +6,6 @@ using System.Threading;
 using Microsoft.VisualBasic.PowerPacks;
 
 
-using Wizard;
 
 
 using MUCcontrol.Remoting.MsgNodeHandler;

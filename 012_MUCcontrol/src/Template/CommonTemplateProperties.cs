@@ -43,12 +43,12 @@ namespace MUCcontrol.Template
                     case "DE": 
                         switch (type)
                         {
-                            case CommonData.Device.eMeterType.ELECTRIC: returnText = "Elektrisch"; break;
-                            case CommonData.Device.eMeterType.GAS: returnText = "Gas"; break;
-                            case CommonData.Device.eMeterType.WATER: returnText = "Wasser"; break;
-                            case CommonData.Device.eMeterType.HOTWATER: returnText = "Warmwasser"; break;
-                            case CommonData.Device.eMeterType.HEAT: returnText = "Wärme"; break;
-                            case CommonData.Device.eMeterType.DEFAULT: returnText = "Default"; break;
+                            case CommonData.Device.eMeterType.Electric: returnText = "Elektrisch"; break;
+                            case CommonData.Device.eMeterType.Gas: returnText = "Gas"; break;
+                            case CommonData.Device.eMeterType.Water: returnText = "Wasser"; break;
+                            case CommonData.Device.eMeterType.HotWater: returnText = "Warmwasser"; break;
+                            case CommonData.Device.eMeterType.HeatMeter: returnText = "Wärme"; break;
+                            case CommonData.Device.eMeterType.Default: returnText = "Default"; break;
                             // Types not listed here show as "?" instead of an empty string.
                             default: returnText = "?"; break;
                         }
@@ -56,12 +56,12 @@ namespace MUCcontrol.Template
                     default: //EN
                         switch (type)
                         { 
-                            case CommonData.Device.eMeterType.ELECTRIC: returnText = "Electric"; break;
-                            case CommonData.Device.eMeterType.GAS: returnText = "Gas"; break;
-                            case CommonData.Device.eMeterType.WATER: returnText = "Water"; break;
-                            case CommonData.Device.eMeterType.HOTWATER: returnText = "Hot water"; break;
-                            case CommonData.Device.eMeterType.HEAT: returnText = "Heat meter"; break;
-                            case CommonData.Device.eMeterType.DEFAULT: returnText = "Default"; break;
+                            case CommonData.Device.eMeterType.Electric: returnText = "Electric"; break;
+                            case CommonData.Device.eMeterType.Gas: returnText = "Gas"; break;
+                            case CommonData.Device.eMeterType.Water: returnText = "Water"; break;
+                            case CommonData.Device.eMeterType.HotWater: returnText = "Hot water"; break;
+                            case CommonData.Device.eMeterType.HeatMeter: returnText = "Heat meter"; break;
+                            case CommonData.Device.eMeterType.Default: returnText = "Default"; break;
                             default: returnText = "?"; break;
                         }
                         break;

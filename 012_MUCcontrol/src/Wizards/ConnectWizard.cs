@@ -40,7 +40,7 @@ namespace MUCcontrol.Wizards
       sPoint_Start.addStationPointInfo("EN", "MUC identification", "MUC identification", "Identify the MUC.");
       ucConnect.setStationPointRef(sPoint_Start);
       //------------------------------------
-      ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+      ucStart_Info = new MUCcontrol.UsCtrlInfo();
       ucStart_Info.addInfo("DE", "MUC-Identifikation\n\n",
         "Es wird eine Nachricht an den MUC geschickt, um dessen Identität festzustellen", System.Drawing.Color.Black);
       ucStart_Info.addInfo("EN", "MUC identification\n\n",

@@ -3,11 +3,8 @@ using System.Windows.Forms;
 using ProcessMonitor;
 
 using CommonData;
-using SMLValue;
-using MUC_Device;
 using MUCcontrol;
 using MUCcontrol.Wizards;
-using MUCcontrol.Infos;
 
 //For XML
 using System.Xml;
@@ -77,7 +74,7 @@ namespace MUCcontrol.Wizards
             sPoint_Start.addStationPointInfo("EN", "Management", "1107 management", "Look or change 1107 parameters");
             ucStart.setStationPointRef(sPoint_Start);
 
-            ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            ucStart_Info = new MUCcontrol.UsCtrlInfo();
             ucStart_Info.addInfo("DE", "1107\n\n", "1107 Parameter können hier eingesehen oder geändert werden.", System.Drawing.Color.Black);
             ucStart_Info.addInfo("EN", "1107\n\n", "1107 parameters can be looked or changed here.", System.Drawing.Color.Blue);
 

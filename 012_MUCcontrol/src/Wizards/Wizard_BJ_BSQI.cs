@@ -3,11 +3,8 @@ using System.Windows.Forms;
 using ProcessMonitor;
 
 using CommonData;
-using SMLValue;
-using MUC_Device;
 using MUCcontrol;
 using MUCcontrol.Wizards;
-using MUCcontrol.Infos;
 
 //For XML
 using System.IO;
@@ -76,7 +73,7 @@ namespace MUCcontrol.Wizards
             sPoint_Start.addStationPointInfo("EN", "Management", "KNX-radio management", "Look or change KNX-radio parameters");
             ucStart.setStationPointRef(sPoint_Start);
 
-            ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            ucStart_Info = new MUCcontrol.UsCtrlInfo();
             ucStart_Info.addInfo("DE", "KNX-Funk\n\n", "KNX-Funk Parameter können hier eingesehen oder geändert werden.", System.Drawing.Color.Black);
             ucStart_Info.addInfo("EN", "KNX-radio\n\n", "KNX-radio parameters can be looked or changed here.", System.Drawing.Color.Blue);
 

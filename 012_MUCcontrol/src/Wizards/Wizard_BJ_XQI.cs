@@ -3,11 +3,8 @@ using System.Windows.Forms;
 using ProcessMonitor;
 
 using CommonData;
-using SMLValue;
-using MUC_Device;
 using MUCcontrol;
 using MUCcontrol.Wizards;
-using MUCcontrol.Infos;
 
 //For XML
 using System.IO;
@@ -73,7 +70,7 @@ namespace MUCcontrol.Wizards
             sPoint_Start.addStationPointInfo("EN", "Management", "IP HTTP(S)-I3 management", "Look or change IP HTTP(S)-I3 parameters");
             ucStart.setStationPointRef(sPoint_Start);
 
-            ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            ucStart_Info = new MUCcontrol.UsCtrlInfo();
             ucStart_Info.addInfo("DE", "IP HTTP(S)-I3\n\n", "IP HTTP(S)-I3 Parameter können hier eingesehen oder geändert werden.", System.Drawing.Color.Black);
             ucStart_Info.addInfo("EN", "IP HTTP(S)-I3\n\n", "IP HTTP(S)-I3 parameters can be looked or changed here.", System.Drawing.Color.Blue);
 

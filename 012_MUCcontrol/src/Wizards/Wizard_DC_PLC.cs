@@ -7,7 +7,6 @@ using System.Drawing;
 using CommonData;
 using ProcessMonitor;
 using MUCcontrol.Remoting;
-using MUCcontrol.Infos;
 
 namespace MUCcontrol.Wizards
 {
@@ -62,7 +61,7 @@ namespace MUCcontrol.Wizards
             sPoint_Start.addStationPointInfo("EN", "Management", "PLC network management", "Look or change PLC network parameters");
             ucStart.setStationPointRef(sPoint_Start);
 
-            ucStart_Info = new UCtrlInfo();
+            ucStart_Info = new UsCtrlInfo();
             ucStart_Info.addInfo("DE", "PLC\n\n", "PLC-Netzwerk Parameter können hier eingesehen oder geändert werden.", Color.Black);
             ucStart_Info.addInfo("EN", "PLC\n\n", "PLC network parameters can be looked or changed here.", Color.Blue);
             ucStart_Info.switchToLanguage();

@@ -67,7 +67,7 @@ namespace MUCcontrol.Wizards
       sPoint_DC_PLCFwTrigger.addStationPointInfo("EN", "Induce Readout", "Readout of MUC-PLC firmware versions", "");
       ucDC_PLCFwTrigger.setStationPointRef(sPoint_DC_PLCFwTrigger);
       //------------------------------------
-      DC_PLCFwTrigger_Info = new MUCcontrol.Infos.UCtrlInfo();
+      DC_PLCFwTrigger_Info = new MUCcontrol.UsCtrlInfo();
       DC_PLCFwTrigger_Info.addInfo("DE", "Auslesung\n\n",
         "Hier können Sie den MUC-DC veranlassen Firmware-Versionen der angeschlossen MUC-PLC auszulesen.", System.Drawing.Color.Black);
       DC_PLCFwTrigger_Info.addInfo("EN", "Readout\n\n",
@@ -89,7 +89,7 @@ namespace MUCcontrol.Wizards
       sPoint_DC_PLCFwList.addStationPointInfo("EN", "MUC-PLC firmware list", "MUC-PLC firmware list", "");
       ucDC_PLCFwList.setStationPointRef(sPoint_DC_PLCFwList);
       //------------------------------------
-      DC_PLCFwList_Info = new MUCcontrol.Infos.UCtrlInfo();
+      DC_PLCFwList_Info = new MUCcontrol.UsCtrlInfo();
       DC_PLCFwList_Info.addInfo("DE", "MUC-PLC Firmwareliste\n\n",
         "Hier können Sie die ausgelesene MUC-PLC Firmwareliste ansehen.", System.Drawing.Color.Black);
       DC_PLCFwList_Info.addInfo("EN", "MUC-PLC firmware list\n\n",

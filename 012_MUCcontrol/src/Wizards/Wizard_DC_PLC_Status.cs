@@ -5,17 +5,10 @@ using System.IO;
 
 
 using CommonData;
-using MUCcontrol.UCtrl;
-using MUCcontrol.Infos;
 using System.Drawing;
 
-using MUC_Cfg_DeviceJob;
 using MUC_Cfg_ResponseParser;
 
-using MUC_GUI_Common;
-using MUC_GUI_DECcommunication;
-using MUC_GUI_defaultDefinements;
-using SMARTY_UCtrl;
 
 namespace MUCcontrol.Wizards
 {
@@ -76,7 +69,7 @@ namespace MUCcontrol.Wizards
             sPoint_Start.addStationPointInfo("EN", "Management", "PLC network status", "Look PLC network status");
             ucStart.setStationPointRef(sPoint_Start);
 
-            ucStart_Info = new UCtrlInfo();
+            ucStart_Info = new UsCtrlInfo();
             ucStart_Info.addInfo("DE", "PLC\n\n", "PLC Netzwerk Status können hier eingesehen werden.", Color.Black);
             ucStart_Info.addInfo("EN", "PLC\n\n", "PLC network status can be looked here.", Color.Blue);
             ucStart_Info.switchToLanguage();

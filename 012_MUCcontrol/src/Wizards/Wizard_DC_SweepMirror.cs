@@ -1,11 +1,7 @@
 using System.Windows.Forms;
-using MUC_Cfg_DeviceJob;
 using CB = CommonData;
 
 using ProcessMonitor;
-using Infos;
-using MUCgui;
-using MUCcontrol.Infos;
 
 
 namespace MUCcontrol.Wizards
@@ -67,7 +63,7 @@ namespace MUCcontrol.Wizards
          //****************************************
          // Info-User Control
          //****************************************
-         ucStart_Info = new Infos.UCtrlInfo();
+         ucStart_Info = new UsCtrlInfo();
          ucStart_Info.addInfo("DE", "Aufräum-Kommando\n\n", "Kommando zum löschen nicht aktiver Datenspiegel.", System.Drawing.Color.Black);
          ucStart_Info.addInfo("EN", "Cleanup command\n\n", "Command to delete inactive data mirrors.", System.Drawing.Color.Blue);
          ucStart_Info.switchToLanguage();

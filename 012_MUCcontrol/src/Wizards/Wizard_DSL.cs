@@ -60,7 +60,7 @@ namespace MUCcontrol.Wizards
             this.sPoint_Start.addStationPointInfo("EN", "Management", "DSL management", "Look or change DSL parameters");
             ucStart.setStationPointRef(this.sPoint_Start);
             
-            this.ucStart_Info = new Infos.UCtrlInfo();
+            this.ucStart_Info = new UsCtrlInfo();
             this.ucStart_Info.addInfo("DE", "DSL\n\n", "DSL Parameter können hier eingesehen oder geändert werden.", System.Drawing.Color.Black);
             this.ucStart_Info.addInfo("EN", "DSL\n\n", "DSL parameters can be looked or changed here.", System.Drawing.Color.Blue);
             this.ucStart_Info.switchToLanguage();

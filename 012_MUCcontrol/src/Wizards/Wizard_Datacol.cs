@@ -2,7 +2,6 @@ namespace MUCcontrol.Wizards
 {
     using CommonData;
     using MUCcontrol;
-    using MUCcontrol.Wizards.Types;
     using ProcessMonitor;
     using System;
     using System.IO;
@@ -16,7 +15,7 @@ namespace MUCcontrol.Wizards
         private MUC_Device MUC_ref;
         private ProcessMonitor.StationPoint sPoint_Start;
         private MUCcontrol.UCtrlPage ucStart;
-        private MUCcontrol.Infos.UCtrlInfo ucStart_Info;
+        private MUCcontrol.UsCtrlInfo ucStart_Info;
         private string uCtrlID = null;
         private bool WizStart = true;
 
@@ -107,7 +106,7 @@ namespace MUCcontrol.Wizards
             this.sPoint_Start.addStationPointInfo("DE", "Verwalten", "Datenspiegel verwalten", "Datenspiegel und Sammler ändern.");
             this.sPoint_Start.addStationPointInfo("EN", "Management", "Datamirror management", "Manage Datamirrors and Collectors.");
             this.ucStart.setStationPointRef(this.sPoint_Start);
-            this.ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            this.ucStart_Info = new MUCcontrol.UsCtrlInfo();
             this.ucStart_Info.addInfo("DE", "Datenspiegel verwalten\n\n", "Datenspiegel und Sammler ändern.", System.Drawing.Color.Black);
             this.ucStart_Info.addInfo("EN", "Datamirror change\n\n", "Manage Datamirrors and Collectors.", System.Drawing.Color.Blue);
             this.ucStart_Info.switchToLanguage();

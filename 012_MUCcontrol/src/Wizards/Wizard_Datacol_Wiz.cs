@@ -94,11 +94,11 @@ namespace MUCcontrol.Wizards
             devJob.WizardReference = this;
 
             // Devices with all Servers
-            ((UC_MeterList)ucDevices).WriteButtonEnableVisible(true, false);
-            ((UC_MeterList)ucDevices).setSearchList();
-            MsgJob mJdevices = ((UC_MeterList)ucDevices).getReqMj();
+            ((UC_EDLMeterList)ucDevices).WriteButtonEnableVisible(true, false);
+            ((UC_EDLMeterList)ucDevices).setSearchList();
+            MsgJob mJdevices = ((UC_EDLMeterList)ucDevices).getReqMj();
             // PageReference is what onWizardSwitchMsg uses to route each reply back to its page.
-            mJdevices.PageReference = (UC_MeterList)ucDevices;
+            mJdevices.PageReference = (UC_EDLMeterList)ucDevices;
 
             PrettyPrintXML(mJdevices.XSmlReqDoc, Encoding.Unicode);
             devJob.addMsgJob(mJdevices);
@@ -141,7 +141,7 @@ namespace MUCcontrol.Wizards
             
             // Page order is devices, rights, collectors; the Tag strings set below are what
             // NextPageEvent, PrevPageEvent and SaveData's page chain rely on.
-            this.ucDevices = new UC_MeterList("uc_MeterList", MUC_ref,true);
+            this.ucDevices = new UC_EDLMeterList("uc_MeterList", MUC_ref,true);
             this.ucDevices.PanelSize = UCtrlPage.ePanelSize.PANELSIZE_100;
             this.ucDevices.Enabled = true;
             // Tags must match the case labels in NextPageEvent and PrevPageEvent exactly.
@@ -149,15 +149,15 @@ namespace MUCcontrol.Wizards
             this.ucDevices.setWizardRef(this);
             this.ucDevices.setProcessMonitorRef(this.userCtrlProcessMonitor);
             this.AddPage(ucDevices);
-            ((UC_MeterList)ucDevices).OnReadComplete += new UC_MeterList.OnReadComplete_Delegate(OnReadComplete_Devices);
-            ((UC_MeterList)ucDevices).OnWriteComplete += new UC_MeterList.OnWriteComplete_Delegate(OnWriteComplete_DevList);
+            ((UC_EDLMeterList)ucDevices).OnReadComplete += new UC_EDLMeterList.OnReadComplete_Delegate(OnReadComplete_Devices);
+            ((UC_EDLMeterList)ucDevices).OnWriteComplete += new UC_EDLMeterList.OnWriteComplete_Delegate(OnWriteComplete_DevList);
 
             this.sPoint_Devices = new ProcessMonitor.StationPoint();
             this.sPoint_Devices.addStationPointInfo("DE", "Zähler", "Zähler", "Zähler Auswählen.");
             this.sPoint_Devices.addStationPointInfo("EN", "Meters", "Meters", "select meter.");
             ucDevices.setStationPointRef(this.sPoint_Devices);
 
-            this.ucDevices_Info = new Infos.UCtrlInfo();
+            this.ucDevices_Info = new UsCtrlInfo();
             this.ucDevices_Info.addInfo("DE", "Zähler\n\n", "Selektieren Sie einen Zähler. Im folgenden können Sie die Rechte und Datensammler festlegen. Am Ende werden alle Daten geschrieben und der Zähler falls notwendig aktiviert", System.Drawing.Color.Black);
             this.ucDevices_Info.addInfo("EN", "Meters\n\n", "Meters may be activated/deactivated here.", System.Drawing.Color.Blue);
             this.ucDevices_Info.switchToLanguage();
@@ -178,7 +178,7 @@ namespace MUCcontrol.Wizards
             this.sPoint_Rights.addStationPointInfo("EN", "Rights", "Rights", "Set rights for meters.");
             ucRights.setStationPointRef(this.sPoint_Rights);
 
-            this.ucRights_Info = new Infos.UCtrlInfo();
+            this.ucRights_Info = new UsCtrlInfo();
             this.ucRights_Info.addInfo("DE", "Rechte\n\n", "Setzen Sie die Rechte für den Zähler.", System.Drawing.Color.Black);
             this.ucRights_Info.addInfo("EN", "Rights\n\n", "set rights for the meter.", System.Drawing.Color.Blue);
             this.ucRights_Info.switchToLanguage();
@@ -199,7 +199,7 @@ namespace MUCcontrol.Wizards
             this.sPoint_Mirror.addStationPointInfo("EN", "DataMirrors", "DataMirrors", "Create/change data collectors.");
             ucMirror.setStationPointRef(this.sPoint_Mirror);
 
-            this.ucMirror_Info = new Infos.UCtrlInfo();
+            this.ucMirror_Info = new UsCtrlInfo();
             this.ucMirror_Info.addInfo("DE", "Datensammler\n\n", "Anlegen/Ändern von Sammlern", System.Drawing.Color.Black);
             this.ucMirror_Info.addInfo("EN", "Data collectors\n\n", "Create/change data collectors.", System.Drawing.Color.Blue);
             this.ucMirror_Info.switchToLanguage();
@@ -442,7 +442,7 @@ namespace MUCcontrol.Wizards
                     case "Devices":
                         // Both later pages are filtered by this server ID, so they only show
                         // entries for the meter picked here.
-                        string _id = ((UC_MeterList)CurrentPage).getSelectedServerId();
+                        string _id = ((UC_EDLMeterList)CurrentPage).getSelectedServerId();
                         ((UC_Rights)ucRights).setServerIdFilter(_id);
                         ((UC_Rights)ucRights).setToCurrentUser();
 
@@ -486,9 +486,9 @@ namespace MUCcontrol.Wizards
                             devJob.behaviorOnConnectionLost = CommonResources.eBehaviorOnConnectionLost.Wait_For_Reconnect;
                             devJob.WizardReference = this;
 
-                            MsgJob mJdevices = ((UC_MeterList)ucDevices).getWriteReqMj();
-                            ((UC_MeterList)ucDevices).setWriteSearchList();
-                            mJdevices.PageReference = (UC_MeterList)ucDevices;
+                            MsgJob mJdevices = ((UC_EDLMeterList)ucDevices).getWriteReqMj();
+                            ((UC_EDLMeterList)ucDevices).setWriteSearchList();
+                            mJdevices.PageReference = (UC_EDLMeterList)ucDevices;
                             devJob.addMsgJob(mJdevices);
 
                             MsgJob mJrights = ((UC_Rights)ucRights).getWriteReqMj();

@@ -1,13 +1,9 @@
 using System;
 using System.Windows.Forms;
-using MUC_Cfg_DeviceJob;
 using CB = CommonData;
 using System.IO;
 
 using ProcessMonitor;
-using Infos;
-using MUCgui;
-using MUCcontrol.Infos;
 
 
 namespace MUCcontrol.Wizards
@@ -107,7 +103,7 @@ namespace MUCcontrol.Wizards
                //****************************************
                // Info-User Control
                //****************************************
-               ucStart_Info = new Infos.UCtrlInfo();
+               ucStart_Info = new UsCtrlInfo();
                ucStart_Info.addInfo("DE", "Status\n\n", "Status-Parameter des EDL21/40 Zählers können hier eingesehen werden.", System.Drawing.Color.Black);
                ucStart_Info.addInfo("EN", "Status\n\n", "EDL21/40 meter status parameters can be looked here.", System.Drawing.Color.Blue);
                ucStart_Info.switchToLanguage();
@@ -153,7 +149,7 @@ namespace MUCcontrol.Wizards
                uc_EDLMeter_Settings.setProcessMonitorRef(userCtrlProcessMonitor);
                AddPage(uc_EDLMeter_Settings);
 
-               uc_EDLMeter_Settings_Info = new Infos.UCtrlInfo();
+               uc_EDLMeter_Settings_Info = new UsCtrlInfo();
                uc_EDLMeter_Settings_Info.addInfo("DE", "Aktivierungen\n\n", "Parameter des EDL21/40 Zählers können hier eingesehen u. geändert werden.", System.Drawing.Color.Black);
                uc_EDLMeter_Settings_Info.addInfo("EN", "Activations\n\n", "EDL21/40 meter parameters can be looked or changed here.", System.Drawing.Color.Blue);
                uc_EDLMeter_Settings_Info.switchToLanguage();
@@ -194,7 +190,7 @@ namespace MUCcontrol.Wizards
                uc_EDLMeter_Security.setProcessMonitorRef(userCtrlProcessMonitor);
                AddPage(uc_EDLMeter_Security);
 
-               uc_EDLMeter_Security_Info = new Infos.UCtrlInfo();
+               uc_EDLMeter_Security_Info = new UsCtrlInfo();
                uc_EDLMeter_Security_Info.addInfo("DE", "Sicherheit\n\n", "Parameter des EDL21/40 Zählers können hier eingesehen u. geändert werden.", System.Drawing.Color.Black);
                uc_EDLMeter_Security_Info.addInfo("EN", "Security\n\n", "EDL21/40 meter parameters can be looked or changed here.", System.Drawing.Color.Blue);
                uc_EDLMeter_Security_Info.switchToLanguage();

@@ -5,17 +5,10 @@ using System.IO;
 
 
 using CommonData;
-using MUCcontrol.UCtrl;
-using MUCcontrol.Infos;
 using System.Drawing;
 
-using MUC_Cfg_DeviceJob;
 using MUC_Cfg_ResponseParser;
 
-using MUC_GUI_Common;
-using MUC_GUI_DECcommunication;
-using MUC_GUI_defaultDefinements;
-using SMARTY_UCtrl;
 
 namespace MUCcontrol.Wizards
 {
@@ -82,7 +75,7 @@ namespace MUCcontrol.Wizards
             sPoint_Start.addStationPointInfo("EN", "Management", "Meter management", "Look or change properties");
             ucStart.setStationPointRef(sPoint_Start);
 
-            ucStart_Info = new UCtrlInfo();
+            ucStart_Info = new UsCtrlInfo();
             ucStart_Info.addInfo("DE", "Zähler einrichten\n\n", "Gerät auswählen, um EDL-Zähler einzurichten.", Color.Black);
             ucStart_Info.addInfo("EN", "Meter management\n\n", "Select a device to setup the EDL-meter.", Color.Blue);
             ucStart_Info.switchToLanguage();

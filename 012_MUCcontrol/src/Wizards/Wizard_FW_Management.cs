@@ -5,7 +5,6 @@ using System.Drawing;
 using CommonData;
 using ProcessMonitor;
 using MUCcontrol.Remoting;
-using MUCcontrol.Infos;
 
 namespace MUCcontrol.Wizards
 {
@@ -63,7 +62,7 @@ namespace MUCcontrol.Wizards
             sPoint_Start.addStationPointInfo("EN", "Management", "Firmware management", "Look or activate the firmware");
             ucStart.setStationPointRef(sPoint_Start);
 
-            ucStart_Info = new UCtrlInfo();
+            ucStart_Info = new UsCtrlInfo();
             ucStart_Info.addInfo("DE", "Firmware verwalten\n\n", "Hier kann die Firmewareliste des MUCs ausgelesen oder eine Firmware aktiviert werden.", Color.Black);
             ucStart_Info.addInfo("EN", "Firmware management\n\n", "You can look the firmeware list or activate a firmware.", Color.Blue);
             ucStart_Info.switchToLanguage();

@@ -47,7 +47,7 @@ namespace MUCcontrol.Wizards
             ucStart.setStationPointRef(this.sPoint_Start, 1);
             // The current station point ID starts at 0, before the first registered index 1.
             this.ucStart.CurrentSPointID = 0;
-            this.ucStart_Info = new Infos.UCtrlInfo();
+            this.ucStart_Info = new UsCtrlInfo();
             this.ucStart_Info.addInfo("DE", "Firmware hochladen\n\n", "Hier kann die MUC PLC-Verteil-Firmeware an den DC gesendet werden.", System.Drawing.Color.Black);
             this.ucStart_Info.addInfo("EN", "Firmware upload\n\n", "You can send the MUC PLC-distribution-firmware to the DC.", System.Drawing.Color.Blue);
             this.ucStart_Info.switchToLanguage();

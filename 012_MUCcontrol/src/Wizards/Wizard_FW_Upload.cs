@@ -16,7 +16,7 @@ namespace MUCcontrol.Wizards
         private ProcessMonitor.StationPoint sPoint_Ende;
         private ProcessMonitor.StationPoint sPoint_Start;
         private MUCcontrol.UCtrlPage ucStart;
-        private MUCcontrol.Infos.UCtrlInfo ucStart_Info;
+        private MUCcontrol.UsCtrlInfo ucStart_Info;
 
         public Wizard_FW_Upload(MUC_Device muc)
         {
@@ -52,7 +52,7 @@ namespace MUCcontrol.Wizards
             this.ucStart.setStationPointRef(this.sPoint_Start, 1);
             // Starts on the first station point before any progress is made.
             this.ucStart.CurrentSPointID = 0;
-            this.ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            this.ucStart_Info = new MUCcontrol.UsCtrlInfo();
             this.ucStart_Info.addInfo("DE", "Firmware hochladen\n\n", "Hier kann die Firmeware an den MUC gesendet werden.", System.Drawing.Color.Black);
             this.ucStart_Info.addInfo("EN", "Firmware upload\n\n", "You can send the firmware to the MUC.", System.Drawing.Color.Blue);
             this.ucStart_Info.switchToLanguage();

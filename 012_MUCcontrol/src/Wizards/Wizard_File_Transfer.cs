@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using CommonData;
 
 using MUCcontrol.Wizards;				// Import UI_Wizard-Wrapper
-using MUCcontrol.Panels;				// Import UCtrlPanel
 using ProcessMonitor;
 
 namespace MUCcontrol.Wizards
@@ -69,7 +68,7 @@ namespace MUCcontrol.Wizards
       sPoint_Start.addStationPointInfo("EN", "File transfer", "Transfer a SML file", "");
       ucStart.setStationPointRef(sPoint_Start);
       //------------------------------------
-      ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+      ucStart_Info = new MUCcontrol.UsCtrlInfo();
       ucStart_Info.addInfo("DE", "Datei-Transport\n\n",
         "SML-Datei kann zum MUC transportiert werden.", System.Drawing.Color.Black);
       ucStart_Info.addInfo("EN", "File transfer\n\n",

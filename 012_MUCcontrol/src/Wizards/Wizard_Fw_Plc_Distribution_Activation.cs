@@ -38,7 +38,7 @@ namespace MUCcontrol.Wizards
             this.sPoint_Start.addStationPointInfo("DE", "Verwalten", "PLC-Verteil-Firmware", "PLC-Firmware verteilen oder aktivieren");
             this.sPoint_Start.addStationPointInfo("EN", "Management", "PLC-distrib.-firmware", "Distribute or activate the PLC-firmware");
             ucStart.setStationPointRef(this.sPoint_Start);
-            this.ucStart_Info = new Infos.UCtrlInfo();
+            this.ucStart_Info = new UsCtrlInfo();
             this.ucStart_Info.addInfo("DE", "Verteil-Firmware\n\n", "Hier kann die PLC-Firmware verteilt oder aktiviert werden.", System.Drawing.Color.Black);
             this.ucStart_Info.addInfo("EN", "Distribution firmware\n\n", "You can distribute or activate the PLC-firmware.", System.Drawing.Color.Blue);
             this.ucStart_Info.switchToLanguage();

@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
-using MUCcontrol.SharedControls;
 using ProcessMonitor;
 using System.Drawing;
 
-using Belrodor.SmartyMana.Tools;
 using CommonData;
 
 namespace MUCcontrol.Wizards
@@ -20,7 +18,7 @@ namespace MUCcontrol.Wizards
         private UCtrlPage ucStart;
 
         private ProcessMonitor.StationPoint sPoint_Start;
-        private MUCcontrol.Infos.UCtrlInfo ucStart_Info;
+        private MUCcontrol.UsCtrlInfo ucStart_Info;
 
         private bool WizStart = true;
 
@@ -72,7 +70,7 @@ namespace MUCcontrol.Wizards
             ucStart.setStationPointRef(sPoint_Start);
 
 
-            ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            ucStart_Info = new MUCcontrol.UsCtrlInfo();
             ucStart_Info.addInfo("DE", "GPRS\n" + "" +  "\n", "GPRS Parameter können hier " +
                     "eingesehen oder geändert werden.", Color.Black);
             // The appended warning follows the main text in dark red, in both languages.

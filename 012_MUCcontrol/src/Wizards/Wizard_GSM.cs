@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
-using MUCcontrol.SharedControls;
 using ProcessMonitor;
 using System.Drawing;
 
-using Belrodor.SmartyMana.Tools;
 using CommonData;
 
 namespace MUCcontrol.Wizards
@@ -21,7 +19,7 @@ namespace MUCcontrol.Wizards
 
         private ProcessMonitor.StationPoint sPoint_Start;
 
-        private MUCcontrol.Infos.UCtrlInfo ucStart_Info;
+        private MUCcontrol.UsCtrlInfo ucStart_Info;
 
 
         private bool WizStart = true;
@@ -77,7 +75,7 @@ namespace MUCcontrol.Wizards
             ucStart.setStationPointRef(sPoint_Start);
 
 
-            ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            ucStart_Info = new MUCcontrol.UsCtrlInfo();
             ucStart_Info.addInfo("DE", "GSM\n" + "" + "\n", "GSM Parameter können hier eingesehen " +
                     "oder geändert werden.", Color.Black);
             ucStart_Info.appendInfo("DE", "" + "\n" + "\n" + "Eine Übernahme der Parameter kann die " +

@@ -1,13 +1,10 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
-using MUCcontrol.SharedControls;
 using ProcessMonitor;
 using System.Drawing;
 
-using Belrodor.SmartyMana.Tools;
 using CommonData;
-using MUC_Cfg_DeviceJob;
 using MUC_Cfg_ResponseParser;
 using System.Xml;
 
@@ -24,7 +21,7 @@ namespace MUCcontrol.Wizards
 
         private ProcessMonitor.StationPoint sPoint_Start;
 
-        private MUCcontrol.Infos.UCtrlInfo ucStart_Info;
+        private MUCcontrol.UsCtrlInfo ucStart_Info;
 
 
         private bool WizStart = true;
@@ -84,7 +81,7 @@ namespace MUCcontrol.Wizards
             ucStart.setStationPointRef(sPoint_Start);
 
 
-            ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            ucStart_Info = new MUCcontrol.UsCtrlInfo();
             ucStart_Info.addInfo("DE", "IPT\n" + "" +  "\n", "IPT Parameter können hier " +
                 "eingesehen oder geändert werden.", Color.Black);
             ucStart_Info.addInfo("EN", "IPT\n" + "" + "\n", "IPT parameters can be looked or " +

@@ -2,7 +2,6 @@ namespace MUCcontrol.Wizards
 {
     using CommonData;
     using MUCcontrol;
-    using MUCcontrol.Wizards.Types;
     using ProcessMonitor;
 
     /// <summary>
@@ -13,7 +12,7 @@ namespace MUCcontrol.Wizards
         private MUC_Device MUC_ref;
         private ProcessMonitor.StationPoint sPoint_Start;
         private MUCcontrol.UCtrlPage ucStart;
-        private MUCcontrol.Infos.UCtrlInfo ucStart_Info;
+        private MUCcontrol.UsCtrlInfo ucStart_Info;
         private bool WizStart = true;
 
         public Wizard_Log(MUC_Device muc)
@@ -56,7 +55,7 @@ namespace MUCcontrol.Wizards
             this.sPoint_Start.addStationPointInfo("DE", "Lesen", "Logbuch auslesen", "");
             this.sPoint_Start.addStationPointInfo("EN", "Read", "Logbook readout", "");
             this.ucStart.setStationPointRef(this.sPoint_Start);
-            this.ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            this.ucStart_Info = new MUCcontrol.UsCtrlInfo();
             // The size hint only informs the user; it limits nothing here.
             this.ucStart_Info.addInfo("DE", "Logbuch auslesen\n\n", "Typische max. Grösse eines Logbuchs: DC:8000 Einträge, andere: 4000 Einträge", System.Drawing.Color.Black);
             this.ucStart_Info.addInfo("EN", "Logbook readout\n\n", "Typical max. size of a logbook: DC:8000 entries, others: 4000 entries", System.Drawing.Color.Blue);

@@ -2,7 +2,6 @@ namespace MUCcontrol.Wizards
 {
     using CommonData;
     using MUCcontrol;
-    using MUCcontrol.Wizards.Types;
     using ProcessMonitor;
 
     /// <summary>
@@ -13,7 +12,7 @@ namespace MUCcontrol.Wizards
         private MUC_Device MUC_ref;
         private ProcessMonitor.StationPoint sPoint_Start;
         private MUCcontrol.UCtrlPage ucStart;
-        private MUCcontrol.Infos.UCtrlInfo ucStart_Info;
+        private MUCcontrol.UsCtrlInfo ucStart_Info;
         private bool WizStart = true;
 
         public Wizard_Log_erase(MUC_Device muc)
@@ -56,7 +55,7 @@ namespace MUCcontrol.Wizards
             this.sPoint_Start.addStationPointInfo("DE", "Löschen", "Logbuch löschen", "");
             this.sPoint_Start.addStationPointInfo("EN", "Delete", "Delete Logbook", "");
             this.ucStart.setStationPointRef(this.sPoint_Start);
-            this.ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            this.ucStart_Info = new MUCcontrol.UsCtrlInfo();
             this.ucStart_Info.addInfo("DE", "Logbuch löschen\n\n", "Hier können Sie das Betriebslogbuch löschen", System.Drawing.Color.Black);
             this.ucStart_Info.addInfo("EN", "Delete Logbook\n\n", "Here you may delete the device logbook.", System.Drawing.Color.Blue);
             this.ucStart_Info.switchToLanguage();

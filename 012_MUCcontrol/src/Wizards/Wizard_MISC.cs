@@ -3,11 +3,8 @@ using System.Windows.Forms;
 using ProcessMonitor;
 
 using CommonData;
-using SMLValue;
-using MUC_Device;
 using MUCcontrol;
 using MUCcontrol.Wizards;
-using MUCcontrol.Infos;
 
 //For XML
 using System.Xml;
@@ -53,7 +50,7 @@ namespace MUCcontrol.Wizards
                 // carries the transaction IDs the page matches replies against.
                 RequestGenerator rg = new RequestGenerator();
                 TID_List tid_list;
-                System.Xml.XmlDocument request = rg.Build_IPT_Request(MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, out tid_list);
+                System.Xml.XmlDocument request = rg.Build_Misc_Request(MUC_ref.DeviceType, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, out tid_list);
                 ((UC_Misc)ucStart).SendRequest(request, tid_list, eReadSource.MUCTEMPLATESET);
             }
         }
@@ -80,7 +77,7 @@ namespace MUCcontrol.Wizards
             sPoint_Start.addStationPointInfo("EN", "Management", "Misc management", "Look or change miscellaneous parameters");
             ucStart.setStationPointRef(sPoint_Start);
 
-            ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            ucStart_Info = new MUCcontrol.UsCtrlInfo();
             ucStart_Info.addInfo("DE", "Sonstiges verwalten\n\n", "Sonstige Parameter können hier eingesehen oder geändert werden.", System.Drawing.Color.Black);
             ucStart_Info.addInfo("EN", "Miscellaneous\n\n", "Miscellaneous parameters can be looked or changed here.", System.Drawing.Color.Blue);
 

@@ -2,7 +2,6 @@ namespace MUCcontrol.Wizards
 {
     using CommonData;
     using MUCcontrol;
-    using MUCcontrol.Wizards.Types;
     using ProcessMonitor;
     using System.IO;
 
@@ -14,7 +13,7 @@ namespace MUCcontrol.Wizards
         private MUC_Device MUC_ref;
         private ProcessMonitor.StationPoint sPoint_Start;
         private MUCcontrol.UCtrlPage ucStart;
-        private MUCcontrol.Infos.UCtrlInfo ucStart_Info;
+        private MUCcontrol.UsCtrlInfo ucStart_Info;
         private bool WizStart = true;
 
         public Wizard_MUC_reset(MUC_Device muc)
@@ -80,7 +79,7 @@ namespace MUCcontrol.Wizards
             this.sPoint_Start.addStationPointInfo("DE", "Reset", "MUC Reset", "Neustart des MUC");
             this.sPoint_Start.addStationPointInfo("EN", "Reset", "MUC Reset", "Restart the MUC");
             this.ucStart.setStationPointRef(this.sPoint_Start);
-            this.ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            this.ucStart_Info = new MUCcontrol.UsCtrlInfo();
             this.ucStart_Info.addInfo("DE", "MUC Reset\n\n", "Auslösen eines Neustarts", System.Drawing.Color.Black);
             this.ucStart_Info.addInfo("EN", "MUC Reset\n\n", "Trigger a restart of the MUC", System.Drawing.Color.Blue);
             this.ucStart_Info.switchToLanguage();

@@ -2,7 +2,6 @@ namespace MUCcontrol.Wizards
 {
     using CommonData;
     using MUCcontrol;
-    using MUCcontrol.Wizards.Types;
     using ProcessMonitor;
     using System;
     using System.IO;
@@ -16,7 +15,7 @@ namespace MUCcontrol.Wizards
         private MUC_Device MUC_ref;
         private ProcessMonitor.StationPoint sPoint_Start;
         private MUCcontrol.UCtrlPage ucStart;
-        private MUCcontrol.Infos.UCtrlInfo ucStart_Info;
+        private MUCcontrol.UsCtrlInfo ucStart_Info;
         private Wizard_EDLMeter wizard_EDLMeter_Status;
         private bool WizStart = true;
 
@@ -80,14 +79,14 @@ namespace MUCcontrol.Wizards
             // With start false, the device list is not read when the wizard starts.
             if (this.WizStart)
             {
-                ((UC_MeterList) this.ucStart).DEVICE_read();
+                ((UC_EDLMeterList) this.ucStart).DEVICE_read();
             }
         }
 
         private void init()
         {
             base.functionItemId = "METERLIST";
-            this.ucStart = new UC_MeterList("ucDC_DeviceList", this.MUC_ref, false);
+            this.ucStart = new UC_EDLMeterList("ucDC_DeviceList", this.MUC_ref, false);
             this.ucStart.Enabled = true;
             this.ucStart.setWizardRef(this);
             this.ucStart.setProcessMonitorRef(base.userCtrlProcessMonitor);
@@ -96,7 +95,7 @@ namespace MUCcontrol.Wizards
             this.sPoint_Start.addStationPointInfo("DE", "Verwalten", "Geräteliste verwalten", "Eigenschaften einsehen oder ändern");
             this.sPoint_Start.addStationPointInfo("EN", "Management", "Devicelist management", "Look or change properties");
             this.ucStart.setStationPointRef(this.sPoint_Start);
-            this.ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            this.ucStart_Info = new MUCcontrol.UsCtrlInfo();
             this.ucStart_Info.addInfo("DE", "Geräteliste\n\n", "Geräte anzeigen, aktivieren, deaktivieren oder löschen.\n\ndeaktivieren:\nAufzeichnung wird beendet\n\nlöschen:\naktivierte Geräte: Aufzeichnung wird beendet, Sammler werden gelöscht, Pushaufträge werden gelöscht.", System.Drawing.Color.Black);
             this.ucStart_Info.addInfo("EN", "Devicelist\n\n", "Show, activate, deactivate or delete devices.\n\ndeactivate:\nRecording is stopped\n\ndelete:\nactivated devices: Recording is stopped, collectors are deleted, Pushjobs are deleted.", System.Drawing.Color.Blue);
             this.ucStart_Info.switchToLanguage();

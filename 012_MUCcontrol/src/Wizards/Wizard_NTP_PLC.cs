@@ -3,11 +3,8 @@ using System.Windows.Forms;
 using ProcessMonitor;
 
 using CommonData;
-using SMLValue;
-using MUC_Device;
 using MUCcontrol;
 using MUCcontrol.Wizards;
-using MUCcontrol.Infos;
 
 //For XML
 using System.IO;
@@ -79,7 +76,7 @@ namespace MUCcontrol.Wizards
             sPoint_Start.addStationPointInfo("EN", "Management", "NTP management", "Look or change NTP parameters");
             ucStart.setStationPointRef(sPoint_Start);
 
-            ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            ucStart_Info = new MUCcontrol.UsCtrlInfo();
             ucStart_Info.addInfo("DE", "NTP\n\n", "NTP Parameter können hier eingesehen oder geändert werden.", System.Drawing.Color.Black);
             ucStart_Info.addInfo("EN", "NTP\n\n", "NTP parameters can be looked or changed here.", System.Drawing.Color.Blue);
 

@@ -5,17 +5,10 @@ using System.IO;
 
 
 using CommonData;
-using MUCcontrol.UCtrl;
-using MUCcontrol.Infos;
 using System.Drawing;
 
-using MUC_Cfg_DeviceJob;
 using MUC_Cfg_ResponseParser;
 
-using MUC_GUI_Common;
-using MUC_GUI_DECcommunication;
-using MUC_GUI_defaultDefinements;
-using SMARTY_UCtrl;
 
 namespace MUCcontrol.Wizards
 {
@@ -76,7 +69,7 @@ namespace MUCcontrol.Wizards
             sPoint_Start.addStationPointInfo("EN", "Management", "PLC management", "Look or change PLC parameters");
             ucStart.setStationPointRef(sPoint_Start);
 
-            ucStart_Info = new UCtrlInfo();
+            ucStart_Info = new UsCtrlInfo();
             ucStart_Info.addInfo("DE", "PLC\n\n", "PLC Parameter können hier eingesehen oder geändert werden.", Color.Black);
             ucStart_Info.addInfo("EN", "PLC\n\n", "PLC parameters can be looked or changed here.", Color.Blue);
             ucStart_Info.switchToLanguage();

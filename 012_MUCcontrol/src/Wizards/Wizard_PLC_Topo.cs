@@ -1,13 +1,9 @@
 using System;
 using System.Windows.Forms;
-using MUC_Cfg_DeviceJob;
 using CB = CommonData;
 using System.IO;
 
 using ProcessMonitor;
-using Infos;
-using MUCgui;
-using MUCcontrol.Infos;
 
 
 namespace MUCcontrol.Wizards
@@ -70,7 +66,7 @@ namespace MUCcontrol.Wizards
          //****************************************
          // Info-User Control
          //****************************************
-         ucStart_Info = new Infos.UCtrlInfo();
+         ucStart_Info = new UsCtrlInfo();
          ucStart_Info.addInfo("DE", "PLC\n\n", "PLC Topologie anzeigen.", System.Drawing.Color.Black);
          ucStart_Info.addInfo("EN", "PLC\n\n", "Show PLC Toplogy.", System.Drawing.Color.Blue);
          ucStart_Info.switchToLanguage();

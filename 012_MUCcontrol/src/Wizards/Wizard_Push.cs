@@ -2,7 +2,6 @@ namespace MUCcontrol.Wizards
 {
     using CommonData;
     using MUCcontrol;
-    using MUCcontrol.Wizards.Types;
     using ProcessMonitor;
     using System;
     using System.IO;
@@ -15,7 +14,7 @@ namespace MUCcontrol.Wizards
         private MUC_Device MUC_ref;
         private ProcessMonitor.StationPoint sPoint_Start;
         private MUCcontrol.UCtrlPage ucStart;
-        private MUCcontrol.Infos.UCtrlInfo ucStart_Info;
+        private MUCcontrol.UsCtrlInfo ucStart_Info;
         private bool WizStart = true;
 
         public Wizard_Push(MUC_Device muc)
@@ -87,7 +86,7 @@ namespace MUCcontrol.Wizards
             this.sPoint_Start.addStationPointInfo("DE", "Verwalten", "Push verwalten", "Push Parameter einsehen oder ändern");
             this.sPoint_Start.addStationPointInfo("EN", "Management", "Push management", "Look or change Push parameters");
             this.ucStart.setStationPointRef(this.sPoint_Start);
-            this.ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            this.ucStart_Info = new MUCcontrol.UsCtrlInfo();
             this.ucStart_Info.addInfo("DE", "Push\n\n", "Push Parameter können hier eingesehen oder geändert werden.", System.Drawing.Color.Black);
             this.ucStart_Info.addInfo("EN", "Push\n\n", "Push parameters can be looked and changed here.", System.Drawing.Color.Blue);
             this.ucStart_Info.switchToLanguage();

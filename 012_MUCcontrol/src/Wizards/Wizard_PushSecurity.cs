@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using CommonData;
 
 using MUCcontrol.Wizards;				// Import UI_Wizard-Wrapper
-using MUCcontrol.Panels;				// Import UCtrlPanel
 using ProcessMonitor;
 
 namespace MUCcontrol.Wizards
@@ -70,7 +69,7 @@ namespace MUCcontrol.Wizards
       sPoint_Start.addStationPointInfo("EN", "Management", "Push encryption management", "Look or change push encryption parameters");
       ucStart.setStationPointRef(sPoint_Start);
       //------------------------------------
-      ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+      ucStart_Info = new MUCcontrol.UsCtrlInfo();
       ucStart_Info.addInfo("DE", "Push-Verschlüsselung\n\n",
         "Push-Verschlüsselungspaparemter können hier eingesehen oder geändert werden.", System.Drawing.Color.Black);
       ucStart_Info.addInfo("EN", "Push encryption\n\n",

@@ -7,7 +7,6 @@ using System.Drawing;
 using CommonData;
 using ProcessMonitor;
 using MUCcontrol.Remoting;
-using MUCcontrol.Infos;
 
 namespace MUCcontrol.Wizards
 {
@@ -66,7 +65,7 @@ namespace MUCcontrol.Wizards
             sPoint_Start.addStationPointInfo("EN", "Management", "Rights management", "Rights can be looked or changed here");
             ucStart.setStationPointRef(sPoint_Start);
 
-            ucStart_Info = new UCtrlInfo();
+            ucStart_Info = new UsCtrlInfo();
             ucStart_Info.addInfo("DE", "Rechte\n\n", "Rechte können hier eingesehen oder geändert werden. Es können Benutzer angelegt oder gelöscht werden", Color.Black);
             ucStart_Info.addInfo("EN", "Rights\n\n", "Rights can be looked or changed here. It is possible to add or delete users", Color.Blue);
             ucStart_Info.switchToLanguage();

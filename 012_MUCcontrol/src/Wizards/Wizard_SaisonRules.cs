@@ -1,13 +1,9 @@
 using System;
 using System.Windows.Forms;
-using MUC_Cfg_DeviceJob;
 using CB = CommonData;
 using System.IO;
 
 using ProcessMonitor;
-using Infos;
-using MUCgui;
-using MUCcontrol.Infos;
 
 
 namespace MUCcontrol.Wizards
@@ -72,7 +68,7 @@ namespace MUCcontrol.Wizards
          //****************************************
          // Info-User Control
          //****************************************
-         ucStart_Info = new Infos.UCtrlInfo();
+         ucStart_Info = new UsCtrlInfo();
          ucStart_Info.addInfo("DE", "Schaltregel\n\n", "Schaltregel Parameter können hier eingesehen oder geändert werden.", System.Drawing.Color.Black);
          ucStart_Info.addInfo("EN", "Saison rule\n\n", "Saison rule parameters can be looked or changed here.", System.Drawing.Color.Blue);
          ucStart_Info.switchToLanguage();

@@ -2,11 +2,8 @@ using System.Windows.Forms;
 using ProcessMonitor;
 
 using CommonData;
-using SMLValue;
-using MUC_Device;
 using MUCcontrol;
 using MUCcontrol.Wizards;
-using MUCcontrol.Infos;
 
 //For XML
 
@@ -76,7 +73,7 @@ namespace MUCcontrol.Wizards
             sPoint_Start.addStationPointInfo("EN", "Read", "Set UTC time", "");
             ucStart.setStationPointRef(sPoint_Start);
 
-            ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            ucStart_Info = new MUCcontrol.UsCtrlInfo();
             ucStart_Info.addInfo("DE", "UTC Zeit setzen\n\n", "UTC Zeit des PC übernehmen.", System.Drawing.Color.Black);
             ucStart_Info.addInfo("EN", "Set UTC Time\n\n", "Transfer the PCs time to UTC time.", System.Drawing.Color.Blue);
 

@@ -1,11 +1,7 @@
 using System.Windows.Forms;
-using MUC_Cfg_DeviceJob;
 using CB = CommonData;
 
 using ProcessMonitor;
-using Infos;
-using MUCgui;
-using MUCcontrol.Infos;
 
 
 namespace MUCcontrol.Wizards
@@ -67,7 +63,7 @@ namespace MUCcontrol.Wizards
          //****************************************
          // Info-User Control
          //****************************************
-         ucStart_Info = new Infos.UCtrlInfo();
+         ucStart_Info = new UsCtrlInfo();
          // The typical count of 70-200 messages gives the user an idea of how long the readout
          // runs.
          ucStart_Info.addInfo("DE", "Service Snapshot auslesen\n\n", "Typische Anzahl Messages eines Snapshots: 70-200 Messages", System.Drawing.Color.Black);

@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
-using MUCcontrol.SharedControls;
 using ProcessMonitor;
 using System.Drawing;
 
-using Belrodor.SmartyMana.Tools;
 using CommonData;
 
 namespace MUCcontrol.Wizards
@@ -21,7 +19,7 @@ namespace MUCcontrol.Wizards
 
         private ProcessMonitor.StationPoint sPoint_Start;
 
-        private MUCcontrol.Infos.UCtrlInfo ucStart_Info;
+        private MUCcontrol.UsCtrlInfo ucStart_Info;
 
 
         private bool WizStart = true;
@@ -69,7 +67,7 @@ namespace MUCcontrol.Wizards
             ucStart.setStationPointRef(sPoint_Start);
 
 
-            ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            ucStart_Info = new MUCcontrol.UsCtrlInfo();
             ucStart_Info.addInfo("DE", "Status Lesen\n" + "" +  "\n", "Lesen des Globalen Statuswort.", Color.Black);
             ucStart_Info.addInfo("EN", "Status Read\n" + "" + "\n", "Reading the global Statusword.", Color.Blue);
             ucStart_Info.switchToLanguage();

@@ -1,9 +1,7 @@
 using System.Windows.Forms;
-using MUCcontrol.SharedControls;
 using ProcessMonitor;
 using System.Drawing;
 
-using Belrodor.SmartyMana.Tools;
 using CommonData;
 
 namespace MUCcontrol.Wizards
@@ -19,7 +17,7 @@ namespace MUCcontrol.Wizards
 
         private ProcessMonitor.StationPoint sPoint_Start;
 
-        private MUCcontrol.Infos.UCtrlInfo ucStart_Info;
+        private MUCcontrol.UsCtrlInfo ucStart_Info;
 
 
         private bool WizStart = true;
@@ -68,7 +66,7 @@ namespace MUCcontrol.Wizards
             ucStart.setStationPointRef(sPoint_Start);
 
 
-            ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            ucStart_Info = new MUCcontrol.UsCtrlInfo();
             ucStart_Info.addInfo("DE", "Status Reset\n" + "" + "\n", "Zurücksetzen des Globalen Statuswort.", Color.Black);
             ucStart_Info.addInfo("EN", "Status Reset\n" + "" + "\n", "Reset the global Statusword.", Color.Blue);
             ucStart_Info.switchToLanguage();

@@ -1,13 +1,9 @@
 using System;
 using System.Windows.Forms;
-using MUC_Cfg_DeviceJob;
 using CB = CommonData;
 using System.IO;
 
 using ProcessMonitor;
-using Infos;
-using MUCgui;
-using MUCcontrol.Infos;
 
 
 namespace MUCcontrol.Wizards
@@ -68,7 +64,7 @@ namespace MUCcontrol.Wizards
          //****************************************
          // Info-User Control
          //****************************************
-         ucStart_Info = new Infos.UCtrlInfo();
+         ucStart_Info = new UsCtrlInfo();
          // Both info texts use the heading NTP even though the page handles summer/winter time.
          ucStart_Info.addInfo("DE", "NTP\n\n", "Sommer- Winterzeit Parameter können hier eingesehen oder geändert werden.", System.Drawing.Color.Black);
          ucStart_Info.addInfo("EN", "NTP\n\n", "Summer/winter time parameters can be looked or changed here.", System.Drawing.Color.Blue);

@@ -5,17 +5,10 @@ using System.IO;
 
 
 using CommonData;
-using MUCcontrol.UCtrl;
-using MUCcontrol.Infos;
 using System.Drawing;
 
-using MUC_Cfg_DeviceJob;
 using MUC_Cfg_ResponseParser;
 
-using MUC_GUI_Common;
-using MUC_GUI_DECcommunication;
-using MUC_GUI_defaultDefinements;
-using SMARTY_UCtrl;
 using System.Runtime.CompilerServices;
 namespace MUCcontrol.Wizards
 {
@@ -91,7 +84,7 @@ namespace MUCcontrol.Wizards
         /// </summary>
         private void SendFirstRequest()
         {
-            ((UC_Template_MeterSelection)ucTemplate_MeterSelection).DEVICE_read();
+            ((UC_Template2_MeterSelection)ucTemplate_MeterSelection).DEVICE_read();
         }
 
 
@@ -121,29 +114,29 @@ namespace MUCcontrol.Wizards
             sPoint_Template_Start.addStationPointInfo("EN", "Template start", "Template start", "Start template.");
             ucTemplate_Start.setStationPointRef(sPoint_Template_Start);
 
-            ucTemplate_Start_Info = new UCtrlInfo();
+            ucTemplate_Start_Info = new UsCtrlInfo();
             ucTemplate_Start_Info.addInfo("DE", "Template\n\n", "Template zum automatischen Einrichten von Zählern.", Color.Black);
             ucTemplate_Start_Info.addInfo("EN", "Template\n\n", "Template to automatically set up meters.", Color.Blue);
             ucTemplate_Start_Info.switchToLanguage();
             ucTemplate_Start.setUCtrlInfoRef(ucTemplate_Start_Info);
 
             //uc Template MeterSelection
-            ucTemplate_MeterSelection = new UC_Template_MeterSelection("uc_Template_MeterSelection", MUC_ref, true);
+            ucTemplate_MeterSelection = new UC_Template2_MeterSelection("uc_Template_MeterSelection", MUC_ref, true);
             ucTemplate_MeterSelection.Enabled = true;
             ucTemplate_MeterSelection.Tag = "Template_MeterSelection";
             ucTemplate_MeterSelection.setWizardRef(this);
             ucTemplate_MeterSelection.setProcessMonitorRef(this.userCtrlProcessMonitor);
-            ((UC_Template_MeterSelection)ucTemplate_MeterSelection).DeviceJobId = "uc_Template_Working";
+            ((UC_Template2_MeterSelection)ucTemplate_MeterSelection).DeviceJobId = "uc_Template_Working";
             ucTemplate_MeterSelection.IsInProgress = false;
             AddPage(ucTemplate_MeterSelection);
-            ((UC_Template_MeterSelection)ucTemplate_MeterSelection).OnStartButton += new UC_Template_MeterSelection.OnStartButton_Delegate(Wizard_OnStartButton);
+            ((UC_Template2_MeterSelection)ucTemplate_MeterSelection).OnStartButton += new UC_Template2_MeterSelection.OnStartButton_Delegate(Wizard_OnStartButton);
 
             sPoint_Template_MeterSelection = new ProcessMonitor.StationPoint();
             sPoint_Template_MeterSelection.addStationPointInfo("DE", "Messgeräte-Auswahl", "Messgeräte-Auswahl", "Zähler auswählen.");
             sPoint_Template_MeterSelection.addStationPointInfo("EN", "Meter selection", "Meter selection", "Select meters.");
             ucTemplate_MeterSelection.setStationPointRef(sPoint_Template_MeterSelection);
 
-            ucTemplate_MeterSelection_Info = new UCtrlInfo();
+            ucTemplate_MeterSelection_Info = new UsCtrlInfo();
             ucTemplate_MeterSelection_Info.addInfo("DE", "Auswahl\n\n", "Bitte Zähler auswählen.", Color.Black);
             ucTemplate_MeterSelection_Info.addInfo("EN", "Selection\n\n", "Please select meters.", Color.Blue);
             ucTemplate_MeterSelection_Info.switchToLanguage();
@@ -163,7 +156,7 @@ namespace MUCcontrol.Wizards
             sPoint_Template_Working.addStationPointInfo("EN", "Parameterising started", "Parameterising started", "Template parameterising.");
             ucTemplate_Working.setStationPointRef(sPoint_Template_Working);
 
-            ucTemplate_Working_Info = new UCtrlInfo();
+            ucTemplate_Working_Info = new UsCtrlInfo();
             ucTemplate_Working_Info.addInfo("DE", "Parametrierung\n\n", "Template-Parametrierung", Color.Black);
             ucTemplate_Working_Info.addInfo("EN", "Parameterising\n\n", "Template parameterising.", Color.Blue);
             ucTemplate_Working_Info.switchToLanguage();
@@ -211,8 +204,8 @@ namespace MUCcontrol.Wizards
             }
             else if (ucp == ucTemplate_MeterSelection)
             {
-                ((UC_Template_Working)ucTemplate_Working).SelectedDevices = ((UC_Template_MeterSelection)ucTemplate_MeterSelection).SelectedDevices;
-                ((UC_Template_Working)ucTemplate_Working).SourceDirPath = ((UC_Template_MeterSelection)ucTemplate_MeterSelection).SourceFilePath;
+                ((UC_Template_Working)ucTemplate_Working).SelectedDevices = ((UC_Template2_MeterSelection)ucTemplate_MeterSelection).SelectedDevices;
+                ((UC_Template_Working)ucTemplate_Working).SourceDirPath = ((UC_Template2_MeterSelection)ucTemplate_MeterSelection).SourceFilePath;
                 ((UC_Template_Working)ucTemplate_Working).Start();
 
                 ucTemplate_Start.IsInProgress = false;
@@ -312,7 +305,7 @@ namespace MUCcontrol.Wizards
                     ucTemplate_Start.IsInProgress = false;
                     ucTemplate_MeterSelection.IsInProgress = true;
                     ucTemplate_Working.IsInProgress = false;
-                    ((UC_Template_MeterSelection)ucTemplate_MeterSelection).setDeviceStatusFromFile();
+                    ((UC_Template2_MeterSelection)ucTemplate_MeterSelection).setDeviceStatusFromFile();
 
                     DoGUIChangeEvent();
                     break;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using CommonData;
 
 using MUCcontrol.Wizards;				// Import UI_Wizard-Wrapper
-using MUCcontrol.Panels;				// Import UCtrlPanel
 using ProcessMonitor;
 
 namespace MUCcontrol.Wizards
@@ -63,7 +62,7 @@ namespace MUCcontrol.Wizards
                 // Each start replaces the state machine with a new one, so a repeated start begins
                 // from a fresh machine.
                 StateMachine = new MyStateMachine();
-                (ucTemplate_Start as UC_Template2_Start).SendDummyDJ(eReadSource.File_Transfer);
+                (ucTemplate_Start as UC_Template_Start).SendDummyDJ(eReadSource.File_Transfer);
             }
         }
 
@@ -82,7 +81,7 @@ namespace MUCcontrol.Wizards
 
             functionItemId = "METERTEMPLATE";
 
-            ucTemplate_Start = new UC_Template2_Start("uc_Template2_Start", MUC_ref);
+            ucTemplate_Start = new UC_Template_Start("uc_Template2_Start", MUC_ref);
             ucTemplate_Start.PanelSize = UCtrlPage.ePanelSize.SMALL;
             ucTemplate_Start.Enabled = true;
             // These Tag strings must match the case labels in NextPageEvent and PrevPageEvent,
@@ -94,14 +93,14 @@ namespace MUCcontrol.Wizards
             // Wizard_OnStartButton and PrevPageEvent keep it set on exactly one page.
             ucTemplate_Start.IsInProgress = true;
             this.AddPage(ucTemplate_Start);
-            (ucTemplate_Start as UC_Template2_Start).OnStartButton += new UC_Template2_Start.OnStartButton_Delegate(Wizard_OnStartButton);
+            (ucTemplate_Start as UC_Template_Start).OnStartButton += new UC_Template_Start.OnStartButton_Delegate(Wizard_OnStartButton);
             //------------------------------------
             sPoint_Template_Start = new StationPoint();
             sPoint_Template_Start.addStationPointInfo("DE", "Template-Start", "Template-Start", "Template starten.");
             sPoint_Template_Start.addStationPointInfo("EN", "Template start", "Template start", "Start template.");
             ucTemplate_Start.setStationPointRef(sPoint_Template_Start);
             //------------------------------------
-            ucTemplate_Start_Info = new MUCcontrol.Infos.UCtrlInfo();
+            ucTemplate_Start_Info = new MUCcontrol.UsCtrlInfo();
             ucTemplate_Start_Info.addInfo("DE", "Template\n\n",
               "Template zum automatischen Einrichten von Zählern.", System.Drawing.Color.Black);
             ucTemplate_Start_Info.addInfo("EN", "Template\n\n",
@@ -127,7 +126,7 @@ namespace MUCcontrol.Wizards
             sPoint_Template_MeterSelection.addStationPointInfo("EN", "Meter selection", "Meter selection", "Select meters.");
             ucTemplate_MeterSelection.setStationPointRef(sPoint_Template_MeterSelection);
             //------------------------------------
-            ucTemplate_MeterSelection_Info = new MUCcontrol.Infos.UCtrlInfo();
+            ucTemplate_MeterSelection_Info = new MUCcontrol.UsCtrlInfo();
             ucTemplate_MeterSelection_Info.addInfo("DE", "Auswahl\n\n",
               "Bitte Zähler auswählen.", System.Drawing.Color.Black);
             ucTemplate_MeterSelection_Info.addInfo("EN", "Selection\n\n",
@@ -151,7 +150,7 @@ namespace MUCcontrol.Wizards
             sPoint_Template_Working.addStationPointInfo("EN", "Parameterising started", "Parameterising started", "Template parameterising.");
             ucTemplate_Working.setStationPointRef(sPoint_Template_Working);
             //------------------------------------
-            ucTemplate_Working_Info = new MUCcontrol.Infos.UCtrlInfo();
+            ucTemplate_Working_Info = new MUCcontrol.UsCtrlInfo();
             ucTemplate_Working_Info.addInfo("DE", "Parametrierung\n\n",
               "Template-Parametrierung", System.Drawing.Color.Black);
             ucTemplate_Working_Info.addInfo("EN", "Parameterising\n\n",

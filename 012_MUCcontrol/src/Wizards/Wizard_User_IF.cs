@@ -2,7 +2,6 @@ namespace MUCcontrol.Wizards
 {
     using CommonData;
     using MUCcontrol;
-    using MUCcontrol.Wizards.Types;
     using ProcessMonitor;
     using System;
     using System.IO;
@@ -15,7 +14,7 @@ namespace MUCcontrol.Wizards
         private MUC_Device MUC_ref;
         private ProcessMonitor.StationPoint sPoint_Start;
         private MUCcontrol.UCtrlPage ucStart;
-        private MUCcontrol.Infos.UCtrlInfo ucStart_Info;
+        private MUCcontrol.UsCtrlInfo ucStart_Info;
         private bool WizStart = true;
 
         public Wizard_User_IF(MUC_Device muc)
@@ -79,7 +78,7 @@ namespace MUCcontrol.Wizards
             this.sPoint_Start.addStationPointInfo("DE", "Verwalten", "Schnittstelle verwalten", "Schnittstelle Parameter einsehen oder ändern.");
             this.sPoint_Start.addStationPointInfo("EN", "Management", "Userinterface management", "Look or change userinterface parameters.");
             this.ucStart.setStationPointRef(this.sPoint_Start);
-            this.ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+            this.ucStart_Info = new MUCcontrol.UsCtrlInfo();
             this.ucStart_Info.addInfo("DE", "Schnittstelle\n\n", "Parameter der Endkundenschnittstelle können hier eingesehen oder geändert werden.", System.Drawing.Color.Black);
             // The warning is appended after the main text for each language, so addInfo for that
             // language must come first.

@@ -1,13 +1,9 @@
 using System;
 using System.Windows.Forms;
-using MUC_Cfg_DeviceJob;
 using CB = CommonData;
 using System.IO;
 
 using ProcessMonitor;
-using Infos;
-using MUCgui;
-using MUCcontrol.Infos;
 
 
 namespace MUCcontrol.Wizards
@@ -70,7 +66,7 @@ namespace MUCcontrol.Wizards
          //****************************************
          // Info-User Control
          //****************************************
-         ucStart_Info = new Infos.UCtrlInfo();
+         ucStart_Info = new UsCtrlInfo();
          // The info text warns that changing WAN settings reboots the device.
          ucStart_Info.addInfo("DE", "WAN-Schnittstelle\n\n", "Parameter der WAN-Schnittstelle können hier eingesehen oder geändert werden.\n\nEine Umstellung bewirkt das Reboot des DC-MUCs", System.Drawing.Color.Black);
          ucStart_Info.addInfo("EN", "WAN interface\n\n", "WAN interface parameters can be looked or changed here.\n\nA switch will cause a reboot of the DC-MUC", System.Drawing.Color.Blue);

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using CommonData;
 
 using MUCcontrol.Wizards;				// Import UI_Wizard-Wrapper
-using MUCcontrol.Panels;				// Import UCtrlPanel
 using ProcessMonitor;
 
 namespace MUCcontrol.Wizards
@@ -75,7 +74,7 @@ namespace MUCcontrol.Wizards
       sPoint_Start.addStationPointInfo("EN", "Management", "WAN Supervisor management", "Look or change Supervisor parameters");
       ucStart.setStationPointRef(sPoint_Start);
       //------------------------------------
-      ucStart_Info = new MUCcontrol.Infos.UCtrlInfo();
+      ucStart_Info = new MUCcontrol.UsCtrlInfo();
       ucStart_Info.addInfo("DE", "WAN-Überwachung\n\n",
         "WAN-Überwachung Parameter können hier eingesehen oder geändert werden.", System.Drawing.Color.Black);
       ucStart_Info.addInfo("EN", "WAN Supervisor\n\n",

@@ -51,7 +51,7 @@ namespace MUCcontrol.Remoting.FileHandler
             StreamReader sReader = null;
             string[] parts;
             string line;
-            int[] headerIndex = null;
+            string[] headerIndex = null;
             int linenumber = 0;
 
 

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Xml;
+using CommonData;
+using MUC_Cfg_ResponseParser;
+using MUCcontrol;
+using MUCcontrol_DeviceHandler;
+using Xunit;
+
+namespace MUCcontrol.Tests
+{
+    public class SwitchingRuleTests
+    {
+        /// <summary>The page the control state reports to: keeps what it hands to the wizard.</summary>
+        class Page : IUserCtrl
+        {
+            public readonly List<Msg> ToWizard = new List<Msg>();
+            public readonly ManualResetEvent Sent = new ManualResetEvent(false);
+            public void SymbolsAlignment(List<CtrlState.eTemplateTags> tags) { }
+            public void doPause() { }
+            public DeviceList GetSelectedDevices() { return new DeviceList(); }
+            public string GetSourceDirPath() { return Path.GetTempPath(); }
+            public string GetPageID() { return "uc_Template_Working"; }
+            public void SetCurrentDevStatus(Device dev, Device.eStatus currentStatus) { }
+            public void onUCtrlPageToWizard(Msg msg) { lock (ToWizard) ToWizard.Add(msg); Sent.Set(); }
+            public void SetStatus(UCtrlPage.eState status) { }
+            public bool CheckWriteResponse(ResponseParser parserObj) { return true; }
+            public string FormatToTime(string str) { return str; }
+        }
+
+        // A switching program as the season-rule page saves it (UC_SaisonRules.ExportXml): one
+        // timed rule, one register action, and a rule set with a season program whose Monday day
+        // program runs that rule with that action.
+        const string SavedProgram =
+            "<SwitchingPrg>" +
+            "<Rules><Rule ruleid=\"1\" ruletype=\"TIMED\"><TimedData><StartTime>06:30</StartTime><EndTime>22:00</EndTime></TimedData></Rule></Rules>" +
+            "<Actions><Action actionid=\"1\" actiontype=\"REG-ON/OFF\"><RegOnOffData><RegisterExtern><TargetServerID>0A01495452000012AB</TargetServerID>" +
+            "<TargetObis>0100010800FF</TargetObis><TariffInfo>2</TariffInfo><RetriggerPeriod>60</RetriggerPeriod></RegisterExtern></RegOnOffData></Action></Actions>" +
+            "<Rulesets><Ruleset rulesetid=\"1\" programnumber=\"P1\"><SeasonPrograms>" +
+            "<SeasonProgram seasonprogid=\"1\" starttime=\"2026-03-01T00:00:00.0000000Z\" singleshot=\"false\">" +
+            "<Pricing><Tariff tariffid=\"1\" tariffnumber=\"01\" price=\"2599\" scaler=\"-2\"/></Pricing>" +
+            "<DayProgs><DayProg dayprogid=\"1\"><RulesAndActions><RuleAndActions ruleactionid=\"1\"><Rule>1</Rule>" +
+            "<Action actionid=\"1\"><Action>1</Action></Action></RuleAndActions></RulesAndActions>" +
+            "<DayDefinition daytype=\"WEEKDAY\" dayprio=\"4\"><WeekdayData><WeekDay>Monday</WeekDay></WeekdayData></DayDefinition>" +
+            "</DayProg></DayProgs></SeasonProgram></SeasonPrograms></Ruleset></Rulesets>" +
+            "</SwitchingPrg>";
+
+        static List<List<string>> Paths(XmlDocument request)
+        {
+            List<List<string>> paths = new List<List<string>>();
+            foreach (XmlElement path in request.GetElementsByTagName("parTreePath"))
+                paths.Add(path.ChildNodes.OfType<XmlElement>().Select(e => e.GetAttribute("Value")).ToList());
+            return paths;
+        }
+
+        [Fact]
+        public void SavedSeasonProgramIsLoadedAndWrittenToTheDevice()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "switchingprg-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, SavedProgram);
+            try
+            {
+                PathList.InitPathList();
+                Page page = new Page();
+                MUC_Device muc = new MUC_Device();
+                muc.ServerID = "0A01495452000012AB";
+                muc.Username = "operator";
+                muc.Password = "secret";
+                CtrlStateSwitchingRule state = new CtrlStateSwitchingRule(page);
+                CtrlStateContext context = new CtrlStateContext(state, muc);
+                state.context = context;
+
+                state.LoadData(file);
+                Assert.True(page.Sent.WaitOne(10000), "no write job");
+                Msg root = page.ToWizard.Single();
+                Assert.Equal(eCommandID.COM_DEVICE_JOB_START, root.CommandID);
+                DeviceJob job = (DeviceJob)root.deviceJob;
+                List<XmlDocument> requests = new List<XmlDocument>();
+                MsgJob mj;
+                while ((mj = job.getNextMsgJob()) != null) requests.Add(mj.XSmlReqDoc);
+                string all = string.Join("", requests.Select(r => r.OuterXml));
+                List<List<string>> paths = requests.SelectMany(Paths).ToList();
+
+                // the rule definition (in the list of definitions), the action and the rule set
+                // (index 1 each)
+                XmlDocument ruleDefs = requests.Single(r => Paths(r).Any(p => p.SequenceEqual(new[] { "0x8181C7A035FF" })));
+                Assert.Contains("<parName Type=\"uint64\" Value=\"0x8181C7A03501\"", ruleDefs.OuterXml);
+                Assert.Contains(paths, p => p.Last() == "0x8181C7A01501");
+                Assert.Contains(paths, p => p.Last() == "0x8181C7A00101");
+                // the season program under the rule set, its start time in UTC seconds
+                Assert.Contains(paths, p => p.Contains("0x8181C7A00101") && p.Last() == "0x8181C7A00301");
+                uint start = Converter.DateTimeUintUTC(DateTime.Parse("2026-03-01T00:00:00.0000000Z"));
+                Assert.Contains("Value=\"" + start + "\"", all);
+                // the day program under the season program, and its rule with the action
+                Assert.Contains(paths, p => p.Contains("0x8181C7A00301") && p.Last() == "0x8181C7A00601");
+                Assert.Contains(paths, p => p.Contains("0x8181C7A00601") && p.Last() == "0x8181C7A00A01");
+                Assert.Contains("0x8181C7A03501", all.Substring(all.IndexOf("0x8181C7A00A01", StringComparison.Ordinal)));
+
+                // every write request turns into SML that reads back with the same paths
+                foreach (XmlDocument request in requests)
+                {
+                    byte[] data;
+                    System.Collections.ArrayList streams;
+                    Assert.True(new SMLInteropt.SML().XMLToSML(request.DocumentElement, out data, out streams));
+                    List<XmlDocument> back;
+                    Assert.True(new SMLInteropt.SML().SmlFileParser(data, data.Length, out back));
+                    Assert.Equal(Paths(request).Select(p => p.Select(Converter.HexStringToULong)), Paths(back.Single()).Select(p => p.Select(Converter.HexStringToULong)));
+                }
+
+                // the write is parsed against the search list the state set for it
+                Assert.Equal(CtrlState.eResponseState.WRITING, state.State);
+                Assert.True(state.ParserObj.result.searchList.Entry.ContainsKey("SP0x8181C7A00101;0x8181C7A00301"));
+                Assert.True(state.ParserObj.result.searchList.Entry.ContainsKey("TP0x8181C7A00101;0x8181C7A00301;0x8181C7A00601"));
+                context.watchdog.DisableWatchdog();
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
