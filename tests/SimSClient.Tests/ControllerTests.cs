@@ -1,0 +1,128 @@
+using System.Collections.Concurrent;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using CommonData;
+using MUCCfgController;
+using Xunit;
+
+namespace SimSClient.Tests
+{
+    public class ControllerFixture
+    {
+        public readonly MsgController msgCtrl = new MsgController();
+        public readonly BlockingCollection<Msg> gui = new BlockingCollection<Msg>();
+        public readonly Controller controller;
+
+        // One controller for all tests: every message node and send queue holds a pool thread for
+        // good, and under Mono the pool grows by one thread each half second. Built outside the
+        // test methods, whose synchronization context would wait for those workers to end.
+        public ControllerFixture()
+        {
+            controller = new Controller(Controller.ID, msgCtrl);
+            controller.delOnCtrlToDelegate += (msg, context) => gui.Add(msg);
+            msgCtrl.RegisterMsgNode(controller);
+            controller.Start();
+        }
+    }
+
+    public class ControllerTests : IClassFixture<ControllerFixture>
+    {
+        readonly MsgController msgCtrl;
+        readonly BlockingCollection<Msg> gui;
+        readonly Controller controller;
+
+        public ControllerTests(ControllerFixture fixture)
+        {
+            msgCtrl = fixture.msgCtrl;
+            gui = fixture.gui;
+            controller = fixture.controller;
+            Msg stale;
+            while (gui.TryTake(out stale)) { }
+            Context.CurrentState = new CtrlStateIdle();
+        }
+
+        CtrlStateContext Context
+        {
+            get { return (CtrlStateContext)typeof(Controller).GetField("context", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller); }
+        }
+
+        Msg NextToGui(eCommandID cmd)
+        {
+            Msg msg;
+            while (gui.TryTake(out msg, 15000))
+            {
+                if (msg.CommandID == cmd) return msg;
+            }
+            return null;
+        }
+
+        void ConnectToLan(int port)
+        {
+            Msg msg = new Msg(eCommandID.Cmd_ConnectToLan);
+            msg.IP = "127.0.0.1";
+            msg.Port = port;
+            Assert.True(msgCtrl.PostMsg(msg, Controller.ID));
+        }
+
+        [Fact]
+        public void ConnectToLan_MovesIdleConnectingConnected_AndBackToIdleWhenTheLinkDrops()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                var accept = listener.AcceptTcpClientAsync();
+
+                ConnectToLan(((IPEndPoint)listener.LocalEndpoint).Port);
+
+                Assert.True(accept.Wait(15000));
+                Msg response = NextToGui(eCommandID.Rsp_ConnectToLan);
+                Assert.NotNull(response);
+                Assert.True(response.bData);
+                Assert.IsType<CtrlStateConnected>(Context.CurrentState);
+                Assert.IsType<CtrlStateConnectingToLan>(Context.PreviousState);
+
+                accept.Result.Close();
+
+                Msg lost = NextToGui(eCommandID.CONNECTION_LOST);
+                Assert.NotNull(lost);
+                Assert.True(lost.bData1);
+                Assert.IsType<CtrlStateIdle>(Context.CurrentState);
+            }
+            finally { listener.Stop(); }
+        }
+
+        [Fact]
+        public void ConnectToLan_Refused_ReturnsToIdle()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            ConnectToLan(port);
+
+            Msg response = NextToGui(eCommandID.Rsp_ConnectToLan);
+            Assert.NotNull(response);
+            Assert.False(response.bData);
+            Assert.IsType<CtrlStateIdle>(Context.CurrentState);
+            Assert.IsType<CtrlStateConnectingToLan>(Context.PreviousState);
+        }
+
+        [Fact]
+        public void LostIptMasterConnection_MovesToConnectionLost()
+        {
+            CtrlStateIPTMasterConnected connected = new CtrlStateIPTMasterConnected();
+            connected.initialisedByTSC = true;
+            Context.CurrentState = connected;
+
+            Assert.True(msgCtrl.PostMsg(new Msg(eCommandID.CONNECTION_LOST), Controller.ID));
+
+            Msg lost = NextToGui(eCommandID.CONNECTION_LOST);
+            Assert.NotNull(lost);
+            Assert.True(lost.bData1);
+            Assert.IsType<CtrlStateConnectionLost>(Context.CurrentState);
+        }
+    }
+}
