@@ -563,7 +563,9 @@ namespace CommonData
         MUCCOMMAND_SWITCH_TO_CONTROLLER_PAGE,
         UC_PageInit,
         WMCMD_WRITE_LIST,
-        eOpenWizzardFromWizard
+        eOpenWizzardFromWizard,
+        // names the program's screens use (012)
+        MC
     }
     #endregion
 }

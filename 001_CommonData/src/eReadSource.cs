@@ -62,6 +62,8 @@ namespace CommonData
         Device,
         Area,
         // names the program's screens use (012)
-        Write
+        Write,
+        // names the program's screens use (012)
+        MC
     }
 }

@@ -19,6 +19,9 @@ namespace MUCcontrol
         /// </summary>
         public override void onWizardToUCtrlPage(Msg msg)
         {
+            // the stage callbacks as subscribed when the message arrives
+            OnReadComplete_Delegate fn = OnReadComplete;
+            OnWriteComplete_Delegate fo = OnWriteComplete;
             try
             {
                 switch (msg.CommandID)

@@ -474,7 +474,7 @@ namespace MUCcontrol
             {
                 System.Xml.XmlDocument xDoc = req.Build_Seasonprog_Write_Request(rp.Obis_Id, DummyValList,
                     SPProgObj, DummySeasonProgList, DummySeasonTarifList,
-                    MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, ref TidList);
+                    MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, out TidList);
                 Wizard.PrettyPrintXML(xDoc, System.Text.Encoding.Unicode);
 
                 foreach (string TID in TidList.Requests.Keys)
@@ -544,7 +544,7 @@ namespace MUCcontrol
             if (DataToRequest)
             {
                 System.Xml.XmlDocument xDoc = req.Build_Tagesprog_Write_Request(RuleObis_ID,sprog.Obis_Id, DummyValList,
-                    TPProgObj, DummyTagesProgList, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, ref TidList);
+                    TPProgObj, DummyTagesProgList, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, out TidList);
                 Wizard.PrettyPrintXML(xDoc, System.Text.Encoding.Unicode);
 
                 foreach (string TID in TidList.Requests.Keys)
@@ -634,7 +634,7 @@ namespace MUCcontrol
             if (DataToRequest)
             {
                 System.Xml.XmlDocument xDoc = req.Build_RegelUndAktionen_Write_Request(RuleObis_ID,SeasonObis_ID,tprog.Obis_Id, DummyValList,
-                    RUALProgObj, DummyTagesProgList, DummySeasonTarifList, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, ref TidList);
+                    RUALProgObj, DummyTagesProgList, DummySeasonTarifList, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, out TidList);
                 Wizard.PrettyPrintXML(xDoc, System.Text.Encoding.Unicode);
 
                 foreach (string TID in TidList.Requests.Keys)
@@ -708,7 +708,7 @@ namespace MUCcontrol
             if (DataToRequest)
             {
                 System.Xml.XmlDocument xDoc = req.Build_AktionenDefinition_Write_Request(DummyValList,
-                    ADefProg, DummyTagesProgList, DummySeasonTarifList, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, ref TidList);
+                    ADefProg, DummyTagesProgList, DummySeasonTarifList, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, out TidList);
                 Wizard.PrettyPrintXML(xDoc, System.Text.Encoding.Unicode);
 
                 foreach (string TID in TidList.Requests.Keys)
@@ -784,7 +784,7 @@ namespace MUCcontrol
             if (DataToRequest)
             {
                 System.Xml.XmlDocument xDoc = req.Build_RegelDefinitionen_Write_Request(DummyValList,
-                    RDefProg, DummyTagesProgList, DummySeasonTarifList, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, ref TidList);
+                    RDefProg, DummyTagesProgList, DummySeasonTarifList, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, out TidList);
                 Wizard.PrettyPrintXML(xDoc, System.Text.Encoding.Unicode);
 
                 foreach (string TID in TidList.Requests.Keys)

@@ -37,6 +37,11 @@ namespace MUCcontrol
         public static eBehavior behavior = eBehavior.TREEVIEW;
 
         /// <summary>
+        /// What a page asks its controller to do again after it loaded data (UC_SaisonRules).
+        /// </summary>
+        public enum CommandMode { MODE_GET_RULES }
+
+        /// <summary>
         /// STANDARD: the page keeps its designed size in the adjusting panel; PANELSIZE_100 fills
         /// it; SMALL is the designed size of a page shown beside others.
         /// </summary>

@@ -34,5 +34,16 @@ namespace CommonData
                 return false;
             }
         }
+
+        /// <summary>
+        /// The bytes of the files in path (and, with recursive, in its subdirectories).
+        /// </summary>
+        public static long GetDirectorySize(string path, bool recursive)
+        {
+            long size = 0;
+            foreach (FileInfo f in new DirectoryInfo(path).GetFiles("*", recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly))
+                size += f.Length;
+            return size;
+        }
     }
 }

@@ -55,6 +55,11 @@ namespace CommonData
         {
             return ObisKeyedList<RuleSetServerId>.NextFree(ServerIdList, prefix);
         }
+
+        public int getNextFreeSeasonProg_NN(string prefix)
+        {
+            return ObisKeyedList<SeasonProgramm>.NextFree(SeasonProgList, prefix);
+        }
     }
 
     public class RuleSetServerId
@@ -79,24 +84,32 @@ namespace CommonData
         public bool Einzelaktion;
         public Dictionary<string, TarifPreisKombination> TarifPreisListe = new Dictionary<string, TarifPreisKombination>();
         public Dictionary<string, Tagesprogramm> TagesprogrammListe = new Dictionary<string, Tagesprogramm>();
+        /// <summary>
+        /// The counts of the last countTarifPreisListe / countTagesprogrammListe (the chart's
+        /// tooltip shows them).
+        /// </summary>
+        public int tarifPreisListeCount;
+        public int tagesprogrammListeCount;
 
         /// <summary>
-        /// The number of tariffs not marked for removal.
+        /// Counts the tariffs not marked for removal into tarifPreisListeCount.
         /// </summary>
         public int countTarifPreisListe()
         {
             int n = 0;
             foreach (TarifPreisKombination t in TarifPreisListe.Values) if (!t.Status.ToBeRemoved) n++;
+            tarifPreisListeCount = n;
             return n;
         }
 
         /// <summary>
-        /// The number of day programs not marked for removal.
+        /// Counts the day programs not marked for removal into tagesprogrammListeCount.
         /// </summary>
         public int countTagesprogrammListe()
         {
             int n = 0;
             foreach (Tagesprogramm t in TagesprogrammListe.Values) if (!t.Status.ToBeRemoved) n++;
+            tagesprogrammListeCount = n;
             return n;
         }
 
@@ -150,6 +163,11 @@ namespace CommonData
             foreach (RegelUndAktionslisten r in ListeRegelnAktionen.Values) if (withRemoved || !r.Status.ToBeRemoved) n++;
             return n;
         }
+
+        public int getNextFreeRegelAktion_NN(string prefix)
+        {
+            return ObisKeyedList<RegelUndAktionslisten>.NextFree(ListeRegelnAktionen, prefix);
+        }
     }
 
     /// <summary>
@@ -189,6 +207,21 @@ namespace CommonData
         public string Regel = "";
         public EditStatus Status = new EditStatus();
         public Dictionary<string, RegelAktion> ListeAktionen = new Dictionary<string, RegelAktion>();
+
+        /// <summary>
+        /// The number of actions, with or without those marked for removal.
+        /// </summary>
+        public int getListeAktionenCount(bool withRemoved)
+        {
+            int n = 0;
+            foreach (RegelAktion a in ListeAktionen.Values) if (withRemoved || !a.Status.ToBeRemoved) n++;
+            return n;
+        }
+
+        public int getNextFreeAktion_NN(string prefix)
+        {
+            return ObisKeyedList<RegelAktion>.NextFree(ListeAktionen, prefix);
+        }
     }
 
     /// <summary>
@@ -206,16 +239,26 @@ namespace CommonData
     public enum StateOfArtSignal { RisingSlope = 1, FallingSlope = 2, InputstateActive = 3, InputstateInactive = 4 }
 
     /// <summary>
-    /// A rule definition; only the part of its RuleType is used.
+    /// A rule definition; only the part of its RuleType is used. Tag: its label in the rule lists.
     /// </summary>
     public class RuleDefinition
     {
-        public enum eRuleType { Timed, Static, Threshold, Signalinput }
+        /// <summary>
+        /// The RuleType codes (the pages set and switch on the numbers).
+        /// </summary>
+        public static class eRuleType
+        {
+            public const int Static = 0;
+            public const int Timed = 1;
+            public const int Signalinput = 2;
+            public const int Threshold = 3;
+        }
 
         public int index = -1;
         public string Obis_Id = "";
         public EditStatus Status = new EditStatus();
-        public eRuleType RuleType;
+        public int RuleType;
+        public object Tag;
         public Threshold rDef_Threashold = new Threshold();
         public SignalInput rDef_SignalInput = new SignalInput();
         public Static rDef_Static = new Static();
@@ -262,7 +305,8 @@ namespace CommonData
     }
 
     /// <summary>
-    /// An action definition; ActionType 0x8181C7A016FF switches a register on or off.
+    /// An action definition; ActionType 0x8181C7A016FF switches a register on or off. Tag: its
+    /// label in the action lists.
     /// </summary>
     public class ActionProperty
     {
@@ -270,6 +314,7 @@ namespace CommonData
         public string Obis_Id = "";
         public string ActionType = "";
         public EditStatus Status = new EditStatus();
+        public object Tag;
         public RegOnOff RegisterOnOff = new RegOnOff();
 
         /// <summary>

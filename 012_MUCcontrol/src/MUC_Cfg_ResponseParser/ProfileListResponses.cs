@@ -4,7 +4,7 @@ using CommonData;
 namespace MUC_Cfg_ResponseParser
 {
     /// <summary>
-    /// The rows of a profile read (one per SmlGetProfileListRes), and the attention number when
+    /// The rows of a profile read (one per SmlGetProfListRes), and the attention number when
     /// the device answered the read with an attention.
     /// </summary>
     public class ProfileListResponses : List<ProfileRow>

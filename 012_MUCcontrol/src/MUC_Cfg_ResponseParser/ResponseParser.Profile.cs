@@ -19,7 +19,7 @@ namespace MUC_Cfg_ResponseParser
             {
                 foreach (XmlNode body in message.ChildNodes)
                 {
-                    if (body.Name == "SmlGetProfileListRes")
+                    if (body.Name == "SmlGetProfListRes")
                     {
                         ProfileRow row = new ProfileRow();
                         row.serverId = GetValue(FindChild(body, "serverId")) ?? "";

@@ -52,7 +52,8 @@ namespace MUC_Cfg_ResponseParser
                     foreach (NameToTID request in requestTIDs.Requests.Values)
                     {
                         ObisObj entry;
-                        if (request.TID == tid && result.searchList.Entry.TryGetValue(request.FriendlyName, out entry))
+                        // a decoded answer carries the TID as hex of its text (as DeviceHandler reads it)
+                        if ((request.TID == tid || request.TID == Converter.HexStr2OctetStr(tid)) && result.searchList.Entry.TryGetValue(request.FriendlyName, out entry))
                         {
                             FillEntry(entry, message);
                         }
