@@ -105,5 +105,30 @@ namespace MUCcontrol.Tests
                 Assert.False(entry.ValueIsValid);
             }
         }
+
+        [Fact]
+        public void ProfileRowsOfALogbookAnswerAreRead()
+        {
+            // two rows as the SML layer names them (SmlGetProfListRes), then the close answer
+            string rows = "";
+            foreach (string time in new[] { "1781000000", "1781000060" })
+            {
+                rows += "<SmlMessage>" + Header("1") + "<SmlGetProfListRes Type=\"record\"><serverId Type=\"data\" Value=\"0x" + ServerId + "\"/>" +
+                    "<valTime Type=\"record\"><type Type=\"uint\" Value=\"2\"/><value Type=\"uint\" Value=\"" + time + "\"/></valTime>" +
+                    "<status Type=\"uint64\" Value=\"0x0\"/><period_List Type=\"record\"><SmlPeriodEntry Type=\"record\">" +
+                    "<objName Type=\"data\" Value=\"0x8181C789E2FF\"/><unit Type=\"uint\" Value=\"255\"/><scaler Type=\"int\" Value=\"0\"/>" +
+                    "<value Type=\"uint\" Value=\"65537\"/></SmlPeriodEntry></period_List></SmlGetProfListRes></SmlMessage>";
+            }
+            ProfileListResponses profile = new ProfileListResponses();
+            ResponseParser parser = new ResponseParser();
+            Assert.False(parser.ParseProfile(Answer(rows), profile));
+            Assert.True(parser.ParseProfile(Answer("<SmlMessage>" + Header("2") + "<SmlCloseRes Type=\"record\"/></SmlMessage>"), profile));
+
+            Assert.Equal(2, profile.Count);
+            Assert.Equal("1781000060", profile[1].valTime);
+            PeriodEntry entry = profile[1].period_List["1781000060"][0];
+            Assert.Equal("0x8181C789E2FF", entry.ObjName);
+            Assert.Equal("65537", entry.Value);
+        }
     }
 }
