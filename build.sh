@@ -7,7 +7,7 @@ dotnet build MUCcontrol.sln -c Release -nologo -v q
 runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 export MONO_IOMAP=all
 status=0
-xvfb-run -a mono "$runner" tests/*/bin/Release/*.Tests.dll -noshadow -xml test-results.xml || status=$?
+timeout 1500 xvfb-run -a mono "$runner" tests/*/bin/Release/*.Tests.dll -noshadow -xml test-results.xml || status=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
 a = ET.parse("test-results.xml").getroot().findall("assembly")
