@@ -7,10 +7,16 @@ dotnet build MUCcontrol.sln -c Release -nologo -v q
 runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 export MONO_IOMAP=all
 status=0
-timeout 1500 xvfb-run -a mono "$runner" tests/*/bin/Release/*.Tests.dll -noshadow -xml test-results.xml || status=$?
+rm -f test-results-*.xml
+# one runner process per test assembly: their message nodes and sockets don't share a process
+for dll in tests/*/bin/Release/*.Tests.dll; do
+  name=$(basename "$dll" .dll)
+  timeout 900 xvfb-run -a mono "$runner" "$dll" -noshadow -xml "test-results-$name.xml" || status=1
+done
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
-a = ET.parse("test-results.xml").getroot().findall("assembly")
+import glob
+a = [x for f in glob.glob("test-results-*.xml") for x in ET.parse(f).getroot().findall("assembly")]
 p = sum(int(x.get("passed")) for x in a); f = sum(int(x.get("failed")) + int(x.get("errors", 0)) for x in a)
 s = sum(int(x.get("skipped")) for x in a)
 print(f"{p} passed, {f} failed, {s} skipped")
