@@ -261,6 +261,7 @@ namespace MUCCfgController
                         context.controller.OnCtrlToGUI(fmsg, null);
                     }
                     break;
+                case eCommandID.Cmd_DisconnectTCP: case eCommandID.Cmd_DisconnectIPT: case eCommandID.Cmd_DisconnectSerialModem:
                 case eCommandID.Cmd_Disconnect:
                     {
                         context.CurrentState = new CtrlStateDisconnecting();
@@ -290,6 +291,7 @@ namespace MUCCfgController
             eCommandID cmdID = msg.CommandID;
             switch (cmdID)
             {
+                case eCommandID.Cmd_DisconnectTCP: case eCommandID.Cmd_DisconnectIPT: case eCommandID.Cmd_DisconnectSerialModem:
                 case eCommandID.Cmd_Disconnect: // or reset connection
                     {
                         context.CurrentState = new CtrlStateDisconnecting();
@@ -349,6 +351,7 @@ namespace MUCCfgController
                         context.controller.OnCtrlToGUI(msg, null);
                     }
                     break;
+                case eCommandID.Cmd_DisconnectTCP: case eCommandID.Cmd_DisconnectIPT: case eCommandID.Cmd_DisconnectSerialModem:
                 case eCommandID.Cmd_Disconnect: // or reset connection
                     {
                         context.CurrentState = new CtrlStateDisconnecting();
@@ -512,6 +515,7 @@ namespace MUCCfgController
                         context.controller.OnCtrlToGUI(msg, null);
                     }
                     break;
+                case eCommandID.Cmd_DisconnectTCP: case eCommandID.Cmd_DisconnectIPT: case eCommandID.Cmd_DisconnectSerialModem:
                 case eCommandID.Cmd_Disconnect:
                     {
                         context.CurrentState = new CtrlStateDisconnecting();
@@ -632,6 +636,7 @@ namespace MUCCfgController
                         context.PostMsg(msg, context.msgHandler.Address);
                     }
                     break;
+                case eCommandID.Cmd_DisconnectTCP: case eCommandID.Cmd_DisconnectIPT: case eCommandID.Cmd_DisconnectSerialModem:
                 case eCommandID.Cmd_Disconnect:
                     {
                         context.CurrentState = new CtrlStateIdle();
@@ -672,6 +677,7 @@ namespace MUCCfgController
             eCommandID cmdID = msg.CommandID;
             switch (cmdID)
             {
+                case eCommandID.Cmd_DisconnectTCP: case eCommandID.Cmd_DisconnectIPT: case eCommandID.Cmd_DisconnectSerialModem:
                 case eCommandID.Cmd_Disconnect:
                     {
                         // For a disconnect, bData carries the background flag that is reported

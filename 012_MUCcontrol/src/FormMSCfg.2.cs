@@ -318,6 +318,8 @@ namespace MUCcontrol
 
                                         ucMsg.sData = CommonResources.iptMaster_Gatename;
                                         ucMsg.IP = CommonResources.tcpServerIP;
+                                        // the controller takes a device job under the device handler's name
+                                        ucMsg.CommandID = eCommandID.CMD_MSGS_IN_READ_SML_REQ;
                                         MsgCtrl.PostMsg(ucMsg, MUCCtrl.Address);
                                     }
                                 }
@@ -659,9 +661,7 @@ namespace MUCcontrol
                     }
                 }
             }
-            catch
-            {
-            }
+            catch (Exception dbgEx) { Console.WriteLine("DBG " + dbgEx); }
             // The waiting sender is released even if handling the message threw, so a blocked
             // caller does not wait forever.
             try

@@ -74,6 +74,8 @@ namespace MUCcontrol
                         break;
 
                     case CommonData.eCommandID.Cmd_Send_Xml_Response:
+                    case CommonData.eCommandID.CMD_MSGS_IN_SET_SML_REQ:
+                    case CommonData.eCommandID.CMD_MSGS_IN_READ_SML_REQ:
                         try
                         {
                             Wizard wz = (Wizard)msg.wizard;
@@ -148,6 +150,7 @@ namespace MUCcontrol
                         break;
 
                     case CommonData.eCommandID.Cmd_IPT_Connect:
+                    case CommonData.eCommandID.Rsp_ConnectToIPTMaster:
                         bool successful = msg.bData;
                         if (successful)
                         {
@@ -172,6 +175,7 @@ namespace MUCcontrol
                         break;
 
                     case CommonData.eCommandID.Cmd_Device_Disconnected:
+                    case CommonData.eCommandID.CONNECTION_LOST:
                         bool isIpConnectionOnly = msg.bData;
                         bool isGsmConnectionOnly = msg.bData1;
                         // A GSM-only disconnect passes the message on, so the disconnect handling
@@ -197,6 +201,9 @@ namespace MUCcontrol
                         break;
 
                     case CommonData.eCommandID.Cmd_GSM_Connect_Dialin:
+                    case CommonData.eCommandID.Rsp_ConnectToLan:
+                    case CommonData.eCommandID.Rsp_ConnectToSerialModem:
+                    case CommonData.eCommandID.Rsp_ConnectToIPTClient:
                         bool success = msg.bData;
                         if (success)
                         {
@@ -204,7 +211,7 @@ namespace MUCcontrol
                             // and asked for device info.
                             if (this.ConnectWizard == null || !this.ConnectWizard.IsValid)
                                 this.ConnectWizard = new MUCcontrol.Wizards.ConnectWizard();
-                            SetConnectionStatusOnConnect(CommonData.eConnectionSource.MODEM);
+                            SetConnectionStatusOnConnect(ConnectionType);
                             CurrentWizard = this.ConnectWizard;
                             changeProcessMonitor(this.ConnectWizard.userCtrlProcessMonitor);
                             CurrentWizard.DoGUIChangeEvent();

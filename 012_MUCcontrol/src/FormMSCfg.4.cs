@@ -669,8 +669,8 @@ namespace MUCcontrol
             // MetPhaseAdjustment gets the _BJE variants. Any other tool type leaves these four
             // fields as they were.
             if (CommonData.VersionInfo.ToolType == CommonData.eToolType.MTE8042 ||
-                CommonData.VersionInfo.ToolType == CommonData.eToolType.MuCExtendedConfig ||
-                CommonData.VersionInfo.ToolType == CommonData.eToolType.Neutral ||
+                CommonData.VersionInfo.ToolType == CommonData.eToolType.EXTENDED ||
+                CommonData.VersionInfo.ToolType == CommonData.eToolType.NORMAL ||
                 CommonData.VersionInfo.ToolType == CommonData.eToolType.MD7101)
             {
                 treeView_DSL = new UserControlTreeView_DSL(ListOfFunctions, MUC);

@@ -107,7 +107,7 @@ namespace MUCcontrol
 
                 if(allParamsOk)
                 {
-                    Msg msg = new Msg(eCommandID.CtrlCmd_IPT_Connect);
+                    Msg msg = new Msg(eCommandID.Cmd_ConnectToIPTMaster);
                     msg.SourceAddr = Address;
                     msg.IP = iptMasterIP;
                     msg.Port = iptMasterPort;
@@ -132,7 +132,7 @@ namespace MUCcontrol
 
                 if(allParamsOk)
                 {
-                    Msg msg = new Msg(eCommandID.CtrlCmd_IPT_Disconnect);
+                    Msg msg = new Msg(eCommandID.Cmd_DisconnectIPT);
                     msg.SourceAddr = Address;
                     msg.sData = iptGateName;
                     MsgCtrl.PostMsg(msg, MUCCtrl.Address);
@@ -163,7 +163,7 @@ namespace MUCcontrol
 
                 if(allParamsOk)
                 {
-                    Msg msg = new Msg(eCommandID.CtrlCmd_IPT_ClientConnect);
+                    Msg msg = new Msg(eCommandID.Cmd_ConnectToIPTClient);
                     msg.SourceAddr = Address;
                     msg.sData = iptMasterGateName;
                     msg.sData1 = iPTClientName;
@@ -192,7 +192,7 @@ namespace MUCcontrol
 
                 if(allParamsOk)
                 {
-                    Msg msg = new Msg(eCommandID.CtrlCmd_IPT_ClientDisconnect);
+                    Msg msg = new Msg(eCommandID.Cmd_DisconnectFromIPTClient);
                     msg.SourceAddr = Address;
                     msg.sData = iptGateName;
                     msg.sData1 = iPTClientName;
@@ -220,7 +220,7 @@ namespace MUCcontrol
 
                 if(allParamsOk)
                 {
-                    Msg msg = new Msg(eCommandID.CtrlCmd_TCP_Connect);
+                    Msg msg = new Msg(eCommandID.Cmd_ConnectToLan);
                     msg.SourceAddr = Address;
                     msg.IP = lanServerIP;
                     msg.Port = lanServerPort;
@@ -244,7 +244,7 @@ namespace MUCcontrol
 
                 if(allParamsOk)
                 {
-                    Msg msg = new Msg(eCommandID.CtrlCmd_TCP_Disconnect);
+                    Msg msg = new Msg(eCommandID.Cmd_DisconnectTCP);
                     msg.SourceAddr = Address;
                     msg.IP = lanServerIP;
                     msg.Port = lanServerPort;
@@ -283,7 +283,7 @@ namespace MUCcontrol
 
                 if(allParamsOk)
                 {
-                    Msg msg = new Msg(eCommandID.CtrlCmd_MODEM_Connect);
+                    Msg msg = new Msg(eCommandID.Cmd_ConnectToSerialModem);
                     msg.SourceAddr = Address;
                     msg.sData = comPort;
                     msg.sData1 = dialNumber;
@@ -309,7 +309,7 @@ namespace MUCcontrol
 
                 if(allParamsOk)
                 {
-                    Msg msg = new Msg(eCommandID.CtrlCmd_MODEM_Disconnect);
+                    Msg msg = new Msg(eCommandID.Cmd_DisconnectSerialModem);
                     msg.SourceAddr = Address;
                     msg.sData = comPort;
                     MsgCtrl.PostMsg(msg, MUCCtrl.Address);

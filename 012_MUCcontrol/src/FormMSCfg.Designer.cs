@@ -141,11 +141,11 @@ namespace MUCcontrol
         {
             if (radioButtonCache.Checked)
             {
-                CommonData.CommonResources.CurrentReadSource = CommonData.eReadSource.Area;
+                CommonData.CommonResources.CurrentReadSource = CommonData.eReadSource.CACHE;
             }
             else
             {
-                CommonData.CommonResources.CurrentReadSource = CommonData.eReadSource.Device;
+                CommonData.CommonResources.CurrentReadSource = CommonData.eReadSource.MUC;
             }
         }
 
@@ -153,11 +153,11 @@ namespace MUCcontrol
         {
             if (radioButtonDev.Checked)
             {
-                CommonData.CommonResources.CurrentReadSource = CommonData.eReadSource.Device;
+                CommonData.CommonResources.CurrentReadSource = CommonData.eReadSource.MUC;
             }
             else
             {
-                CommonData.CommonResources.CurrentReadSource = CommonData.eReadSource.Area;
+                CommonData.CommonResources.CurrentReadSource = CommonData.eReadSource.CACHE;
             }
         }
 

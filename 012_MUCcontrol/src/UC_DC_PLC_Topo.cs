@@ -135,7 +135,7 @@ namespace MUCcontrol
             this.InitializeComponent();
 
             ParserObj = new ResponseParser();
-            if (MUC_ref.DeviceType == eDeviceType.DEV_DT1)
+            if (MUC_ref.DeviceType == eDeviceType.ORIGA_DC_DEVICE)
             {
                 SearchList tmpSL = ParserObj.BuildReadDcPlcSearchList();
                 ParserObj.SetSearchList(tmpSL);
@@ -202,7 +202,7 @@ namespace MUCcontrol
 
             this.RequestTID_ref = RequestTIDs;
 
-            if (MUC_ref.DeviceType == eDeviceType.DEV_DT1)
+            if (MUC_ref.DeviceType == eDeviceType.ORIGA_DC_DEVICE)
             {
                 var tmpSL = ParserObj.BuildReadDcPlcTopoSearchList();
                 ParserObj.SetSearchList(tmpSL);
@@ -222,7 +222,7 @@ namespace MUCcontrol
             var msgJob = new MsgJob(CommonResources.GenerateId(6), this, RequestTIDs);
             // Several responses can arrive for one request. Each handled one passes through the
             // loop in onWizardToUCtrlPage.
-            msgJob.expectedRspVariant = CommonResources.eExpectedRspVariant.MANY_POSSABLE;
+            msgJob.expectedRspVariant = CommonResources.eExpectedRspVariant.UnknownRspCount;
             msgJob.expectedRspCount = 20;
             devJob.addMsgJob(msgJob);
 
@@ -231,7 +231,7 @@ namespace MUCcontrol
 
             // The temp file is recreated before the request goes out, so every response of this
             // read is appended to a new file.
-            this.Status = eState.IN_PROGRESS;
+            this.Status = eState.INPROCESS;
             this.setState(eResponseState.READING);
 
             CreateTMPFolderIfNecessary();
@@ -268,7 +268,7 @@ namespace MUCcontrol
         /// </summary>
         public void setSearchList()
         {
-            if (MUC_ref.DeviceType == eDeviceType.DEV_DT1)
+            if (MUC_ref.DeviceType == eDeviceType.ORIGA_DC_DEVICE)
             {
                 ParserObj.SetSearchList(ParserObj.BuildReadDcPlcSearchList());
             }
@@ -432,7 +432,7 @@ namespace MUCcontrol
                                         // response.
                                         if (state)
                                         {
-                                            this.Status = eState.LOADING;
+                                            this.Status = eState.DATA_READY;
 
                                             // Everything is rebuilt from ParserObj.result on each
                                             // successful pass. The keyed Add calls below would
@@ -726,7 +726,7 @@ namespace MUCcontrol
                                     }
                                     else
                                     {
-                                        this.Status = eState.NOT_IN_PROGRESS;
+                                        this.Status = eState.IDLE;
                                         this.msgCounter = 0;
                                         this.InputEnable(true);
                                         setState(eResponseState.READING_ERROR);
@@ -743,7 +743,7 @@ namespace MUCcontrol
                                         state = ParserObj.ParseWithSearchList(msgJobHandled.XSmlResDoc, RequestTID_ref);
                                         if (state)
                                         {
-                                            this.Status = eState.LOADING;
+                                            this.Status = eState.DATA_READY;
                                             bool success = this.CheckWriteResponse(ParserObj);
                                             this.InputEnable(true);
                                             if (fg != null)
@@ -759,7 +759,7 @@ namespace MUCcontrol
                         break;
 
                         case eCommandID.CMD_UCtrlPageTimeout:
-                        this.Status = eState.NOT_IN_PROGRESS;
+                        this.Status = eState.IDLE;
                         break;
                 }
             }
@@ -949,7 +949,7 @@ namespace MUCcontrol
         public override void refresh()
         {
             // A new read starts only when no read is running.
-            if (this.Status == eState.LOADING || this.Status == eState.Timeout || this.Status == eState.NOT_IN_PROGRESS)
+            if (this.Status == eState.DATA_READY || this.Status == eState.Timeout || this.Status == eState.IDLE)
             {
                 StatusTag.StatusTagChange(this);
                 PLC_read();
@@ -1071,7 +1071,7 @@ namespace MUCcontrol
             {
                 var generator = new RequestGenerator();
                 TID_List reqTIDs = null;
-                if (MUC_ref.DeviceType == eDeviceType.DEV_DT1)
+                if (MUC_ref.DeviceType == eDeviceType.ORIGA_DC_DEVICE)
                 {
                     var tmpSL = ParserObj.BuildReadDcPlcTopoSearchList();
                     ParserObj.SetSearchList(tmpSL);
@@ -1146,11 +1146,11 @@ namespace MUCcontrol
                         MsgJob msgJob = new MsgJob(CommonResources.GenerateId(6), this, RequestTID_ref);
                         // The job is marked as coming from a file and as already finished, because
                         // no device request is sent for it.
-                        msgJob.ReadSource = eReadSource.FROM_FILE;
-                        msgJob.expectedRspVariant = CommonResources.eExpectedRspVariant.MANY_POSSABLE;
+                        msgJob.ReadSource = eReadSource.FILE;
+                        msgJob.expectedRspVariant = CommonResources.eExpectedRspVariant.UnknownRspCount;
                         msgJob.expectedRspCount = 20;
                         msgJob.setXSmlResDoc(doc);
-                        msgJob.current_status = DeviceStatusId.DS_FINISHED_SUCCESSFULLY;
+                        msgJob.current_status = DeviceStatusId.Done;
                         msgJob.lastXSMLRspMsgCount = msgJob.getXSMLRspMsgCount();
 
                         devJob.addMsgJob(msgJob);
@@ -1170,7 +1170,7 @@ namespace MUCcontrol
                     throw new Exception();
                 }
                 // An unknown device type is accepted only if the header supplied a ServerID.
-                if(MUC_ref_offline.DeviceType == eDeviceType.DEV_UNKNOWN)
+                if(MUC_ref_offline.DeviceType == eDeviceType.UNKNOWN)
                 {
                     if(MUC_ref_offline.ServerID == null || MUC_ref_offline.ServerID.Length == 0)
                     {

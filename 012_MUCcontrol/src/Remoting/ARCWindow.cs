@@ -11,7 +11,7 @@ using CommonData;
 
 using MUCcontrol.Remoting.MsgNodeHandler;
 using MUCcontrol.Remoting.FileHandler;
-using CommonData.Languages;
+using static CommonData.Languages;
 
 
 

@@ -414,11 +414,11 @@ namespace MUCcontrol.Remoting
 
                     // Meter list, snapshot, log and GPRS pages report only "OK" or "Error" and
                     // share the retry rule above.
-                    if (cmds[0] is UC_MeterList)
+                    if (cmds[0] is UC_EDLMeterList)
                     {
                         context.watchdog.EnableWatchdog(15000);
 
-                        UC_MeterList ucCtrlMeterList = (UC_MeterList)cmds[0];
+                        UC_EDLMeterList ucCtrlMeterList = (UC_EDLMeterList)cmds[0];
                         ucCtrlMeterList.onUCtrlPageToARCCtrlDelegate -= OnARCCmdsToARCCtrl_Involker;
 
                         if (cmds[1] is string)
@@ -981,27 +981,27 @@ namespace MUCcontrol.Remoting
                                          {
                                              switch (context.MUC_ref.DeviceType)
                                              {
-                                                 case CommonData.eDeviceType.eDT_DC:
+                                                 case CommonData.eDeviceType.ORIGA_DC_DEVICE:
                                                      if ((current_action.fw_filepath_dc != null) && (current_action.fw_filepath_dc.Length > 0))
                                                      {
                                                          firmwarepath = current_action.fw_filepath_dc;
                                                      }
                                                      break;
-                                                 case CommonData.eDeviceType.eDT_GW:
-                                                 case CommonData.eDeviceType.eDT_GW_MBUS:
+                                                 case CommonData.eDeviceType.ORIGA_GPRS_DEVICE:
+                                                 case CommonData.eDeviceType.ORIGA_DSL_ETHERNET_GPRS:
                                                      if ((current_action.fw_filepath_gprs != null) && (current_action.fw_filepath_gprs.Length > 0))
                                                      {
                                                          firmwarepath = current_action.fw_filepath_gprs;
                                                      }
                                                      break;
-                                                 case CommonData.eDeviceType.eDT_DSL:
+                                                 case CommonData.eDeviceType.ORIGA_DSL_ETHERNET:
                                                      if ((current_action.fw_filepath_dsl != null) && (current_action.fw_filepath_dsl.Length > 0))
                                                      {
                                                          firmwarepath = current_action.fw_filepath_dsl;
                                                      }
                                                      break;
-                                                 case CommonData.eDeviceType.eDT_PLC_INT:
-                                                 case CommonData.eDeviceType.eDT_PLC_EXT:
+                                                 case CommonData.eDeviceType.ORIGA_PLC_ETHERNET:
+                                                 case CommonData.eDeviceType.ORIGA_PLC_POTS:
                                                      if ((current_action.fw_filepath_plc != null) && (current_action.fw_filepath_plc.Length > 0))
                                                      {
                                                          firmwarepath = current_action.fw_filepath_plc;
@@ -1060,9 +1060,9 @@ namespace MUCcontrol.Remoting
                                  {
                                      Wizard_MeterList myWizardMeterList = (Wizard_MeterList)current_wizard;
                                      if ((myWizardMeterList.CurrentFocusedPage != null) && 
-                                         (myWizardMeterList.CurrentFocusedPage is UC_MeterList))
+                                         (myWizardMeterList.CurrentFocusedPage is UC_EDLMeterList))
                                      {
-                                         UC_MeterList ucCtrlMeterList = (UC_MeterList)myWizardMeterList.CurrentFocusedPage;
+                                         UC_EDLMeterList ucCtrlMeterList = (UC_EDLMeterList)myWizardMeterList.CurrentFocusedPage;
                                          current_uCtrlPage = ucCtrlMeterList;
                                          ucCtrlMeterList.onUCtrlPageToARCCtrlDelegate += OnARCCmdsToARCCtrl_Involker;
 
