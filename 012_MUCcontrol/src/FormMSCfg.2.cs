@@ -661,7 +661,9 @@ namespace MUCcontrol
                     }
                 }
             }
-            catch (Exception dbgEx) { Console.WriteLine("DBG " + dbgEx); }
+            catch
+            {
+            }
             // The waiting sender is released even if handling the message threw, so a blocked
             // caller does not wait forever.
             try

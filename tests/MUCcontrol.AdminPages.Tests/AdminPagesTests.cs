@@ -1,0 +1,173 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using CommonData;
+using Xunit;
+
+namespace MUCcontrol.AdminPages.Tests
+{
+    /// <summary>
+    /// The main window connected over LAN to the stand-in MUC on loopback, with the start values of
+    /// its data file and a status word and a group of rights for its operator. Runs under Xvfb.
+    /// </summary>
+    public class ConnectedProgram : IDisposable
+    {
+        public readonly FormMSCfg Form;
+        public readonly MUC_Device Muc;
+        private readonly MucDevice.Server server;
+
+        public ConnectedProgram()
+        {
+            string data = Path.GetTempFileName();
+            File.WriteAllText(data, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.txt")) +
+                "\npar 810060050000 uint 4660" +
+                "\npar 81818160FFFF/8181816003FF/818181600301/818181640101 hex 0500153B01EC46" +
+                "\npar 81818160FFFF/8181816003FF/818181600301/818181640101/8181C78201FF uint 1\n");
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server = new MucDevice.Server(MucDevice.Device.Load(data), port, null);
+            File.Delete(data);
+            server.Start();
+
+            Form = new FormMSCfg();
+            Form.Show();
+            Application.DoEvents();
+            Connection connection = (Connection)typeof(FormMSCfg).GetField("Verbindung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            connection.SwitchToConnectionSource(eConnectionSource.LAN);
+            connection.textBoxAddress.Text = "127.0.0.1";
+            connection.textBoxPort.Text = port.ToString();
+            connection.textBoxUser.Text = "operator";
+            connection.textBoxPassword.Text = "operator";
+            connection.DoConnect();
+            Muc = (MUC_Device)typeof(FormMSCfg).GetField("MUC", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            Assert.True(Pump(() => Muc.CurrentFirmware != ""), "the program did not connect to the stand-in");
+        }
+
+        /// <summary>
+        /// Lets the main window handle its messages until done (at most 15 s).
+        /// </summary>
+        public static bool Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(15);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// Creates and starts the wizard as the function tree does; its page once it is done.
+        /// </summary>
+        public UCtrlPage Start(string wizardName)
+        {
+            Wizard wizard = (Wizard)Activator.CreateInstance(typeof(FormMSCfg).Assembly.GetType("MUCcontrol.Wizards." + wizardName), Muc);
+            wizard.Start();
+            Assert.True(Done(wizard.CurrentPage), wizardName + ": no answer");
+            return wizard.CurrentPage;
+        }
+
+        public static bool Done(UCtrlPage page)
+        {
+            return Pump(() => page.Status != UCtrlPage.eState.WAITING);
+        }
+
+        public void Dispose()
+        {
+            Form.Hide();
+            server.Stop();
+        }
+    }
+
+    public class AdminPagesTests : IClassFixture<ConnectedProgram>
+    {
+        private readonly ConnectedProgram program;
+
+        public AdminPagesTests(ConnectedProgram program)
+        {
+            this.program = program;
+        }
+
+        private static T Find<T>(Control page, string name) where T : Control
+        {
+            return (T)page.Controls.Find(name, true).Single();
+        }
+
+        private static string Row(DataGridViewRow row)
+        {
+            return string.Join("|", row.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
+        }
+
+        private static void Click(UCtrlPage page, string button)
+        {
+            Find<Button>(page, button).PerformClick();
+            Assert.True(ConnectedProgram.Done(page));
+        }
+
+        [Fact]
+        public void Status_IsRead_AndTheResetReachesTheDevice()
+        {
+            UCtrlPage status = program.Start("Wizard_Status");
+            Assert.Equal("4660", Find<TextBox>(status, "textBoxStatusWord").Text);
+            Assert.Equal("86400", Find<TextBox>(status, "textBoxSeconds").Text);
+
+            Click(program.Start("Wizard_Status_reset"), "buttonReset");
+            Assert.Equal("0", Find<TextBox>(program.Start("Wizard_Status"), "textBoxStatusWord").Text);
+        }
+
+        [Fact]
+        public void SetTime_WritesThePcTime()
+        {
+            UCtrlPage setTime = program.Start("Wizard_SetTime");
+            Click(setTime, "buttonSet");
+            DateTime shown = DateTime.ParseExact(Find<TextBox>(program.Start("Wizard_Status"), "textBoxUtcTime").Text, "dd.MM.yyyy HH:mm:ss", null);
+            Assert.InRange((DateTime.Now - shown).TotalSeconds, -2, 60);
+        }
+
+        [Fact]
+        public void Rights_AreRead_AndAChangedRightIsWritten()
+        {
+            UCtrlPage rights = program.Start("Wizard_Rights");
+            DataGridView grid = Find<DataGridView>(rights, "dataGridViewRights");
+            Assert.Equal("3|operator|0x0500153B01EC46|0x8181C78201FF||True|False|False", Row(grid.Rows.Cast<DataGridViewRow>().Single()));
+            grid.Rows[0].Cells[6].Value = true;
+            Click(rights, "buttonApply");
+            grid = Find<DataGridView>(program.Start("Wizard_Rights"), "dataGridViewRights");
+            Assert.Equal("3|operator|0x0500153B01EC46|0x8181C78201FF||True|True|False", Row(grid.Rows.Cast<DataGridViewRow>().Single()));
+        }
+
+        [Fact]
+        public void FirmwareList_IsRead_AnActivationTheDeviceRefusesIsShown()
+        {
+            UCtrlPage fw = program.Start("Wizard_FW_Management");
+            DataGridView grid = Find<DataGridView>(fw, "dataGridViewFw");
+            Assert.Equal("MUC-LAN|2.310|active", Row(grid.Rows.Cast<DataGridViewRow>().Single()));
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+            Click(fw, "buttonActivate");
+            Assert.Equal("Aktivierung abgelehnt!", Find<Label>(fw, "labelResult").Text);
+        }
+
+        [Fact]
+        public void SummerWinter_IsWrittenAndReadBack_AnOutOfRangeValueIsRefused()
+        {
+            UC_ParamPage sw = (UC_ParamPage)program.Start("Wizard_SummerWinterTime");
+            DataGridView grid = Find<DataGridView>(sw, "dataGridViewSW");
+            Assert.Equal("0x810000090B11|60|3|0|0|120", Row(grid.Rows[0]));
+            grid.Rows[0].Cells[2].Value = "4";
+            Assert.True(sw.Apply());
+            Assert.True(ConnectedProgram.Done(sw));
+            Assert.Equal("4", Convert.ToString(Find<DataGridView>(program.Start("Wizard_SummerWinterTime"), "dataGridViewSW").Rows[0].Cells[2].Value));
+
+            grid.Rows[0].Cells[2].Value = "13";
+            Assert.False(sw.Apply());
+            Assert.Contains("only 1 to 12 allowed", sw.getUCtrlInfoRef().getLanguageItem("EN").msg);
+        }
+    }
+}

@@ -1,0 +1,150 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using CommonData;
+using Xunit;
+
+// The main window, the connection and the pages' static events are shared: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MUCcontrol.Pages.Tests
+{
+    /// <summary>
+    /// The program as a user runs it: the main window connected over LAN (its connection form) to
+    /// the stand-in MUC listening on loopback with the start values of its data file. Runs under
+    /// Xvfb.
+    /// </summary>
+    public class ConnectedProgram : IDisposable
+    {
+        public readonly FormMSCfg Form;
+        public readonly MUC_Device Muc;
+        private readonly MucDevice.Server server;
+
+        public ConnectedProgram()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server = new MucDevice.Server(MucDevice.Device.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.txt")), port, null);
+            server.Start();
+
+            Form = new FormMSCfg();
+            Form.Show();
+            Application.DoEvents();
+            Connection connection = Field<Connection>("Verbindung");
+            connection.SwitchToConnectionSource(eConnectionSource.LAN);
+            connection.textBoxAddress.Text = "127.0.0.1";
+            connection.textBoxPort.Text = port.ToString();
+            connection.textBoxUser.Text = "operator";
+            connection.textBoxPassword.Text = "operator";
+            connection.DoConnect();
+            Muc = Field<MUC_Device>("MUC");
+            Assert.True(Pump(() => Muc.CurrentFirmware != ""), "the program did not connect to the stand-in");
+        }
+
+        private T Field<T>(string name)
+        {
+            return (T)typeof(FormMSCfg).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+        }
+
+        /// <summary>
+        /// Lets the main window handle its messages until done (at most 15 s).
+        /// </summary>
+        public static bool Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(15);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// Creates and starts the wizard of that name as the function tree does (its start reads the
+        /// device) and returns its page once the answer is in.
+        /// </summary>
+        public UC_ParamPage Start(string wizardName)
+        {
+            Wizard wizard = (Wizard)Activator.CreateInstance(typeof(FormMSCfg).Assembly.GetType("MUCcontrol.Wizards." + wizardName), Muc);
+            UC_ParamPage page = (UC_ParamPage)wizard.CurrentPage;
+            wizard.Start();
+            Assert.True(WaitForAnswer(page), wizardName + ": no answer");
+            return page;
+        }
+
+        public static bool WaitForAnswer(UCtrlPage page)
+        {
+            return Pump(() => page.Status != UCtrlPage.eState.WAITING);
+        }
+
+        // Closing the main window ends the process (FormMSCfg_FormClosing): it is only hidden.
+        public void Dispose()
+        {
+            Form.Hide();
+            server.Stop();
+        }
+    }
+
+    public class PageTests : IClassFixture<ConnectedProgram>
+    {
+        private readonly ConnectedProgram program;
+
+        public PageTests(ConnectedProgram program)
+        {
+            this.program = program;
+        }
+
+        private static Control Input(Control page, string name)
+        {
+            return page.Controls.Find(name, true)[0];
+        }
+
+        // the pages whose values have a place in PathList, with a value the stand-in holds (the
+        // other values of these pages, and all of UC_DC_User_IF and UC_WMBUS, have no OBIS number)
+        [Theory]
+        [InlineData("Wizard_GSM", "tb_GPRS_allowedProviders_Root", "26201")]
+        [InlineData("Wizard_GPRS", "tb_GPRS_PPP_Username", "gprs")]
+        [InlineData("Wizard_IPT", "tb_IPT_Param_Primary_DstIP", "0x7F000001")]
+        [InlineData("Wizard_DSL", "tb_LAN_DSL_DNS2", "dns2.example")]
+        [InlineData("Wizard_EDL", "tb_IF_EDL_Baudrate", "9600")]
+        [InlineData("Wizard_1107", "tb_IF_1107_Meter_Root", "1EMH0012345678, 9600, 12345678")]
+        [InlineData("Wizard_NTP", "tb_NTP_Server1", "ntp1.example")]
+        public void WizardShowsTheValueTheDeviceHolds(string wizard, string input, string value)
+        {
+            UC_ParamPage page = program.Start(wizard);
+            Assert.Equal(value, Input(page, input).Text);
+        }
+
+        // a single value, a value in an entry of a list, a list written whole
+        [Theory]
+        [InlineData("Wizard_EDL", "tb_IF_EDL_ProtocolMode", "2")]
+        [InlineData("Wizard_GPRS", "tb_GPRS_APN", "apn.example")]
+        [InlineData("Wizard_NTP", "tb_NTP_Server3", "ntp3.example")]
+        public void ChangedValueIsWhatTheDeviceThenHolds(string wizard, string input, string value)
+        {
+            UC_ParamPage page = program.Start(wizard);
+            Input(page, input).Text = value;
+            Assert.True(page.Apply());
+            Assert.True(ConnectedProgram.WaitForAnswer(page));
+
+            UC_ParamPage again = program.Start(wizard);
+            Assert.Equal(value, Input(again, input).Text);
+        }
+
+        [Fact]
+        public void PortOutOfRangeIsRefusedOnThePage()
+        {
+            UC_ParamPage page = program.Start("Wizard_IPT");
+            Input(page, "tb_IPT_Param_Primary_DstPort").Text = "70000";
+            Assert.False(page.Apply());
+            Assert.Contains("only 0 to 65535 allowed", page.getUCtrlInfoRef().getLanguageItem("EN").msg);
+            Assert.NotEqual(UCtrlPage.eState.WAITING, page.Status);
+        }
+    }
+}
