@@ -1743,11 +1743,9 @@ namespace CommonData
             DC_PLC_DISTRIBUTION,
             CONFIG,
             FIRMWARE,
-            // names the program's screens use (012)
-            MUC,
-            PLCDIST,
-            eFW_DIRECT,
-            ePLC_Dist
+            // names the program's screens use (012): a MUC firmware upload is a FIRMWARE upload
+            MUC = FIRMWARE,
+            PLCDIST
         }
 
         public enum eUploadVariant

@@ -335,6 +335,7 @@ namespace MUCcontrol_DeviceHandler
                             dev.resetSeeking_NextUnhandledIMsgJob();
 
                             bool goOn = true;
+                            bool noRequest = false;
                             MsgJob mJob = null;
                             // The loop ends at the first unsent job that comes back already marked
                             // sent, or when none is left. Each job is marked sent before its
@@ -345,6 +346,13 @@ namespace MUCcontrol_DeviceHandler
                                 {
                                     mJob.AlreadySent = true;
                                     readMsg.deviceJob = dev;
+                                    // a job without a request (a wizard's dummy job) is done at once
+                                    if (mJob.XSmlReqDoc == null || !mJob.XSmlReqDoc.HasChildNodes)
+                                    {
+                                        mJob.setStatus(DeviceStatusId.Done);
+                                        noRequest = true;
+                                        continue;
+                                    }
 
                                     switch (mJob.ReadSource)
                                     {
@@ -378,6 +386,7 @@ namespace MUCcontrol_DeviceHandler
                                             break;
 
                                         case eReadSource.MUC:
+                                        default:    // the pages tag their reads and writes with why they happen
                                             {
                                                 Msg readMsgOutReq = null;
                                                 switch (ConnectionType)
@@ -593,6 +602,18 @@ namespace MUCcontrol_DeviceHandler
                                 {
                                     break;
                                 }
+                            }
+                            // as the answer of a request would: the page gets its job back done
+                            if (noRequest)
+                            {
+                                Msg doneMsg = new Msg(eCommandID.CMD_MSGS_IN_SET_SML_REQ);
+                                doneMsg.SourceAddr = this.Address;
+                                doneMsg.wizard = msg.wizard;
+                                doneMsg.stationPoint = msg.stationPoint;
+                                doneMsg.userCtrlPage = msg.userCtrlPage;
+                                doneMsg.deviceJob = dev;
+                                doneMsg.source = msg.source;
+                                OnDevHandlerToGUI(doneMsg);
                             }
                         }
                         break;

@@ -23,6 +23,7 @@ namespace MUCcontrol
         public TextBox textBoxAddress, textBoxPort, textBoxUser, textBoxPassword, textBoxServerId;
         public TextBox textBoxGate, textBoxGatePassword, textBoxCallId;
         public TextBox textBoxInfo;
+        public CheckBox checkBoxSSL;
         public Button buttonConnect, buttonClose;
 
         private static readonly eConnectionSource[] Sources = { eConnectionSource.LAN, eConnectionSource.IPT, eConnectionSource.OFFLINE };
@@ -33,7 +34,7 @@ namespace MUCcontrol
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(380, 400);
+            ClientSize = new Size(380, 428);
 
             comboBoxType = new ComboBox();
             comboBoxType.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -45,6 +46,8 @@ namespace MUCcontrol
             AddRow("Verbindung / Type", comboBoxType, ref y);
             textBoxAddress = AddBox("Adresse / Address", CommonResources.tcpServerIP, ref y);
             textBoxPort = AddBox("Port", CommonResources.tcpServerPort > 0 ? CommonResources.tcpServerPort.ToString() : "", ref y);
+            checkBoxSSL = new CheckBox();
+            AddRow("SSL (LAN)", checkBoxSSL, ref y);
             textBoxServerId = AddBox("Server ID", "", ref y);
             textBoxUser = AddBox("Benutzer / User", "", ref y);
             textBoxPassword = AddBox("Passwort / Password", "", ref y);
@@ -101,6 +104,7 @@ namespace MUCcontrol
             bool ipt = Source == eConnectionSource.IPT;
             textBoxGate.Enabled = textBoxGatePassword.Enabled = textBoxCallId.Enabled = ipt;
             textBoxAddress.Enabled = textBoxPort.Enabled = Source != eConnectionSource.OFFLINE;
+            checkBoxSSL.Enabled = Source == eConnectionSource.LAN;
         }
 
         public eConnectionSource Source
@@ -167,6 +171,7 @@ namespace MUCcontrol
             ConnectionParameters param = new ConnectionParameters();
             param.TCP_Address = address;
             param.TCP_Port = port;
+            param.TCP_SSL = checkBoxSSL.Checked;
             param.IPT_CallingID = textBoxCallId.Text.Trim();
             mainForm.SetMUC_Properties(textBoxServerId.Text.Trim(), textBoxUser.Text, textBoxPassword.Text);
             mainForm.SetConnectionProperties(param);

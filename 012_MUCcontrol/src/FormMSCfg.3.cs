@@ -74,6 +74,7 @@ namespace MUCcontrol
                         break;
 
                     case CommonData.eCommandID.Cmd_Send_Xml_Response:
+                    // the device handler hands a job back under the name of the data it got
                     case CommonData.eCommandID.CMD_MSGS_IN_SET_SML_REQ:
                     case CommonData.eCommandID.CMD_MSGS_IN_READ_SML_REQ:
                         try
@@ -201,6 +202,7 @@ namespace MUCcontrol
                         break;
 
                     case CommonData.eCommandID.Cmd_GSM_Connect_Dialin:
+                    // the controller's answers to a connect: the link stands, the device is identified
                     case CommonData.eCommandID.Rsp_ConnectToLan:
                     case CommonData.eCommandID.Rsp_ConnectToSerialModem:
                     case CommonData.eCommandID.Rsp_ConnectToIPTClient:

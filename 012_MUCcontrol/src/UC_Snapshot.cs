@@ -137,7 +137,7 @@ namespace MUCcontrol
             {
                 CommonData.eCommandID command = msg.CommandID; 
         
-                if (command == CommonData.eCommandID.ARM_ID_MUC_DEVICE_MESSAGE)
+                if (command == CommonData.eCommandID.CMD_MSGS_IN_SET_SML_REQ)
                 { 
                     DeviceJob deviceJob = (DeviceJob)msg.deviceJob;
                     // Seeking starts again at the first handled MsgJob, so every handled job of

@@ -701,6 +701,7 @@ namespace MUCcontrol
         /// </summary>
         public void onUCtrlPageToWizard(Msg msg)
         {
+            if (msg.wizard == null) msg.wizard = wizard;
             if (onUCtrlPageToWizardDelegate != null)
             {
                 onUCtrlPageToWizardDelegate(msg);

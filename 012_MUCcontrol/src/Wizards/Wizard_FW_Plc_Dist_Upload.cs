@@ -32,9 +32,9 @@ namespace MUCcontrol.Wizards
         private void init()
         {
             functionItemId = "FWPLCDISTUPLOAD";            
-            // The upload type ePLC_Dist picks the distribution firmware flavour of the shared
+            // The upload type PLCDIST picks the distribution firmware flavour of the shared
             // upload page.
-            this.ucStart = new UC_FW_Upload("ucFwDistUpload", MUC_ref,CommonResources.eUploadType.ePLC_Dist);
+            this.ucStart = new UC_FW_Upload("ucFwDistUpload", MUC_ref,CommonResources.eUploadType.PLCDIST);
             this.ucStart.Enabled = true;
             this.ucStart.setWizardRef(this);
             this.ucStart.setProcessMonitorRef(this.userCtrlProcessMonitor);

@@ -39,7 +39,7 @@ namespace MUCcontrol.Wizards
         private void init()
         {
             base.functionItemId = "FWUPLOAD";
-            this.ucStart = new UC_FW_Upload("ucFwUpload", this.MUC_ref, CommonResources.eUploadType.eFW_DIRECT);
+            this.ucStart = new UC_FW_Upload("ucFwUpload", this.MUC_ref, CommonResources.eUploadType.MUC);
             this.ucStart.Enabled = true;
             this.ucStart.setWizardRef(this);
             this.ucStart.setProcessMonitorRef(base.userCtrlProcessMonitor);
