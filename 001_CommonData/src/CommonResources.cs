@@ -1731,9 +1731,10 @@ namespace CommonData
         {
             UnknownRspCount,
             WellknownRspCount,
-            // names the program's screens use (012)
-            EXACTLY_COUNT,
-            SINGLE_PROFILE_LIST_RESPONSE
+            // names the program's screens use (012): a known count of answers, gathered in one job
+            EXACTLY_COUNT = WellknownRspCount,
+            // the snapshot's profile read: its answers come in one file and are gathered in one job
+            SINGLE_PROFILE_LIST_RESPONSE = WellknownRspCount
         }
 
         public enum eUploadType

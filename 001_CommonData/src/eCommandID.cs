@@ -378,11 +378,9 @@ namespace CommonData
 
         // Program (009, 012, 018): device jobs, template and control states, wizards
         CANCEL,
-        CMD_DeviceJobFinished,
         CMD_DeviceSearchPage,
         CMD_PAUSE,
         CMD_STARTED_TEMPLATE,
-        CMD_StartCommDevObj,
         CMD_TEMPLATE_NEXT_STATE,
         CMD_TIMEOUT,
         CMD_TIMEOUT_DEVICE,
@@ -417,7 +415,6 @@ namespace CommonData
         RIGHTS_CTRL_TIMEOUT,
         SEND_RECIEVE,
         STOP,
-        TEMPLATE_RUN,
         TEMPLATE_START,
         TIMEOUT_ERR,
         Timeout_SmlLogin,
@@ -425,19 +422,13 @@ namespace CommonData
         wizButtonCaption,
         wizardSwitchPage,
         // names the program's screens use (012)
-        ACTIVATION_CONNECTED,
-        ACTIVATION_CONTINUE,
         CMD_CONNECTION_LOST,
-        CMD_DEVICE_JOB,
-        CMD_DEVICE_JOB_RESPONSE,
         CMD_ID_DEVICE_JOB_TIMEOUT,
         CMD_MCC_MGUI_OpenNearestWizard,
         COMMAND_REMOVE_MOUSE_OVER_WIZARD,
         COMMAND_SWITCH_NAVIGATION_BUTTONS,
         CP_COMAND_INIT_APPL_DONE,
         CancelJobs,
-        DEVJOB1R_START,
-        DEVJOB1R_STOP,
         DEVJOB3W_RESUME,
         DEVJOB3W_START,
         DEVJOB3W_START_RSP,
@@ -461,10 +452,8 @@ namespace CommonData
         Timeout,
         UCTRLPAGE_AbortWizard,
         USER_CONTROL_PAGE_RESET,
-        UpdateMeterList,
         cLEAVE_USER_CONTROLL_PAGE,
         cmdTimeout_UCtrlPage,
-        deviceJobResult,
         eWizButtonActivation,
         eWizReq,
         // names the main window (FormMSCfg) and its pages send and handle (012)
@@ -486,7 +475,6 @@ namespace CommonData
         CMD_MCC_MGUI_ShowWizard,
         CMD_UCtrlPageTimeout,
         CMD_WRKR_DEVICE_MESSAGE_CANCEL,
-        COMMAND_SWITCH_TO_EDLMETER,
         Cmd_Config_Dsl_Result,
         Cmd_Config_Gprs_Result,
         Cmd_Config_Gsm_Result,
@@ -566,7 +554,21 @@ namespace CommonData
         cmdReceivedResponse_DeviceHandler = CMD_MSGS_IN_SET_SML_REQ,
         MUCCOMMAND_RECEIVED_MUC_RESPONSE = CMD_MSGS_IN_SET_SML_REQ,
         CMD_WRKR_DEVICE_MESSAGE_RESPONSE = CMD_MSGS_IN_SET_SML_REQ,
-        JobCompleteMsg = CMD_MSGS_IN_SET_SML_REQ
+        JobCompleteMsg = CMD_MSGS_IN_SET_SML_REQ,
+        DEVJOB1R_START = CMD_MCC_MGUI_AddDeviceJob,
+        UpdateMeterList = CMD_MCC_MGUI_AddDeviceJob,
+        CMD_DEVICE_JOB = CMD_MCC_MGUI_AddDeviceJob,
+        DEVJOB1R_STOP = CMD_MSGS_IN_SET_SML_REQ,
+        deviceJobResult = CMD_MSGS_IN_SET_SML_REQ,
+        CMD_DEVICE_JOB_RESPONSE = CMD_MSGS_IN_SET_SML_REQ,
+        CMD_StartCommDevObj = CMD_MCC_MGUI_AddDeviceJob,
+        CMD_DeviceJobFinished = CMD_MSGS_IN_SET_SML_REQ,
+        // the template run's state machine (012): the page starts the run, the run starts on the next meter
+        ACTIVATION_CONNECTED = TEMPLATE_START,
+        TEMPLATE_RUN = CMD_STARTED_TEMPLATE,
+        ACTIVATION_CONTINUE = CMD_STARTED_TEMPLATE,
+        // the EDL meter list opens its detail wizard in the main window (012)
+        COMMAND_SWITCH_TO_EDLMETER = CMD_MCC_MGUI_OpenNearestWizard
     }
     #endregion
 }

@@ -1037,6 +1037,9 @@ namespace MUCcontrol_DeviceHandler
                                                             // than from the response, so the follow-up request
                                                             // keeps the original OID.
                                                             umsg.sData = storedIMsgReference.sData;
+                                                            // the connection the request goes out on (LAN: the device's address)
+                                                            umsg.IP = storedIMsgReference.IP;
+                                                            umsg.Port = storedIMsgReference.Port;
                                                             msgCtrl.PostMsg(umsg, this.Address);
                                                         }
                                                     }

@@ -33,7 +33,7 @@ namespace MUCcontrol
                 AddPath("GeraeteIdentifikation_FwListe_Info_aktiv_" + i.ToString("D2"), entry, OBIS_FW_Active, "", OBIS_DeviceIdentification_FirmwareList, OBIS_DeviceIdentification_Root);
             }
             AddPath("DeviceFirmwareListReadout_Root", "", OBIS_DeviceFirmwareListReadout_Root, "");
-            AddPath("DeviceFirmwareListReadout_Complete", OBIS_DeviceFirmwareListReadout_Root, OBIS_DeviceFirmwareListReadout_Complete, "");
+            AddPath("DeviceFirmwareListReadout_Complete", OBIS_DeviceFirmwareListReadout_Root, OBIS_DeviceFirmwareListReadout_Complete, "bool");
             AddPath("DeviceFirmwareListReadoutStop_Root", "", OBIS_DeviceFirmwareListReadoutStop_Root, "");
             AddPath("DeviceFirmwareList_Root", "", OBIS_DeviceFirmwareList_Root, "");
             AddPath("DeviceFirmwareList_Status", OBIS_DeviceFirmwareList_Root, OBIS_DeviceFirmwareList_Status, "");

@@ -2258,10 +2258,12 @@ namespace MUCcontrol
 
                             itemStringSE = ((DataGridViewComboBoxCell)this.dataGridViewPush.Columns[5].CellTemplate).Items[idx2].ToString();
 
-                            int i = this.dataGridViewPush.Rows.Add(new object[] { job.position, job.intervall, job.delay, itemStringTY, job.PushTarget, itemStringSE });
-
-                            DataGridViewRow r = this.dataGridViewPush.Rows[i];
+                            // The row gets its job before it joins the grid: Mono (unlike .NET) raises
+                            // CellValueChanged for the values of a row added with its values.
+                            DataGridViewRow r = new DataGridViewRow();
+                            r.CreateCells(this.dataGridViewPush, new object[] { job.position, job.intervall, job.delay, itemStringTY, job.PushTarget, itemStringSE });
                             r.Tag = job;
+                            this.dataGridViewPush.Rows.Add(r);
                         }
 
                         this.dataGridViewPush.Sort(this.dataGridViewPush.Columns[0],

@@ -127,10 +127,19 @@ namespace MucDevice
             XmlElement node = null;
             foreach (ulong obis in path)
             {
-                node = Child(node, obis, create);
+                // a request may name an entry by its own number, without the list levels above it
+                node = Child(node, obis, create) ?? Below(node, obis);
                 if (node == null) return null;
             }
             return node;
+        }
+
+        /// <summary>The first parTree named obis anywhere below parent (null: the whole tree).</summary>
+        XmlElement Below(XmlElement parent, ulong obis)
+        {
+            foreach (XmlElement pt in (parent ?? tree).SelectNodes(".//parTree"))
+                if (SmlCodec.Number(((XmlElement)pt.SelectSingleNode("parName")).GetAttribute("Value")) == obis) return pt;
+            return null;
         }
 
         /// <summary>The child parTree named obis of parent (null: the top of the tree).</summary>
@@ -170,7 +179,14 @@ namespace MucDevice
             foreach (XmlElement child in from.SelectNodes("child_List/parTree"))
             {
                 ulong obis = SmlCodec.Number(((XmlElement)child.SelectSingleNode("parName")).GetAttribute("Value"));
-                Merge(Child(node, obis, true), child);
+                XmlElement old = Child(node, obis, false);
+                // an entry of its name alone deletes the entry, at any depth as at the top
+                if (child.SelectSingleNode("procParVal") == null && child.SelectSingleNode("child_List") == null)
+                {
+                    if (old != null) old.ParentNode.RemoveChild(old);
+                    continue;
+                }
+                Merge(old ?? Child(node, obis, true), child);
             }
         }
 
@@ -195,6 +211,10 @@ namespace MucDevice
                     string user = Text(body, "username");
                     string password = Text(body, "password");
                     bool authorised = user == null && password == null ? loggedIn : user == username && password == this.password;
+                    // a meter behind the MUC (another server ID) is read without a login, as the program reads it
+                    XmlElement server = (XmlElement)body.SelectSingleNode("serverId");
+                    if (user == null && password == null && server != null && !string.Equals(server.GetAttribute("Value"), ServerIdHex, StringComparison.OrdinalIgnoreCase))
+                        authorised = true;
                     XmlElement path = (XmlElement)body.SelectSingleNode("parTreePath");
                     XmlElement answer;
                     if (body.Name == "SmlOpenReq")

@@ -49,11 +49,14 @@ namespace MUC_Cfg_ResponseParser
                 {
                     string tid = GetValue(FindChild(FindChild(message, "SmlMsgHeader"), "transactionId"));
                     if (tid == null) continue;
-                    foreach (NameToTID request in requestTIDs.Requests.Values)
+                    foreach (KeyValuePair<string, NameToTID> pair in requestTIDs.Requests)
                     {
+                        NameToTID request = pair.Value;
                         ObisObj entry;
-                        // a decoded answer carries the TID as hex of its text (as DeviceHandler reads it)
-                        if ((request.TID == tid || request.TID == Converter.HexStr2OctetStr(tid)) && result.searchList.Entry.TryGetValue(request.FriendlyName, out entry))
+                        // a decoded answer carries the TID as hex of its text (as DeviceHandler reads it);
+                        // a list write names its request by OBIS number, its search list by the request's key
+                        if ((request.TID == tid || request.TID == Converter.HexStr2OctetStr(tid)) &&
+                            (result.searchList.Entry.TryGetValue(request.FriendlyName, out entry) || result.searchList.Entry.TryGetValue(pair.Key, out entry)))
                         {
                             FillEntry(entry, message);
                         }

@@ -4,8 +4,9 @@ using System.Text;
 namespace Parser
 {
     /// <summary>
-    /// Splits one line of the program's CSV files (fields separated by ';'; a field in double
-    /// quotes may hold ';', and "" stands for one quote in it).
+    /// Splits one line of the program's CSV files (fields separated by ';'; a field that starts
+    /// with a double quote may hold ';', and "" stands for one quote in it; a quote inside a
+    /// field is kept, as in '<Template Type="GAS_METER">').
     /// </summary>
     public static class CSV
     {
@@ -32,7 +33,7 @@ namespace Parser
                     }
                     else field.Append(c);
                 }
-                else if (c == '"') quoted = true;
+                else if (c == '"' && field.Length == 0) quoted = true;
                 else if (c == Separator) { parts.Add(field.ToString()); field.Length = 0; }
                 else field.Append(c);
             }

@@ -142,6 +142,12 @@ namespace MUCcontrol.Remoting
                     {
                         return;
                     }
+                    // The main window sends one disconnect notice several times; a copy that waited
+                    // here while its state was left (CtrlStateJobsCreated pauses 5 s) would end the next job.
+                    if (msg.CommandID == MsgNodeHandler.eARCCommandID.Cmd_NotConnected && msg.obj is CtrlState && msg.obj != currentState)
+                    {
+                        return;
+                    }
 
                     retval = currentState.Process(this, msg);
                 }

@@ -160,6 +160,8 @@ namespace MUCcontrol.Remoting
                         context.SendARCMsgToOW(arcMsgOWHidePanelWindow);
 
                         ARCMsg tmpMsg2 = new ARCMsg(eARCCommandID.Cmd_NotConnected);
+                        // The notice belongs to the state current when it came (see Process).
+                        tmpMsg2.obj = context.CurrentState;
                         context.Process(tmpMsg2);
                         break;
                     case eARCCommandID.OWRsp_ShowWizard:

@@ -855,10 +855,11 @@ namespace MUCcontrol.Remoting
 
                              current_action.Status = Job.eStatus.ErrorByInit;
                              // The state is switched first so Cmd_PanelJobDone is handled by the
-                             // selecting state. This message carries no job.
+                             // selecting state; the job goes with it, as after an action that ran.
                              context.CurrentState = new CtrlStateSelectNextPanelJob();
 
                              ARCMsg myMsg = new ARCMsg(eARCCommandID.Cmd_PanelJobDone);
+                             myMsg.obj = job;
                              context.Process(myMsg);
                          }
                      }
@@ -1034,6 +1035,7 @@ namespace MUCcontrol.Remoting
                                              context.CurrentState = new CtrlStateSelectNextPanelJob();
 
                                              ARCMsg myMsg = new ARCMsg(eARCCommandID.Cmd_PanelJobDone);
+                                             myMsg.obj = job;
                                              context.Process(myMsg);
                                          }
                                      }
@@ -1173,6 +1175,7 @@ namespace MUCcontrol.Remoting
                              context.CurrentState = new CtrlStateSelectNextPanelJob();
 
                              ARCMsg myMsg = new ARCMsg(eARCCommandID.Cmd_PanelJobDone);
+                             myMsg.obj = job;
                              context.Process(myMsg);
                          }
 

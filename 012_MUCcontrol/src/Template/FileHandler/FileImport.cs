@@ -47,6 +47,8 @@ namespace MUCcontrol.Template.FileHandler
         {
 
             CommonResult cResult = new CommonResult();
+            // the check only counts errors: a folder without any passes
+            cResult.success = true;
             try
             {
                 DirectoryInfo di = new DirectoryInfo(path);
