@@ -1389,7 +1389,8 @@ namespace MUCcontrol
             CommonData.TID_List tid_list = new CommonData.TID_List();
 
             string buffer = buildHEAD(ServerID, Username, Password) +
-                Build_SimpleSmlMessage_Request(ServerID, Username, Password, "PLC_ExtInfo_List", tid_list) +
+                Build_SimpleSmlMessage_Request(ServerID, Username, Password, "PLC_Status_ConnectsRemaining", tid_list) +
+                Build_SimpleSmlMessage_Request(ServerID, Username, Password, "PLC_Status_EndTimeOfSynchronisation", tid_list) +
                 buildTAIL();
 
             doc.LoadXml(buffer);

@@ -45,7 +45,6 @@ namespace MUCcontrol
             AddPath("DeactivateSensor_Root", "", OBIS_DeactivateSensor_Root, "");
             AddPath("DeleteSensor_Root", "", OBIS_DeleteSensor_Root, "");
             AddPath("Dev_ExtInfo_Root", "", OBIS_DEVICE_EXTINFO_ROOT, "");
-            AddPath("PLC_ExtInfo_List", OBIS_DEVICE_EXTINFO_ROOT, OBIS_DEVICE_EXTINFO_LIST_ROOT, "");
 
             // time and operation: the UTC time is written as an SmlTime (Build_WriteSetTime_Request),
             // the operation seconds are read as a record (Build_DevicesEachOneRead_Request); the

@@ -135,6 +135,13 @@ namespace MUCcontrol.PlcPages.Tests
         }
 
         [Fact]
+        public void PlcStatus_ShowsTheRemainingConnectsAndTheEndOfSynchronisation()
+        {
+            Shows("Wizard_DC_PLC_Status", "textBox1", "3");
+            Shows("Wizard_DC_PLC_Status", "textBox2", "240");
+        }
+
+        [Fact]
         public void PlcTopology_IsReadAndShownByLevel()
         {
             UCtrlPage topo = Open("Wizard_PLC_Topo");

@@ -107,7 +107,7 @@ namespace MUC_Cfg_ResponseParser
 
         public SearchList BuildReadDcPlcNetworkStatusSearchList()
         {
-            return Named("PLC_ExtInfo_List");
+            return Named("PLC_Status_ConnectsRemaining", "PLC_Status_EndTimeOfSynchronisation");
         }
 
         public SearchList BuildReadDcPlcTopoSearchList()
