@@ -129,6 +129,28 @@ namespace MUCcontrol
         {
             int i = Array.IndexOf(Sources, source);
             if (i >= 0) comboBoxType.SelectedIndex = i;
+            // The remote controller (ARC) connects through this window with the values of its job
+            // (CtrlStateSetConnectPars puts them in CommonResources).
+            if (CommonResources.ISCurrentlyARC_Scripting && source == eConnectionSource.LAN)
+            {
+                textBoxAddress.Text = CommonResources.tcpServerIP;
+                textBoxPort.Text = CommonResources.tcpServerPort.ToString();
+                checkBoxSSL.Checked = false;
+                textBoxServerId.Text = CommonResources.tcpServerId;
+                textBoxUser.Text = CommonResources.tcpUser_Name;
+                textBoxPassword.Text = CommonResources.tcpUser_Password;
+            }
+            else if (CommonResources.ISCurrentlyARC_Scripting && source == eConnectionSource.IPT)
+            {
+                textBoxAddress.Text = CommonResources.iptMaster_IP;
+                textBoxPort.Text = CommonResources.iptMaster_Port.ToString();
+                textBoxGate.Text = CommonResources.iptMaster_Gatename;
+                textBoxGatePassword.Text = CommonResources.iptMaster_Password;
+                textBoxCallId.Text = CommonResources.iptClient_CallId;
+                textBoxServerId.Text = CommonResources.iptServerId;
+                textBoxUser.Text = CommonResources.iptUser_Name;
+                textBoxPassword.Text = CommonResources.iptUser_Password;
+            }
         }
 
         public void ClearInfoTextBox()
