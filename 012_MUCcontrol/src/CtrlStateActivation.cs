@@ -263,7 +263,7 @@ namespace MUCcontrol
                                         // stalled write is then caught by the watchdog timeout.
                                         devJob.behaviorOnConnectionLost = CommonData.CommonResources.eBehaviorOnConnectionLost.Usually;
 
-                                        MsgJob msgJob = getWriteReqMj(Template.CommonTemplateProperties.CurrentDevice); Console.WriteLine("DBGA write " + (msgJob != null));
+                                        MsgJob msgJob = getWriteReqMj(Template.CommonTemplateProperties.CurrentDevice);
                                         if(msgJob != null)
                                         {
                                             devJob.addMsgJob(msgJob);
@@ -293,7 +293,7 @@ namespace MUCcontrol
                         }
                     case eCommandID.CMD_DeviceJobFinished:
                         {
-                            DeviceJob iDevJob = (DeviceJob)msg.deviceJob; Console.WriteLine("DBGA finished " + this.State);
+                            DeviceJob iDevJob = (DeviceJob)msg.deviceJob;
                             iDevJob.resetSeeking_NextHandledIMsgJob();
                             MsgJob doneMsgJob = iDevJob.getNextHandledMsgJob();
 
@@ -337,7 +337,7 @@ namespace MUCcontrol
                                             break;
                                         }
 
-                                        bool actHasSucceeded = this.TW_REF.CheckWriteResponse(this.ParserObj); Console.WriteLine("DBGA ok " + actHasSucceeded);
+                                        bool actHasSucceeded = this.TW_REF.CheckWriteResponse(this.ParserObj);
 
                                         if (actHasSucceeded == true)
                                         {

@@ -1,0 +1,311 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using CommonData;
+using Xunit;
+
+// The main window, the connection and the pages' static events are shared: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MUCcontrol.FwPages.Tests
+{
+    /// <summary>
+    /// The main window connected over LAN to the stand-in MUC on loopback, with the start values of
+    /// its data file and the upload node a firmware upload writes to. Runs under Xvfb.
+    /// </summary>
+    public class ConnectedProgram : IDisposable
+    {
+        public readonly FormMSCfg Form;
+        public readonly MUC_Device Muc;
+        public readonly MucDevice.Device Device;
+        private readonly MucDevice.Server server;
+
+        public ConnectedProgram()
+        {
+            string data = Path.GetTempFileName();
+            File.WriteAllText(data, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.txt")) +
+                "\npar 818100030001/818100030002 text OLD" +
+                "\npar 81811006FFFF/8181100601FF/818110060102/8181C78204FF hex 01A815743145040103" +
+                "\npar 81811006FFFF/8181100601FF/818110060102/8181C78214FF hex 0500153B01EC46" +
+                "\npar 81811006FFFF/8181100601FF/818110060103/8181C78204FF hex 01A815743145040104" +
+                "\npar 81811106FBFF/81811106FB01/8181C78204FF hex 00\n");
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Device = MucDevice.Device.Load(data);
+            File.Delete(data);
+            server = new MucDevice.Server(Device, port, null);
+            server.Start();
+
+            Form = new FormMSCfg();
+            Form.Show();
+            Application.DoEvents();
+            Connection connection = (Connection)typeof(FormMSCfg).GetField("Verbindung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            connection.SwitchToConnectionSource(eConnectionSource.LAN);
+            connection.textBoxAddress.Text = "127.0.0.1";
+            connection.textBoxPort.Text = port.ToString();
+            connection.textBoxUser.Text = "operator";
+            connection.textBoxPassword.Text = "operator";
+            connection.DoConnect();
+            Muc = (MUC_Device)typeof(FormMSCfg).GetField("MUC", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            Assert.True(Pump(() => Muc.CurrentFirmware != ""), "the program did not connect to the stand-in");
+        }
+
+        /// <summary>
+        /// Lets the main window handle its messages until done (at most 20 s).
+        /// </summary>
+        public static bool Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// Creates and starts the wizard as the function tree does.
+        /// </summary>
+        public Wizard Start(string wizardName)
+        {
+            Wizard wizard = (Wizard)Activator.CreateInstance(typeof(FormMSCfg).Assembly.GetType("MUCcontrol.Wizards." + wizardName), Muc);
+            wizard.Start();
+            return wizard;
+        }
+
+        public void Dispose()
+        {
+            Form.Hide();
+            server.Stop();
+        }
+    }
+
+    public class FwPagesTests : IClassFixture<ConnectedProgram>
+    {
+        private readonly ConnectedProgram program;
+
+        public FwPagesTests(ConnectedProgram program)
+        {
+            this.program = program;
+        }
+
+        private static T Find<T>(Control page, string name) where T : Control
+        {
+            return (T)page.Controls.Find(name, true).Single();
+        }
+
+        private static string Row(DataGridViewRow row)
+        {
+            return string.Join("|", row.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
+        }
+
+        /// <summary>
+        /// Types the keys into the main window as the keyboard would (its hidden command sequences).
+        /// </summary>
+        private void Type(string keys)
+        {
+            MethodInfo process = typeof(FormMSCfg).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (char c in keys)
+            {
+                System.Windows.Forms.Message m = System.Windows.Forms.Message.Create(program.Form.Handle, 0x100, (IntPtr)c, IntPtr.Zero);
+                process.Invoke(program.Form, new object[] { m, (Keys)c });
+            }
+        }
+
+        /// <summary>
+        /// Calls the main window's own handler of that name (its wizard panel and Forward button).
+        /// </summary>
+        private void MainWindow(string method, params object[] args)
+        {
+            typeof(FormMSCfg).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(program.Form, args);
+        }
+
+        [Fact]
+        public void Template_AppliedToTwoSelectedMeters_WritesBoth()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "template" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "access.csv"),
+                "FILEID;meteraccess-file\nServer_ID;User_Name;User_Password;AES_Key;Meter_Type;Push_Target;Status\n" +
+                "01A815743145040102;m1;p1;;Electric;;\n01A815743145040103;m2;p2;;Electric;;\n01A815743145040104;m3;p3;;Electric;;\n");
+            File.WriteAllText(Path.Combine(dir, "electric.xml"), "<Template Type=\"ELECTRIC_METER\">\n</Template>\n");
+            try
+            {
+                Wizard wizard = program.Start("Wizard_Template");
+                MainWindow("showWizard", wizard, false);
+                UCtrlPage start = wizard.CurrentPage;
+                Find<Button>(start, "button1").PerformClick();
+                MainWindow("changeToNext", wizard);
+                UCtrlPage selection = start.getNextPage(true);
+                DataGridView meters = Find<DataGridView>(selection, "dataGridView1");
+                Assert.True(ConnectedProgram.Pump(() => meters.Rows.Count == 3), "meters not read: " + meters.Rows.Count);
+
+                Find<TextBox>(selection, "textBoxSourceDir").Text = dir;
+                // the two meters not yet active (the template activates them)
+                foreach (DataGridViewRow row in meters.Rows)
+                    row.Cells[6].Value = !Row(row).Contains("0102");
+                Find<Button>(selection, "button1").PerformClick();
+                MainWindow("changeToNext", wizard);
+
+                UCtrlPage working = selection.getNextPage(true);
+                DataGridView all = Find<DataGridView>(working, "dataGridViewAll");
+                Assert.Equal(2, all.Rows.Count);
+                // each meter is activated in turn: its server ID written to the device's activation list
+                HashSet<string> written = new HashSet<string>();
+                Assert.True(ConnectedProgram.Pump(() =>
+                {
+                    written.Add(Held("81811106FBFF/81811106FB01/8181C78204FF"));
+                    return written.Contains("0x01A815743145040103") && written.Contains("0x01A815743145040104");
+                }), "not both meters activated: " + string.Join(",", written));
+                // paused, the run ends without its closing message box
+                Find<Button>(working, "buttonPause").PerformClick();
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void DebugWindow_ShowsTheRequestsAndAnswers_AndItsSearchFindsInThem()
+        {
+            Type("SMDEBUG");
+            Assert.True(VersionInfo.DEBUG_MODE);
+            try
+            {
+                Find<Button>(program.Form, "buttonSnifferMsgs").PerformClick();
+                DebugWindow debug = (DebugWindow)typeof(FormMSCfg).GetField("debugWindow", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(program.Form);
+                Assert.True(debug.Visible);
+                SearchableControls.SearchableRichTextBox req = Find<SearchableControls.SearchableRichTextBox>(debug, "richTextBoxReq");
+                SearchableControls.SearchableRichTextBox res = Find<SearchableControls.SearchableRichTextBox>(debug, "richTextBoxResp");
+
+                UCtrlPage status = program.Start("Wizard_Status").CurrentPage;
+                Assert.True(ConnectedProgram.Pump(() => req.Text.Contains("SmlGetProcParReq") && res.Text.Contains("SmlGetProcParRes")), "nothing shown");
+
+                // Ctrl+F with a word selected: Find next selects its next place
+                res.Select(0, 0);
+                res.FindDialog.FindWhat = "SmlGetProcParRes";
+                res.FindDialog.FindNext();
+                Assert.Equal("SmlGetProcParRes", res.SelectedText);
+                int first = res.SelectionStart;
+                res.FindDialog.FindWhat = "no such text";
+                res.FindDialog.FindNext();
+                Assert.Equal(first, res.SelectionStart);
+            }
+            finally
+            {
+                Type("SMCLEAR");
+            }
+        }
+
+        static string Hex(string text)
+        {
+            return "0x" + BitConverter.ToString(System.Text.Encoding.ASCII.GetBytes(text)).Replace("-", "");
+        }
+
+        static string Message(string body, string tid)
+        {
+            return "<SmlMessage><SmlMsgHeader Type=\"record\"><transactionId Type=\"data\" Value=\"" + tid + "\"/><groupNo Type=\"uint\" Value=\"0\"/><abortOnError Type=\"uint\" Value=\"0\"/></SmlMsgHeader>" + body + "</SmlMessage>";
+        }
+
+        static string Server()
+        {
+            return "<serverId Type=\"data\" Value=\"0x0500153B01EC46\"/><username Type=\"data\" Value=\"" + Hex("operator") + "\"/><password Type=\"data\" Value=\"" + Hex("operator") + "\"/>";
+        }
+
+        /// <summary>
+        /// A firmware file as the update handler reads it (SML messages without transport frame):
+        /// open, the upload-init request naming the file and its block count, one request per block
+        /// with its data, close.
+        /// </summary>
+        static byte[] FirmwareFile(string[] blocks)
+        {
+            string path = "<parTreePath Type=\"record\"><path_Entry Type=\"uint64\" Value=\"0x818100020001\"/></parTreePath>";
+            string xml = "<SmlFile>" + Message("<SmlOpenReq Type=\"record\"><clientId Type=\"data\" Value=\"0x010203040506\"/><reqFileId Type=\"data\" Value=\"0x3031\"/>" + Server() + "</SmlOpenReq>", "0x4630");
+            xml += Message("<SmlSetProcParReq Type=\"record\">" + Server() + path +
+                   "<parTree Type=\"record\"><parName Type=\"uint64\" Value=\"0x818100020001\"/><child_List Type=\"record\">" +
+                   "<parTree Type=\"record\"><parName Type=\"uint64\" Value=\"0x818100020002\"/><procParVal Type=\"record\"><type Type=\"uint\" Value=\"1\"/><value Type=\"data\" Value=\"" + Hex("MUC-LAN_2.320.sml") + "\"/></procParVal></parTree>" +
+                   "<parTree Type=\"record\"><parName Type=\"uint64\" Value=\"0x818100020003\"/><procParVal Type=\"record\"><type Type=\"uint\" Value=\"1\"/><value Type=\"uint\" Value=\"" + blocks.Length + "\"/></procParVal></parTree>" +
+                   "</child_List></parTree></SmlSetProcParReq>", "0x4631");
+            for (int block = 1; block <= blocks.Length; block++)
+                xml += Message("<SmlSetProcParReq Type=\"record\">" + Server() + path +
+                       "<parTree Type=\"record\"><parName Type=\"uint64\" Value=\"0x818100020001\"/><child_List Type=\"record\">" +
+                       "<parTree Type=\"record\"><parName Type=\"uint64\" Value=\"0x818100020005\"/><procParVal Type=\"record\"><type Type=\"uint\" Value=\"1\"/><value Type=\"uint\" Value=\"" + block + "\"/></procParVal></parTree>" +
+                       "<parTree Type=\"record\"><parName Type=\"uint64\" Value=\"0x818100020006\"/><procParVal Type=\"record\"><type Type=\"uint\" Value=\"1\"/><value Type=\"data\" Value=\"" + blocks[block - 1] + "\"/></procParVal></parTree>" +
+                       "</child_List></parTree></SmlSetProcParReq>", "0x46" + (0x31 + block).ToString("X2"));
+            xml += Message("<SmlCloseReq Type=\"record\"/>", "0x4639") + "</SmlFile>";
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(xml);
+            byte[] framed;
+            System.Collections.ArrayList messages;
+            Assert.True(new SMLInteropt.SML().XMLToSML(doc.DocumentElement, out framed, out messages));
+            // the message bytes of the transport file: escape sequences undone, fill bytes dropped
+            List<byte> data = new List<byte>();
+            int i = 8;
+            for (; ; i += 4)
+            {
+                bool escape = framed[i] == 0x1B && framed[i + 1] == 0x1B && framed[i + 2] == 0x1B && framed[i + 3] == 0x1B;
+                if (escape && framed[i + 4] != 0x1B)
+                    break;
+                if (escape)
+                    i += 4;
+                for (int k = 0; k < 4; k++)
+                    data.Add(framed[i + k]);
+            }
+            data.RemoveRange(data.Count - framed[i + 5], framed[i + 5]);
+            return data.ToArray();
+        }
+
+        /// <summary>The data the stand-in holds at the path (OBIS codes joined by '/').</summary>
+        private string Held(string path)
+        {
+            string entries = string.Join("", path.Split('/').Select(o => "<path_Entry Type=\"uint64\" Value=\"0x" + o + "\"/>"));
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(Message("<SmlGetProcParReq Type=\"record\">" + Server() + "<parTreePath Type=\"record\">" + entries + "</parTreePath></SmlGetProcParReq>", "0x01"));
+            XmlElement answer = program.Device.Answer(new List<XmlElement> { doc.DocumentElement }).Single();
+            XmlElement value = (XmlElement)answer.SelectSingleNode("SmlGetProcParRes/parTree/procParVal/value");
+            return value == null ? null : value.GetAttribute("Value");
+        }
+
+        private static object Field(object page, string name)
+        {
+            return page.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+        }
+
+        [Fact(Skip = "waits for the upload path: the page's SUBJOB2W_START / DEVJOB3W_RESUME reach no update handler and nothing reports back (notes-jobpath, 12C 19:27)")]
+        public void FirmwareUpload_ListIsRead_TheFileReachesTheDeviceBlockByBlock()
+        {
+            UCtrlPage page = program.Start("Wizard_FW_Upload").CurrentPage;
+            DataGridView grid = Find<DataGridView>(page, "dataGridViewFirmwarList");
+            Assert.True(ConnectedProgram.Pump(() => grid.Rows.Count > 0 && grid.Rows[0].Cells[0].Value != null), "no firmware list");
+            Assert.Equal("MUC-LAN|2.310|active", Row(grid.Rows[0]));
+
+            string[] blocks = { "0xA0B0C0D0E0F001", "0xA0B0C0D0E0F002", "0xA0B0C0D0E0F003" };
+            string file = Path.Combine(Path.GetTempPath(), "MUC-LAN_2.320.sml");
+            File.WriteAllBytes(file, FirmwareFile(blocks));
+            try
+            {
+                // the file chosen (as the remote control chooses it) is checked at once
+                page.OnARCCtrlToUCtrlPage(new object[] { "UPLOAD_FIRMWARE", file });
+                Assert.True(ConnectedProgram.Pump(() => Field(page, "status").ToString() == "CheckFile_OK"), "file not checked: " + Field(page, "status"));
+                Find<Button>(page, "buttonAction").PerformClick();
+                Assert.True(ConnectedProgram.Pump(() => Field(page, "status").ToString() == "Finished"), "upload not finished: " + Field(page, "status"));
+                Assert.Equal(Hex("MUC-LAN_2.320.sml"), Held("818100030001/818100030002"));
+                Assert.Equal("0xA0B0C0D0E0F001A0B0C0D0E0F002A0B0C0D0E0F003", Held("818100030001/818100020006"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
