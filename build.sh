@@ -8,11 +8,15 @@ runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.ex
 export MONO_IOMAP=all
 status=0
 rm -f test-results-*.xml
-# one runner process per test assembly: their message nodes and sockets don't share a process
+# one X server for the run; one runner process per test assembly: their message nodes and
+# sockets don't share a process
+export runner
+xvfb-run -a bash -c 'status=0
 for dll in tests/*/bin/Release/*.Tests.dll; do
   name=$(basename "$dll" .dll)
-  timeout 900 xvfb-run -a mono "$runner" "$dll" -noshadow -xml "test-results-$name.xml" || status=1
+  timeout 900 mono "$runner" "$dll" -noshadow -xml "test-results-$name.xml" || status=1
 done
+exit $status' || status=1
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
 import glob

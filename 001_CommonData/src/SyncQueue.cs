@@ -103,14 +103,11 @@ namespace CommonData
         /// <returns>取り出した要素データ。要素が無い場合はnullを返す。</returns>
         public T Pop()
         {
-            // Reset only under the lock and only if not aborted, so a Set from AbortAsync is not
-            // wiped out.
-            if (this.Count() == 0)
-            {
-                lock (thisLock) {
-                    if (asyncAborted == false)
-                        Evt.Reset();
-                }
+            // Checked and reset under one lock and only if not aborted, so a Set from Push or
+            // AbortAsync is not wiped out.
+            lock (thisLock) {
+                if (q.Count == 0 && asyncAborted == false)
+                    Evt.Reset();
             }
             while (true) 
             {

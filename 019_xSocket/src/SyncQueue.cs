@@ -112,12 +112,10 @@ namespace xSocket
         {
             // Blocks until an item arrives; once AbortAsync has run it returns default(T) instead,
             // which for reference types is null.
-            if (Count() == 0)
+            lock (thisLock)
             {
-                lock (thisLock)
-                {
+                if (q.Count == 0)
                     Evt.Reset();
-                }
             }
             for (;;)
             {				
