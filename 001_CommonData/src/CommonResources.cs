@@ -1744,9 +1744,11 @@ namespace CommonData
             DC_PLC_DISTRIBUTION,
             CONFIG,
             FIRMWARE,
-            // names the program's screens use (012): a MUC firmware upload is a FIRMWARE upload
-            MUC = FIRMWARE,
-            PLCDIST
+            // names the program's screens use (012): the MUC's own firmware goes to its upload node
+            // 818100020001 as the file names it (CONFIG), the PLC distribution's to 818100030001
+            // (PathList.OBIS_FW_PLC_DIST_*), where the update handler moves a FIRMWARE file
+            MUC = CONFIG,
+            PLCDIST = FIRMWARE
         }
 
         public enum eUploadVariant
@@ -1754,10 +1756,11 @@ namespace CommonData
             Unknown,
             Variant_Cascade,
             Variant_StepByStep,
-            // names the program's screens use (012)
-            BOOTCODE,
-            NONE,
-            STANDARD
+            // names the program's screens use (012): older firmware (boot code) takes the file window
+            // by window, each answered before the next; newer firmware the cascade; none chosen
+            BOOTCODE = Variant_StepByStep,
+            NONE = Unknown,
+            STANDARD = Variant_Cascade
         }
         #endregion
 

@@ -30,7 +30,13 @@ namespace CommonData
             set { }
         }
 
-        public enum eStatus { Idle, Working, OK, NotOK, Timeout, NotNecessary, NoAccessEntry, NoTemplateFile, TemplateFileError, WorkingOnActivation, WorkingOnRights, WorkingOnDataMirror, WorkingOnPush, WorkingOnSeasonPrg, WorkingOnPatch, WorkingOnFWUpdate, ACTIVATION, BAD, COMMUNICATION_ERROR, CORRUPTED_TEMPLATES_FILE, DATE_SPIEGEL, FAILURE, FILE_DAMAGED, GOOD, MISSING_ACCESS_DATA, MISSING_TEMPLATES_FILE, NO_ACCESS_DATA, NO_DATA_FILE, PUSH_JOB, RIGHTS, SPRGEXECUTIONER, STATE_ACTIVATION, STATE_DATA_MIRROR, STATE_PUSH, STATE_RIGHTS, STATE_SWITCHINGRULE, SUCCESS, TIMEOUTOCCORED };
+        public enum eStatus { Idle, Working, OK, NotOK, Timeout, NotNecessary, NoAccessEntry, NoTemplateFile, TemplateFileError, WorkingOnActivation, WorkingOnRights, WorkingOnDataMirror, WorkingOnPush, WorkingOnSeasonPrg, WorkingOnPatch, WorkingOnFWUpdate,
+            // the template working pages' names (012) for what the template run reports
+            ACTIVATION = WorkingOnActivation, STATE_ACTIVATION = WorkingOnActivation, RIGHTS = WorkingOnRights, STATE_RIGHTS = WorkingOnRights,
+            DATE_SPIEGEL = WorkingOnDataMirror, STATE_DATA_MIRROR = WorkingOnDataMirror, PUSH_JOB = WorkingOnPush, STATE_PUSH = WorkingOnPush,
+            SPRGEXECUTIONER = WorkingOnSeasonPrg, STATE_SWITCHINGRULE = WorkingOnSeasonPrg, SUCCESS = OK, GOOD = OK, FAILURE = NotOK, BAD = NotOK,
+            COMMUNICATION_ERROR = Timeout, TIMEOUTOCCORED = Timeout, MISSING_ACCESS_DATA = NoAccessEntry, NO_ACCESS_DATA = NoAccessEntry,
+            MISSING_TEMPLATES_FILE = NoTemplateFile, NO_DATA_FILE = NoTemplateFile, CORRUPTED_TEMPLATES_FILE = TemplateFileError, FILE_DAMAGED = TemplateFileError };
 
         public enum eMeterType { Unknown=0, Electric=1, Gas=2, Water=3, HotWater=4, HeatMeter=5, Default=6, NoAccess };
 

@@ -395,25 +395,18 @@ namespace CommonData
         COM_TIMEOUT2,
         DEVICE_JOB,
         DEVICE_JOB_RESPONSE,
-        DEV_CTRL_REQ,
-        DevCtrl_Res,
         ERROR,
         EXIT,
         GlSTATE_APPLICATION_CAUSED_CONNECTION_LOST,
         GlSTATE_APPLICATION_CAUSED_DISCONNECT,
         GlSTATE_NO_CONNECTION,
-        GlSTATE_READ_CHANGE_CONNECTION,
         GlSTATE_UNKOWN_CONNECTION_COMMAND,
-        MIC,
         MISCS_CTRL_TIMEOUT,
         NO_STATECHANGE,
         PAUSE,
         PROCESS,
         RIGHTS_CTRL_EXIT,
-        RIGHTS_CTRL_INTERN,
-        RIGHTS_CTRL_RES,
         RIGHTS_CTRL_TIMEOUT,
-        SEND_RECIEVE,
         STOP,
         TEMPLATE_START,
         TIMEOUT_ERR,
@@ -429,24 +422,14 @@ namespace CommonData
         COMMAND_SWITCH_NAVIGATION_BUTTONS,
         CP_COMAND_INIT_APPL_DONE,
         CancelJobs,
-        DEVJOB3W_RESUME,
-        DEVJOB3W_START,
-        DEVJOB3W_START_RSP,
-        DEVJOB4W_STOP,
         DEVJOB4W_STOP_RSP,
         MSG_CMD_WIZARD_CONFIGURATION_REPORT,
         MSG_CMD_WIZARD_NEXTPAGE,
         RESPONSE_LOST,
-        START,
         START_RETRY,
-        SUBJOB2W_CONNECTIONPROBLEM,
         SUBJOB2W_NO_CONNECTION,
-        SUBJOB2W_START,
-        SUBJOB2W_STOP,
-        SUBJOB3W_CONNECTIONPROBLEM,
         SUBJOB3W_CONNECTIONPROBLEM_RSP,
         SUBJOB3W_ERROR,
-        SUBJOB3W_TIMEOUT,
         S_TIMER1,
         TIMEOUT,
         Timeout,
@@ -457,7 +440,6 @@ namespace CommonData
         eWizButtonActivation,
         eWizReq,
         // names the main window (FormMSCfg) and its pages send and handle (012)
-        CC_WR_ADD_REFERENCES_OF_NEXT_PAGES,
         CMD_ARC_CMD_InsertARCMsg,
         CMD_MCC_MCtrl_CloseTCP,
         CMD_MCC_MGUI_AddDeviceJob,
@@ -516,7 +498,6 @@ namespace CommonData
         CtrlCmd_UDP_Broadcast_Stop,
         GUIEvt_ConnectionOpened,
         MUCCOMMAND_CLOSE_DEVICE_PAGE,
-        MUCCOMMAND_SWITCH_TO_CONTROLLER_PAGE,
         UC_PageInit,
         eOpenWizzardFromWizard,
         // names the program's screens use (012)
@@ -565,10 +546,35 @@ namespace CommonData
         CMD_DeviceJobFinished = CMD_MSGS_IN_SET_SML_REQ,
         // the template run's state machine (012): the page starts the run, the run starts on the next meter
         ACTIVATION_CONNECTED = TEMPLATE_START,
+        START = TEMPLATE_START,
+        // the template run's rights step: its device job and the job's answer (012)
+        DEV_CTRL_REQ = CMD_MCC_MGUI_AddDeviceJob,
+        DevCtrl_Res = CMD_MSGS_IN_SET_SML_REQ,
+        // the rights step goes on (its next step, or the run's next step once it hands back) (012)
+        RIGHTS_CTRL_INTERN = CMD_TEMPLATE_NEXT_STATE,
+        RIGHTS_CTRL_RES = CMD_TEMPLATE_NEXT_STATE,
+        // the data mirror step likewise: its device job, the job's answer, its going on (012)
+        SEND_RECIEVE = CMD_MCC_MGUI_AddDeviceJob,
+        GlSTATE_READ_CHANGE_CONNECTION = CMD_MSGS_IN_SET_SML_REQ,
+        MIC = CMD_TEMPLATE_NEXT_STATE,
         TEMPLATE_RUN = CMD_STARTED_TEMPLATE,
         ACTIVATION_CONTINUE = CMD_STARTED_TEMPLATE,
         // the EDL meter list opens its detail wizard in the main window (012)
-        COMMAND_SWITCH_TO_EDLMETER = CMD_MCC_MGUI_OpenNearestWizard
+        COMMAND_SWITCH_TO_EDLMETER = CMD_MCC_MGUI_OpenNearestWizard,
+        // a page of a wizard shows another page of it (the wizard in msg.obj, its current page set) (012)
+        CC_WR_ADD_REFERENCES_OF_NEXT_PAGES = CMD_MCC_MGUI_OpenNearestWizard,
+        MUCCOMMAND_SWITCH_TO_CONTROLLER_PAGE = CMD_MCC_MGUI_OpenNearestWizard,
+        // a file upload (UC_FW_Upload, UC_File_Transfer): the page starts the update handler's job
+        // (check the file, prepare its first window), lets it send, and gets its reports (012, 006)
+        SUBJOB2W_START = hwCmdIncomming,
+        DEVJOB3W_START = hwCmdIncomming,
+        DEVJOB3W_RESUME = hwMsgReqSilenceTimer,
+        SUBJOB2W_STOP = hwMsgFileSQReady,
+        SUBJOB2W_CONNECTIONPROBLEM = hwMsgsmlFileReadFailure,
+        DEVJOB4W_STOP = hwMsgFileSQAvailable,
+        DEVJOB3W_START_RSP = hwMsgRefreshIMageInProgress,
+        SUBJOB3W_TIMEOUT = hwMsgUploadCompleted,
+        SUBJOB3W_CONNECTIONPROBLEM = hwMsgUploadAbortedFiveResp
     }
     #endregion
 }

@@ -58,6 +58,13 @@ namespace MUCcontrol_DeviceHandler
                         case eCommandID.CMD_MSGS_OUT_SET_STUBBORN_SMLEX_RSP:
                         case eCommandID.CMD_MSGS_OUT_START_DISCOVERY_RSP:
                         case eCommandID.TIMER_CMD_MSGS_OUT_UPDATED_CFGTIMES_BILDS:
+                        // a file upload's reports (the job holds the update handler's counters)
+                        case eCommandID.hwMsgFileSQReady:
+                        case eCommandID.hwMsgsmlFileReadFailure:
+                        case eCommandID.hwMsgFileSQAvailable:
+                        case eCommandID.hwMsgRefreshIMageInProgress:
+                        case eCommandID.hwMsgUploadCompleted:
+                        case eCommandID.hwMsgUploadAbortedFiveResp:
                             {
                                 Msg storedIMsgReference = (Msg)dev.RootMsgReference;
                                 msg.wizard = storedIMsgReference.wizard;
@@ -152,6 +159,7 @@ namespace MUCcontrol_DeviceHandler
                         break;
 
                     case eCommandID.hwCmdIncomming:
+                    case eCommandID.hwMsgReqSilenceTimer:
                     case eCommandID.CMD_WIZ_INN_RESTART_DISCOVERY:
                     case eCommandID.TIMER_INN_START_DISCOVERY:
                         {

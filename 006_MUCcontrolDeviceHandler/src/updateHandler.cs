@@ -1711,13 +1711,16 @@ namespace MUCcontrol_DeviceHandler
         }
         
         /// <summary>
-        /// Entering idle resets the cascade, the retry budget and the ready and error flags.
+        /// Entering idle resets the cascade, the retry budget and the ready and error flags, and
+        /// forgets the transaction ids sent: the device handler gives an answer to the handler that
+        /// sent its id, and another upload's file may number its requests alike.
         /// </summary>
         protected class CtrlStateIdle : CtrlState
         {
             public CtrlStateIdle(CtrlStateContext context)
             {
                 this.context = context;
+                this.context.UH.transferedTransactionId.Clear();
                 this.context.UH.uploadVariantCascadeStep = eUploadVariantCascadeSteps.stepA;
                 this.context.UH.retry_max = CommonResources.fileUpload_retries_max;
                 this.context.UH.retry_current = 0;
@@ -2867,8 +2870,9 @@ namespace MUCcontrol_DeviceHandler
                                         // The completion check runs on every reply job, including
                                         // jobs that arrive before all ids of the window are in. It
                                         // takes effect only on the close response after the last
-                                        // block.
-                                        if ((context.UH.transferBlock_info.lastHandledBlocknumber >= context.UH.requestCount_max) && !context.error)
+                                        // block, of the window still current: the first window's
+                                        // answer has already built and sent the data windows above.
+                                        if ((context.UH.transferBlock_info.lastHandledBlocknumber >= context.UH.requestCount_max) && !context.error && transferBlock == context.UH.transferBlock)
                                         {
                                             if (msgJob.ContainsCloseRsp)
                                             {

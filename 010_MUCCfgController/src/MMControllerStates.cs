@@ -502,6 +502,8 @@ namespace MUCCfgController
                 case eCommandID.SAVEBYTE:
                 case eCommandID.CMD_MSGS_IN_SET_SML_REQ:
                 case eCommandID.CMD_MSGS_IN_READ_SML_REQ:
+                case eCommandID.hwCmdIncomming:
+                case eCommandID.hwMsgReqSilenceTimer:
                     {
                         context.PostMsg(msg, "DevHandler");
                     }

@@ -240,6 +240,9 @@ namespace MUCcontrol
                             }
                             break;
                         case eCommandID.CMD_MCC_MGUI_AddDeviceJob:
+                        // a file upload's job: the update handler checks the file / sends it
+                        case eCommandID.hwCmdIncomming:
+                        case eCommandID.hwMsgReqSilenceTimer:
                             {
                                 try
                                 {
@@ -319,7 +322,8 @@ namespace MUCcontrol
                                         ucMsg.sData = CommonResources.iptMaster_Gatename;
                                         ucMsg.IP = CommonResources.tcpServerIP;
                                         // the controller takes a device job under the device handler's name
-                                        ucMsg.CommandID = eCommandID.CMD_MSGS_IN_READ_SML_REQ;
+                                        if (ucMsg.CommandID == eCommandID.CMD_MCC_MGUI_AddDeviceJob)
+                                            ucMsg.CommandID = eCommandID.CMD_MSGS_IN_READ_SML_REQ;
                                         MsgCtrl.PostMsg(ucMsg, MUCCtrl.Address);
                                     }
                                 }

@@ -77,6 +77,13 @@ namespace MUCcontrol
                     // the device handler hands a job back under the name of the data it got
                     case CommonData.eCommandID.CMD_MSGS_IN_SET_SML_REQ:
                     case CommonData.eCommandID.CMD_MSGS_IN_READ_SML_REQ:
+                    // and the update handler's reports on a file upload
+                    case CommonData.eCommandID.hwMsgFileSQReady:
+                    case CommonData.eCommandID.hwMsgsmlFileReadFailure:
+                    case CommonData.eCommandID.hwMsgFileSQAvailable:
+                    case CommonData.eCommandID.hwMsgRefreshIMageInProgress:
+                    case CommonData.eCommandID.hwMsgUploadCompleted:
+                    case CommonData.eCommandID.hwMsgUploadAbortedFiveResp:
                         try
                         {
                             Wizard wz = (Wizard)msg.wizard;

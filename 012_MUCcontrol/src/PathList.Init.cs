@@ -34,7 +34,7 @@ namespace MUCcontrol
             }
             AddPath("DeviceFirmwareListReadout_Root", "", OBIS_DeviceFirmwareListReadout_Root, "");
             AddPath("DeviceFirmwareListReadout_Complete", OBIS_DeviceFirmwareListReadout_Root, OBIS_DeviceFirmwareListReadout_Complete, "bool");
-            AddPath("DeviceFirmwareListReadoutStop_Root", "", OBIS_DeviceFirmwareListReadoutStop_Root, "");
+            AddPath("DeviceFirmwareListReadoutStop_Root", "", OBIS_DeviceFirmwareListReadoutStop_Root, "data"); // a command without value, as the PLC commands
             AddPath("DeviceFirmwareList_Root", "", OBIS_DeviceFirmwareList_Root, "");
             AddPath("DeviceFirmwareList_Status", OBIS_DeviceFirmwareList_Root, OBIS_DeviceFirmwareList_Status, "");
 
@@ -149,6 +149,9 @@ namespace MUCcontrol
             AddPath("PLC_Status_ConnectsRemaining", OBIS_PLC_Parameter_Root, OBIS_PLC_Connects_Remaining, "");
             AddPath("PLC_Status_EndTimeOfSynchronisation", OBIS_PLC_Parameter_Root, OBIS_PLC_Sync_End_Time, "");
             AddPath("PLC_ElementList_Root", "", OBIS_PLC_Childnode_List_Root, "");
+            // the broadcast state of the firmware distribution by layer (UC_FW_Dist_Activatation): the code
+            // names its entries 81040E0700xx and their values 81040E07xxFF, laid out as the element list
+            AddPath("PLC_Broadcast_Status", "", "0x81040E07FFFF", "");
             AddPath("Kommando_PLC_NET_REBUILD_Root", "", OBIS_CMD_PLC_NET_REBUILD, "data");
             AddPath("Kommando_PLC_DEVICE_DISC_Root", "", OBIS_CMD_PLC_DEVICE_DISC, "data");
 

@@ -24,7 +24,8 @@ namespace MUCcontrol
             
             var rec = ClientRectangle;
             var g = e.Graphics;
-            ProgressBarRenderer.DrawHorizontalBar(g, rec);
+            if (ProgressBarRenderer.IsSupported)
+                ProgressBarRenderer.DrawHorizontalBar(g, rec);
             rec.Inflate(-3, -3);
             if (Value > 0)
             {

@@ -91,6 +91,7 @@ namespace MUCcontrol
             MUC_ref.DeviceType_Previous = MUC_ref.DeviceType;
             MUC_ref.DeviceType = DeviceTypeOf(deviceClass);
             MUC_ref.CurrentFirmware = ActiveFirmware(ParserObj.result.TryGetObisObj("GeraeteIdentifikation_FwListe"));
+            CommonResources.CurrentDeviceFirmwareVersion = MUC_ref.CurrentFirmware; // the version the pages and the function tree check
             if (!string.IsNullOrEmpty(serverIdAnswered))
             {
                 MUC_ref.LastDetectedServerID = MUC_ref.ServerID;

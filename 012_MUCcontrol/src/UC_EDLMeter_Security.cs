@@ -261,7 +261,7 @@ namespace MUCcontrol
                                 case (eResponseState.WRITING):
                                     {
                                         Boolean success = false;
-                                        success = ParserObj.ParseWithSearchList(mj.XSmlResDoc, RequestTID_ref);
+                                        success = ParserObj.ParseWithSearchList(mj.XSmlResDoc, RequestTID_ref, true);
 
                                         if (success)
                                         {

@@ -610,7 +610,7 @@ namespace MUCcontrol
             if (e.NewValue == CheckState.Checked)
             {
                 CheckedListBox.CheckedIndexCollection cheackedIndices = checkedListBoxFW_action.CheckedIndices;
-                foreach (int index in cheackedIndices)
+                foreach (int index in new List<int>(System.Linq.Enumerable.Cast<int>(cheackedIndices))) // a copy: unchecking changes the collection
                 {
                     if (index != checkedListBoxFW_action.SelectedIndex)
                     {

@@ -1,16 +1,16 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using System.Xml;
 using CommonData;
 using MUCcontrol_DeviceHandler;
 
 namespace MUCcontrol
 {
     /// <summary>
-    /// Transfers an SML file to the device: the file goes as a device job the device handler's
-    /// update handler sends in blocks (DeviceJob.firmwareUpdate_filePath, upload type CONFIG); the
-    /// page shows its progress and how it ended.
+    /// Transfers an SML file to the device as the firmware upload (UC_FW_Upload) does: the device
+    /// handler's update handler checks the file (upload type CONFIG: the file as it names its
+    /// nodes), prepares its first window, and on the go-ahead sends it window by window, each
+    /// answered before the next; the page shows its progress and how it ended.
     /// </summary>
     public partial class UC_File_Transfer : UC_DevicePage
     {
@@ -47,32 +47,38 @@ namespace MUCcontrol
                 ReportRefused("Datei nicht gefunden: \"" + file + "\"", "File not found: \"" + file + "\"");
                 return false;
             }
-            // the command the firmware upload (UC_FW_Upload) starts its file job with
-            Msg msg = new Msg(eCommandID.DEVJOB3W_START);
+            progressBarTransfer.Value = 0;
+            labelResult.Text = "";
+            Status = eState.WAITING;
+            InputEnable(false);
+            SendTransferJob(eCommandID.DEVJOB3W_START, file);
+            return true;
+        }
+
+        /// <summary>
+        /// Sends the file's job to the update handler: start (check and prepare) or its go-ahead.
+        /// </summary>
+        private void SendTransferJob(eCommandID command, string file)
+        {
+            Msg msg = new Msg(command);
             msg.userCtrlPage = this;
             msg.wizard = wizard;
             transferJob = new DeviceJob(pageID + "W", "W", this);
             transferJob.RootMsgReference = msg;
             transferJob.WizardReference = wizard;
             transferJob.firmwareUpdate_filePath = file;
-            transferJob.firmwareUpdate_fileSize = new FileInfo(file).Length;
             transferJob.uploadType = CommonResources.eUploadType.CONFIG;
+            transferJob.uploadVariant = CommonResources.eUploadVariant.Variant_StepByStep;
             transferJob.ResponseTimeoutValue_Max = CommonResources.fileUpload_timeout;
-            MsgJob mj = new MsgJob(CommonResources.GenerateId(6), this, new TID_List());
-            mj.ReadSource = eReadSource.MUC;
-            transferJob.addMsgJob(mj);
+            transferJob.addMsgJob(new MsgJob(CommonResources.GenerateId(6), this, null));
             msg.deviceJob = transferJob;
-            progressBarTransfer.Value = 0;
-            labelResult.Text = "";
-            Status = eState.WAITING;
-            InputEnable(false);
             onUCtrlPageToWizard(msg);
-            return true;
         }
 
         /// <summary>
-        /// The transfer's job reports its progress; done, it is checked for the device's refusal
-        /// (an attention other than OK). Other jobs (the wizard's dummy) go to the base.
+        /// The update handler's reports on the transfer's job: its first window is ready (the page
+        /// lets it send), a window is answered (progress), the file is sent, or it failed (the file
+        /// unreadable or refused by the device). Other jobs (the wizard's dummy) go to the base.
         /// </summary>
         public override void onWizardToUCtrlPage(Msg msg)
         {
@@ -84,23 +90,26 @@ namespace MUCcontrol
             }
             try
             {
-                if (dj.firmwareUpdate_fileSize > 0)
-                    progressBarTransfer.Value = (int)Math.Min(100, 100 * dj.firmwareUpdate_fileSize_handled / dj.firmwareUpdate_fileSize);
-                dj.resetSeeking_NextIMsgJob();
-                MsgJob mj = dj.getNextMsgJob();
-                if (mj == null || mj.current_status != DeviceStatusId.Done) return;
+                if (dj.firmwareUpdate_requestCount_max > 0)
+                    progressBarTransfer.Value = Math.Min(100, 100 * dj.firmwareUpdate_requestCount_handled / dj.firmwareUpdate_requestCount_max);
+                switch (msg.CommandID)
+                {
+                    case eCommandID.hwMsgFileSQAvailable:
+                        SendTransferJob(eCommandID.DEVJOB3W_RESUME, dj.firmwareUpdate_filePath);
+                        return;
+                    case eCommandID.hwMsgUploadCompleted:
+                    case eCommandID.hwMsgUploadAbortedFiveResp:
+                    case eCommandID.hwMsgsmlFileReadFailure:
+                        break;
+                    default:
+                        return;
+                }
                 transferJob = null;
-                bool ok = true;
-                if (mj.XSmlResDoc != null)
-                    foreach (XmlNode no in mj.XSmlResDoc.GetElementsByTagName("attentionNo"))
-                    {
-                        string code = no.Attributes["Value"] != null ? no.Attributes["Value"].Value : "";
-                        if (!string.Equals(code, Attention.OBIS_SML_OK, StringComparison.OrdinalIgnoreCase)) ok = false;
-                    }
+                bool ok = msg.CommandID == eCommandID.hwMsgUploadCompleted;
                 if (ok) progressBarTransfer.Value = 100;
                 Status = eState.DATA_READY;
                 InputEnable(true);
-                ShowResult(labelResult, ok, "Datei übertragen.", "File transferred.", "Datei vom Gerät abgelehnt!", "File refused by the device!");
+                ShowResult(labelResult, ok, "Datei übertragen.", "File transferred.", "Übertragung fehlgeschlagen!", "Transfer failed!");
             }
             catch { }
         }

@@ -1011,9 +1011,9 @@ namespace MUCcontrol
                                             bool bOk = false;
                                             bool bSuccess = false;
 
-                                            // The write response is parsed without the extra flag
-                                            // that the read stages pass.
-                                            bOk = ParserObj.ParseWithSearchList(_msgJob.XSmlResDoc, RequestTID_ref);
+                                            // Each message job of the write is answered on its
+                                            // own: the answers are gathered as in the read stages.
+                                            bOk = ParserObj.ParseWithSearchList(_msgJob.XSmlResDoc, RequestTID_ref, true);
 
 
                                             if (bOk)

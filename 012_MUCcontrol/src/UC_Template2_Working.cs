@@ -32,7 +32,7 @@ namespace MUCcontrol
         private Color Color_Focused = Color.Blue;
         private Color Color_Idle = Color.LightGray;
         public string SourceDirPath;
-        private List<UserControl> controls;        
+        private List<UserControl> controls = new List<UserControl>();        
         
         public UC_Template2_Working(string pageID, MUC_Device muc, bool disableApply)
             : base(pageID)
@@ -862,7 +862,7 @@ namespace MUCcontrol
             if (this.Visible)
             {
                 this.Enabled = true;
-                // controls stays null until SymbolsAlignment has run. Each time the page is shown,
+                // controls stays empty until SymbolsAlignment has run. Each time the page is shown,
                 // every step symbol is raised to the top of the z-order.
                 if (controls != null)
                 {

@@ -2,6 +2,8 @@
 // parameter tree by OBIS path and profile entries, loaded from its data file) and how it answers a
 // request file: open and close, get-proc-parameter from the tree, set-proc-parameter into the tree,
 // profile requests from the entries, attention answers for a wrong user/password or unknown path.
+// A meter behind it may hold a tree of its own (AddMeter), which answers the requests to its server ID
+// made without a login.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,7 +23,9 @@ namespace MucDevice
 
         readonly XmlDocument doc = new XmlDocument();
         /// <summary>Top of the parameter tree: its children are parTree elements.</summary>
-        readonly XmlElement tree;
+        XmlElement tree;
+        /// <summary>The trees of the meters behind the MUC that it holds, by server ID (hex).</summary>
+        readonly Dictionary<string, XmlElement> meters = new Dictionary<string, XmlElement>(StringComparer.OrdinalIgnoreCase);
         readonly List<Entry> entries = new List<Entry>();
         string username = "";
         string password = "";
@@ -83,6 +87,15 @@ namespace MucDevice
                 }
             }
             return d;
+        }
+
+        /// <summary>
+        /// A meter behind the MUC with the "par" lines of a data file as its own parameter tree:
+        /// requests addressed to its server ID are answered from that tree.
+        /// </summary>
+        public void AddMeter(string serverIdHex, string file)
+        {
+            lock (sync) meters[serverIdHex.Replace("0x", "")] = (XmlElement)doc.ImportNode(Load(file).tree, true);
         }
 
         static ulong[] ParsePath(string path)
@@ -191,6 +204,33 @@ namespace MucDevice
         }
 
         /// <summary>
+        /// A file upload's data block (8181000X0006, numbered by 8181000X0005, below the upload node
+        /// 8181000X0001): the data of the blocks before it stays in front of it, so that the node
+        /// holds the whole file at the end, and the node's 8181000X0004 holds the last block taken.
+        /// </summary>
+        XmlElement Joined(XmlElement node, XmlElement from)
+        {
+            XmlElement number = null, data = null;
+            ulong dataObis = 0;
+            foreach (XmlElement c in from.SelectNodes("child_List/parTree"))
+            {
+                ulong obis = SmlCodec.Number(((XmlElement)c.SelectSingleNode("parName")).GetAttribute("Value"));
+                if ((obis & 0xFFFFFF00FFFF) == 0x818100000005) number = (XmlElement)c.SelectSingleNode("procParVal/value");
+                if ((obis & 0xFFFFFF00FFFF) == 0x818100000006) { data = (XmlElement)c.SelectSingleNode("procParVal/value"); dataObis = obis; }
+            }
+            if (number == null || data == null) return from;
+            ulong block = SmlCodec.Number(number.GetAttribute("Value"));
+            XmlElement before = (XmlElement)Child(node, dataObis, false)?.SelectSingleNode("procParVal/value");
+            if (block > 1 && before != null)
+                data.SetAttribute("Value", before.GetAttribute("Value") + data.GetAttribute("Value").Replace("0x", ""));
+            XmlElement last = Element("procParVal", "record", null);
+            last.AppendChild(Element("type", "uint", "1"));
+            last.AppendChild(Element("value", "uint", block.ToString()));
+            SetValue(Child(node, SmlCodec.Number(((XmlElement)node.SelectSingleNode("parName")).GetAttribute("Value")) + 3, true), last);
+            return from;
+        }
+
+        /// <summary>
         /// The answer messages to one request file, in its order. A request carrying user and
         /// password is checked with them, one without them with those of the open request.
         /// </summary>
@@ -202,6 +242,7 @@ namespace MucDevice
                 bool loggedIn = false;
                 foreach (XmlElement req in requests)
                 {
+                    tree = doc.DocumentElement; // the MUC's own tree
                     XmlElement header = (XmlElement)req.SelectSingleNode("SmlMsgHeader");
                     XmlElement body = null;
                     foreach (XmlNode n in req.ChildNodes)
@@ -215,6 +256,8 @@ namespace MucDevice
                     XmlElement server = (XmlElement)body.SelectSingleNode("serverId");
                     if (user == null && password == null && server != null && !string.Equals(server.GetAttribute("Value"), ServerIdHex, StringComparison.OrdinalIgnoreCase))
                         authorised = true;
+                    XmlElement meter;
+                    if (user == null && password == null && server != null && meters.TryGetValue(server.GetAttribute("Value").Replace("0x", ""), out meter)) tree = meter; // a request with the MUC's login is about the MUC's own data
                     XmlElement path = (XmlElement)body.SelectSingleNode("parTreePath");
                     XmlElement answer;
                     if (body.Name == "SmlOpenReq")
@@ -250,8 +293,10 @@ namespace MucDevice
                         {
                             // a new entry may be added below a node the device has, not anywhere else
                             if (node == null && from != null && !nameOnly && p.Length > 1 && Node(SubPath(p), false) != null)
-                                node = Node(p, true);
-                            if (node != null) Merge(node, from);
+                                node = Child(Node(SubPath(p), false), p[p.Length - 1], true); // below the node found, as a read finds it
+                            else if (node == null && from != null && !nameOnly && p.Length == 1 && Node(new[] { p[0] | 0xFF }, false) != null)
+                                node = Child(Node(new[] { p[0] | 0xFF }, false), p[0], true); // a new list entry named alone: below its list (its number ending FF)
+                            if (node != null) Merge(node, Joined(node, from));
                         }
                         answers.Add(Message(header, Attention(node != null ? AttOk : AttNotWritten), SmlCodec.AttentionRes));
                     }
@@ -272,6 +317,7 @@ namespace MucDevice
                         if (answers.Count == before) answers.Add(Message(header, Attention(AttNoEntries), SmlCodec.AttentionRes));
                     }
                 }
+                tree = doc.DocumentElement;
             }
             return answers;
         }

@@ -48,7 +48,7 @@ namespace IptMaster.Tests
             probe.Start();
             port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            string dir = Path.GetDirectoryName(typeof(IptConnectionTests).Assembly.Location);
             master = new Master(Master.LoadAccounts(Path.Combine(dir, "accounts.txt")), port);
             master.Start();
 

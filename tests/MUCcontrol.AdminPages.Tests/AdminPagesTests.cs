@@ -23,7 +23,7 @@ namespace MUCcontrol.AdminPages.Tests
         public ConnectedProgram()
         {
             string data = Path.GetTempFileName();
-            File.WriteAllText(data, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.txt")) +
+            File.WriteAllText(data, File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(ConnectedProgram).Assembly.Location), "device.txt")) +
                 "\npar 810060050000 uint 4660" +
                 "\npar 81818160FFFF/8181816003FF/818181600301/818181640101 hex 0500153B01EC46" +
                 "\npar 81818160FFFF/8181816003FF/818181600301/818181640101/8181C78201FF uint 1\n");

@@ -28,7 +28,7 @@ namespace MUCcontrol.Arc.Tests
         public ArcProgram()
         {
             Port = FreePort();
-            server = new MucDevice.Server(MucDevice.Device.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.txt")), Port, null);
+            server = new MucDevice.Server(MucDevice.Device.Load(Path.Combine(Path.GetDirectoryName(typeof(ArcProgram).Assembly.Location), "device.txt")), Port, null);
             server.Start();
             CommonResources.tcpServerPort = Port;
 
@@ -110,7 +110,7 @@ namespace MUCcontrol.Arc.Tests
         [Fact]
         public void TwoEntryListRunsToTheEndWithOneDoneAndOneFailed()
         {
-            DataGridView jobs = program.Run(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "arc"));
+            DataGridView jobs = program.Run(Path.Combine(Path.GetDirectoryName(typeof(ArcProgram).Assembly.Location), "arc"));
 
             Assert.Equal(2, jobs.Rows.Count);
             Assert.Equal(ARCCommonData.StatusToPlaintext(Job.eStatus.Finished), Status(jobs, 0));

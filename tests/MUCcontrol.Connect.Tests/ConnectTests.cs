@@ -35,7 +35,7 @@ namespace MUCcontrol.Connect.Tests
             free.Start();
             Port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            Device = new MucDevice.Server(MucDevice.Device.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.txt")), Port, null);
+            Device = new MucDevice.Server(MucDevice.Device.Load(Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "device.txt")), Port, null);
             Device.Start();
             Thread ui = new Thread(() => { foreach (Action step in steps.GetConsumingEnumerable()) step(); });
             ui.IsBackground = true;

@@ -15,13 +15,18 @@ namespace MUCcontrol.DataPages.Tests
     /// The main window connected over LAN to the stand-in MUC on loopback, with the start values of
     /// its data file and what these pages address beyond it: the profile the push job sends (server,
     /// register, address); a rule set (one server, a season program with a day program) and a
-    /// static rule; the EDL meter's settings; the command values of the snapshot and the mirror
-    /// sweep; a snapshot file as the profile entries of the current snapshot (time 0xFFFFFFFF, as
-    /// the page asks). Runs under Xvfb.
+    /// static rule; the command values of the snapshot and the mirror sweep; a snapshot file as
+    /// the profile entries of the current snapshot (time 0xFFFFFFFF, as the page asks); the EDL
+    /// meter of its meter list as a meter of its own behind it (identification: a meter of the
+    /// MUC's maker, whose meters the list opens without a licence; status, options, PIN
+    /// protection). Runs under Xvfb.
     /// </summary>
     public class ConnectedProgram : IDisposable
     {
         public const string SnapshotBytes = "1F8B0800000000000003";
+        public const string MeterId = "01A815743145040102";
+        /// <summary>The MUC's maker, as the meter list knows it.</summary>
+        public const string Maker = "RENVOVEL";
         public readonly FormMSCfg Form;
         public readonly MUC_Device Muc;
         private readonly MucDevice.Device device;
@@ -30,7 +35,7 @@ namespace MUCcontrol.DataPages.Tests
         public ConnectedProgram()
         {
             string data = Path.GetTempFileName();
-            File.WriteAllText(data, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.txt")) +
+            File.WriteAllText(data, File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(ConnectedProgram).Assembly.Location), "device.txt")) +
                 "\npar 8181C78A01FF/8181C78A0101/8181C78A04FF/8181C78A81FF hex 01A815743145040102" +
                 "\npar 8181C78A01FF/8181C78A0101/8181C78A04FF/8181C78A82FF/8181C78A8201 hex 0100010800FF" +
                 "\npar 8181C78A01FF/8181C78A0101/8181C78A04FF/8181C78A83FF hex 01" +
@@ -39,10 +44,6 @@ namespace MUCcontrol.DataPages.Tests
                 "\npar 8181C7A001FF/8181C7A00101/8181C7A003FF/8181C7A00301/8181C7A005FF bool False" +
                 "\npar 8181C7A001FF/8181C7A00101/8181C7A003FF/8181C7A00301/8181C7A006FF/8181C7A00601/8181C7A00BFF/8181C7A00CFF uint 1" +
                 "\npar 8181C7A001FF/8181C7A00101/8181C7A003FF/8181C7A00301/8181C7A006FF/8181C7A00601/8181C7A00BFF/8181C7A00DFF uint 127" +
-                "\npar 8181C78C01FF bool True" +
-                "\npar 8181C78C04FF bool False" +
-                "\npar 8181C78C08FF bool True" +
-                "\npar 8181C78C09FF bool False" +
                 "\npar 8181C7A035FF/8181C7A03501/8181C7A03BFF bool True" +
                 "\npar 8181C78121FF uint 0" +
                 "\npar 81811106FEFF uint 0" +
@@ -53,6 +54,16 @@ namespace MUCcontrol.DataPages.Tests
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             device = MucDevice.Device.Load(data);
+            File.WriteAllText(data,
+                "par 8181C78201FF/8181C78203FF text " + Maker + "\n" +
+                "par 8181C78201FF/8181C78204FF hex " + MeterId + "\n" +
+                "par 0100000202FF uint 7\n" +
+                "par 8181C78C02FF bool True\n" +
+                "par 8181C78C0CFF uint 2\n" +
+                "par 8181C78C01FF bool True\npar 8181C78C04FF bool False\npar 8181C78C08FF bool True\npar 8181C78C09FF bool False\n" +
+                "par 8181C78C0AFF bool True\n" +
+                "par 8181C78C0BFF hex 31323334\n");
+            device.AddMeter(MeterId, data);
             server = new MucDevice.Server(device, port, null);
             File.Delete(data);
             server.Start();
@@ -109,6 +120,23 @@ namespace MUCcontrol.DataPages.Tests
             return value == null ? null : ((XmlElement)value).GetAttribute("Value");
         }
 
+        /// <summary>
+        /// What the meter answers to a read (no login, as the program reads meters) or write of
+        /// its value at obis: the value, or the attention number.
+        /// </summary>
+        public string Meter(string obis, string type = null, string value = null)
+        {
+            string body = type == null ? "SmlGetProcParReq" : "SmlSetProcParReq";
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml("<SmlMessage><SmlMsgHeader><transactionId Type=\"data\" Value=\"0x01\"/></SmlMsgHeader><" + body + "><serverId Type=\"data\" Value=\"0x" + MeterId + "\"/>" +
+                "<parTreePath><path_Entry Type=\"uint64\" Value=\"0x" + obis + "\"/></parTreePath>" +
+                (type == null ? "" : "<parTree Type=\"record\"><parName Type=\"uint64\" Value=\"0x" + obis + "\"/><procParVal Type=\"record\"><type Type=\"uint\" Value=\"1\"/><value Type=\"" + type + "\" Value=\"" + value + "\"/></procParVal></parTree>") +
+                "</" + body + "></SmlMessage>");
+            XmlElement answer = device.Answer(new System.Collections.Generic.List<XmlElement> { doc.DocumentElement })[0];
+            XmlElement v = (XmlElement)(answer.SelectSingleNode("*/parTree/procParVal/value") ?? answer.SelectSingleNode("*/attentionNo"));
+            return v.GetAttribute("Value");
+        }
+
         public void Dispose()
         {
             Form.Hide();
@@ -116,7 +144,15 @@ namespace MUCcontrol.DataPages.Tests
         }
     }
 
-    public class DataPagesTests : IClassFixture<ConnectedProgram>
+    /// <summary>
+    /// The test classes of this assembly share one connected main window: the program's
+    /// events are static, so a second window would take the first one's jobs.
+    /// </summary>
+    [CollectionDefinition("Connected")]
+    public class ConnectedCollection : ICollectionFixture<ConnectedProgram> { }
+
+    [Collection("Connected")]
+    public class DataPagesTests
     {
         private readonly ConnectedProgram program;
 
@@ -273,7 +309,7 @@ namespace MUCcontrol.DataPages.Tests
             Find<Button>(page, "button1").PerformClick();
             Assert.Equal(UCtrlPage.eState.DEVICE_BUSY, page.Status);
             Assert.True(ConnectedProgram.Pump(() => page.Status != UCtrlPage.eState.DEVICE_BUSY));
-            Assert.Equal("False", program.Held("8181C78C01FF"));
+            Assert.Equal("False", program.Meter("8181C78C01FF"));
         }
 
         // the rule sets the device holds, each with its servers and season programs, shown in

@@ -29,7 +29,7 @@ namespace MUCcontrol.FwPages.Tests
         public ConnectedProgram()
         {
             string data = Path.GetTempFileName();
-            File.WriteAllText(data, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.txt")) +
+            File.WriteAllText(data, File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(ConnectedProgram).Assembly.Location), "device.txt")) +
                 "\npar 818100030001/818100030002 text OLD" +
                 "\npar 81811006FFFF/8181100601FF/818110060102/8181C78204FF hex 01A815743145040103" +
                 "\npar 81811006FFFF/8181100601FF/818110060102/8181C78214FF hex 0500153B01EC46" +
@@ -89,7 +89,15 @@ namespace MUCcontrol.FwPages.Tests
         }
     }
 
-    public class FwPagesTests : IClassFixture<ConnectedProgram>
+    /// <summary>
+    /// The test classes of this assembly share one connected main window: the program's
+    /// events are static, so a second window would take the first one's jobs.
+    /// </summary>
+    [CollectionDefinition("Connected")]
+    public class ConnectedCollection : ICollectionFixture<ConnectedProgram> { }
+
+    [Collection("Connected")]
+    public class FwPagesTests
     {
         private readonly ConnectedProgram program;
 
@@ -227,13 +235,13 @@ namespace MUCcontrol.FwPages.Tests
         /// open, the upload-init request naming the file and its block count, one request per block
         /// with its data, close.
         /// </summary>
-        static byte[] FirmwareFile(string[] blocks)
+        static byte[] FirmwareFile(string[] blocks, string name = "MUC-LAN_2.320.sml")
         {
             string path = "<parTreePath Type=\"record\"><path_Entry Type=\"uint64\" Value=\"0x818100020001\"/></parTreePath>";
             string xml = "<SmlFile>" + Message("<SmlOpenReq Type=\"record\"><clientId Type=\"data\" Value=\"0x010203040506\"/><reqFileId Type=\"data\" Value=\"0x3031\"/>" + Server() + "</SmlOpenReq>", "0x4630");
             xml += Message("<SmlSetProcParReq Type=\"record\">" + Server() + path +
                    "<parTree Type=\"record\"><parName Type=\"uint64\" Value=\"0x818100020001\"/><child_List Type=\"record\">" +
-                   "<parTree Type=\"record\"><parName Type=\"uint64\" Value=\"0x818100020002\"/><procParVal Type=\"record\"><type Type=\"uint\" Value=\"1\"/><value Type=\"data\" Value=\"" + Hex("MUC-LAN_2.320.sml") + "\"/></procParVal></parTree>" +
+                   "<parTree Type=\"record\"><parName Type=\"uint64\" Value=\"0x818100020002\"/><procParVal Type=\"record\"><type Type=\"uint\" Value=\"1\"/><value Type=\"data\" Value=\"" + Hex(name) + "\"/></procParVal></parTree>" +
                    "<parTree Type=\"record\"><parName Type=\"uint64\" Value=\"0x818100020003\"/><procParVal Type=\"record\"><type Type=\"uint\" Value=\"1\"/><value Type=\"uint\" Value=\"" + blocks.Length + "\"/></procParVal></parTree>" +
                    "</child_List></parTree></SmlSetProcParReq>", "0x4631");
             for (int block = 1; block <= blocks.Length; block++)
@@ -281,7 +289,7 @@ namespace MUCcontrol.FwPages.Tests
             return page.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
         }
 
-        [Fact(Skip = "waits for the upload path: the page's SUBJOB2W_START / DEVJOB3W_RESUME reach no update handler and nothing reports back (notes-jobpath, 12C 19:27)")]
+        [Fact]
         public void FirmwareUpload_ListIsRead_TheFileReachesTheDeviceBlockByBlock()
         {
             UCtrlPage page = program.Start("Wizard_FW_Upload").CurrentPage;
@@ -294,13 +302,64 @@ namespace MUCcontrol.FwPages.Tests
             File.WriteAllBytes(file, FirmwareFile(blocks));
             try
             {
-                // the file chosen (as the remote control chooses it) is checked at once
+                // the file chosen as the remote control chooses it: checked at once, and sent once
+                // its first window is prepared (the update handler reports it ready)
                 page.OnARCCtrlToUCtrlPage(new object[] { "UPLOAD_FIRMWARE", file });
-                Assert.True(ConnectedProgram.Pump(() => Field(page, "status").ToString() == "CheckFile_OK"), "file not checked: " + Field(page, "status"));
-                Find<Button>(page, "buttonAction").PerformClick();
                 Assert.True(ConnectedProgram.Pump(() => Field(page, "status").ToString() == "Finished"), "upload not finished: " + Field(page, "status"));
-                Assert.Equal(Hex("MUC-LAN_2.320.sml"), Held("818100030001/818100030002"));
-                Assert.Equal("0xA0B0C0D0E0F001A0B0C0D0E0F002A0B0C0D0E0F003", Held("818100030001/818100020006"));
+                Assert.Contains("Update candidate|MUC-LAN_2.320|ok", grid.Rows.Cast<DataGridViewRow>().Select(Row));
+                // the MUC's own firmware: its upload node 818100020001 as the file names it
+                Assert.Equal(Hex("MUC-LAN_2.320.sml"), Held("818100020001/818100020002"));
+                Assert.Equal("0xA0B0C0D0E0F001A0B0C0D0E0F002A0B0C0D0E0F003", Held("818100020001/818100020006"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void PlcDistributionUpload_TheFileGoesToTheDistributionNode()
+        {
+            UCtrlPage page = program.Start("Wizard_FW_Plc_Dist_Upload").CurrentPage;
+            Assert.True(ConnectedProgram.Pump(() => Field(page, "status").ToString() == "Idle"), "distribution state not read");
+            string file = Path.Combine(Path.GetTempPath(), "DC-PLC_1.400.sml");
+            File.WriteAllBytes(file, FirmwareFile(new[] { "0xC1C2", "0xC3C4" }, "DC-PLC_1.400.sml"));
+            try
+            {
+                page.OnARCCtrlToUCtrlPage(new object[] { "UPLOAD_FIRMWARE", file });
+                Assert.True(ConnectedProgram.Pump(() => Field(page, "status").ToString() == "Finished"), "upload not finished: " + Field(page, "status"));
+                // the file's MUC firmware node moved to the distribution node 818100030001
+                Assert.Equal(Hex("DC-PLC_1.400.sml"), Held("818100030001/818100030002"));
+                Assert.Equal("0xC1C2C3C4", Held("818100030001/818100020006"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void FileTransfer_TheFileReachesTheDeviceBlockByBlock()
+        {
+            string[] blocks = { "0x0102", "0x0304", "0x0506", "0x0708", "0x090A", "0x0B0C", "0x0D0E" };
+            string file = Path.Combine(Path.GetTempPath(), "transfer" + Guid.NewGuid().ToString("N") + ".sml");
+            File.WriteAllBytes(file, FirmwareFile(blocks, "settings.sml"));
+            try
+            {
+                Wizard wizard = program.Start("Wizard_File_Transfer");
+                MainWindow("showWizard", wizard, false);
+                UCtrlPage page = wizard.CurrentPage;
+                Button transfer = Find<Button>(page, "buttonTransfer");
+                Assert.True(ConnectedProgram.Pump(() => transfer.Enabled), "page not ready");
+                Find<TextBox>(page, "textBoxFile").Text = file;
+                transfer.PerformClick();
+                Label result = Find<Label>(page, "labelResult");
+                Assert.True(ConnectedProgram.Pump(() => result.Text != ""), "transfer not finished");
+                Assert.Equal(System.Drawing.Color.DarkGreen, result.ForeColor);
+                Assert.Equal(100, Find<ProgressBar>(page, "progressBarTransfer").Value);
+                // sent as the file names its nodes, in windows each answered before the next
+                Assert.Equal(Hex("settings.sml"), Held("818100020001/818100020002"));
+                Assert.Equal("0x0102030405060708090A0B0C0D0E", Held("818100020001/818100020006"));
             }
             finally
             {

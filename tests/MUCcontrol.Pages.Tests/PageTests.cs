@@ -29,7 +29,7 @@ namespace MUCcontrol.Pages.Tests
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            server = new MucDevice.Server(MucDevice.Device.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.txt")), port, null);
+            server = new MucDevice.Server(MucDevice.Device.Load(Path.Combine(Path.GetDirectoryName(typeof(ConnectedProgram).Assembly.Location), "device.txt")), port, null);
             server.Start();
 
             Form = new FormMSCfg();

@@ -29,7 +29,7 @@ namespace MUCcontrol.PlcPages.Tests
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            server = new MucDevice.Server(MucDevice.Device.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.txt")), port, null);
+            server = new MucDevice.Server(MucDevice.Device.Load(Path.Combine(Path.GetDirectoryName(typeof(ConnectedProgram).Assembly.Location), "device.txt")), port, null);
             server.Start();
 
             Form = new FormMSCfg();
@@ -67,7 +67,15 @@ namespace MUCcontrol.PlcPages.Tests
         }
     }
 
-    public class PlcPagesTests : IClassFixture<ConnectedProgram>
+    /// <summary>
+    /// The test classes of this assembly share one connected main window: the program's
+    /// events are static, so a second window would take the first one's jobs.
+    /// </summary>
+    [CollectionDefinition("Connected")]
+    public class ConnectedCollection : ICollectionFixture<ConnectedProgram> { }
+
+    [Collection("Connected")]
+    public class PlcPagesTests
     {
         private readonly ConnectedProgram program;
 

@@ -26,7 +26,7 @@ namespace MUCcontrol.Tests
             Assert.True(new SML().XMLToSML(request.DocumentElement, out data, out streams));
 
             // answered by the stand-in device from its data file
-            MucDevice.Device device = MucDevice.Device.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device.txt"));
+            MucDevice.Device device = MucDevice.Device.Load(Path.Combine(Path.GetDirectoryName(typeof(DeviceReadTests).Assembly.Location), "device.txt"));
             byte[] answer = MucDevice.SmlCodec.Encode(device.Answer(MucDevice.SmlCodec.Decode(data, new XmlDocument())));
 
             // decoded as DeviceHandler does, read by the page's search list

@@ -130,7 +130,7 @@ namespace MUC_Cfg_ResponseParser
         {
             foreach (RuleSetServerId rssi in rp.ServerIdList.Values)
             {
-                if (Written(rssi.Status)) AddEntry(sl, rp.Obis_Id + ";" + rssi.Obis_Id, Path(rssi.Obis_Id, rp.Obis_Id));
+                if (Written(rssi.Status)) AddEntry(sl, "S" + rp.Obis_Id, Path("0x8181C7A002FF", rp.Obis_Id)); // one list write per rule set
                 if (Removed(rssi.Status)) AddEntry(sl, "SR" + rp.Obis_Id + ";" + rssi.Obis_Id, Path(rssi.Obis_Id, rp.Obis_Id));
             }
             return sl;

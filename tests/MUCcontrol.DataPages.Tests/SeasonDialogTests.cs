@@ -1,0 +1,316 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MUCcontrol.DataPages.Tests
+{
+    /// <summary>
+    /// The rule set window of the season rules page and the dialogs it opens (rule set and server,
+    /// season program, day program, rule list, chart scaling), used as a user does against the
+    /// stand-in MUC of the DataPages fixture (one rule set with a server and a season program that
+    /// holds one day program for all weekdays).
+    /// </summary>
+    [Collection("Connected")]
+    public class SeasonDialogTests
+    {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        private readonly ConnectedProgram program;
+
+        public SeasonDialogTests(ConnectedProgram program)
+        {
+            this.program = program;
+        }
+
+        private static T Find<T>(Control page, string name) where T : Control
+        {
+            return (T)page.Controls.Find(name, true).Single();
+        }
+
+        private static string Row(DataGridViewRow row)
+        {
+            return string.Join("|", row.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
+        }
+
+        /// <summary>
+        /// Acts on the next dialog of type T once it is shown (a modal dialog blocks its opener).
+        /// </summary>
+        private static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog == null) return;
+                timer.Dispose();
+                act(dialog);
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// A click on the cell of a grid (a row's edit button).
+        /// </summary>
+        private static void ClickCell(DataGridView grid, int row, int column)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            typeof(DataGridView).GetMethod("OnCellClick", Private).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
+        }
+
+        /// <summary>
+        /// The mouse moved to p and clicked there with button b.
+        /// </summary>
+        private static void Mouse(Control c, MouseButtons b, Point p)
+        {
+            c.GetType().GetMethod("OnMouseMove", Private).Invoke(c, new object[] { new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0) });
+            foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                c.GetType().GetMethod(m, Private).Invoke(c, new object[] { new MouseEventArgs(b, 1, p.X, p.Y, 0) });
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// The page started as the function tree does, read, and its rule set window opened.
+        /// </summary>
+        private RuleSets OpenRuleSets(out UC_SaisonRules page)
+        {
+            page = program.Start<UC_SaisonRules>("Wizard_SaisonRules");
+            UC_SaisonRules p = page;
+            Assert.True(ConnectedProgram.Pump(() => p.Status == UCtrlPage.eState.Idle));
+            Find<Button>(page, "buttonRulesets").PerformClick();
+            RuleSets ruleSets = (RuleSets)typeof(UC_SaisonRules).GetField("ruleSets", Private).GetValue(page);
+            DataGridView servers = Find<DataGridView>(ruleSets, "dataGridViewServerId");
+            Assert.True(ConnectedProgram.Pump(() => servers.Rows.Count > 0));
+            return ruleSets;
+        }
+
+        /// <summary>
+        /// The first season program's bar in the chart clicked with button b (its row is the first;
+        /// it started before the view, so it fills the row).
+        /// </summary>
+        private static void ClickSeasonProgram(RuleSets ruleSets, MouseButtons b)
+        {
+            Control gantt = Find<Control>(ruleSets, "ganttChartSeasonPrg");
+            gantt.Refresh();
+            Mouse(gantt, b, new Point(300, ((Font)gantt.GetType().GetProperty("DateFont").GetValue(gantt)).Height * 2 + 6 + 11));
+        }
+
+        /// <summary>
+        /// Apply in the rule set window: the page writes all changes to the device.
+        /// </summary>
+        private static void Apply(RuleSets ruleSets, UC_SaisonRules page)
+        {
+            Find<Button>(ruleSets, "buttonOk").PerformClick();
+            Assert.Equal(UCtrlPage.eState.clWarning, page.Status);
+            Assert.True(ConnectedProgram.Pump(() => page.Status != UCtrlPage.eState.clWarning), "write: no answer");
+        }
+
+        private const string RuleSet = "8181C7A00101", Season = "8181C7A00301", Day = "8181C7A00601";
+
+        /// <summary>
+        /// Answers the next message box with its OK button, as a user does (Mono's message box is
+        /// one of the application's forms).
+        /// </summary>
+        private static void ConfirmNextMessageBox()
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    Button ok = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+                    if (f.Modal && ok != null)
+                    {
+                        timer.Dispose();
+                        ok.PerformClick();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        // a rule set added with its text and a server is written, and removed again; a server
+        // already in a rule set is refused there (OK stays off)
+        [Fact]
+        public void RuleSet_AddedWithAServer_IsWritten_AndRemoved()
+        {
+            UC_SaisonRules page;
+            RuleSets ruleSets = OpenRuleSets(out page);
+            try
+            {
+                bool duplicateRefused = false;
+                WhenShown<EditRuleSet>(d =>
+                {
+                    Find<TextBox>(d, "textBoxServerId").Text = "01A815743145040102";
+                    duplicateRefused = !Find<Button>(d, "buttonOk").Enabled;
+                    Find<Button>(d, "buttonAbort").PerformClick();
+                });
+                Find<Button>(ruleSets, "buttonAddServerId").PerformClick();
+                Assert.True(duplicateRefused);
+
+                DataGridView sets = Find<DataGridView>(ruleSets, "dataGridViewRuleSets");
+                WhenShown<EditRuleSet>(d =>
+                {
+                    Find<TextBox>(d, "textBoxFreitext").Text = "Sommer";
+                    Find<Button>(d, "buttonOk").PerformClick();
+                });
+                Find<Button>(ruleSets, "buttonAddRuleSet").PerformClick();
+                Assert.Equal("2|Sommer|0|0|Bearbeiten", Row(sets.Rows[1]));
+                WhenShown<EditRuleSet>(d =>
+                {
+                    Find<TextBox>(d, "textBoxServerId").Text = "01A815743145040103";
+                    Find<Button>(d, "buttonOk").PerformClick();
+                });
+                Find<Button>(ruleSets, "buttonAddServerId").PerformClick();
+                Assert.Equal("1|0x01A815743145040103|Bearbeiten", Row(Find<DataGridView>(ruleSets, "dataGridViewServerId").Rows.Cast<DataGridViewRow>().Single()));
+                Assert.Equal("2|Sommer|1|0|Bearbeiten", Row(sets.Rows[1]));
+
+                Apply(ruleSets, page);
+                Assert.Equal("0x536F6D6D6572", program.Held("8181C7A001FF", "8181C7A00102"));
+                Assert.Equal("0x01A815743145040103", program.Held("8181C7A001FF", "8181C7A00102", "8181C7A002FF", "8181C7A00201"));
+
+                // the new rule set is still the one chosen
+                ConfirmNextMessageBox();
+                Find<Button>(ruleSets, "buttonRemoveRuleSet").PerformClick();
+                Assert.Equal("1||1|1|Bearbeiten", Row(sets.Rows.Cast<DataGridViewRow>().Single()));
+                Apply(ruleSets, page);
+                Assert.Null(program.Held("8181C7A001FF", "8181C7A00102"));
+                Assert.Equal("0x01A815743145040102", program.Held("8181C7A001FF", RuleSet, "8181C7A002FF", "8181C7A00201"));
+            }
+            finally
+            {
+                ruleSets.Dispose();
+            }
+        }
+
+        // the season program chosen in the chart: its day program (all weekdays) becomes Monday
+        // and Friday, and the season program itself a single action starting on 1 March 2027
+        [Fact]
+        public void SeasonAndDayProgram_EditsAreWritten()
+        {
+            UC_SaisonRules page;
+            RuleSets ruleSets = OpenRuleSets(out page);
+            try
+            {
+                ClickSeasonProgram(ruleSets, MouseButtons.Left);
+                Assert.StartsWith("Regelsatz 1 -> Saisonprogramm 1", Find<Label>(ruleSets, "labelInfoBody").Text);
+                DataGridView days = Find<DataGridView>(ruleSets, "dataGridViewTP");
+                Assert.Equal("1|Alle Wochentage|Alle Wochentage|1", string.Join("|", Row(days.Rows.Cast<DataGridViewRow>().Single()).Split('|').Take(4)));
+                WhenShown<EditTagesPrg>(d =>
+                {
+                    Find<CheckBox>(d, "checkBoxWeekDay_AllWeekDay").Checked = false;
+                    Find<CheckBox>(d, "checkBoxWeekDay_Mo").Checked = true;
+                    Find<CheckBox>(d, "checkBoxWeekDay_Fr").Checked = true;
+                    Find<Button>(d, "buttonOk").PerformClick();
+                });
+                ClickCell(days, 0, days.Columns["dataGridViewButtonColumnTPAction"].Index);
+                Assert.Equal(new[] { "Montags|Mo, Fr", "Freitags|Mo, Fr" }, days.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + "|" + r.Cells[2].Value));
+
+                ClickSeasonProgram(ruleSets, MouseButtons.Right);
+                Control chart = Find<Control>(ruleSets, "seasonPrgChart");
+                ToolStripMenuItem edit = (ToolStripMenuItem)chart.GetType().GetField("toolStripMenuItem_cBarEdit", Private).GetValue(chart);
+                Assert.True(edit.Enabled);
+                edit.PerformClick();
+                EditSeasonPrg season = Application.OpenForms.OfType<EditSeasonPrg>().Single();
+                Assert.Equal("1", Find<TextBox>(season, "textBoxIndex").Text);
+                DateTime start = new DateTime(2027, 3, 1, 0, 0, 0);
+                Find<DateTimePicker>(season, "dateTimePickerStartTime").Value = start;
+                Find<RadioButton>(season, "radioButtonSingelActionTRUE").Checked = true;
+                Find<Button>(season, "buttonOk").PerformClick();
+
+                Apply(ruleSets, page);
+                Assert.Equal(((long)(start.ToUniversalTime() - new DateTime(1970, 1, 1)).TotalSeconds).ToString(), program.Held("8181C7A001FF", RuleSet, "8181C7A003FF", Season, "8181C7A004FF"));
+                Assert.Equal("True", program.Held("8181C7A001FF", RuleSet, "8181C7A003FF", Season, "8181C7A005FF"));
+                Assert.Equal("17", program.Held("8181C7A001FF", RuleSet, "8181C7A003FF", Season, "8181C7A006FF", Day, "8181C7A00BFF", "8181C7A00DFF"));
+            }
+            finally
+            {
+                ruleSets.Dispose();
+            }
+        }
+
+        // the chart's scale: its start can't be set before the first season program begins nor
+        // its end before the last one begins; OK shows the chart at the scale chosen
+        [Fact]
+        public void Scaling_StaysWithinTheSeasonPrograms()
+        {
+            UC_SaisonRules page;
+            RuleSets ruleSets = OpenRuleSets(out page);
+            try
+            {
+                DateTime first = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(Convert.ToDouble(program.Held("8181C7A001FF", RuleSet, "8181C7A003FF", Season, "8181C7A004FF"))).ToLocalTime();
+                DateTime shownStart = DateTime.MinValue, shownEnd = DateTime.MinValue;
+                WhenShown<EditScaling>(d =>
+                {
+                    DateTimePicker start = Find<DateTimePicker>(d, "dateTimePickerStartTime"), end = Find<DateTimePicker>(d, "dateTimePickerEndTime");
+                    start.Value = first.AddYears(-1);
+                    end.Value = first.AddDays(-1);
+                    shownStart = start.Value;
+                    shownEnd = end.Value;
+                    end.Value = first.AddYears(2);
+                    Find<Button>(d, "buttonOk").PerformClick();
+                });
+                Find<Button>(ruleSets, "buttonScaling").PerformClick();
+                Assert.Equal(first, shownStart);
+                Assert.Equal(first, shownEnd);
+                Control gantt = Find<Control>(ruleSets, "ganttChartSeasonPrg");
+                Assert.Equal(first, gantt.GetType().GetProperty("StartTimeInit").GetValue(gantt));
+                Assert.Equal(first.AddYears(2), gantt.GetType().GetProperty("EndTimeInit").GetValue(gantt));
+            }
+            finally
+            {
+                ruleSets.Dispose();
+            }
+        }
+
+        // a rule list (the device's static rule) added to the day program: the rule list dialog
+        // offers the device's rules and waits for one to be chosen
+        [Fact]
+        public void RuleList_AddedToADayProgram_IsWritten()
+        {
+            // the day program holds a rule list already: its list of rules and actions is there
+            // (the fixture's data lines give values, not an empty list)
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<SmlMessage><SmlMsgHeader><transactionId Type=\"data\" Value=\"0x01\"/></SmlMsgHeader><SmlSetProcParReq>" +
+                "<username Type=\"data\" Value=\"operator\"/><password Type=\"data\" Value=\"operator\"/><parTreePath>" +
+                string.Concat(new[] { "8181C7A001FF", RuleSet, "8181C7A003FF", Season, "8181C7A006FF", Day }.Select(p => "<path_Entry Type=\"uint64\" Value=\"0x" + p + "\"/>")) +
+                "</parTreePath><parTree><parName Type=\"uint64\" Value=\"0x" + Day + "\"/><child_List><parTree><parName Type=\"uint64\" Value=\"0x8181C7A00AFF\"/><child_List>" +
+                "<parTree><parName Type=\"uint64\" Value=\"0x8181C7A00A01\"/><child_List><parTree><parName Type=\"uint64\" Value=\"0x8181C7A013FF\"/>" +
+                "<procParVal Type=\"record\"><type Type=\"uint\" Value=\"1\"/><value Type=\"data\" Value=\"0x8181C7A03501\"/></procParVal></parTree></child_List></parTree>" +
+                "</child_List></parTree></child_List></parTree></SmlSetProcParReq></SmlMessage>");
+            object device = typeof(ConnectedProgram).GetField("device", Private).GetValue(program);
+            device.GetType().GetMethod("Answer").Invoke(device, new object[] { new System.Collections.Generic.List<System.Xml.XmlElement> { doc.DocumentElement } });
+
+            UC_SaisonRules page;
+            RuleSets ruleSets = OpenRuleSets(out page);
+            try
+            {
+                ClickSeasonProgram(ruleSets, MouseButtons.Left);
+                DataGridView days = Find<DataGridView>(ruleSets, "dataGridViewTP");
+                days.ClearSelection();
+                days.Rows[0].Selected = true;
+                bool okWithoutRule = true;
+                WhenShown<EditRuleNActionList>(d =>
+                {
+                    ComboBox rules = Find<ComboBox>(d, "comboBoxRuleDefines");
+                    okWithoutRule = Find<Button>(d, "buttonOk").Enabled;
+                    rules.SelectedIndex = 0;
+                    Find<Button>(d, "buttonOk").PerformClick();
+                });
+                Find<Button>(ruleSets, "buttonAddRuleList").PerformClick();
+                Assert.False(okWithoutRule);
+                DataGridView lists = Find<DataGridView>(ruleSets, "dataGridViewRuleList");
+                Assert.Equal("2|0x8181C7A03501|0|Bearbeiten", Row(lists.Rows[1]));
+
+                Apply(ruleSets, page);
+                Assert.Equal("0x8181C7A03501", program.Held("8181C7A001FF", RuleSet, "8181C7A003FF", Season, "8181C7A006FF", Day, "8181C7A00AFF", "8181C7A00A02", "8181C7A013FF"));
+            }
+            finally
+            {
+                ruleSets.Dispose();
+            }
+        }
+    }
+}
