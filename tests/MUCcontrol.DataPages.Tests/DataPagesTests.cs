@@ -161,12 +161,12 @@ namespace MUCcontrol.DataPages.Tests
             this.program = program;
         }
 
-        private static T Find<T>(Control page, string name) where T : Control
+        internal static T Find<T>(Control page, string name) where T : Control
         {
             return (T)page.Controls.Find(name, true).Single();
         }
 
-        private static string Row(DataGridViewRow row)
+        internal static string Row(DataGridViewRow row)
         {
             return string.Join("|", row.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
         }
@@ -229,7 +229,7 @@ namespace MUCcontrol.DataPages.Tests
         /// Answers the next message box with its OK button, as a user does (Mono's message box is
         /// one of the application's forms).
         /// </summary>
-        private static void ConfirmNextMessageBox()
+        internal static void ConfirmNextMessageBox()
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>

@@ -18,11 +18,6 @@ namespace MUCcontrol.DataPages.Tests
             this.program = program;
         }
 
-        private static T Find<T>(Control page, string name) where T : Control
-        {
-            return (T)page.Controls.Find(name, true).Single();
-        }
-
         /// <summary>
         /// The page the main window shows.
         /// </summary>
@@ -38,7 +33,7 @@ namespace MUCcontrol.DataPages.Tests
         private UCtrlPage ChooseMeter(string menuItem)
         {
             UCtrlPage list = program.Start<UCtrlPage>("Wizard_EDLMeterList");
-            DataGridView grid = Find<DataGridView>(list, "dataGridView1");
+            DataGridView grid = DataPagesTests.Find<DataGridView>(list, "dataGridView1");
             Assert.True(ConnectedProgram.Pump(() => list.Status == UCtrlPage.eState.RECEIVED && grid.Rows.Count > 0));
             typeof(UC_EDLMeterList).GetMethod("dataGridView1_CellMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(list, new object[] { grid, new DataGridViewCellMouseEventArgs(1, 0, 0, 0, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)) });
@@ -64,17 +59,17 @@ namespace MUCcontrol.DataPages.Tests
         public void MeterStatus_IsShownFromTheMeter_AndLeadsToItsSettings()
         {
             UCtrlPage page = Opens<UC_EDLMeter_Status>(() => ChooseMeter("eDL2140MeterStatusToolStripMenuItem"));
-            TextBox count = Find<TextBox>(page, "tb_EDLMeter_EreigniszaehlerManipuVersuche");
+            TextBox count = DataPagesTests.Find<TextBox>(page, "tb_EDLMeter_EreigniszaehlerManipuVersuche");
             Assert.True(ConnectedProgram.Pump(() => count.Text != ""), "no status read");
-            Assert.Equal("0x" + ConnectedProgram.MeterId, Find<TextBox>(page, "tb_ServerId").Text);
-            Assert.Equal(ConnectedProgram.Maker, Find<TextBox>(page, "tb_GeraeteIdentifikation_EDLMeterHersteller").Text);
-            Assert.Equal("7", Find<TextBox>(page, "tb_EDLMeter_SchaltprgNummer").Text);
-            Assert.True(Find<CheckBox>(page, "cb_EDLMeter_BetriebsartIsEDL40").Checked);
+            Assert.Equal("0x" + ConnectedProgram.MeterId, DataPagesTests.Find<TextBox>(page, "tb_ServerId").Text);
+            Assert.Equal(ConnectedProgram.Maker, DataPagesTests.Find<TextBox>(page, "tb_GeraeteIdentifikation_EDLMeterHersteller").Text);
+            Assert.Equal("7", DataPagesTests.Find<TextBox>(page, "tb_EDLMeter_SchaltprgNummer").Text);
+            Assert.True(DataPagesTests.Find<CheckBox>(page, "cb_EDLMeter_BetriebsartIsEDL40").Checked);
             Assert.Equal("2", count.Text);
 
-            UCtrlPage settings = Opens<UC_EDLMeter_Settings>(() => Find<Button>(page, "buttonSettings").PerformClick());
+            UCtrlPage settings = Opens<UC_EDLMeter_Settings>(() => DataPagesTests.Find<Button>(page, "buttonSettings").PerformClick());
             string[] combos = { "comboBox1", "comboBox2", "comboBox3", "comboBox4" };
-            Assert.True(ConnectedProgram.Pump(() => combos.All(n => Find<ComboBox>(settings, n).SelectedIndex >= 0)), "no settings read");
+            Assert.True(ConnectedProgram.Pump(() => combos.All(n => DataPagesTests.Find<ComboBox>(settings, n).SelectedIndex >= 0)), "no settings read");
         }
 
         // list -> meter -> security: the meter's PIN protection is read; switched off with a new
@@ -83,21 +78,21 @@ namespace MUCcontrol.DataPages.Tests
         public void MeterSecurity_IsRead_AndAChangedProtectionAndPinAreWritten()
         {
             UCtrlPage page = Opens<UC_EDLMeter_Security>(() => ChooseMeter("eDL2140MeterSecurityToolStripMenuItem"));
-            ComboBox protection = Find<ComboBox>(page, "comboBox1");
+            ComboBox protection = DataPagesTests.Find<ComboBox>(page, "comboBox1");
             Assert.True(ConnectedProgram.Pump(() => page.Status == UCtrlPage.eState.Finish), "no security read");
-            Assert.Equal("0x" + ConnectedProgram.MeterId, Find<TextBox>(page, "textBoxServerId").Text);
+            Assert.Equal("0x" + ConnectedProgram.MeterId, DataPagesTests.Find<TextBox>(page, "textBoxServerId").Text);
             Assert.Equal(0, protection.SelectedIndex); // on
 
             protection.SelectedIndex = 1;
-            Find<MaskedTextBox>(page, "maskedTextBox1").Text = "4711";
-            Find<Button>(page, "button1").PerformClick();
+            DataPagesTests.Find<MaskedTextBox>(page, "maskedTextBox1").Text = "4711";
+            DataPagesTests.Find<Button>(page, "button1").PerformClick();
             Assert.Equal(UCtrlPage.eState.CmdSended, page.Status);
             Assert.True(ConnectedProgram.Pump(() => page.Status == UCtrlPage.eState.Finish), "the write got no answer");
             Assert.Equal("False", program.Meter("8181C78C0AFF"));
             Assert.Equal("0x34373131", program.Meter("8181C78C0BFF")); // the PIN's digits as text
 
-            UCtrlPage status = Opens<UC_EDLMeter_Status>(() => Find<Button>(page, "buttonStatus").PerformClick());
-            TextBox count = Find<TextBox>(status, "tb_EDLMeter_EreigniszaehlerManipuVersuche");
+            UCtrlPage status = Opens<UC_EDLMeter_Status>(() => DataPagesTests.Find<Button>(page, "buttonStatus").PerformClick());
+            TextBox count = DataPagesTests.Find<TextBox>(status, "tb_EDLMeter_EreigniszaehlerManipuVersuche");
             Assert.True(ConnectedProgram.Pump(() => count.Text == "2"), "no status read");
         }
 
@@ -135,8 +130,8 @@ namespace MUCcontrol.DataPages.Tests
         public void MeterSecurity_PinMustBeANumberUpTo9999()
         {
             UC_EDLMeter_Security page = new UC_EDLMeter_Security("uc_EDLMeter_Security", program.Muc);
-            MaskedTextBox pin = Find<MaskedTextBox>(page, "maskedTextBox1");
-            Button write = Find<Button>(page, "button1");
+            MaskedTextBox pin = DataPagesTests.Find<MaskedTextBox>(page, "maskedTextBox1");
+            Button write = DataPagesTests.Find<Button>(page, "button1");
             foreach (string refused in new[] { "0", "10000", "12a" })
             {
                 pin.Text = refused;

@@ -24,16 +24,6 @@ namespace MUCcontrol.DataPages.Tests
             this.program = program;
         }
 
-        private static T Find<T>(Control page, string name) where T : Control
-        {
-            return (T)page.Controls.Find(name, true).Single();
-        }
-
-        private static string Row(DataGridViewRow row)
-        {
-            return string.Join("|", row.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
-        }
-
         /// <summary>
         /// Acts on the next dialog of type T once it is shown (a modal dialog blocks its opener).
         /// </summary>
@@ -78,9 +68,9 @@ namespace MUCcontrol.DataPages.Tests
             page = program.Start<UC_SaisonRules>("Wizard_SaisonRules");
             UC_SaisonRules p = page;
             Assert.True(ConnectedProgram.Pump(() => p.Status == UCtrlPage.eState.Idle));
-            Find<Button>(page, "buttonRulesets").PerformClick();
+            DataPagesTests.Find<Button>(page, "buttonRulesets").PerformClick();
             RuleSets ruleSets = (RuleSets)typeof(UC_SaisonRules).GetField("ruleSets", Private).GetValue(page);
-            DataGridView servers = Find<DataGridView>(ruleSets, "dataGridViewServerId");
+            DataGridView servers = DataPagesTests.Find<DataGridView>(ruleSets, "dataGridViewServerId");
             Assert.True(ConnectedProgram.Pump(() => servers.Rows.Count > 0));
             return ruleSets;
         }
@@ -91,7 +81,7 @@ namespace MUCcontrol.DataPages.Tests
         /// </summary>
         private static void ClickSeasonProgram(RuleSets ruleSets, MouseButtons b)
         {
-            Control gantt = Find<Control>(ruleSets, "ganttChartSeasonPrg");
+            Control gantt = DataPagesTests.Find<Control>(ruleSets, "ganttChartSeasonPrg");
             gantt.Refresh();
             Mouse(gantt, b, new Point(300, ((Font)gantt.GetType().GetProperty("DateFont").GetValue(gantt)).Height * 2 + 6 + 11));
         }
@@ -101,35 +91,12 @@ namespace MUCcontrol.DataPages.Tests
         /// </summary>
         private static void Apply(RuleSets ruleSets, UC_SaisonRules page)
         {
-            Find<Button>(ruleSets, "buttonOk").PerformClick();
+            DataPagesTests.Find<Button>(ruleSets, "buttonOk").PerformClick();
             Assert.Equal(UCtrlPage.eState.clWarning, page.Status);
             Assert.True(ConnectedProgram.Pump(() => page.Status != UCtrlPage.eState.clWarning), "write: no answer");
         }
 
         private const string RuleSet = "8181C7A00101", Season = "8181C7A00301", Day = "8181C7A00601";
-
-        /// <summary>
-        /// Answers the next message box with its OK button, as a user does (Mono's message box is
-        /// one of the application's forms).
-        /// </summary>
-        private static void ConfirmNextMessageBox()
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    Button ok = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
-                    if (f.Modal && ok != null)
-                    {
-                        timer.Dispose();
-                        ok.PerformClick();
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-        }
 
         // a rule set added with its text and a server is written, and removed again; a server
         // already in a rule set is refused there (OK stays off)
@@ -143,38 +110,38 @@ namespace MUCcontrol.DataPages.Tests
                 bool duplicateRefused = false;
                 WhenShown<EditRuleSet>(d =>
                 {
-                    Find<TextBox>(d, "textBoxServerId").Text = "01A815743145040102";
-                    duplicateRefused = !Find<Button>(d, "buttonOk").Enabled;
-                    Find<Button>(d, "buttonAbort").PerformClick();
+                    DataPagesTests.Find<TextBox>(d, "textBoxServerId").Text = "01A815743145040102";
+                    duplicateRefused = !DataPagesTests.Find<Button>(d, "buttonOk").Enabled;
+                    DataPagesTests.Find<Button>(d, "buttonAbort").PerformClick();
                 });
-                Find<Button>(ruleSets, "buttonAddServerId").PerformClick();
+                DataPagesTests.Find<Button>(ruleSets, "buttonAddServerId").PerformClick();
                 Assert.True(duplicateRefused);
 
-                DataGridView sets = Find<DataGridView>(ruleSets, "dataGridViewRuleSets");
+                DataGridView sets = DataPagesTests.Find<DataGridView>(ruleSets, "dataGridViewRuleSets");
                 WhenShown<EditRuleSet>(d =>
                 {
-                    Find<TextBox>(d, "textBoxFreitext").Text = "Sommer";
-                    Find<Button>(d, "buttonOk").PerformClick();
+                    DataPagesTests.Find<TextBox>(d, "textBoxFreitext").Text = "Sommer";
+                    DataPagesTests.Find<Button>(d, "buttonOk").PerformClick();
                 });
-                Find<Button>(ruleSets, "buttonAddRuleSet").PerformClick();
-                Assert.Equal("2|Sommer|0|0|Bearbeiten", Row(sets.Rows[1]));
+                DataPagesTests.Find<Button>(ruleSets, "buttonAddRuleSet").PerformClick();
+                Assert.Equal("2|Sommer|0|0|Bearbeiten", DataPagesTests.Row(sets.Rows[1]));
                 WhenShown<EditRuleSet>(d =>
                 {
-                    Find<TextBox>(d, "textBoxServerId").Text = "01A815743145040103";
-                    Find<Button>(d, "buttonOk").PerformClick();
+                    DataPagesTests.Find<TextBox>(d, "textBoxServerId").Text = "01A815743145040103";
+                    DataPagesTests.Find<Button>(d, "buttonOk").PerformClick();
                 });
-                Find<Button>(ruleSets, "buttonAddServerId").PerformClick();
-                Assert.Equal("1|0x01A815743145040103|Bearbeiten", Row(Find<DataGridView>(ruleSets, "dataGridViewServerId").Rows.Cast<DataGridViewRow>().Single()));
-                Assert.Equal("2|Sommer|1|0|Bearbeiten", Row(sets.Rows[1]));
+                DataPagesTests.Find<Button>(ruleSets, "buttonAddServerId").PerformClick();
+                Assert.Equal("1|0x01A815743145040103|Bearbeiten", DataPagesTests.Row(DataPagesTests.Find<DataGridView>(ruleSets, "dataGridViewServerId").Rows.Cast<DataGridViewRow>().Single()));
+                Assert.Equal("2|Sommer|1|0|Bearbeiten", DataPagesTests.Row(sets.Rows[1]));
 
                 Apply(ruleSets, page);
                 Assert.Equal("0x536F6D6D6572", program.Held("8181C7A001FF", "8181C7A00102"));
                 Assert.Equal("0x01A815743145040103", program.Held("8181C7A001FF", "8181C7A00102", "8181C7A002FF", "8181C7A00201"));
 
                 // the new rule set is still the one chosen
-                ConfirmNextMessageBox();
-                Find<Button>(ruleSets, "buttonRemoveRuleSet").PerformClick();
-                Assert.Equal("1||1|1|Bearbeiten", Row(sets.Rows.Cast<DataGridViewRow>().Single()));
+                DataPagesTests.ConfirmNextMessageBox();
+                DataPagesTests.Find<Button>(ruleSets, "buttonRemoveRuleSet").PerformClick();
+                Assert.Equal("1||1|1|Bearbeiten", DataPagesTests.Row(sets.Rows.Cast<DataGridViewRow>().Single()));
                 Apply(ruleSets, page);
                 Assert.Null(program.Held("8181C7A001FF", "8181C7A00102"));
                 Assert.Equal("0x01A815743145040102", program.Held("8181C7A001FF", RuleSet, "8181C7A002FF", "8181C7A00201"));
@@ -195,30 +162,30 @@ namespace MUCcontrol.DataPages.Tests
             try
             {
                 ClickSeasonProgram(ruleSets, MouseButtons.Left);
-                Assert.StartsWith("Regelsatz 1 -> Saisonprogramm 1", Find<Label>(ruleSets, "labelInfoBody").Text);
-                DataGridView days = Find<DataGridView>(ruleSets, "dataGridViewTP");
-                Assert.Equal("1|Alle Wochentage|Alle Wochentage|1", string.Join("|", Row(days.Rows.Cast<DataGridViewRow>().Single()).Split('|').Take(4)));
+                Assert.StartsWith("Regelsatz 1 -> Saisonprogramm 1", DataPagesTests.Find<Label>(ruleSets, "labelInfoBody").Text);
+                DataGridView days = DataPagesTests.Find<DataGridView>(ruleSets, "dataGridViewTP");
+                Assert.Equal("1|Alle Wochentage|Alle Wochentage|1", string.Join("|", DataPagesTests.Row(days.Rows.Cast<DataGridViewRow>().Single()).Split('|').Take(4)));
                 WhenShown<EditTagesPrg>(d =>
                 {
-                    Find<CheckBox>(d, "checkBoxWeekDay_AllWeekDay").Checked = false;
-                    Find<CheckBox>(d, "checkBoxWeekDay_Mo").Checked = true;
-                    Find<CheckBox>(d, "checkBoxWeekDay_Fr").Checked = true;
-                    Find<Button>(d, "buttonOk").PerformClick();
+                    DataPagesTests.Find<CheckBox>(d, "checkBoxWeekDay_AllWeekDay").Checked = false;
+                    DataPagesTests.Find<CheckBox>(d, "checkBoxWeekDay_Mo").Checked = true;
+                    DataPagesTests.Find<CheckBox>(d, "checkBoxWeekDay_Fr").Checked = true;
+                    DataPagesTests.Find<Button>(d, "buttonOk").PerformClick();
                 });
                 ClickCell(days, 0, days.Columns["dataGridViewButtonColumnTPAction"].Index);
                 Assert.Equal(new[] { "Montags|Mo, Fr", "Freitags|Mo, Fr" }, days.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + "|" + r.Cells[2].Value));
 
                 ClickSeasonProgram(ruleSets, MouseButtons.Right);
-                Control chart = Find<Control>(ruleSets, "seasonPrgChart");
+                Control chart = DataPagesTests.Find<Control>(ruleSets, "seasonPrgChart");
                 ToolStripMenuItem edit = (ToolStripMenuItem)chart.GetType().GetField("toolStripMenuItem_cBarEdit", Private).GetValue(chart);
                 Assert.True(edit.Enabled);
                 edit.PerformClick();
                 EditSeasonPrg season = Application.OpenForms.OfType<EditSeasonPrg>().Single();
-                Assert.Equal("1", Find<TextBox>(season, "textBoxIndex").Text);
+                Assert.Equal("1", DataPagesTests.Find<TextBox>(season, "textBoxIndex").Text);
                 DateTime start = new DateTime(2027, 3, 1, 0, 0, 0);
-                Find<DateTimePicker>(season, "dateTimePickerStartTime").Value = start;
-                Find<RadioButton>(season, "radioButtonSingelActionTRUE").Checked = true;
-                Find<Button>(season, "buttonOk").PerformClick();
+                DataPagesTests.Find<DateTimePicker>(season, "dateTimePickerStartTime").Value = start;
+                DataPagesTests.Find<RadioButton>(season, "radioButtonSingelActionTRUE").Checked = true;
+                DataPagesTests.Find<Button>(season, "buttonOk").PerformClick();
 
                 Apply(ruleSets, page);
                 Assert.Equal(((long)(start.ToUniversalTime() - new DateTime(1970, 1, 1)).TotalSeconds).ToString(), program.Held("8181C7A001FF", RuleSet, "8181C7A003FF", Season, "8181C7A004FF"));
@@ -244,18 +211,18 @@ namespace MUCcontrol.DataPages.Tests
                 DateTime shownStart = DateTime.MinValue, shownEnd = DateTime.MinValue;
                 WhenShown<EditScaling>(d =>
                 {
-                    DateTimePicker start = Find<DateTimePicker>(d, "dateTimePickerStartTime"), end = Find<DateTimePicker>(d, "dateTimePickerEndTime");
+                    DateTimePicker start = DataPagesTests.Find<DateTimePicker>(d, "dateTimePickerStartTime"), end = DataPagesTests.Find<DateTimePicker>(d, "dateTimePickerEndTime");
                     start.Value = first.AddYears(-1);
                     end.Value = first.AddDays(-1);
                     shownStart = start.Value;
                     shownEnd = end.Value;
                     end.Value = first.AddYears(2);
-                    Find<Button>(d, "buttonOk").PerformClick();
+                    DataPagesTests.Find<Button>(d, "buttonOk").PerformClick();
                 });
-                Find<Button>(ruleSets, "buttonScaling").PerformClick();
+                DataPagesTests.Find<Button>(ruleSets, "buttonScaling").PerformClick();
                 Assert.Equal(first, shownStart);
                 Assert.Equal(first, shownEnd);
-                Control gantt = Find<Control>(ruleSets, "ganttChartSeasonPrg");
+                Control gantt = DataPagesTests.Find<Control>(ruleSets, "ganttChartSeasonPrg");
                 Assert.Equal(first, gantt.GetType().GetProperty("StartTimeInit").GetValue(gantt));
                 Assert.Equal(first.AddYears(2), gantt.GetType().GetProperty("EndTimeInit").GetValue(gantt));
             }
@@ -288,21 +255,21 @@ namespace MUCcontrol.DataPages.Tests
             try
             {
                 ClickSeasonProgram(ruleSets, MouseButtons.Left);
-                DataGridView days = Find<DataGridView>(ruleSets, "dataGridViewTP");
+                DataGridView days = DataPagesTests.Find<DataGridView>(ruleSets, "dataGridViewTP");
                 days.ClearSelection();
                 days.Rows[0].Selected = true;
                 bool okWithoutRule = true;
                 WhenShown<EditRuleNActionList>(d =>
                 {
-                    ComboBox rules = Find<ComboBox>(d, "comboBoxRuleDefines");
-                    okWithoutRule = Find<Button>(d, "buttonOk").Enabled;
+                    ComboBox rules = DataPagesTests.Find<ComboBox>(d, "comboBoxRuleDefines");
+                    okWithoutRule = DataPagesTests.Find<Button>(d, "buttonOk").Enabled;
                     rules.SelectedIndex = 0;
-                    Find<Button>(d, "buttonOk").PerformClick();
+                    DataPagesTests.Find<Button>(d, "buttonOk").PerformClick();
                 });
-                Find<Button>(ruleSets, "buttonAddRuleList").PerformClick();
+                DataPagesTests.Find<Button>(ruleSets, "buttonAddRuleList").PerformClick();
                 Assert.False(okWithoutRule);
-                DataGridView lists = Find<DataGridView>(ruleSets, "dataGridViewRuleList");
-                Assert.Equal("2|0x8181C7A03501|0|Bearbeiten", Row(lists.Rows[1]));
+                DataGridView lists = DataPagesTests.Find<DataGridView>(ruleSets, "dataGridViewRuleList");
+                Assert.Equal("2|0x8181C7A03501|0|Bearbeiten", DataPagesTests.Row(lists.Rows[1]));
 
                 Apply(ruleSets, page);
                 Assert.Equal("0x8181C7A03501", program.Held("8181C7A001FF", RuleSet, "8181C7A003FF", Season, "8181C7A006FF", Day, "8181C7A00AFF", "8181C7A00A02", "8181C7A013FF"));

@@ -106,7 +106,7 @@ namespace MUCcontrol.FwPages.Tests
             this.program = program;
         }
 
-        private static T Find<T>(Control page, string name) where T : Control
+        internal static T Find<T>(Control page, string name) where T : Control
         {
             return (T)page.Controls.Find(name, true).Single();
         }
@@ -171,7 +171,7 @@ namespace MUCcontrol.FwPages.Tests
                 HashSet<string> written = new HashSet<string>();
                 Assert.True(ConnectedProgram.Pump(() =>
                 {
-                    written.Add(Held("81811106FBFF/81811106FB01/8181C78204FF"));
+                    written.Add(Held(program, "81811106FBFF/81811106FB01/8181C78204FF"));
                     return written.Contains("0x01A815743145040103") && written.Contains("0x01A815743145040104");
                 }), "not both meters activated: " + string.Join(",", written));
                 // paused, the run ends without its closing message box
@@ -274,7 +274,7 @@ namespace MUCcontrol.FwPages.Tests
         }
 
         /// <summary>The data the stand-in holds at the path (OBIS codes joined by '/').</summary>
-        private string Held(string path)
+        internal static string Held(ConnectedProgram program, string path)
         {
             string entries = string.Join("", path.Split('/').Select(o => "<path_Entry Type=\"uint64\" Value=\"0x" + o + "\"/>"));
             XmlDocument doc = new XmlDocument();
@@ -308,8 +308,8 @@ namespace MUCcontrol.FwPages.Tests
                 Assert.True(ConnectedProgram.Pump(() => Field(page, "status").ToString() == "Finished"), "upload not finished: " + Field(page, "status"));
                 Assert.Contains("Update candidate|MUC-LAN_2.320|ok", grid.Rows.Cast<DataGridViewRow>().Select(Row));
                 // the MUC's own firmware: its upload node 818100020001 as the file names it
-                Assert.Equal(Hex("MUC-LAN_2.320.sml"), Held("818100020001/818100020002"));
-                Assert.Equal("0xA0B0C0D0E0F001A0B0C0D0E0F002A0B0C0D0E0F003", Held("818100020001/818100020006"));
+                Assert.Equal(Hex("MUC-LAN_2.320.sml"), Held(program, "818100020001/818100020002"));
+                Assert.Equal("0xA0B0C0D0E0F001A0B0C0D0E0F002A0B0C0D0E0F003", Held(program, "818100020001/818100020006"));
             }
             finally
             {
@@ -329,8 +329,8 @@ namespace MUCcontrol.FwPages.Tests
                 page.OnARCCtrlToUCtrlPage(new object[] { "UPLOAD_FIRMWARE", file });
                 Assert.True(ConnectedProgram.Pump(() => Field(page, "status").ToString() == "Finished"), "upload not finished: " + Field(page, "status"));
                 // the file's MUC firmware node moved to the distribution node 818100030001
-                Assert.Equal(Hex("DC-PLC_1.400.sml"), Held("818100030001/818100030002"));
-                Assert.Equal("0xC1C2C3C4", Held("818100030001/818100020006"));
+                Assert.Equal(Hex("DC-PLC_1.400.sml"), Held(program, "818100030001/818100030002"));
+                Assert.Equal("0xC1C2C3C4", Held(program, "818100030001/818100020006"));
             }
             finally
             {
@@ -358,8 +358,8 @@ namespace MUCcontrol.FwPages.Tests
                 Assert.Equal(System.Drawing.Color.DarkGreen, result.ForeColor);
                 Assert.Equal(100, Find<ProgressBar>(page, "progressBarTransfer").Value);
                 // sent as the file names its nodes, in windows each answered before the next
-                Assert.Equal(Hex("settings.sml"), Held("818100020001/818100020002"));
-                Assert.Equal("0x0102030405060708090A0B0C0D0E", Held("818100020001/818100020006"));
+                Assert.Equal(Hex("settings.sml"), Held(program, "818100020001/818100020002"));
+                Assert.Equal("0x0102030405060708090A0B0C0D0E", Held(program, "818100020001/818100020006"));
             }
             finally
             {

@@ -24,28 +24,9 @@ namespace MUCcontrol.FwPages.Tests
             this.program = program;
         }
 
-        private static T Find<T>(Control page, string name) where T : Control
-        {
-            return (T)page.Controls.Find(name, true).Single();
-        }
-
         private void MainWindow(string method, params object[] args)
         {
             typeof(FormMSCfg).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(program.Form, args);
-        }
-
-        /// <summary>The data the stand-in holds at the path (OBIS codes joined by '/').</summary>
-        private string Held(string path)
-        {
-            string entries = string.Join("", path.Split('/').Select(o => "<path_Entry Type=\"uint64\" Value=\"0x" + o + "\"/>"));
-            string user = "0x" + BitConverter.ToString(System.Text.Encoding.ASCII.GetBytes("operator")).Replace("-", "");
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml("<SmlMessage><SmlMsgHeader Type=\"record\"><transactionId Type=\"data\" Value=\"0x01\"/><groupNo Type=\"uint\" Value=\"0\"/><abortOnError Type=\"uint\" Value=\"0\"/></SmlMsgHeader>" +
-                "<SmlGetProcParReq Type=\"record\"><serverId Type=\"data\" Value=\"0x0500153B01EC46\"/><username Type=\"data\" Value=\"" + user + "\"/><password Type=\"data\" Value=\"" + user + "\"/>" +
-                "<parTreePath Type=\"record\">" + entries + "</parTreePath></SmlGetProcParReq></SmlMessage>");
-            XmlElement answer = program.Device.Answer(new List<XmlElement> { doc.DocumentElement }).Single();
-            XmlElement value = (XmlElement)answer.SelectSingleNode("SmlGetProcParRes/parTree/procParVal/value");
-            return value == null ? null : value.GetAttribute("Value");
         }
 
         /// <summary>
@@ -56,11 +37,11 @@ namespace MUCcontrol.FwPages.Tests
         {
             MainWindow("showWizard", wizard, false);
             UCtrlPage start = wizard.CurrentPage;
-            Find<Button>(start, "button1").PerformClick();
+            FwPagesTests.Find<Button>(start, "button1").PerformClick();
             MainWindow("changeToNext", wizard);
             UCtrlPage selection = start.getNextPage(true);
-            DataGridView meters = Find<DataGridView>(selection, "dataGridView1");
-            Find<TextBox>(selection, "textBoxSourceDir").Text = dir;
+            DataGridView meters = FwPagesTests.Find<DataGridView>(selection, "dataGridView1");
+            FwPagesTests.Find<TextBox>(selection, "textBoxSourceDir").Text = dir;
             Assert.True(ConnectedProgram.Pump(() => meters.Rows.Count == 3), "meters not read: " + meters.Rows.Count);
             return selection;
         }
@@ -72,7 +53,7 @@ namespace MUCcontrol.FwPages.Tests
         /// </summary>
         private static void Pause(UCtrlPage working)
         {
-            Find<Button>(working, "buttonPause").PerformClick();
+            FwPagesTests.Find<Button>(working, "buttonPause").PerformClick();
             System.Threading.Thread.Sleep(500);
         }
 
@@ -93,20 +74,20 @@ namespace MUCcontrol.FwPages.Tests
             {
                 Wizard wizard = program.Start("Wizard_Template2");
                 UCtrlPage selection = Selection(wizard, dir);
-                DataGridView meters = Find<DataGridView>(selection, "dataGridView1");
-                Assert.True(Find<Button>(selection, "button1").Enabled, "template files refused");
+                DataGridView meters = FwPagesTests.Find<DataGridView>(selection, "dataGridView1");
+                Assert.True(FwPagesTests.Find<Button>(selection, "button1").Enabled, "template files refused");
                 foreach (DataGridViewRow row in meters.Rows)
                     row.Cells[6].Value = Convert.ToString(row.Cells[1].Value).Contains("0103");
-                Find<Button>(selection, "button1").PerformClick();
+                FwPagesTests.Find<Button>(selection, "button1").PerformClick();
                 MainWindow("changeToNext", wizard);
 
                 UCtrlPage working = selection.getNextPage(true);
                 Assert.IsType<UC_Template2_Working>(working);
-                DataGridView all = Find<DataGridView>(working, "dataGridViewAll");
+                DataGridView all = FwPagesTests.Find<DataGridView>(working, "dataGridViewAll");
                 Assert.Equal(1, all.Rows.Count);
                 // the operator (role 03, user 01) given a server ID group for the meter
                 Func<string> status = () => Convert.ToString(all.Rows[0].Cells[3].Value);
-                Func<string[]> groups = () => Enumerable.Range(1, 6).Select(i => Held("81818160FFFF/8181816003FF/818181600301/8181816401" + i.ToString("X2"))).ToArray();
+                Func<string[]> groups = () => Enumerable.Range(1, 6).Select(i => FwPagesTests.Held(program, "81818160FFFF/8181816003FF/818181600301/8181816401" + i.ToString("X2"))).ToArray();
                 Assert.True(ConnectedProgram.Pump(() => groups().Contains("0x01A815743145040103") && status() == "Komplett fertig;)"),
                     "rights not written: " + string.Join(",", groups()) + " / " + status());
                 Pause(working);
@@ -133,13 +114,13 @@ namespace MUCcontrol.FwPages.Tests
             {
                 Wizard wizard = program.Start("Wizard_Template2");
                 UCtrlPage selection = Selection(wizard, dir);
-                foreach (DataGridViewRow row in Find<DataGridView>(selection, "dataGridView1").Rows)
+                foreach (DataGridViewRow row in FwPagesTests.Find<DataGridView>(selection, "dataGridView1").Rows)
                     row.Cells[6].Value = !Convert.ToString(row.Cells[1].Value).Contains("0102");
-                Find<Button>(selection, "button1").PerformClick();
+                FwPagesTests.Find<Button>(selection, "button1").PerformClick();
                 MainWindow("changeToNext", wizard);
 
                 UCtrlPage working = selection.getNextPage(true);
-                DataGridView all = Find<DataGridView>(working, "dataGridViewAll");
+                DataGridView all = FwPagesTests.Find<DataGridView>(working, "dataGridViewAll");
                 Func<string, string> status = id => all.Rows.Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells[1].Value).Contains(id)).Select(r => Convert.ToString(r.Cells[3].Value)).Single();
                 Assert.True(ConnectedProgram.Pump(() => status("0104") == "Komplett fertig;)"), "the next meter was not run: " + status("0104"));
                 Pause(working);

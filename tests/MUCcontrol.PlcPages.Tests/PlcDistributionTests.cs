@@ -23,21 +23,6 @@ namespace MUCcontrol.PlcPages.Tests
             this.program = program;
         }
 
-        private static T Find<T>(Control page, string name) where T : Control
-        {
-            return (T)page.Controls.Find(name, true).Single();
-        }
-
-        /// <summary>
-        /// Creates and starts the wizard as the function tree does (its start reads the device).
-        /// </summary>
-        private UCtrlPage Open(string wizardName)
-        {
-            Wizard wizard = (Wizard)Activator.CreateInstance(typeof(FormMSCfg).Assembly.GetType("MUCcontrol.Wizards." + wizardName), program.Muc);
-            wizard.Start();
-            return wizard.CurrentPage;
-        }
-
         /// <summary>
         /// The node the stand-in holds at path (OBIS numbers), as it answers a read of it.
         /// </summary>
@@ -67,8 +52,8 @@ namespace MUCcontrol.PlcPages.Tests
         /// </summary>
         private UCtrlPage OpenActivation()
         {
-            UCtrlPage page = Open("Wizard_Fw_Plc_Distribution_Activation");
-            Assert.True(ConnectedProgram.Pump(() => ((ProgressBar)Find<Control>(page, "progressBarBroadcastStatusSum")).Value > 0), "no broadcast state");
+            UCtrlPage page = PlcPagesTests.Open(program, "Wizard_Fw_Plc_Distribution_Activation");
+            Assert.True(ConnectedProgram.Pump(() => ((ProgressBar)PlcPagesTests.Find<Control>(page, "progressBarBroadcastStatusSum")).Value > 0), "no broadcast state");
             return page;
         }
 
@@ -78,12 +63,12 @@ namespace MUCcontrol.PlcPages.Tests
         /// </summary>
         private static void Activate(UCtrlPage page, int action, bool immediately)
         {
-            CheckedListBox actions = Find<CheckedListBox>(page, "checkedListBoxFW_action");
+            CheckedListBox actions = PlcPagesTests.Find<CheckedListBox>(page, "checkedListBoxFW_action");
             actions.SelectedIndex = action;
             actions.SetItemChecked(action, true);
             Assert.Equal(new[] { action }, actions.CheckedIndices.Cast<int>());
-            Find<CheckBox>(page, "checkBoxFWActionImmediately").Checked = immediately;
-            Button accept = Find<Button>(page, "buttonAccept");
+            PlcPagesTests.Find<CheckBox>(page, "checkBoxFWActionImmediately").Checked = immediately;
+            Button accept = PlcPagesTests.Find<Button>(page, "buttonAccept");
             Assert.True(accept.Enabled);
             accept.PerformClick();
             Assert.Equal(UCtrlPage.eState.Idle, page.Status);
@@ -96,9 +81,9 @@ namespace MUCcontrol.PlcPages.Tests
         public void Activation_ShowsTheBroadcastState_AndAnActivationIsWritten()
         {
             UCtrlPage page = OpenActivation();
-            Assert.Equal(new[] { 500, 1000, 250, 0 }, new[] { "Sum", "Layer1", "Layer2", "Layer3" }.Select(n => ((ProgressBar)Find<Control>(page, "progressBarBroadcastStatus" + n)).Value));
+            Assert.Equal(new[] { 500, 1000, 250, 0 }, new[] { "Sum", "Layer1", "Layer2", "Layer3" }.Select(n => ((ProgressBar)PlcPagesTests.Find<Control>(page, "progressBarBroadcastStatus" + n)).Value));
             // the sum's bar paints its value: half filled
-            ProgressBar sum = (ProgressBar)Find<Control>(page, "progressBarBroadcastStatusSum");
+            ProgressBar sum = (ProgressBar)PlcPagesTests.Find<Control>(page, "progressBarBroadcastStatusSum");
             using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(sum.Width, sum.Height))
             {
                 using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
@@ -106,7 +91,7 @@ namespace MUCcontrol.PlcPages.Tests
                 Assert.Equal(sum.ForeColor.ToArgb(), bitmap.GetPixel(sum.Width / 4, sum.Height / 2).ToArgb());
                 Assert.NotEqual(sum.ForeColor.ToArgb(), bitmap.GetPixel(sum.Width * 3 / 4, 3).ToArgb());
             }
-            Assert.False(Find<Button>(page, "buttonAccept").Enabled);
+            Assert.False(PlcPagesTests.Find<Button>(page, "buttonAccept").Enabled);
 
             Activate(page, 0, true);
             Assert.Equal("0", Command("8181C7838301"));
@@ -120,7 +105,7 @@ namespace MUCcontrol.PlcPages.Tests
         {
             UCtrlPage page = OpenActivation();
             DateTime at = new DateTime(2027, 1, 15, 3, 0, 0);
-            Find<DateTimePicker>(page, "dateTimePickerFWActionTime").Value = at;
+            PlcPagesTests.Find<DateTimePicker>(page, "dateTimePickerFWActionTime").Value = at;
             Activate(page, 1, false);
             Assert.Equal("7", Command("8181C7838303"));
             Assert.Null(Command("8181C7838304"));
@@ -137,8 +122,8 @@ namespace MUCcontrol.PlcPages.Tests
         {
             UCtrlPage page = OpenActivation();
             string read = Held("8104180700FF", "8104180713FF").SelectSingleNode("procParVal/value").Attributes["Value"].Value;
-            ComboBox duty = Find<ComboBox>(page, "comboBoxDutyCycle");
-            Button set = Find<Button>(page, "buttonDutyCycle");
+            ComboBox duty = PlcPagesTests.Find<ComboBox>(page, "comboBoxDutyCycle");
+            Button set = PlcPagesTests.Find<Button>(page, "buttonDutyCycle");
             Assert.Equal(read, duty.Text);
             Assert.False(set.Enabled);
             string other = read == "7" ? "8" : "7";
@@ -154,15 +139,15 @@ namespace MUCcontrol.PlcPages.Tests
         [Fact]
         public void PlcFirmwareReadout_IsStartedForTheCompleteList_AndStopped()
         {
-            UCtrlPage trigger = Open("Wizard_DC_PLCFw");
-            Label state = Find<Label>(trigger, "label_Status");
+            UCtrlPage trigger = PlcPagesTests.Open(program, "Wizard_DC_PLCFw");
+            Label state = PlcPagesTests.Find<Label>(trigger, "label_Status");
             Assert.True(ConnectedProgram.Pump(() => state.Text == "inaktiv"), "readout state not shown");
-            Find<CheckBox>(trigger, "checkBox1").Checked = true;
-            Find<Button>(trigger, "button_start").PerformClick();
+            PlcPagesTests.Find<CheckBox>(trigger, "checkBox1").Checked = true;
+            PlcPagesTests.Find<Button>(trigger, "button_start").PerformClick();
             Assert.True(ConnectedProgram.Pump(() => state.Text == "aktiv"), "the start of the readout was not taken");
             Assert.Equal("True", Held("818F810153FF", "818F81015301").SelectSingleNode("procParVal/value").Attributes["Value"].Value);
 
-            Button stop = Find<Button>(trigger, "button_stop");
+            Button stop = PlcPagesTests.Find<Button>(trigger, "button_stop");
             Assert.True(stop.Enabled);
             stop.PerformClick();
             Assert.True(ConnectedProgram.Pump(() => state.Text == "inaktiv"), "the stop of the readout was not taken");

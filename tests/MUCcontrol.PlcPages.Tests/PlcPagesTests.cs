@@ -84,7 +84,7 @@ namespace MUCcontrol.PlcPages.Tests
             this.program = program;
         }
 
-        private static T Find<T>(Control page, string name) where T : Control
+        internal static T Find<T>(Control page, string name) where T : Control
         {
             return (T)page.Controls.Find(name, true).Single();
         }
@@ -92,7 +92,7 @@ namespace MUCcontrol.PlcPages.Tests
         /// <summary>
         /// Creates and starts the wizard as the function tree does (its start reads the device).
         /// </summary>
-        private UCtrlPage Open(string wizardName)
+        internal static UCtrlPage Open(ConnectedProgram program, string wizardName)
         {
             Wizard wizard = (Wizard)Activator.CreateInstance(typeof(FormMSCfg).Assembly.GetType("MUCcontrol.Wizards." + wizardName), program.Muc);
             wizard.Start();
@@ -104,7 +104,7 @@ namespace MUCcontrol.PlcPages.Tests
         /// </summary>
         private void Shows(string wizardName, string control, string value)
         {
-            UCtrlPage page = Open(wizardName);
+            UCtrlPage page = Open(program, wizardName);
             Control c = Find<Control>(page, control);
             Assert.True(ConnectedProgram.Pump(() => c.Text == value), wizardName + ": " + control + " shows \"" + c.Text + "\", not " + value);
         }
@@ -122,7 +122,7 @@ namespace MUCcontrol.PlcPages.Tests
         {
             Shows("Wizard_PLC", "textBoxPLCStatus_Dyn_SigQ", "80");
             Shows("Wizard_PLC", "textBoxPLC_UtilityID", "0x4711");
-            UCtrlPage plc = Open("Wizard_PLC");
+            UCtrlPage plc = Open(program, "Wizard_PLC");
             ComboBox power = Find<ComboBox>(plc, "comboBoxPLC_Sendeleistung");
             Assert.True(ConnectedProgram.Pump(() => power.Text == "3"));
             power.Text = "5";
@@ -133,7 +133,7 @@ namespace MUCcontrol.PlcPages.Tests
         [Fact]
         public void PlcNetwork_IsRead_AndAChangedValueIsWritten()
         {
-            UCtrlPage net = Open("Wizard_DC_PLC");
+            UCtrlPage net = Open(program, "Wizard_DC_PLC");
             NumericUpDown size = Find<NumericUpDown>(net, "numericUpDownPLC_networkSizeMax");
             Assert.True(ConnectedProgram.Pump(() => size.Value == 250));
             Assert.True(Find<CheckBox>(net, "checkBoxPLC_compression").Checked);
@@ -152,7 +152,7 @@ namespace MUCcontrol.PlcPages.Tests
         [Fact]
         public void PlcTopology_IsReadAndShownByLevel()
         {
-            UCtrlPage topo = Open("Wizard_PLC_Topo");
+            UCtrlPage topo = Open(program, "Wizard_PLC_Topo");
             Click(topo, "buttonRead");
             Form shown = null;
             Assert.True(ConnectedProgram.Pump(() => (shown = Application.OpenForms.OfType<DisplayPlcTopo>().FirstOrDefault()) != null), "no topology shown");
@@ -173,7 +173,7 @@ namespace MUCcontrol.PlcPages.Tests
         [Fact]
         public void WanInterface_IsRead_AndTheMobileInterfaceIsWritten()
         {
-            UCtrlPage wan = Open("Wizard_WAN_IF");
+            UCtrlPage wan = Open(program, "Wizard_WAN_IF");
             ComboBox wanIf = Find<ComboBox>(wan, "comboBox1");
             Assert.True(ConnectedProgram.Pump(() => wanIf.SelectedIndex == 0), "LAN/DSL not shown");
             wanIf.SelectedIndex = 1;
@@ -184,7 +184,7 @@ namespace MUCcontrol.PlcPages.Tests
         [Fact]
         public void PlcFirmware_ReadoutIsStarted_AndTheNextPageShowsTheDevicesFirmware()
         {
-            UCtrlPage trigger = Open("Wizard_DC_PLCFw");
+            UCtrlPage trigger = Open(program, "Wizard_DC_PLCFw");
             Label state = Find<Label>(trigger, "label_Status");
             Assert.True(ConnectedProgram.Pump(() => state.Text == "inaktiv"), "readout state not shown");
             Find<Button>(trigger, "button_start").PerformClick();
