@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO.Ports;
 using System.Windows.Forms;
 using CommonData;
 
@@ -7,10 +8,12 @@ namespace MUCcontrol
 {
     /// <summary>
     /// The connection window of the main window ("Verbindung"): the user picks how the MUC is
-    /// reached (LAN, IPT through an IPT master, offline), its address and port and the login; Connect
-    /// hands them to the main window (SetMUC_Properties, SetConnectionProperties, ConnectToLAN /
-    /// ConnectToIPT / ConnectToOffline). The window takes the main window's connection messages at
-    /// the node "GUI_CONNECT" and shows them in its info text.
+    /// reached (LAN, IPT through an IPT master, serial modem, offline), its address and port (the
+    /// modem: number, COM port and line settings) and the login; Connect hands them to the main
+    /// window (SetMUC_Properties, SetConnectionProperties, ConnectToLAN / ConnectToIPT /
+    /// ConnectToMODEM / ConnectToOffline), Stop ends the attempt (StopAttemptConnectTo...). The
+    /// window takes the main window's connection messages at the node "GUI_CONNECT" and shows them
+    /// in its info text.
     /// </summary>
     public class Connection : Form
     {
@@ -22,11 +25,19 @@ namespace MUCcontrol
         public ComboBox comboBoxType;
         public TextBox textBoxAddress, textBoxPort, textBoxUser, textBoxPassword, textBoxServerId;
         public TextBox textBoxGate, textBoxGatePassword, textBoxCallId;
+        public TextBox textBoxDialNumber, textBoxComPort;
+        public ComboBox comboBoxBaudrate, comboBoxDatabits, comboBoxParity, comboBoxStopbits, comboBoxFlowcontrol;
         public TextBox textBoxInfo;
         public CheckBox checkBoxSSL;
-        public Button buttonConnect, buttonClose;
+        public Button buttonConnect, buttonStop, buttonClose;
 
-        private static readonly eConnectionSource[] Sources = { eConnectionSource.LAN, eConnectionSource.IPT, eConnectionSource.OFFLINE };
+        private static readonly eConnectionSource[] Sources = { eConnectionSource.LAN, eConnectionSource.IPT, eConnectionSource.MODEM, eConnectionSource.OFFLINE };
+
+        // The modem's line settings as the remote control's jobs give them (CommonResources.modem...).
+        private static readonly string[] StopbitNames = { "1", "1.5", "2" };
+        private static readonly StopBits[] StopbitValues = { StopBits.One, StopBits.OnePointFive, StopBits.Two };
+        private static readonly string[] FlowcontrolNames = { "None", "Hardware", "Xon/Xoff" };
+        private static readonly Handshake[] FlowcontrolValues = { Handshake.None, Handshake.RequestToSend, Handshake.XOnXOff };
 
         public Connection()
         {
@@ -38,34 +49,51 @@ namespace MUCcontrol
 
             comboBoxType = new ComboBox();
             comboBoxType.DropDownStyle = ComboBoxStyle.DropDownList;
-            comboBoxType.Items.AddRange(new object[] { "LAN (TCP/IP)", "IPT", "Offline" });
+            comboBoxType.Items.AddRange(new object[] { "LAN (TCP/IP)", "IPT", "Modem", "Offline" });
             comboBoxType.SelectedIndex = 0;
             comboBoxType.SelectedIndexChanged += delegate { ShowFieldsOfSource(); };
 
             int y = 10;
             AddRow("Verbindung / Type", comboBoxType, ref y);
-            textBoxAddress = AddBox("Adresse / Address", CommonResources.tcpServerIP, ref y);
-            textBoxPort = AddBox("Port", CommonResources.tcpServerPort > 0 ? CommonResources.tcpServerPort.ToString() : "", ref y);
+            int yLan = y;
+            textBoxAddress = AddBox("Adresse / Address", "", ref y);
+            textBoxPort = AddBox("Port", "", ref y);
             checkBoxSSL = new CheckBox();
             AddRow("SSL (LAN)", checkBoxSSL, ref y);
             textBoxServerId = AddBox("Server ID", "", ref y);
             textBoxUser = AddBox("Benutzer / User", "", ref y);
             textBoxPassword = AddBox("Passwort / Password", "", ref y);
             textBoxPassword.UseSystemPasswordChar = true;
-            textBoxGate = AddBox("IPT Gate", CommonResources.iptMaster_Gatename, ref y);
+            int yIpt = y;
+            textBoxGate = AddBox("IPT Gate", "", ref y);
             textBoxGatePassword = AddBox("IPT Gate-Passwort", "", ref y);
             textBoxGatePassword.UseSystemPasswordChar = true;
             textBoxCallId = AddBox("IPT Rufnummer / Number", "", ref y);
+            // The modem's rows lie on those of the LAN and IPT fields it has no use for, and one more.
+            y = yLan;
+            textBoxDialNumber = AddBox("Rufnummer / Number", "", ref y);
+            textBoxComPort = AddBox("COM-Port", "", ref y);
+            comboBoxBaudrate = AddList("Baudrate", new string[] { "1200", "2400", "3600", "4800", "9600", "19200", "38400", "57600", "115200" }, ref y);
+            y = yIpt;
+            comboBoxDatabits = AddList("Datenbits / Data bits", new string[] { "5", "6", "7", "8" }, ref y);
+            comboBoxParity = AddList("Parität / Parity", Enum.GetNames(typeof(Parity)), ref y);
+            comboBoxStopbits = AddList("Stoppbits / Stop bits", StopbitNames, ref y);
+            comboBoxFlowcontrol = AddList("Flusskontrolle / Flow", FlowcontrolNames, ref y);
 
             buttonConnect = new Button();
             buttonConnect.Text = "Verbinden / Connect";
-            buttonConnect.SetBounds(10, y, 170, 26);
+            buttonConnect.SetBounds(10, y, 136, 26);
             buttonConnect.Click += delegate { ClearInfoTextBox(); DoConnect(); };
+            buttonStop = new Button();
+            buttonStop.Text = "Stopp / Stop";
+            buttonStop.SetBounds(152, y, 90, 26);
+            buttonStop.Click += delegate { DoStop(); };
             buttonClose = new Button();
             buttonClose.Text = "Schließen / Close";
-            buttonClose.SetBounds(200, y, 170, 26);
+            buttonClose.SetBounds(248, y, 122, 26);
             buttonClose.Click += delegate { Hide(); };
             Controls.Add(buttonConnect);
+            Controls.Add(buttonStop);
             Controls.Add(buttonClose);
             y += 34;
 
@@ -78,6 +106,7 @@ namespace MUCcontrol
 
             AcceptButton = buttonConnect;
             ShowFieldsOfSource();
+            Refresh();
         }
 
         private void AddRow(string label, Control c, ref int y)
@@ -86,6 +115,7 @@ namespace MUCcontrol
             l.Text = label;
             l.SetBounds(10, y + 3, 150, 20);
             c.SetBounds(170, y, 200, 22);
+            c.Tag = l;
             Controls.Add(l);
             Controls.Add(c);
             y += 28;
@@ -99,12 +129,54 @@ namespace MUCcontrol
             return t;
         }
 
+        private ComboBox AddList(string label, string[] items, ref int y)
+        {
+            ComboBox c = new ComboBox();
+            c.DropDownStyle = ComboBoxStyle.DropDownList;
+            c.Items.AddRange(items);
+            AddRow(label, c, ref y);
+            return c;
+        }
+
+        /// <summary>
+        /// Shows or hides a row: the field and its label (AddRow keeps the label in the field's Tag).
+        /// </summary>
+        private static void ShowRow(bool show, params Control[] fields)
+        {
+            foreach (Control c in fields)
+                c.Visible = ((Control)c.Tag).Visible = show;
+        }
+
         private void ShowFieldsOfSource()
         {
             bool ipt = Source == eConnectionSource.IPT;
             textBoxGate.Enabled = textBoxGatePassword.Enabled = textBoxCallId.Enabled = ipt;
             textBoxAddress.Enabled = textBoxPort.Enabled = Source != eConnectionSource.OFFLINE;
             checkBoxSSL.Enabled = Source == eConnectionSource.LAN;
+            bool modem = Source == eConnectionSource.MODEM;
+            ShowRow(!modem, textBoxAddress, textBoxPort, checkBoxSSL, textBoxGate, textBoxGatePassword, textBoxCallId);
+            ShowRow(modem, textBoxDialNumber, textBoxComPort, comboBoxBaudrate, comboBoxDatabits, comboBoxParity, comboBoxStopbits, comboBoxFlowcontrol);
+        }
+
+        /// <summary>
+        /// Takes the addresses and ports (LAN, or the IPT master's while IPT is chosen), the IPT gate
+        /// and the modem's settings from the settings again, as after Datei > Einstellungen...
+        /// </summary>
+        public new void Refresh()
+        {
+            bool ipt = Source == eConnectionSource.IPT;
+            int port = ipt ? CommonResources.iptMaster_Port : CommonResources.tcpServerPort;
+            textBoxAddress.Text = ipt ? CommonResources.iptMaster_IP : CommonResources.tcpServerIP;
+            textBoxPort.Text = port > 0 ? port.ToString() : "";
+            textBoxGate.Text = CommonResources.iptMaster_Gatename;
+            textBoxDialNumber.Text = CommonResources.modemDialingnumber;
+            textBoxComPort.Text = CommonResources.modemComPort;
+            comboBoxBaudrate.SelectedItem = CommonResources.modemBaudrate.ToString();
+            comboBoxDatabits.SelectedItem = CommonResources.modemDatabits.ToString();
+            comboBoxParity.SelectedItem = CommonResources.modemParity;
+            comboBoxStopbits.SelectedItem = CommonResources.modemStopbits;
+            comboBoxFlowcontrol.SelectedItem = CommonResources.modemFlowcontrol;
+            base.Refresh();
         }
 
         public eConnectionSource Source
@@ -151,6 +223,13 @@ namespace MUCcontrol
                 textBoxUser.Text = CommonResources.iptUser_Name;
                 textBoxPassword.Text = CommonResources.iptUser_Password;
             }
+            else if (CommonResources.ISCurrentlyARC_Scripting && source == eConnectionSource.MODEM)
+            {
+                Refresh();
+                textBoxServerId.Text = CommonResources.modemServerId;
+                textBoxUser.Text = CommonResources.modemUser_Name;
+                textBoxPassword.Text = CommonResources.modemUser_Password;
+            }
         }
 
         public void ClearInfoTextBox()
@@ -174,7 +253,7 @@ namespace MUCcontrol
             eConnectionSource source = Source;
             string address = textBoxAddress.Text.Trim();
             int port;
-            if (source != eConnectionSource.OFFLINE)
+            if (source != eConnectionSource.OFFLINE && source != eConnectionSource.MODEM)
             {
                 if (address.Length == 0)
                 {
@@ -209,14 +288,45 @@ namespace MUCcontrol
                     break;
                 case eConnectionSource.IPT:
                     CommonResources.LastConnectionVariant = "IPT";
+                    CommonResources.iptMaster_IP = address;
+                    CommonResources.iptMaster_Port = port;
                     CommonResources.iptMaster_Gatename = textBoxGate.Text.Trim();
                     AddInfo(Languages.noticeIPTMasterConnect(address), Languages.noticeIPTMasterConnect(address));
                     mainForm.ConnectToIPT(address, port, CommonResources.iptMaster_Gatename, textBoxGatePassword.Text);
+                    break;
+                case eConnectionSource.MODEM:
+                    // The program sends to and closes the port in CommonResources.modemComPort.
+                    CommonResources.LastConnectionVariant = "MODEM";
+                    CommonResources.modemDialingnumber = textBoxDialNumber.Text.Trim();
+                    CommonResources.modemComPort = textBoxComPort.Text.Trim();
+                    CommonResources.modemBaudrate = int.Parse(comboBoxBaudrate.Text);
+                    CommonResources.modemDatabits = int.Parse(comboBoxDatabits.Text);
+                    CommonResources.modemParity = comboBoxParity.Text;
+                    CommonResources.modemStopbits = comboBoxStopbits.Text;
+                    CommonResources.modemFlowcontrol = comboBoxFlowcontrol.Text;
+                    AddInfo(Languages.noticeCSDConnect(), Languages.noticeCSDConnect());
+                    mainForm.ConnectToMODEM(CommonResources.modemComPort, CommonResources.modemBaudrate, CommonResources.modemDatabits,
+                        (Parity)Enum.Parse(typeof(Parity), comboBoxParity.Text), StopbitValues[comboBoxStopbits.SelectedIndex],
+                        FlowcontrolValues[comboBoxFlowcontrol.SelectedIndex], CommonResources.modemDialingnumber);
                     break;
                 case eConnectionSource.OFFLINE:
                     CommonResources.LastConnectionVariant = "Offline";
                     mainForm.ConnectToOffline();
                     break;
+            }
+        }
+
+        /// <summary>
+        /// Ends the attempt to connect of the chosen kind.
+        /// </summary>
+        private void DoStop()
+        {
+            if (mainForm == null) return;
+            switch (Source)
+            {
+                case eConnectionSource.LAN: mainForm.StopAttemptConnectToLAN(); break;
+                case eConnectionSource.IPT: mainForm.StopAttemptConnectToIPT(); break;
+                case eConnectionSource.MODEM: mainForm.StopAttemptConnectToMODEM(textBoxComPort.Text.Trim()); break;
             }
         }
 
@@ -246,6 +356,7 @@ namespace MUCcontrol
             switch (msg.CommandID)
             {
                 case eCommandID.Rsp_ConnectToLan:
+                case eCommandID.Rsp_ConnectToSerialModem:
                 case eCommandID.Rsp_ConnectToIPTClient:
                     if (msg.bData)
                         AddInfo("Verbunden, MUC wird identifiziert ...", "Connected, identifying the MUC ...");

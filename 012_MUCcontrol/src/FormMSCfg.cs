@@ -330,8 +330,8 @@ namespace MUCcontrol
                             }
                         }
                         break;
-                    // The modem command connects through the GPRS connection source and does not
-                    // check the current connection state.
+                    // The modem command connects through the connection window's modem source and
+                    // does not check the current connection state.
                     case MsgNodeHandler.eARCCommandID.OWCmd_ConnectToMODEM:
                         if (Verbindung != null)
                         {

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Ports;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -70,11 +72,15 @@ namespace MUCcontrol.Connect.Tests
         /// </summary>
         public string ControllerState
         {
+            get { return Context.CurrentState.GetType().Name; }
+        }
+
+        public MUCCfgController.CtrlStateContext Context
+        {
             get
             {
                 object controller = Field<object>("MUCCtrl");
-                object context = controller.GetType().GetField("context", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller);
-                return ((MUCCfgController.CtrlStateContext)context).CurrentState.GetType().Name;
+                return (MUCCfgController.CtrlStateContext)controller.GetType().GetField("context", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller);
             }
         }
 
@@ -194,6 +200,62 @@ namespace MUCcontrol.Connect.Tests
 
                 Assert.Equal(Languages.noticeInputInvalidIPAdress(), program.Connection.textBoxInfo.Text.Trim());
                 Assert.Equal("CtrlStateIdle", program.ControllerState);
+            });
+        }
+
+        /// <summary>
+        /// No serial port opens here (Mono's SerialPort fails on a pseudo-terminal): the attempt
+        /// fails once the window's modem fields have reached the program's serial connector.
+        /// </summary>
+        [Fact]
+        public void TheModemSourceHandsItsFieldsToTheModemConnect()
+        {
+            program.Run(() =>
+            {
+                ((ToolStripMenuItem)program.Field<object>("verbindungToolStripMenuItem")).PerformClick();
+                Connection c = program.Connection;
+                c.comboBoxType.SelectedItem = "Modem";
+                c.textBoxDialNumber.Text = "0891234567";
+                c.textBoxComPort.Text = "/dev/no-modem";
+                c.comboBoxBaudrate.SelectedItem = "19200";
+                c.comboBoxDatabits.SelectedItem = "7";
+                c.comboBoxParity.SelectedItem = "Even";
+                c.comboBoxStopbits.SelectedItem = "2";
+                c.comboBoxFlowcontrol.SelectedItem = "Xon/Xoff";
+                c.buttonConnect.PerformClick();
+
+                Assert.True(program.Until(() => c.textBoxInfo.Text.Contains("Verbindung fehlgeschlagen")), c.textBoxInfo.Text);
+                SerialTemplate.ComStructure port = (SerialTemplate.ComStructure)typeof(DrateNex.MessageHandler)
+                    .GetField("comStructure", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(program.Context.msgHandler);
+                Assert.Equal(new object[] { "/dev/no-modem", 19200, 7, Parity.Even, StopBits.Two, Handshake.XOnXOff, "0891234567" },
+                             new object[] { port.PortName, port.BaudRate, port.DataBits, port.Parity, port.StopBits, port.Handshake, port.DialNumber });
+                Assert.Equal("CtrlStateIdle", program.ControllerState);
+            });
+        }
+
+        /// <summary>
+        /// Datei > Einstellungen...: the connection window shows the new LAN port at once.
+        /// </summary>
+        [Fact]
+        public void NewSettingsReachTheConnectionWindow()
+        {
+            program.Run(() =>
+            {
+                CommonData.Configuration.DoNotSaveConfig = true;
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += delegate
+                {
+                    Settings settings = Application.OpenForms.OfType<Settings>().FirstOrDefault(f => f.Visible);
+                    if (settings == null) return;
+                    timer.Dispose();
+                    ((NumericUpDown)typeof(Settings).GetField("numericTcpPort", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(settings)).Value = 27299;
+                    ((Button)settings.AcceptButton).PerformClick();
+                };
+                timer.Start();
+                ((ToolStripMenuItem)program.Field<object>("einstellungenToolStripMenuItem")).PerformClick();
+                CommonData.Configuration.DoNotSaveConfig = false;
+
+                Assert.Equal("27299", program.Connection.textBoxPort.Text);
             });
         }
     }
