@@ -51,9 +51,11 @@ namespace MUCcontrol
             // 
             this.tableLayoutPanel1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.tableLayoutPanel1.AutoScroll = true;
-            this.tableLayoutPanel1.ColumnCount = 2;
+            this.tableLayoutPanel1.ColumnCount = 4;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.tableLayoutPanel1.Controls.Add(this.lb_IF_1107_Enabled, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.cb_IF_1107_Enabled, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.lb_IF_1107_ProtocolMode, 0, 1);
@@ -62,16 +64,16 @@ namespace MUCcontrol
             this.tableLayoutPanel1.Controls.Add(this.cb_IF_1107_RS485, 1, 2);
             this.tableLayoutPanel1.Controls.Add(this.lb_IF_1107_LoopTimeout, 0, 3);
             this.tableLayoutPanel1.Controls.Add(this.tb_IF_1107_LoopTimeout, 1, 3);
-            this.tableLayoutPanel1.Controls.Add(this.lb_IF_1107_Retries, 0, 4);
-            this.tableLayoutPanel1.Controls.Add(this.tb_IF_1107_Retries, 1, 4);
-            this.tableLayoutPanel1.Controls.Add(this.lb_IF_1107_MinTimeout, 0, 5);
-            this.tableLayoutPanel1.Controls.Add(this.tb_IF_1107_MinTimeout, 1, 5);
-            this.tableLayoutPanel1.Controls.Add(this.lb_IF_1107_MaxAnswerTimeout, 0, 6);
-            this.tableLayoutPanel1.Controls.Add(this.tb_IF_1107_MaxAnswerTimeout, 1, 6);
-            this.tableLayoutPanel1.Controls.Add(this.lb_IF_1107_MaxDatabytes, 0, 7);
-            this.tableLayoutPanel1.Controls.Add(this.tb_IF_1107_MaxDatabytes, 1, 7);
-            this.tableLayoutPanel1.Controls.Add(this.lb_IF_1107_Meter_Root, 0, 8);
-            this.tableLayoutPanel1.Controls.Add(this.tb_IF_1107_Meter_Root, 1, 8);
+            this.tableLayoutPanel1.Controls.Add(this.lb_IF_1107_Retries, 2, 0);
+            this.tableLayoutPanel1.Controls.Add(this.tb_IF_1107_Retries, 3, 0);
+            this.tableLayoutPanel1.Controls.Add(this.lb_IF_1107_MinTimeout, 2, 1);
+            this.tableLayoutPanel1.Controls.Add(this.tb_IF_1107_MinTimeout, 3, 1);
+            this.tableLayoutPanel1.Controls.Add(this.lb_IF_1107_MaxAnswerTimeout, 2, 2);
+            this.tableLayoutPanel1.Controls.Add(this.tb_IF_1107_MaxAnswerTimeout, 3, 2);
+            this.tableLayoutPanel1.Controls.Add(this.lb_IF_1107_MaxDatabytes, 2, 3);
+            this.tableLayoutPanel1.Controls.Add(this.tb_IF_1107_MaxDatabytes, 3, 3);
+            this.tableLayoutPanel1.Controls.Add(this.lb_IF_1107_Meter_Root, 2, 4);
+            this.tableLayoutPanel1.Controls.Add(this.tb_IF_1107_Meter_Root, 3, 4);
             this.tableLayoutPanel1.Location = new System.Drawing.Point(12, 40);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
@@ -79,13 +81,9 @@ namespace MUCcontrol
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel1.RowCount = 10;
-            this.tableLayoutPanel1.Size = new System.Drawing.Size(576, 470);
+            this.tableLayoutPanel1.RowCount = 6;
+            this.tableLayoutPanel1.Size = new System.Drawing.Size(706, 194);
             // 
             // lb_IF_1107_Enabled
             // 
@@ -211,7 +209,7 @@ namespace MUCcontrol
             // button1
             // 
             this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.button1.Location = new System.Drawing.Point(488, 520);
+            this.button1.Location = new System.Drawing.Point(618, 242);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(100, 25);
             this.button1.Text = "Apply";
@@ -223,7 +221,7 @@ namespace MUCcontrol
             this.Controls.Add(this.tableLayoutPanel1);
             this.Controls.Add(this.label1);
             this.Name = "UC_1107";
-            this.Size = new System.Drawing.Size(600, 555);
+            this.Size = new System.Drawing.Size(730, 275);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();
             this.ResumeLayout(false);

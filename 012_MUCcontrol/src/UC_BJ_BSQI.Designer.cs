@@ -56,7 +56,7 @@ namespace MUCcontrol
             this.panelInputs.AutoScroll = true;
             this.panelInputs.Location = new System.Drawing.Point(12, 40);
             this.panelInputs.Name = "panelInputs";
-            this.panelInputs.Size = new System.Drawing.Size(706, 435);
+            this.panelInputs.Size = new System.Drawing.Size(706, 322);
             // 
             // lb_BJBSQI_Schnittstelle_aktiv
             // 
@@ -118,7 +118,7 @@ namespace MUCcontrol
             // 
             this.gridDisplays.Location = new System.Drawing.Point(0, 76);
             this.gridDisplays.Name = "gridDisplays";
-            this.gridDisplays.Size = new System.Drawing.Size(690, 160);
+            this.gridDisplays.Size = new System.Drawing.Size(690, 110);
             this.gridDisplays.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.gridDisplays.RowHeadersWidth = 25;
             this.gridDisplays.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.colIndex, this.colKnxId, this.colActive, this.colAssigned });
@@ -139,7 +139,7 @@ namespace MUCcontrol
             // 
             // lbMeters
             // 
-            this.lbMeters.Location = new System.Drawing.Point(0, 242);
+            this.lbMeters.Location = new System.Drawing.Point(0, 192);
             this.lbMeters.Name = "lbMeters";
             this.lbMeters.AutoSize = true;
             this.lbMeters.Text = "Meters";
@@ -147,9 +147,9 @@ namespace MUCcontrol
             // 
             // gridMeters
             // 
-            this.gridMeters.Location = new System.Drawing.Point(0, 260);
+            this.gridMeters.Location = new System.Drawing.Point(0, 210);
             this.gridMeters.Name = "gridMeters";
-            this.gridMeters.Size = new System.Drawing.Size(690, 160);
+            this.gridMeters.Size = new System.Drawing.Size(690, 110);
             this.gridMeters.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.gridMeters.RowHeadersWidth = 25;
             this.gridMeters.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.colMIndex, this.colServerId, this.colType, this.colDescription });
@@ -171,7 +171,7 @@ namespace MUCcontrol
             // button1
             // 
             this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.button1.Location = new System.Drawing.Point(618, 485);
+            this.button1.Location = new System.Drawing.Point(618, 368);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(100, 25);
             this.button1.Text = "Apply";
@@ -180,7 +180,7 @@ namespace MUCcontrol
             // buttonAllocation
             // 
             this.buttonAllocation.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonAllocation.Location = new System.Drawing.Point(512, 485);
+            this.buttonAllocation.Location = new System.Drawing.Point(512, 368);
             this.buttonAllocation.Name = "buttonAllocation";
             this.buttonAllocation.Size = new System.Drawing.Size(100, 25);
             this.buttonAllocation.Text = "Allocation";
@@ -193,7 +193,7 @@ namespace MUCcontrol
             this.Controls.Add(this.panelInputs);
             this.Controls.Add(this.label1);
             this.Name = "UC_BJ_BSQI";
-            this.Size = new System.Drawing.Size(730, 520);
+            this.Size = new System.Drawing.Size(730, 400);
             ((System.ComponentModel.ISupportInitialize)(this.gridDisplays)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.gridMeters)).EndInit();
             this.panelInputs.ResumeLayout(false);

@@ -45,7 +45,7 @@ namespace MUCcontrol
             this.panelInputs.AutoScroll = true;
             this.panelInputs.Location = new System.Drawing.Point(12, 40);
             this.panelInputs.Name = "panelInputs";
-            this.panelInputs.Size = new System.Drawing.Size(706, 365);
+            this.panelInputs.Size = new System.Drawing.Size(706, 268);
             // 
             // lb_BJBSQI_Username
             // 
@@ -82,7 +82,7 @@ namespace MUCcontrol
             // 
             this.gridMapping.Location = new System.Drawing.Point(0, 56);
             this.gridMapping.Name = "gridMapping";
-            this.gridMapping.Size = new System.Drawing.Size(690, 300);
+            this.gridMapping.Size = new System.Drawing.Size(690, 210);
             this.gridMapping.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.gridMapping.RowHeadersWidth = 25;
             this.gridMapping.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.colIndex, this.colCollector, this.colValue });
@@ -101,7 +101,7 @@ namespace MUCcontrol
             // button1
             // 
             this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.button1.Location = new System.Drawing.Point(618, 415);
+            this.button1.Location = new System.Drawing.Point(618, 314);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(100, 25);
             this.button1.Text = "Apply";
@@ -110,7 +110,7 @@ namespace MUCcontrol
             // buttonBack
             // 
             this.buttonBack.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonBack.Location = new System.Drawing.Point(512, 415);
+            this.buttonBack.Location = new System.Drawing.Point(512, 314);
             this.buttonBack.Name = "buttonBack";
             this.buttonBack.Size = new System.Drawing.Size(100, 25);
             this.buttonBack.Text = "Back";
@@ -123,7 +123,7 @@ namespace MUCcontrol
             this.Controls.Add(this.panelInputs);
             this.Controls.Add(this.label1);
             this.Name = "UC_BJ_BSQI_AllocationTable";
-            this.Size = new System.Drawing.Size(730, 450);
+            this.Size = new System.Drawing.Size(730, 345);
             ((System.ComponentModel.ISupportInitialize)(this.gridMapping)).EndInit();
             this.panelInputs.ResumeLayout(false);
             this.panelInputs.PerformLayout();

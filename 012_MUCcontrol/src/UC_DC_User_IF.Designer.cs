@@ -57,9 +57,11 @@ namespace MUCcontrol
             // 
             this.tableLayoutPanel1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.tableLayoutPanel1.AutoScroll = true;
-            this.tableLayoutPanel1.ColumnCount = 2;
+            this.tableLayoutPanel1.ColumnCount = 4;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.tableLayoutPanel1.Controls.Add(this.lb_I3_IF_ownIP, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.tb_I3_IF_ownIP, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.lb_User_IF_IPsource, 0, 1);
@@ -72,18 +74,18 @@ namespace MUCcontrol
             this.tableLayoutPanel1.Controls.Add(this.tb_User_IF_ManualIP_2, 1, 4);
             this.tableLayoutPanel1.Controls.Add(this.lb_User_IF_NetMask_2, 0, 5);
             this.tableLayoutPanel1.Controls.Add(this.tb_User_IF_NetMask_2, 1, 5);
-            this.tableLayoutPanel1.Controls.Add(this.lb_User_IF_DHCP_Srv_enable, 0, 6);
-            this.tableLayoutPanel1.Controls.Add(this.cb_User_IF_DHCP_Srv_enable, 1, 6);
-            this.tableLayoutPanel1.Controls.Add(this.lb_User_IF_DHCP_Srv_NetMask, 0, 7);
-            this.tableLayoutPanel1.Controls.Add(this.tb_User_IF_DHCP_Srv_NetMask, 1, 7);
-            this.tableLayoutPanel1.Controls.Add(this.lb_User_IF_DHCP_Srv_Gateway, 0, 8);
-            this.tableLayoutPanel1.Controls.Add(this.tb_User_IF_DHCP_Srv_Gateway, 1, 8);
-            this.tableLayoutPanel1.Controls.Add(this.lb_User_IF_DHCP_Srv_DNSsrv, 0, 9);
-            this.tableLayoutPanel1.Controls.Add(this.tb_User_IF_DHCP_Srv_DNSsrv, 1, 9);
-            this.tableLayoutPanel1.Controls.Add(this.lb_User_IF_DHCP_Srv_IpPoolStart, 0, 10);
-            this.tableLayoutPanel1.Controls.Add(this.tb_User_IF_DHCP_Srv_IpPoolStart, 1, 10);
-            this.tableLayoutPanel1.Controls.Add(this.lb_User_IF_DHCP_IpPoolEnd, 0, 11);
-            this.tableLayoutPanel1.Controls.Add(this.tb_User_IF_DHCP_IpPoolEnd, 1, 11);
+            this.tableLayoutPanel1.Controls.Add(this.lb_User_IF_DHCP_Srv_enable, 2, 0);
+            this.tableLayoutPanel1.Controls.Add(this.cb_User_IF_DHCP_Srv_enable, 3, 0);
+            this.tableLayoutPanel1.Controls.Add(this.lb_User_IF_DHCP_Srv_NetMask, 2, 1);
+            this.tableLayoutPanel1.Controls.Add(this.tb_User_IF_DHCP_Srv_NetMask, 3, 1);
+            this.tableLayoutPanel1.Controls.Add(this.lb_User_IF_DHCP_Srv_Gateway, 2, 2);
+            this.tableLayoutPanel1.Controls.Add(this.tb_User_IF_DHCP_Srv_Gateway, 3, 2);
+            this.tableLayoutPanel1.Controls.Add(this.lb_User_IF_DHCP_Srv_DNSsrv, 2, 3);
+            this.tableLayoutPanel1.Controls.Add(this.tb_User_IF_DHCP_Srv_DNSsrv, 3, 3);
+            this.tableLayoutPanel1.Controls.Add(this.lb_User_IF_DHCP_Srv_IpPoolStart, 2, 4);
+            this.tableLayoutPanel1.Controls.Add(this.tb_User_IF_DHCP_Srv_IpPoolStart, 3, 4);
+            this.tableLayoutPanel1.Controls.Add(this.lb_User_IF_DHCP_IpPoolEnd, 2, 5);
+            this.tableLayoutPanel1.Controls.Add(this.tb_User_IF_DHCP_IpPoolEnd, 3, 5);
             this.tableLayoutPanel1.Location = new System.Drawing.Point(12, 40);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
@@ -92,15 +94,9 @@ namespace MUCcontrol
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel1.RowCount = 13;
-            this.tableLayoutPanel1.Size = new System.Drawing.Size(576, 470);
+            this.tableLayoutPanel1.RowCount = 7;
+            this.tableLayoutPanel1.Size = new System.Drawing.Size(706, 160);
             // 
             // lb_I3_IF_ownIP
             // 
@@ -263,7 +259,7 @@ namespace MUCcontrol
             // button1
             // 
             this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.button1.Location = new System.Drawing.Point(488, 520);
+            this.button1.Location = new System.Drawing.Point(618, 208);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(100, 25);
             this.button1.Text = "Apply";
@@ -275,7 +271,7 @@ namespace MUCcontrol
             this.Controls.Add(this.tableLayoutPanel1);
             this.Controls.Add(this.label1);
             this.Name = "UC_DC_User_IF";
-            this.Size = new System.Drawing.Size(600, 555);
+            this.Size = new System.Drawing.Size(730, 245);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();
             this.ResumeLayout(false);

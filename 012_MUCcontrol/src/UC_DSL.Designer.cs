@@ -71,9 +71,11 @@ namespace MUCcontrol
             // 
             this.tableLayoutPanel1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.tableLayoutPanel1.AutoScroll = true;
-            this.tableLayoutPanel1.ColumnCount = 2;
+            this.tableLayoutPanel1.ColumnCount = 4;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_RechnerName, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_RechnerName, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_DHCP_Enabled, 0, 1);
@@ -94,24 +96,24 @@ namespace MUCcontrol
             this.tableLayoutPanel1.Controls.Add(this.cb_LAN_DSL_ICMP_Response, 1, 8);
             this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_PPPoE_Enabled, 0, 9);
             this.tableLayoutPanel1.Controls.Add(this.cb_LAN_DSL_PPPoE_Enabled, 1, 9);
-            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_PPPoE_Modus, 0, 10);
-            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_PPPoE_Modus, 1, 10);
-            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_PPPoE_Username, 0, 11);
-            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_PPPoE_Username, 1, 11);
-            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_PPPoE_Passwort, 0, 12);
-            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_PPPoE_Passwort, 1, 12);
-            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_Dyn_OwnIP, 0, 13);
-            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_Dyn_OwnIP, 1, 13);
-            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_Dyn_SubMask, 0, 14);
-            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_Dyn_SubMask, 1, 14);
-            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_Dyn_GatewayIP, 0, 15);
-            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_Dyn_GatewayIP, 1, 15);
-            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_Dyn_DNS1, 0, 16);
-            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_Dyn_DNS1, 1, 16);
-            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_Dyn_DNS2, 0, 17);
-            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_Dyn_DNS2, 1, 17);
-            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_Dyn_DNS3, 0, 18);
-            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_Dyn_DNS3, 1, 18);
+            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_PPPoE_Modus, 2, 0);
+            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_PPPoE_Modus, 3, 0);
+            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_PPPoE_Username, 2, 1);
+            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_PPPoE_Username, 3, 1);
+            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_PPPoE_Passwort, 2, 2);
+            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_PPPoE_Passwort, 3, 2);
+            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_Dyn_OwnIP, 2, 3);
+            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_Dyn_OwnIP, 3, 3);
+            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_Dyn_SubMask, 2, 4);
+            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_Dyn_SubMask, 3, 4);
+            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_Dyn_GatewayIP, 2, 5);
+            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_Dyn_GatewayIP, 3, 5);
+            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_Dyn_DNS1, 2, 6);
+            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_Dyn_DNS1, 3, 6);
+            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_Dyn_DNS2, 2, 7);
+            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_Dyn_DNS2, 3, 7);
+            this.tableLayoutPanel1.Controls.Add(this.lb_LAN_DSL_Dyn_DNS3, 2, 8);
+            this.tableLayoutPanel1.Controls.Add(this.tb_LAN_DSL_Dyn_DNS3, 3, 8);
             this.tableLayoutPanel1.Location = new System.Drawing.Point(12, 40);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
@@ -124,18 +126,9 @@ namespace MUCcontrol
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel1.RowCount = 20;
-            this.tableLayoutPanel1.Size = new System.Drawing.Size(576, 470);
+            this.tableLayoutPanel1.RowCount = 11;
+            this.tableLayoutPanel1.Size = new System.Drawing.Size(706, 264);
             // 
             // lb_LAN_DSL_RechnerName
             // 
@@ -400,7 +393,7 @@ namespace MUCcontrol
             // button1
             // 
             this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.button1.Location = new System.Drawing.Point(488, 520);
+            this.button1.Location = new System.Drawing.Point(618, 312);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(100, 25);
             this.button1.Text = "Apply";
@@ -412,7 +405,7 @@ namespace MUCcontrol
             this.Controls.Add(this.tableLayoutPanel1);
             this.Controls.Add(this.label1);
             this.Name = "UC_DSL";
-            this.Size = new System.Drawing.Size(600, 555);
+            this.Size = new System.Drawing.Size(730, 345);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();
             this.ResumeLayout(false);

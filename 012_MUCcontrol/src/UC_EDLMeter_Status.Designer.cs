@@ -67,7 +67,7 @@ namespace MUCcontrol
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel1.RowCount = 6;
-            this.tableLayoutPanel1.Size = new System.Drawing.Size(576, 470);
+            this.tableLayoutPanel1.Size = new System.Drawing.Size(576, 134);
             // 
             // lb_ServerId
             // 
@@ -136,7 +136,7 @@ namespace MUCcontrol
             // button1
             // 
             this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.button1.Location = new System.Drawing.Point(488, 520);
+            this.button1.Location = new System.Drawing.Point(488, 182);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(100, 25);
             this.button1.Text = "Read";
@@ -145,7 +145,7 @@ namespace MUCcontrol
             // buttonSettings
             // 
             this.buttonSettings.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonSettings.Location = new System.Drawing.Point(382, 520);
+            this.buttonSettings.Location = new System.Drawing.Point(382, 182);
             this.buttonSettings.Name = "buttonSettings";
             this.buttonSettings.Size = new System.Drawing.Size(100, 25);
             this.buttonSettings.Text = "Activations";
@@ -154,7 +154,7 @@ namespace MUCcontrol
             // buttonPIN
             // 
             this.buttonPIN.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonPIN.Location = new System.Drawing.Point(276, 520);
+            this.buttonPIN.Location = new System.Drawing.Point(276, 182);
             this.buttonPIN.Name = "buttonPIN";
             this.buttonPIN.Size = new System.Drawing.Size(100, 25);
             this.buttonPIN.Text = "PIN";
@@ -168,7 +168,7 @@ namespace MUCcontrol
             this.Controls.Add(this.tableLayoutPanel1);
             this.Controls.Add(this.label1);
             this.Name = "UC_EDLMeter_Status";
-            this.Size = new System.Drawing.Size(600, 555);
+            this.Size = new System.Drawing.Size(600, 215);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();
             this.ResumeLayout(false);

@@ -65,9 +65,11 @@ namespace MUCcontrol
             // 
             this.tableLayoutPanel1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.tableLayoutPanel1.AutoScroll = true;
-            this.tableLayoutPanel1.ColumnCount = 2;
+            this.tableLayoutPanel1.ColumnCount = 4;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_APN, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_APN, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_PPP_Username, 0, 1);
@@ -84,22 +86,22 @@ namespace MUCcontrol
             this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_CID, 1, 6);
             this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_ProviderID_Net, 0, 7);
             this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_ProviderID_Net, 1, 7);
-            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_IMSI, 0, 8);
-            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_IMSI, 1, 8);
-            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_IMEI, 0, 9);
-            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_IMEI, 1, 9);
-            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_ICC, 0, 10);
-            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_ICC, 1, 10);
-            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_OwnNumber, 0, 11);
-            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_OwnNumber, 1, 11);
-            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_OwnIP, 0, 12);
-            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_OwnIP, 1, 12);
-            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_DNS1, 0, 13);
-            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_DNS1, 1, 13);
-            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_DNS2, 0, 14);
-            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_DNS2, 1, 14);
-            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_DNS3, 0, 15);
-            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_DNS3, 1, 15);
+            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_IMSI, 2, 0);
+            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_IMSI, 3, 0);
+            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_IMEI, 2, 1);
+            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_IMEI, 3, 1);
+            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_ICC, 2, 2);
+            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_ICC, 3, 2);
+            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_OwnNumber, 2, 3);
+            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_OwnNumber, 3, 3);
+            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_OwnIP, 2, 4);
+            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_OwnIP, 3, 4);
+            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_DNS1, 2, 5);
+            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_DNS1, 3, 5);
+            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_DNS2, 2, 6);
+            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_DNS2, 3, 6);
+            this.tableLayoutPanel1.Controls.Add(this.lb_GPRS_Dyn_DNS3, 2, 7);
+            this.tableLayoutPanel1.Controls.Add(this.tb_GPRS_Dyn_DNS3, 3, 7);
             this.tableLayoutPanel1.Location = new System.Drawing.Point(12, 40);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
@@ -110,17 +112,9 @@ namespace MUCcontrol
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel1.RowCount = 17;
-            this.tableLayoutPanel1.Size = new System.Drawing.Size(576, 470);
+            this.tableLayoutPanel1.RowCount = 9;
+            this.tableLayoutPanel1.Size = new System.Drawing.Size(706, 212);
             // 
             // lb_GPRS_APN
             // 
@@ -360,7 +354,7 @@ namespace MUCcontrol
             // button1
             // 
             this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.button1.Location = new System.Drawing.Point(488, 520);
+            this.button1.Location = new System.Drawing.Point(618, 260);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(100, 25);
             this.button1.Text = "Apply";
@@ -372,7 +366,7 @@ namespace MUCcontrol
             this.Controls.Add(this.tableLayoutPanel1);
             this.Controls.Add(this.label1);
             this.Name = "UC_GPRS";
-            this.Size = new System.Drawing.Size(600, 555);
+            this.Size = new System.Drawing.Size(730, 295);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();
             this.ResumeLayout(false);

@@ -63,9 +63,11 @@ namespace MUCcontrol
             // 
             this.tableLayoutPanel1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.tableLayoutPanel1.AutoScroll = true;
-            this.tableLayoutPanel1.ColumnCount = 2;
+            this.tableLayoutPanel1.ColumnCount = 4;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.tableLayoutPanel1.Controls.Add(this.lb_IPT_Status_DstIP, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.tb_IPT_Status_DstIP, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.lb_IPT_Status_DstPort, 0, 1);
@@ -86,16 +88,16 @@ namespace MUCcontrol
             this.tableLayoutPanel1.Controls.Add(this.tb_IPT_Param_Primary_Username, 1, 8);
             this.tableLayoutPanel1.Controls.Add(this.lb_IPT_Param_Primary_Password, 0, 9);
             this.tableLayoutPanel1.Controls.Add(this.tb_IPT_Param_Primary_Password, 1, 9);
-            this.tableLayoutPanel1.Controls.Add(this.lb_IPT_Param_Secondary_DstIP, 0, 10);
-            this.tableLayoutPanel1.Controls.Add(this.tb_IPT_Param_Secondary_DstIP, 1, 10);
-            this.tableLayoutPanel1.Controls.Add(this.lb_IPT_Param_Secondary_DstPort, 0, 11);
-            this.tableLayoutPanel1.Controls.Add(this.tb_IPT_Param_Secondary_DstPort, 1, 11);
-            this.tableLayoutPanel1.Controls.Add(this.lb_IPT_Param_Secondary_ScrPort, 0, 12);
-            this.tableLayoutPanel1.Controls.Add(this.tb_IPT_Param_Secondary_ScrPort, 1, 12);
-            this.tableLayoutPanel1.Controls.Add(this.lb_IPT_Param_Secondary_Username, 0, 13);
-            this.tableLayoutPanel1.Controls.Add(this.tb_IPT_Param_Secondary_Username, 1, 13);
-            this.tableLayoutPanel1.Controls.Add(this.lb_IPT_Param_Secondary_Password, 0, 14);
-            this.tableLayoutPanel1.Controls.Add(this.tb_IPT_Param_Secondary_Password, 1, 14);
+            this.tableLayoutPanel1.Controls.Add(this.lb_IPT_Param_Secondary_DstIP, 2, 0);
+            this.tableLayoutPanel1.Controls.Add(this.tb_IPT_Param_Secondary_DstIP, 3, 0);
+            this.tableLayoutPanel1.Controls.Add(this.lb_IPT_Param_Secondary_DstPort, 2, 1);
+            this.tableLayoutPanel1.Controls.Add(this.tb_IPT_Param_Secondary_DstPort, 3, 1);
+            this.tableLayoutPanel1.Controls.Add(this.lb_IPT_Param_Secondary_ScrPort, 2, 2);
+            this.tableLayoutPanel1.Controls.Add(this.tb_IPT_Param_Secondary_ScrPort, 3, 2);
+            this.tableLayoutPanel1.Controls.Add(this.lb_IPT_Param_Secondary_Username, 2, 3);
+            this.tableLayoutPanel1.Controls.Add(this.tb_IPT_Param_Secondary_Username, 3, 3);
+            this.tableLayoutPanel1.Controls.Add(this.lb_IPT_Param_Secondary_Password, 2, 4);
+            this.tableLayoutPanel1.Controls.Add(this.tb_IPT_Param_Secondary_Password, 3, 4);
             this.tableLayoutPanel1.Location = new System.Drawing.Point(12, 40);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
@@ -108,14 +110,9 @@ namespace MUCcontrol
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel1.RowCount = 16;
-            this.tableLayoutPanel1.Size = new System.Drawing.Size(576, 470);
+            this.tableLayoutPanel1.RowCount = 11;
+            this.tableLayoutPanel1.Size = new System.Drawing.Size(706, 264);
             // 
             // lb_IPT_Status_DstIP
             // 
@@ -323,7 +320,7 @@ namespace MUCcontrol
             // button1
             // 
             this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.button1.Location = new System.Drawing.Point(488, 520);
+            this.button1.Location = new System.Drawing.Point(618, 312);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(100, 25);
             this.button1.Text = "Apply";
@@ -335,7 +332,7 @@ namespace MUCcontrol
             this.Controls.Add(this.tableLayoutPanel1);
             this.Controls.Add(this.label1);
             this.Name = "UC_IPT";
-            this.Size = new System.Drawing.Size(600, 555);
+            this.Size = new System.Drawing.Size(730, 345);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();
             this.ResumeLayout(false);

@@ -39,7 +39,7 @@ namespace MUCcontrol
             this.Controls.Add(this.buttonRead);
             this.dataGridViewLog.Name = "dataGridViewLog";
             this.dataGridViewLog.Location = new System.Drawing.Point(20, 79);
-            this.dataGridViewLog.Size = new System.Drawing.Size(520, 300);
+            this.dataGridViewLog.Size = new System.Drawing.Size(520, 230);
             this.dataGridViewLog.AllowUserToAddRows = false;
             this.dataGridViewLog.AllowUserToDeleteRows = false;
             this.dataGridViewLog.RowHeadersVisible = false;
@@ -48,11 +48,11 @@ namespace MUCcontrol
             this.dataGridViewLog.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
             this.Controls.Add(this.dataGridViewLog);
             this.labelResult.Name = "labelResult";
-            this.labelResult.Location = new System.Drawing.Point(20, 389);
+            this.labelResult.Location = new System.Drawing.Point(20, 315);
             this.labelResult.Size = new System.Drawing.Size(400, 20);
             this.Controls.Add(this.labelResult);
             this.Name = "UC_Log";
-            this.Size = new System.Drawing.Size(560, 429);
+            this.Size = new System.Drawing.Size(560, 345);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

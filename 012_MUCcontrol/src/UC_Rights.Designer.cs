@@ -19,7 +19,7 @@ namespace MUCcontrol
             this.Controls.Add(this.label1);
             this.dataGridViewRights.Name = "dataGridViewRights";
             this.dataGridViewRights.Location = new System.Drawing.Point(20, 44);
-            this.dataGridViewRights.Size = new System.Drawing.Size(620, 300);
+            this.dataGridViewRights.Size = new System.Drawing.Size(620, 260);
             this.dataGridViewRights.AllowUserToAddRows = false;
             this.dataGridViewRights.AllowUserToDeleteRows = false;
             this.dataGridViewRights.RowHeadersVisible = false;
@@ -27,12 +27,12 @@ namespace MUCcontrol
             this.dataGridViewRights.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
             this.Controls.Add(this.dataGridViewRights);
             this.buttonApply.Name = "buttonApply";
-            this.buttonApply.Location = new System.Drawing.Point(20, 354);
+            this.buttonApply.Location = new System.Drawing.Point(20, 314);
             this.buttonApply.Size = new System.Drawing.Size(100, 25);
             this.buttonApply.Click += new System.EventHandler(this.buttonApply_Click);
             this.Controls.Add(this.buttonApply);
             this.Name = "UC_Rights";
-            this.Size = new System.Drawing.Size(660, 399);
+            this.Size = new System.Drawing.Size(660, 345);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -63,8 +63,8 @@ namespace MUCcontrol
             this.label1.TextChanged += new System.EventHandler(this.label1_TextChanged);
 
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
-            this.tableLayoutPanel1.Location = new Point(8, 36);
-            this.tableLayoutPanel1.Size = new Size(720, 400);
+            this.tableLayoutPanel1.Location = new Point(8, 30);
+            this.tableLayoutPanel1.Size = new Size(720, 296);
             this.tableLayoutPanel1.ColumnCount = 1;
             this.tableLayoutPanel1.RowCount = 2;
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
@@ -117,8 +117,8 @@ namespace MUCcontrol
 
             this.groupBox3.Name = "groupBox3";
             this.groupBox3.Text = "Regelsätze";
-            this.groupBox3.Location = new Point(8, 440);
-            this.groupBox3.Size = new Size(720, 56);
+            this.groupBox3.Location = new Point(8, 330);
+            this.groupBox3.Size = new Size(590, 56);
             this.label4.Name = "label4";
             this.label4.AutoSize = true;
             this.label4.Location = new Point(10, 24);
@@ -128,7 +128,7 @@ namespace MUCcontrol
             this.label5.Location = new Point(280, 24);
             this.buttonRulesets.Name = "buttonRulesets";
             this.buttonRulesets.Text = "Bearbeiten...";
-            this.buttonRulesets.Location = new Point(590, 18);
+            this.buttonRulesets.Location = new Point(460, 18);
             this.buttonRulesets.Size = new Size(120, 26);
             this.buttonRulesets.Enabled = false;
             this.buttonRulesets.Click += new System.EventHandler(this.buttonRulesets_Click);
@@ -138,7 +138,7 @@ namespace MUCcontrol
 
             this.button1.Name = "button1";
             this.button1.Text = "Übernehmen";
-            this.button1.Location = new Point(608, 504);
+            this.button1.Location = new Point(608, 348);
             this.button1.Size = new Size(120, 26);
             this.button1.Click += new System.EventHandler(this.button1_Click);
 
@@ -147,7 +147,7 @@ namespace MUCcontrol
             this.Controls.Add(this.groupBox3);
             this.Controls.Add(this.button1);
             this.Name = "UC_SaisonRules";
-            this.Size = new Size(736, 540);
+            this.Size = new Size(736, 390);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -160,7 +160,7 @@ namespace MUCcontrol
             group.Dock = DockStyle.Fill;
             grid.Name = gridName;
             grid.Location = new Point(8, 20);
-            grid.Size = new Size(600, 160);
+            grid.Size = new Size(600, 120);
             grid.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             grid.AllowUserToAddRows = false;
             grid.AllowUserToDeleteRows = false;

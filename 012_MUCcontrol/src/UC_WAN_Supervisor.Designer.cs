@@ -43,7 +43,7 @@ namespace MUCcontrol
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel1.RowCount = 1;
-            this.tableLayoutPanel1.Size = new System.Drawing.Size(576, 470);
+            this.tableLayoutPanel1.Size = new System.Drawing.Size(576, 260);
             // 
             // dg_WAN_Supervisor_Root
             // 
@@ -63,7 +63,7 @@ namespace MUCcontrol
             // button1
             // 
             this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.button1.Location = new System.Drawing.Point(488, 520);
+            this.button1.Location = new System.Drawing.Point(488, 308);
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(100, 25);
             this.button1.Text = "Apply";
@@ -75,7 +75,7 @@ namespace MUCcontrol
             this.Controls.Add(this.tableLayoutPanel1);
             this.Controls.Add(this.label1);
             this.Name = "UC_WAN_Supervisor";
-            this.Size = new System.Drawing.Size(600, 555);
+            this.Size = new System.Drawing.Size(600, 345);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();
             this.ResumeLayout(false);
