@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -28,6 +29,14 @@ namespace MUCcontrol.Screens.Tests
         public T Field<T>(string name)
         {
             return (T)typeof(FormMSCfg).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+        }
+
+        /// <summary>
+        /// Calls the main window's own method of that name (its page panel).
+        /// </summary>
+        public void Call(string method, params object[] args)
+        {
+            typeof(FormMSCfg).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, args);
         }
 
         // the trees CreateTrees makes for every edition of the tool
@@ -183,6 +192,49 @@ namespace MUCcontrol.Screens.Tests
             Assert.NotSame(wz, restored);
             Assert.IsType<MUCcontrol.Wizards.Wizard_PLC>(restored);
             Assert.Equal("4711", restored.CurrentPage.Controls.Find("textBoxPLC_UtilityID", true).Single().Text);
+        }
+
+        [Fact]
+        public void EveryPageOfTheTreesLiesWithinTheMainPanel()
+        {
+            // a page taller than 345 gets the panel at 738x406 (ExpandMainPanel), any other at 738x345
+            Panel panel = main.Field<Panel>("panelAdjusting");
+            List<string> outside = new List<string>();
+            HashSet<string> done = new HashSet<string>();
+            foreach (FunctionTreeView tree in main.AllTrees())
+            {
+                foreach (MenuNode node in tree.getMenuTopNode(false).SelectMany(t => t.SubNodes))
+                {
+                    FunctionCollection fc = main.Form.ListOfFunctions.GetFunctionCollection(node.Name);
+                    if (fc == null) continue;
+                    foreach (FunctionItem fi in fc.FC)
+                    {
+                        Wizard wz = done.Add(node.Name + "/" + fi.Name) ? tree.getWizard(node.Name, fi.Name, false) : null;
+                        if (wz == null) continue;
+                        // as selecting the item does (the tree's OpenNearestWizard message)
+                        main.Call("showWizard", wz, true);
+                        foreach (UCtrlPage page in wz.uCtrlPages.Values.ToList())
+                        {
+                            // the wizard's next pages come to the panel the same way
+                            main.Call("changeAdjustingPanel", page);
+                            Application.DoEvents();
+                            foreach (Control c in new Control[] { page }.Concat(Descendants(page)))
+                            {
+                                Rectangle r = c.Bounds;
+                                for (Control p = c.Parent; p != panel; p = p.Parent) r.Offset(p.Location);
+                                if (!panel.ClientRectangle.Contains(r)) outside.Add(page.GetType().Name + "." + c.Name + " " + r);
+                            }
+                            main.Call("removeAdjustingPanel", page);
+                        }
+                    }
+                }
+            }
+            Assert.True(outside.Count == 0, string.Join("\n", outside));
+        }
+
+        private static IEnumerable<Control> Descendants(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(Descendants(k)));
         }
     }
 }
