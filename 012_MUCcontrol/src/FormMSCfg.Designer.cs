@@ -433,14 +433,19 @@ namespace MUCcontrol
 
                 UCtrlTreeView NewTreeView = null;       
 
+                // the export writes MUC.DeviceType: the names the connection sets (UC_Connect.DeviceTypeOf) and the ones set here
                 switch (s2)
                 {
                     case "PLC":
+                    case "ORIGA_PLC_ETHERNET":
+                    case "ORIGA_PLC_POTS":
                         NewTreeView = treeView_PLC;
                         MUC.DeviceType = CommonData.eDeviceType.PLC;
                         break;
 
                     case "DC_GPRS":
+                    case "DC":
+                    case "ORIGA_DC_DEVICE":
                         if (CommonData.CommonResources.CompareVersion(s3, "2.200") < 0)
                         {
                             NewTreeView = treeView_DC;         // for old Firmware only: main-node "DC_GPRS" is wrong! at this will correct the main-node!
@@ -453,11 +458,15 @@ namespace MUCcontrol
                         break;
 
                     case "LANDSL":
+                    case "DSL":
+                    case "ORIGA_DSL_ETHERNET":
                         NewTreeView = treeView_DSL;
                         MUC.DeviceType = CommonData.eDeviceType.DSL;
                         break;
 
                     case "GPRS":
+                    case "ORIGA_GPRS_DEVICE":
+                    case "ORIGA_DSL_ETHERNET_GPRS":
                         if (CommonData.CommonResources.CompareVersion(s3, "2.200") < 0)
                         {
                             NewTreeView = treeView_GPRS;       // for old Firmware

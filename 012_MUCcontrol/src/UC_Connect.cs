@@ -95,7 +95,7 @@ namespace MUCcontrol
             if (!string.IsNullOrEmpty(serverIdAnswered))
             {
                 MUC_ref.LastDetectedServerID = MUC_ref.ServerID;
-                MUC_ref.ServerID = serverIdAnswered;
+                MUC_ref.ServerID = serverIdAnswered.Replace("0x", ""); // as typed in the connection form: its readers put "0x" before it
             }
             labelState.ForeColor = Color.DarkGreen;
             labelState.Text = T("MUC erreicht", "MUC reached");

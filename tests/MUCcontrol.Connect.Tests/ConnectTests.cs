@@ -145,7 +145,7 @@ namespace MUCcontrol.Connect.Tests
                 program.Connect("127.0.0.1", "operator", "operator");
 
                 Assert.True(program.Until(() => program.Muc.DeviceType != eDeviceType.UNKNOWN), "no device information");
-                Assert.Equal("0x0500153B01EC46", program.Muc.ServerID);
+                Assert.Equal("0500153B01EC46", program.Muc.ServerID);
                 Assert.Equal("2.310", program.Muc.CurrentFirmware);
                 // the stand-in's class "MUC-LAN-DSL": the LAN/DSL tree
                 Assert.Equal(eDeviceType.ORIGA_DSL_ETHERNET, program.Muc.DeviceType);

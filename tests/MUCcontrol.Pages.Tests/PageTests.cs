@@ -46,7 +46,7 @@ namespace MUCcontrol.Pages.Tests
             Assert.True(Pump(() => Muc.CurrentFirmware != ""), "the program did not connect to the stand-in");
         }
 
-        private T Field<T>(string name)
+        public T Field<T>(string name)
         {
             return (T)typeof(FormMSCfg).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
         }
@@ -135,6 +135,39 @@ namespace MUCcontrol.Pages.Tests
 
             UC_ParamPage again = program.Start(wizard);
             Assert.Equal(value, Input(again, input).Text);
+        }
+
+        // Datei > Exportieren after connecting, then Importieren with the wizards closed (as after
+        // a restart): the wizards of the file come back with their values; the Push wizard names
+        // the MUC in the form the device gives it
+        [Fact]
+        public void ExportedWizardsComeBackByImport()
+        {
+            FunctionTreeView tree = program.Field<FunctionTreeView>("CurrentActiveTree");
+            Wizard ntp = tree.getWizard("NTP", "NTP", true);
+            Assert.True(ConnectedProgram.WaitForAnswer(ntp.CurrentPage));
+            Input(ntp.CurrentPage, "tb_NTP_Server1").Text = "ntp9.example";
+            UCtrlPage push = tree.getWizard("Push_DSL", "PUSH", true).CurrentPage;
+            Assert.True(ConnectedProgram.Pump(() => push.Status == UCtrlPage.eState.STATE_OK));
+            string file = Path.GetTempFileName();
+            eDeviceType type = program.Muc.DeviceType;
+            try
+            {
+                program.Field<SaveFileDialog>("saveDialog").FileName = file;
+                typeof(FormMSCfg).GetMethod("saveDialog_FileOk", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(program.Form, new object[] { null, null });
+                Assert.Contains("<ServerId>0x0500153B01EC46</ServerId>", File.ReadAllText(file));
+                tree.removeWizard(ntp);
+
+                program.Field<OpenFileDialog>("openDialog").FileName = file;
+                typeof(FormMSCfg).GetMethod("openDialog_FileOk", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(program.Form, new object[] { null, null });
+                Control server1 = Input(tree.getWizard("NTP", "NTP", false).CurrentPage, "tb_NTP_Server1");
+                Assert.True(ConnectedProgram.Pump(() => server1.Text == "ntp9.example"), server1.Text);
+            }
+            finally
+            {
+                program.Muc.DeviceType = type;
+                File.Delete(file);
+            }
         }
 
         [Fact]
