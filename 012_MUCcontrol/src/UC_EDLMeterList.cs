@@ -87,6 +87,9 @@ namespace MUCcontrol
 		string messageBox_Title = "";
 		string messageBox_Info = "";
 
+		// the job's folder of a READ_DEVLIST from the remote control, until its read is answered
+		private string arcDirectory;
+
 
 		public UC_EDLMeterList(string pageID, MUC_Device muc, bool disableApply)
 			: base(pageID)
@@ -373,6 +376,12 @@ namespace MUCcontrol
 										}
 
 										InputEnable(true);
+										if (arcDirectory != null)
+										{
+											string dir = arcDirectory;
+											arcDirectory = null;
+											SendARCCmdsToARCCtrl(new object[] { this, SaveCsv(dir) ? "OK" : "Error" });
+										}
 
 										if (OnReadComplete != null) OnReadComplete(1);
 									}
@@ -820,6 +829,17 @@ namespace MUCcontrol
 
 		private void cSVToolStripMenuItem_Click(object sender, EventArgs e)
 		{
+			this.saveDialog.Filter = "*.csv|*.csv|*.*|*.*";
+			// The CSV text reaches saveDialog_FileOk through the dialog's Tag.
+			this.saveDialog.Tag = Csv();
+			this.saveDialog.ShowDialog();
+		}
+
+		/// <summary>
+		/// The grid as the CSV export writes it.
+		/// </summary>
+		private StringBuilder Csv()
+		{
 			StringBuilder a_csv = new StringBuilder();
 			foreach (DataGridViewColumn dataGridViewColumn in this.dataGridView1.Columns)
 			{
@@ -848,11 +868,24 @@ namespace MUCcontrol
 				a_csv.Append('\r');
 				a_csv.Append('\n');
 			}
+			return a_csv;
+		}
 
-			this.saveDialog.Filter = "*.csv|*.csv|*.*|*.*";
-			// The CSV text reaches saveDialog_FileOk through the dialog's Tag.
-			this.saveDialog.Tag = a_csv;
-			this.saveDialog.ShowDialog();
+		/// <summary>
+		/// The list of the remote control's read in its folder, as the CSV export saves it.
+		/// </summary>
+		private bool SaveCsv(string dir)
+		{
+			try
+			{
+				byte[] bytes = CommonData.Converter.StringToByteArray(Csv().ToString());
+				File.WriteAllBytes(Path.Combine(dir, DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + "_DeviceList_" + MUC_ref.DeviceType + "_" + MUC_ref.ServerID + ".csv"), bytes);
+				return true;
+			}
+			catch
+			{
+				return false;
+			}
 		}
 
 		private void saveDialog_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
@@ -1070,6 +1103,19 @@ namespace MUCcontrol
 		{
 			InputEnable(true);
 			base.Status = UCtrlPage.eState.RECEIVED_TIMEOUT;
+		}
+
+		/// <summary>
+		/// READ_DEVLIST from the remote control: cmds[1] the job's folder. The list is read, saved
+		/// there and the result reported ("OK", "Error").
+		/// </summary>
+		public override void OnARCCtrlToUCtrlPage(object[] cmds)
+		{
+			if (cmds != null && cmds.Length >= 2 && cmds[0].ToString().ToUpper() == "READ_DEVLIST")
+			{
+				arcDirectory = cmds[1].ToString();
+				DEVICE_read();
+			}
 		}
 
 		public void ExportXml(TextWriter tw)

@@ -203,6 +203,29 @@ namespace MUCcontrol.DataPages.Tests
             Assert.Equal("1|0x01A815743145040102||X|X|0x0500153B01EC46", Row(grid.Rows.Cast<DataGridViewRow>().Single()));
         }
 
+        // the remote control's DEVICELIST (ARC): the list is read into the job's folder, as the
+        // page's CSV export writes it, and the result reported
+        [Fact]
+        public void MeterList_IsReadIntoAFileForTheRemoteControl()
+        {
+            UCtrlPage page = program.Start<UCtrlPage>("Wizard_MeterList");
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            object[] report = null;
+            page.onUCtrlPageToARCCtrlDelegate += cmds => report = cmds;
+            try
+            {
+                page.sendARCCmdsToUsCtrl("READ_DEVLIST", dir);
+                Assert.True(ConnectedProgram.Pump(() => report != null), "no report");
+                Assert.Equal("OK", report[1]);
+                Assert.Contains("'1',\t'0x01A815743145040102',", File.ReadAllText(Directory.GetFiles(dir).Single()));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         [Fact]
         public void Snapshot_IsCreated_AndReadIntoAFile()
         {
