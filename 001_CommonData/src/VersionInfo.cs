@@ -66,9 +66,12 @@ namespace CommonData
 
                             default:
                                 {
+                                    // every other edition by its name, as the cases above
+                                    if (Array.Exists(Enum.GetNames(typeof(eToolType)), n => n.ToUpper() == nvalue.ToUpper()))
+                                        type = (eToolType)Enum.Parse(typeof(eToolType), nvalue, true);
                                     // sample of binary value 0x524557 (is JALBETIX ascii hex.)
                                     //or string value
-                                    if (CommonResources.isAHexNumber(nvalue) &&
+                                    else if (CommonResources.isAHexNumber(nvalue) &&
                                         Converter.IsASCIIQualified(nvalue))
                                     {
                                         string ascii = Converter.HexStr2OctetStr(nvalue);

@@ -13,7 +13,7 @@ namespace CommonData
         NORSANO,
         JALBETIX,
         EXTENDED,
-        // editions the access-right trees (009) gate branches on; ToolType does not return them yet
+        // editions the access-right trees (009) gate branches on
         MdmUserMuc,
         MdmCentralQuanoRex,
         // names the program's screens use (012)

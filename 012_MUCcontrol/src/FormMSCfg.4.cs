@@ -670,7 +670,9 @@ namespace MUCcontrol
             // fields as they were.
             if (CommonData.VersionInfo.ToolType == CommonData.eToolType.MTE8042 ||
                 CommonData.VersionInfo.ToolType == CommonData.eToolType.EXTENDED ||
+                CommonData.VersionInfo.ToolType == CommonData.eToolType.MuCExtendedConfig ||
                 CommonData.VersionInfo.ToolType == CommonData.eToolType.NORMAL ||
+                CommonData.VersionInfo.ToolType == CommonData.eToolType.Neutral ||
                 CommonData.VersionInfo.ToolType == CommonData.eToolType.MD7101)
             {
                 treeView_DSL = new UserControlTreeView_DSL(ListOfFunctions, MUC);
