@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using CommonData;
+using Microsoft.Win32;
 using Xunit;
 
 // The main window, the connection and the pages' static events are shared: the tests run one at a time.
@@ -17,17 +18,24 @@ namespace MUCcontrol.FwPages.Tests
 {
     /// <summary>
     /// The main window connected over LAN to the stand-in MUC on loopback, with the start values of
-    /// its data file and the upload node a firmware upload writes to. Runs under Xvfb.
+    /// its data file and the upload node a firmware upload writes to. The window is of the edition
+    /// MetPhaseAdjustment (the registry value Behaviour, in a registry of this run); a second
+    /// stand-in with the same values is a data concentrator (device class MUC-DC). Runs under Xvfb.
     /// </summary>
     public class ConnectedProgram : IDisposable
     {
         public readonly FormMSCfg Form;
         public readonly MUC_Device Muc;
-        public readonly MucDevice.Device Device;
-        private readonly MucDevice.Server server;
+        public readonly MucDevice.Device Device, DcDevice;
+        public readonly int Port, DcPort;
+        private readonly MucDevice.Server server, dcServer;
+        // Mono keeps the LocalMachine registry in the folder MONO_REGISTRY_PATH names
+        private readonly string registry = Path.Combine(Path.GetTempPath(), "registry" + Guid.NewGuid().ToString("N"));
 
         public ConnectedProgram()
         {
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+            Edition("MetPhaseAdjustment");
             string data = Path.GetTempFileName();
             File.WriteAllText(data, File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(ConnectedProgram).Assembly.Location), "device.txt")) +
                 "\npar 818100030001/818100030002 text OLD" +
@@ -35,27 +43,64 @@ namespace MUCcontrol.FwPages.Tests
                 "\npar 81811006FFFF/8181100601FF/818110060102/8181C78214FF hex 0500153B01EC46" +
                 "\npar 81811006FFFF/8181100601FF/818110060103/8181C78204FF hex 01A815743145040104" +
                 "\npar 81811106FBFF/81811106FB01/8181C78204FF hex 00\n");
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
             Device = MucDevice.Device.Load(data);
+            File.AppendAllText(data, "par 8181C78201FF/8181C78202FF text MUC-DC\n");
+            DcDevice = MucDevice.Device.Load(data);
             File.Delete(data);
-            server = new MucDevice.Server(Device, port, null);
+            server = new MucDevice.Server(Device, Port = FreePort(), null);
             server.Start();
+            dcServer = new MucDevice.Server(DcDevice, DcPort = FreePort(), null);
+            dcServer.Start();
 
             Form = new FormMSCfg();
             Form.Show();
             Application.DoEvents();
-            Connection connection = (Connection)typeof(FormMSCfg).GetField("Verbindung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            Muc = (MUC_Device)typeof(FormMSCfg).GetField("MUC", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            Connect(Port, "treeView_DSL");
+        }
+
+        static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// The edition of the tool, as an installation sets it: the registry value Behaviour.
+        /// </summary>
+        public static void Edition(string name)
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Dr. Privolix Telekommunikation\MUCset\Version"))
+                key.SetValue("Behaviour", name);
+        }
+
+        public T Field<T>(string name)
+        {
+            return (T)typeof(FormMSCfg).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+        }
+
+        /// <summary>
+        /// Connects the window over LAN (its connection form; the menu's disconnect first) to the
+        /// stand-in at the port, and waits for the tree of the device's type.
+        /// </summary>
+        public void Connect(int port, string tree)
+        {
+            if (CommonResources.Device_Connected)
+            {
+                Field<ToolStripMenuItem>("toolStripMenuItem12").PerformClick();
+                Assert.True(Pump(() => !CommonResources.Device_Connected), "not disconnected");
+            }
+            Connection connection = Field<Connection>("Verbindung");
             connection.SwitchToConnectionSource(eConnectionSource.LAN);
             connection.textBoxAddress.Text = "127.0.0.1";
             connection.textBoxPort.Text = port.ToString();
             connection.textBoxUser.Text = "operator";
             connection.textBoxPassword.Text = "operator";
             connection.DoConnect();
-            Muc = (MUC_Device)typeof(FormMSCfg).GetField("MUC", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
-            Assert.True(Pump(() => Muc.CurrentFirmware != ""), "the program did not connect to the stand-in");
+            Assert.True(Pump(() => Muc.ServerID != "" && Field<object>("CurrentActiveTree") == Field<object>(tree)), "the program did not connect to the stand-in");
         }
 
         /// <summary>
@@ -86,6 +131,8 @@ namespace MUCcontrol.FwPages.Tests
         {
             Form.Hide();
             server.Stop();
+            dcServer.Stop();
+            Directory.Delete(registry, true);
         }
     }
 
@@ -235,7 +282,7 @@ namespace MUCcontrol.FwPages.Tests
         /// open, the upload-init request naming the file and its block count, one request per block
         /// with its data, close.
         /// </summary>
-        static byte[] FirmwareFile(string[] blocks, string name = "MUC-LAN_2.320.sml")
+        internal static byte[] FirmwareFile(string[] blocks, string name = "MUC-LAN_2.320.sml")
         {
             string path = "<parTreePath Type=\"record\"><path_Entry Type=\"uint64\" Value=\"0x818100020001\"/></parTreePath>";
             string xml = "<SmlFile>" + Message("<SmlOpenReq Type=\"record\"><clientId Type=\"data\" Value=\"0x010203040506\"/><reqFileId Type=\"data\" Value=\"0x3031\"/>" + Server() + "</SmlOpenReq>", "0x4630");
@@ -273,13 +320,13 @@ namespace MUCcontrol.FwPages.Tests
             return data.ToArray();
         }
 
-        /// <summary>The data the stand-in holds at the path (OBIS codes joined by '/').</summary>
-        internal static string Held(ConnectedProgram program, string path)
+        /// <summary>The data the stand-in (or the one given) holds at the path (OBIS codes joined by '/').</summary>
+        internal static string Held(ConnectedProgram program, string path, MucDevice.Device device = null)
         {
             string entries = string.Join("", path.Split('/').Select(o => "<path_Entry Type=\"uint64\" Value=\"0x" + o + "\"/>"));
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(Message("<SmlGetProcParReq Type=\"record\">" + Server() + "<parTreePath Type=\"record\">" + entries + "</parTreePath></SmlGetProcParReq>", "0x01"));
-            XmlElement answer = program.Device.Answer(new List<XmlElement> { doc.DocumentElement }).Single();
+            XmlElement answer = (device ?? program.Device).Answer(new List<XmlElement> { doc.DocumentElement }).Single();
             XmlElement value = (XmlElement)answer.SelectSingleNode("SmlGetProcParRes/parTree/procParVal/value");
             return value == null ? null : value.GetAttribute("Value");
         }
