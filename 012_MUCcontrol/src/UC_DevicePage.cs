@@ -13,8 +13,8 @@ namespace MUCcontrol
     /// Base of the pages that send RequestGenerator's requests to the device (UC_ParamPage and the
     /// device administration pages): sends a request as the page's device job, parses the
     /// answer with the page's ResponseParser against the request's TIDs and hands the result to
-    /// OnRead/OnWritten; a job that comes back without a request (the wizard's SendDummyDJ) goes to
-    /// OnDummy with its read source.
+    /// OnRead/OnWritten; a job that comes back without a request and answer (the wizard's SendDummyDJ)
+    /// goes to OnDummy with its read source.
     /// </summary>
     public class UC_DevicePage : UCtrlPage
     {
@@ -149,7 +149,8 @@ namespace MUCcontrol
 
         /// <summary>
         /// Every finished job of the message's device job is taken once: a job without a request
-        /// is the wizard's dummy job, any other is parsed as the answer of the page's request.
+        /// and answer is the wizard's dummy job, any other (also an answer the device handler keeps
+        /// as a job of its own) is parsed as the answer of the page's request.
         /// </summary>
         public override void onWizardToUCtrlPage(Msg msg)
         {
@@ -162,7 +163,7 @@ namespace MUCcontrol
                 while ((mj = dj.getNextMsgJob()) != null)
                 {
                     if (mj.current_status != DeviceStatusId.Done || mj.getAlreadyParsed()) continue;
-                    if (mj.XSmlReqDoc == null || !mj.XSmlReqDoc.HasChildNodes)
+                    if ((mj.XSmlReqDoc == null || !mj.XSmlReqDoc.HasChildNodes) && (mj.XSmlResDoc == null || !mj.XSmlResDoc.HasChildNodes))
                     {
                         mj.setAlreadyParsed(true);
                         Status = eState.IDLE;

@@ -60,6 +60,7 @@ namespace MUCcontrol
             XmlDocument doc = new RequestGenerator().Build_ReadDeviceLog_Request(sequence, out tids);
             setReadState(tids, null);
             Profile.Clear();
+            Profile.Attention = "";
             labelResult.Text = "";
             MsgJob mj = BuildReqMj(doc, tids);
             mj.expectedRspVariant = CommonResources.eExpectedRspVariant.UnknownRspCount;
@@ -67,14 +68,13 @@ namespace MUCcontrol
         }
 
         /// <summary>
-        /// The answer holds all rows read so far; it is complete with the close answer or an
+        /// Each part of the answer (the device handler keeps each answer document as a job of its
+        /// own) adds its rows and is taken once; the read is complete with the close answer or an
         /// attention (the device refused the read).
         /// </summary>
         protected override bool OnAnswer(MsgJob mj)
         {
-            Profile.Clear();
-            Profile.Attention = "";
-            if (!ParserObj.ParseProfile(mj.XSmlResDoc, Profile)) return false;
+            if (!ParserObj.ParseProfile(mj.XSmlResDoc, Profile)) return true;
             Status = eState.DATA_READY;
             dataGridViewLog.Rows.Clear();
             // an empty range is no error: the logbook holds no entry of the period

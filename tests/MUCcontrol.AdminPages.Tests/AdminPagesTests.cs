@@ -154,6 +154,17 @@ namespace MUCcontrol.AdminPages.Tests
             Assert.Equal("Aktivierung abgelehnt!", Find<Label>(fw, "labelResult").Text);
         }
 
+        // the logbook of the last day, as its wizard starts: the device's answer is taken once
+        // (the read is not sent again) and its entries listed
+        [Fact]
+        public void Logbook_IsReadOnce_AndItsEntriesListed()
+        {
+            UCtrlPage log = program.Start("Wizard_Log");
+            Assert.True(ConnectedProgram.Pump(() => log.Status == UCtrlPage.eState.DATA_READY), "the answer was not taken");
+            Assert.Equal(Find<DataGridView>(log, "dataGridViewLog").Rows.Count + " Einträge gelesen.", Find<Label>(log, "labelResult").Text);
+            Assert.True(Find<Button>(log, "buttonRead").Enabled);
+        }
+
         [Fact]
         public void SummerWinter_IsWrittenAndReadBack_AnOutOfRangeValueIsRefused()
         {
