@@ -115,7 +115,9 @@ namespace MUCcontrol_DeviceHandler
                         break;
                     // Closing a wizard stops and removes every update handler, not only the one of
                     // the closing job. Jobs sharing the closing job's page or wizard are also
-                    // removed when DoAlsoCloseWizard is set.
+                    // removed when DoAlsoCloseWizard is set. A job cancelled in the main window's job
+                    // grid ends the same way (its Clear takes its row from the grid).
+                    case eCommandID.Cmd_UC_Api_Cancel:
                     case eCommandID.CMD_WIZ_INN_CLOSE:
                         {
                             Msg wCloseMsg = new Msg(eCommandID.CMD_WIZ_OUT_CLOSE);

@@ -95,9 +95,11 @@ namespace MUCCfgController
                     switch (cmdID)
                     {
                         // An unhandled serial response is dropped here; only serial read requests
-                        // fall through to the device handler.
+                        // and a job cancelled in the job grid (in any state) go on to the device
+                        // handler.
                         case eCommandID.READ_SERIAL_RESPONSE:
                             break;
+                        case eCommandID.Cmd_UC_Api_Cancel:
                         case eCommandID.READ_SERIAL:
                             PostMsg(msg, "DevHandler");
                             return;

@@ -165,6 +165,24 @@ namespace MUCcontrol.AdminPages.Tests
             Assert.True(Find<Button>(log, "buttonRead").Enabled);
         }
 
+        // a job cancelled in the job grid ("Abbrechen") ends in the device handler too: it leaves
+        // the program's jobs, and its row the grid
+        [Fact]
+        public void CancelledJob_LeavesTheJobGrid()
+        {
+            UCtrlPage status = program.Start("Wizard_Status");
+            typeof(FormMSCfg).GetMethod("showWizard", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(program.Form, new object[] { status.getWizardRef(), true });
+            var jobs = (System.Collections.Generic.Dictionary<string, MUCcontrol_DeviceHandler.DeviceJob>)typeof(FormMSCfg).GetField("deviceJobs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(program.Form);
+            MUCcontrol_DeviceHandler.DeviceJob job = jobs.Values.Single(j => j.PageReference == status);
+            DataGridView grid = Find<DataGridView>(program.Form, "dataGridViewJobs");
+            DataGridViewRow row = (DataGridViewRow)job.GridReference;
+            grid.ClearSelection();
+            row.Selected = true;
+            ((ToolStripMenuItem)typeof(FormMSCfg).GetField("toolStripMenuItemCancel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(program.Form)).PerformClick();
+            Assert.True(ConnectedProgram.Pump(() => !grid.Rows.Contains(row)), "the row stays");
+            Assert.DoesNotContain(job, jobs.Values);
+        }
+
         [Fact]
         public void SummerWinter_IsWrittenAndReadBack_AnOutOfRangeValueIsRefused()
         {
