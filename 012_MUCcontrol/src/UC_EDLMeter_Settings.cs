@@ -352,7 +352,7 @@ namespace MUCcontrol
                                         {
                                             #region
                                             bool parsedOK = false;
-                                            parsedOK = ParserObj.ParseWithSearchList(msgR.XSmlResDoc, this.RequestTID_ref);
+                                            parsedOK = ParserObj.ParseWithSearchList(msgR.XSmlResDoc, this.RequestTID_ref, true);
 
                                             if (parsedOK)
                                             {

@@ -291,10 +291,10 @@ namespace MUCcontrol.DataPages.Tests
         }
 
         // the meter's settings page, as the meter list opens it for a meter: the four options
-        // (info interface, manufacturer data, historic values, erase by key) are read, and a
-        // changed one is written to the meter
+        // (info interface, manufacturer data, historic values, erase by key) are read, and two
+        // changed ones are written to the meter (one request each, their answers taken together)
         [Fact]
-        public void EDLMeterSettings_AreRead_AndAChangedOptionIsWritten()
+        public void EDLMeterSettings_AreRead_AndChangedOptionsAreWritten()
         {
             Wizard wizard = new MUCcontrol.Wizards.Wizard_EDLMeter(program.Muc, "01A815743145040102", true);
             wizard.InitPage(typeof(UC_EDLMeter_Settings));
@@ -306,10 +306,12 @@ namespace MUCcontrol.DataPages.Tests
             Assert.Equal(new[] { 0, 0, 1, 1 }, combos.Select(n => Find<ComboBox>(page, n).SelectedIndex).ToArray());
 
             Find<ComboBox>(page, "comboBox1").SelectedIndex = 1;
+            Find<ComboBox>(page, "comboBox3").SelectedIndex = 0;
             Find<Button>(page, "button1").PerformClick();
             Assert.Equal(UCtrlPage.eState.DEVICE_BUSY, page.Status);
             Assert.True(ConnectedProgram.Pump(() => page.Status != UCtrlPage.eState.DEVICE_BUSY));
             Assert.Equal("False", program.Meter("8181C78C01FF"));
+            Assert.Equal("True", program.Meter("8181C78C04FF"));
         }
 
         // the rule sets the device holds, each with its servers and season programs, shown in
