@@ -437,8 +437,6 @@ namespace CommonData
         USER_CONTROL_PAGE_RESET,
         cLEAVE_USER_CONTROLL_PAGE,
         cmdTimeout_UCtrlPage,
-        eWizButtonActivation,
-        eWizReq,
         // names the main window (FormMSCfg) and its pages send and handle (012)
         CMD_ARC_CMD_InsertARCMsg,
         CMD_MCC_MCtrl_CloseTCP,
@@ -574,7 +572,10 @@ namespace CommonData
         DEVJOB4W_STOP = hwMsgFileSQAvailable,
         DEVJOB3W_START_RSP = hwMsgRefreshIMageInProgress,
         SUBJOB3W_TIMEOUT = hwMsgUploadCompleted,
-        SUBJOB3W_CONNECTIONPROBLEM = hwMsgUploadAbortedFiveResp
+        SUBJOB3W_CONNECTIONPROBLEM = hwMsgUploadAbortedFiveResp,
+        // the collector wizard's own device job of its pages' requests, and its buttons' state (012)
+        eWizReq = CMD_MCC_MGUI_AddDeviceJob,
+        eWizButtonActivation = CMD_MCC_MGUI_NavigationChange
     }
     #endregion
 }

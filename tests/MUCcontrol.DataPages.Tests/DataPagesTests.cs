@@ -47,6 +47,8 @@ namespace MUCcontrol.DataPages.Tests
                 "\npar 8181C7A035FF/8181C7A03501/8181C7A03BFF bool True" +
                 "\npar 8181C78121FF uint 0" +
                 "\npar 81811106FEFF uint 0" +
+                "\npar 8181C78620FF/8181C7862001/8181C78621FF bool True" +
+                "\npar 8181C78620FF/8181C7862001/8181C78A83FF hex 8181C78611FF" +
                 "\nentry 8181C78121FF 4294967295 8181000000FF=hex:" + SnapshotBytes.Substring(0, 10) +
                 "\nentry 8181C78121FF 4294967295 8181000000FF=hex:" + SnapshotBytes.Substring(10) + "\n");
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
@@ -288,6 +290,33 @@ namespace MUCcontrol.DataPages.Tests
             Assert.True(Done(page, UCtrlPage.eState.STATE_OK, UCtrlPage.eState.STATE_ERR, UCtrlPage.eState.STATE_NOTICE));
 
             Assert.Equal("1|1800|0|Adressiertes Profil|push-target|IP-Telemetrie", Row(Find<DataGridView>(ReadPush(), "dataGridViewPush").Rows[0]));
+        }
+
+        // meter -> collector wizard, as the main window shows it: its pages are read (the meter
+        // list, the meter's rights, its collector), and a collector added on the last page is
+        // written by the wizard's last step
+        [Fact]
+        public void CollectorWizard_ReadsItsPages_AndItsLastStepWritesAnAddedCollector()
+        {
+            UCtrlPage meters = program.Start<UCtrlPage>("Wizard_Datacol_Wiz");
+            typeof(FormMSCfg).GetMethod("showWizard", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(program.Form, new object[] { meters.getWizardRef(), false });
+            Button next = Find<Button>(program.Form, "buttonGoNext");
+            Assert.True(ConnectedProgram.Pump(() => next.Enabled), "the pages were not read");
+            Assert.Equal("1|0x01A815743145040102||X|X|0x0500153B01EC46", Row(Find<DataGridView>(meters, "dataGridView1").Rows.Cast<DataGridViewRow>().Single()));
+
+            next.PerformClick();
+            UCtrlPage rights = meters.getNextPage(true);
+            Assert.StartsWith("3|operator|0x01A815743145040102|", Row(Find<DataGridView>(rights, "dataGridViewRights").Rows[0]));
+            next.PerformClick();
+            UCtrlPage collectors = rights.getNextPage(true);
+            DataGridView grid = Find<DataGridView>(collectors, "dataGridView1");
+            Assert.Equal("0x01A815743145040102|1|True|0x8181C78611FF|0|1|", Row(grid.Rows[0]));
+            Assert.True(collectors.Enabled);
+            Assert.Equal("Übernehmen", next.Text);
+
+            grid.Rows.Add("0x01A815743145040102", null, true, "0x8181C78612FF", "0", "1", "0x0100010800FF");
+            next.PerformClick();
+            Assert.True(ConnectedProgram.Pump(() => program.Held("8181C78620FF", "8181C7862002", "8181C78A83FF") == "0x8181C78612FF"), "the collector was not written");
         }
 
         // the meter's settings page, as the meter list opens it for a meter: the four options

@@ -144,6 +144,8 @@ namespace MUCcontrol.Wizards
             this.ucDevices = new UC_EDLMeterList("uc_MeterList", MUC_ref,true);
             this.ucDevices.PanelSize = UCtrlPage.ePanelSize.PANELSIZE_100;
             this.ucDevices.Enabled = true;
+            // every page is a step the user works in: the main window's Forward/Back keep it enabled
+            this.ucDevices.IsInProgress = true;
             // Tags must match the case labels in NextPageEvent and PrevPageEvent exactly.
             this.ucDevices.Tag = "Devices";
             this.ucDevices.setWizardRef(this);
@@ -166,6 +168,7 @@ namespace MUCcontrol.Wizards
             this.ucRights = new UC_Rights("uc_Rights", MUC_ref,true);
             this.ucRights.PanelSize = UCtrlPage.ePanelSize.PANELSIZE_100;
             this.ucRights.Enabled = true;
+            this.ucRights.IsInProgress = true;
             this.ucRights.Tag = "Rights";
             this.ucRights.setWizardRef((Wizard)this);
             this.ucRights.setProcessMonitorRef(this.userCtrlProcessMonitor);
@@ -187,6 +190,7 @@ namespace MUCcontrol.Wizards
             this.ucMirror = new UC_Datacol("uc_Datacol", MUC_ref, true);
             this.ucMirror.PanelSize = UCtrlPage.ePanelSize.PANELSIZE_100;
             this.ucMirror.Enabled = true;
+            this.ucMirror.IsInProgress = true;
             this.ucMirror.Tag = "Collectors";
             this.ucMirror.setWizardRef(this);
             this.ucMirror.setProcessMonitorRef(this.userCtrlProcessMonitor);
