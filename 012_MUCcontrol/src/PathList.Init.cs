@@ -9,9 +9,10 @@ namespace MUCcontrol
         /// (path1, outward path2...) from the list or root the builders and AccessRightTrees put the
         /// value under, and the value type from how the writers form the value ("data" octet string,
         /// "uint", "int", "bool", "record" for SmlTime and period entries). A list or root gets no
-        /// type; a value no writer forms gets none either. Names of which the program shows no OBIS
-        /// number (GSM parameters, IPT ports and logins, NTP switch and port, user interface, LAN/DSL
-        /// addresses, wM-Bus parameters, 1107 settings, the logbook root...) are not in the table.
+        /// type; a value no writer forms gets none either. Where the program shows no OBIS number,
+        /// the number is the one public SML libraries' OBIS tables give that parameter (interface
+        /// settings, IPT ports and logins, NTP switch and port, logbook, restart); names no such
+        /// table gives (GSM settings, WAN parameters, BJ XQI ...) are not in the table.
         /// </summary>
         public static void InitPathList()
         {
@@ -50,6 +51,7 @@ namespace MUCcontrol
             // the operation seconds are read as a record (Build_DevicesEachOneRead_Request); the
             // status word is the one status code the program names
             AddPath("MUC_UTC_Time", "", OBIS_SichtbareSensoren_UTC, "record");
+            AddPath("MUC_Time_Offset", "", "0x810000090B01", "int"); // the time zone's offset in minutes
             AddPath("MUC_Betriebssekundenzaehler", "", OBIS_Betriebssekundenzaehler, "record");
             AddPath("MUC_Statuswort", "", OBIS_Datenspiegel_LastStatus, "uint");
             // summer/winter list: offset -120..180 min, month, day, weekday, minute (SummerWinter)
@@ -66,9 +68,17 @@ namespace MUCcontrol
             AddPath("NTP_Server2", OBIS_NTP_Server_Root, OBIS_NTP_Server2, "data", OBIS_NTP_Root);
             AddPath("NTP_Server3", OBIS_NTP_Server_Root, OBIS_NTP_Server3, "data", OBIS_NTP_Root);
             AddPath("NTP_Server4", OBIS_NTP_Server_Root, OBIS_NTP_Server4, "data", OBIS_NTP_Root);
+            // its port and switch
+            AddPath("NTP_ServerPort", OBIS_NTP_Root, "0x8181C78803FF", "uint");
+            AddPath("NTP_Enable", OBIS_NTP_Root, "0x8181C78806FF", "bool");
             // snapshot: created by writing 0, read as a profile; sweep of the data mirror
             AddPath("ServiceSnapshot", "", OBIS_GetSnapshot, "uint");
             AddPath("SweepMirror", "", OBIS_SweepMirror, "uint");
+            // operation logbook: the profile whose entries carry the event 8181C789E2FF, erased by
+            // writing to it (UC_Log_erase), and its recording period; the restart command
+            AddPath("MUC_Betriebslogbuch_Root", "", "0x8181C789E1FF", "bool");
+            AddPath("MUC_Betriebslogbuch_Periode", "", "0x818127320701", "uint");
+            AddPath("Kommando_Reset_Root", "", "0x8181C7838201", "bool");
 
             // interface roots (the interface names UC_WAN_IF compares: 8148170700FF LAN/DSL,
             // 8104020700FF GSM, 81040D0700FF GPRS)
@@ -86,12 +96,80 @@ namespace MUCcontrol
             AddPath("LAN_DSL_DNS1", OBIS_InterfaceName_LANDSL, OBIS_GPRS_ProviderParam_DNS1, "data");
             AddPath("LAN_DSL_DNS2", OBIS_InterfaceName_LANDSL, OBIS_GPRS_ProviderParam_DNS2, "data");
             AddPath("LAN_DSL_DNS3", OBIS_InterfaceName_LANDSL, OBIS_GPRS_ProviderParam_DNS3, "data");
+            // LAN/DSL: host name, address, mask and gateway 814817070000/0100/0200, DHCP and PPPoE
+            // switches, ping answer, PPPoE login, password (of firmware from 1.301 on) and mode;
+            // the values in use below 81480D0600FF
+            AddPath("LAN_DSL_RechnerName", OBIS_InterfaceName_LANDSL, "0x814800000000", "data");
+            AddPath("LAN_DSL_OwnIP", OBIS_InterfaceName_LANDSL, "0x814817070000", "data");
+            AddPath("LAN_DSL_SubMask", OBIS_InterfaceName_LANDSL, "0x814817070100", "data");
+            AddPath("LAN_DSL_GatewayIP", OBIS_InterfaceName_LANDSL, "0x814817070200", "data");
+            AddPath("LAN_DSL_DHCP_Enabled", OBIS_InterfaceName_LANDSL, "0x814800320201", "bool");
+            AddPath("LAN_DSL_PPPoE_Enabled", OBIS_InterfaceName_LANDSL, "0x814800320101", "bool");
+            AddPath("LAN_DSL_ICMP_Response", OBIS_InterfaceName_LANDSL, "0x814831320701", "bool");
+            AddPath("LAN_DSL_PPPoE_Username", OBIS_InterfaceName_LANDSL, "0x8104623C0101", "data");
+            AddPath("LAN_DSL_PPPoE_Passwort_new", OBIS_InterfaceName_LANDSL, "0x8104623C0201", "data");
+            AddPath("LAN_DSL_PPPoE_Modus", OBIS_InterfaceName_LANDSL, "0x8104623C0301", "uint");
+            AddPath("LAN_DSL_Dyn_Root", "", "0x81480D0600FF", "");
+            AddPath("LAN_DSL_Dyn_OwnIP", "0x81480D0600FF", "0x814817070000", "");
+            AddPath("LAN_DSL_Dyn_SubMask", "0x81480D0600FF", "0x814817070100", "");
+            AddPath("LAN_DSL_Dyn_GatewayIP", "0x81480D0600FF", "0x814817070200", "");
+            AddPath("LAN_DSL_Dyn_DNS1", "0x81480D0600FF", "0x814817070400", "");
+            AddPath("LAN_DSL_Dyn_DNS2", "0x81480D0600FF", "0x814817070500", "");
+            AddPath("LAN_DSL_Dyn_DNS3", "0x81480D0600FF", "0x814817070600", "");
             // IPT: primary and secondary master 81490D0700NN, their address 8149170700NN (the
             // parameter path of SMLInteropt's sample request)
             AddPath("IPT_Param_Primary_Root", OBIS_InterfaceName_IPTINTERFACE, "0x81490D070001", "");
             AddPath("IPT_Param_Secondary_Root", OBIS_InterfaceName_IPTINTERFACE, "0x81490D070002", "");
-            AddPath("IPT_Param_Primary_DstIP", "0x81490D070001", "0x814917070001", "", OBIS_InterfaceName_IPTINTERFACE);
-            AddPath("IPT_Param_Secondary_DstIP", "0x81490D070002", "0x814917070002", "", OBIS_InterfaceName_IPTINTERFACE);
+            AddPath("IPT_Param_Primary_DstIP", "0x81490D070001", "0x814917070001", "data", OBIS_InterfaceName_IPTINTERFACE);
+            AddPath("IPT_Param_Secondary_DstIP", "0x81490D070002", "0x814917070002", "data", OBIS_InterfaceName_IPTINTERFACE);
+            // their target and source port 81491A0700NN/8149190700NN, login and password
+            // 8149633C01NN/02NN; the wait before a new TCP connect and the connect retries; the
+            // connection in use (81490D0600FF, NN 00)
+            for (int i = 1; i <= 2; i++)
+            {
+                string nn = i.ToString("X2"), master = "0x81490D0700" + nn, name = i == 1 ? "IPT_Param_Primary_" : "IPT_Param_Secondary_";
+                AddPath(name + "DstPort", master, "0x81491A0700" + nn, "uint", OBIS_InterfaceName_IPTINTERFACE);
+                AddPath(name + "ScrPort", master, "0x8149190700" + nn, "uint", OBIS_InterfaceName_IPTINTERFACE);
+                AddPath(name + "Username", master, "0x8149633C01" + nn, "data", OBIS_InterfaceName_IPTINTERFACE);
+                AddPath(name + "Password", master, "0x8149633C02" + nn, "data", OBIS_InterfaceName_IPTINTERFACE);
+            }
+            AddPath("IPT_Param_TCP_Timeout", OBIS_InterfaceName_IPTINTERFACE, "0x814827320601", "uint");
+            AddPath("IPT_Param_TCP_RepeatCnt", OBIS_InterfaceName_IPTINTERFACE, "0x814831320201", "uint");
+            AddPath("IPT_Status_Root", "", "0x81490D0600FF", "");
+            AddPath("IPT_Status_DstIP", "0x81490D0600FF", "0x814917070000", "");
+            AddPath("IPT_Status_DstPort", "0x81490D0600FF", "0x81491A070000", "");
+            AddPath("IPT_Status_SrcPort", "0x81490D0600FF", "0x814919070000", "");
+            // user interface: address source (0 fixed, 1 DHCP), addresses and masks 81021707000N/010N,
+            // DHCP server switch and its values 81020007020N; the address in use below 8102000710FF
+            AddPath("User_IF_IPsource", OBIS_InterfaceName_USERINTERFACE, "0x8102000701FF", "uint");
+            AddPath("User_IF_ManualIP", OBIS_InterfaceName_USERINTERFACE, "0x810217070001", "data");
+            AddPath("User_IF_ManualIP_2", OBIS_InterfaceName_USERINTERFACE, "0x810217070002", "data");
+            AddPath("User_IF_NetMask", OBIS_InterfaceName_USERINTERFACE, "0x810217070101", "data");
+            AddPath("User_IF_NetMask_2", OBIS_InterfaceName_USERINTERFACE, "0x810217070102", "data");
+            AddPath("User_IF_DHCP_Srv_enable", OBIS_InterfaceName_USERINTERFACE, "0x8102000702FF", "bool");
+            AddPath("User_IF_DHCP_Srv_NetMask", OBIS_InterfaceName_USERINTERFACE, "0x810200070201", "data");
+            AddPath("User_IF_DHCP_Srv_Gateway", OBIS_InterfaceName_USERINTERFACE, "0x810200070202", "data");
+            AddPath("User_IF_DHCP_Srv_DNSsrv", OBIS_InterfaceName_USERINTERFACE, "0x810200070203", "data");
+            AddPath("User_IF_DHCP_Srv_IpPoolStart", OBIS_InterfaceName_USERINTERFACE, "0x810200070204", "data");
+            AddPath("User_IF_DHCP_IpPoolEnd", OBIS_InterfaceName_USERINTERFACE, "0x810200070205", "data");
+            AddPath("I3_IF_Root", "", "0x8102000710FF", "");
+            AddPath("I3_IF_ownIP", "0x8102000710FF", "0x810217070000", "");
+            // wM-Bus: protocol, S and T mode durations, transmit power 8106190701FF..04FF, reboot
+            // period, longest time between messages; the radio adapter below 81060F0600FF
+            AddPath("WMBUS_Param_Protocol", OBIS_InterfaceName_WIRELESSMBUS, "0x8106190701FF", "uint");
+            AddPath("WMBUS_Param_S_Mode_Duration", OBIS_InterfaceName_WIRELESSMBUS, "0x8106190702FF", "uint");
+            AddPath("WMBUS_Param_T_Mode_Duration", OBIS_InterfaceName_WIRELESSMBUS, "0x8106190703FF", "uint");
+            AddPath("WMBUS_Param_Sendeleistung", OBIS_InterfaceName_WIRELESSMBUS, "0x8106190704FF", "uint");
+            AddPath("WMBUS_Param_RebootPeriod", OBIS_InterfaceName_WIRELESSMBUS, "0x810627320301", "uint");
+            AddPath("WMBUS_Param_MaxInterMsgTimeout", OBIS_InterfaceName_WIRELESSMBUS, "0x8106643C0101", "uint");
+            AddPath("WMBUS_Status_Root", "", "0x81060F0600FF", "");
+            AddPath("WMBUS_Status_Manufacturer", "0x81060F0600FF", "0x810600000100", "");
+            AddPath("WMBUS_Status_AdapterID", "0x81060F0600FF", "0x810600000300", "");
+            AddPath("WMBUS_Status_FW_Version", "0x81060F0600FF", "0x810600020000", "");
+            AddPath("WMBUS_Status_HW_Version", "0x81060F0600FF", "0x8106000203FF", "");
+            // WAN: the interface's name below the WAN state 8104000600FF
+            AddPath("WAN_IF_Root", "", "0x8104000600FF", "");
+            AddPath("WAN_IF_Name", "0x8104000600FF", "0x810400000100", "");
             // EDL interface 81050D0700FF: protocol mode and baud rate 81050D070001/02
             AddPath("IF_EDL_ProtocolMode", OBIS_InterfaceName_EDLMETERINTERFACE, OBIS_EDL_ProtocolMode, "uint");
             AddPath("IF_EDL_Baudrate", OBIS_InterfaceName_EDLMETERINTERFACE, OBIS_EDL_Baudrate, "uint");
@@ -102,6 +180,12 @@ namespace MUCcontrol
             AddPath("IF_1107_MeterId", OBIS_IF_1107_MeterNode, OBIS_IF_1107_MeterId, "", OBIS_IF_1107_Meter_Root);
             AddPath("IF_1107_Meter_Baud", OBIS_IF_1107_MeterNode, OBIS_IF_1107_Meter_Baud, "", OBIS_IF_1107_Meter_Root);
             AddPath("IF_1107_Meter_Address", OBIS_IF_1107_MeterNode, OBIS_IF_1107_Meter_Address, "", OBIS_IF_1107_Meter_Root);
+            // the interface's own settings 8181C79301FF..08FF beside the meter list: on, loop
+            // timeout, retries, shortest and longest answer time, most data bytes, RS485, mode
+            AddPath("IF_1107_Root", "", OBIS_IF_1107_Meter_Root, "");
+            string[] if1107 = { "Enabled", "LoopTimeout", "Retries", "MinTimeout", "MaxAnswerTimeout", "MaxDatabytes", "RS485", "ProtocolMode" };
+            for (int i = 1; i <= if1107.Length; i++)
+                AddPath("IF_1107_" + if1107[i - 1], OBIS_IF_1107_Meter_Root, "0x8181C793" + i.ToString("X2") + "FF", i == 1 || i == 7 ? "bool" : "uint");
 
             // GPRS: provider parameters (entries 81040D0700NN), allowed providers (81040D0600NN)
             AddPath("GPRS_ProviderParam_Root", "", OBIS_GPRS_ProviderParam_Root, "");
