@@ -149,7 +149,9 @@ namespace MUCcontrol
 
         /// <summary>
         /// Every finished job of the message's device job is taken once: a job without a request
-        /// is the wizard's dummy job, any other is parsed as the answer of the page's request.
+        /// and without an answer is the wizard's dummy job, any other is parsed as the answer of
+        /// the page's request (a request answered in parts hands each part on as a job of its
+        /// own, without the request).
         /// </summary>
         public override void onWizardToUCtrlPage(Msg msg)
         {
@@ -162,7 +164,7 @@ namespace MUCcontrol
                 while ((mj = dj.getNextMsgJob()) != null)
                 {
                     if (mj.current_status != DeviceStatusId.Done || mj.getAlreadyParsed()) continue;
-                    if (mj.XSmlReqDoc == null || !mj.XSmlReqDoc.HasChildNodes)
+                    if ((mj.XSmlReqDoc == null || !mj.XSmlReqDoc.HasChildNodes) && (mj.XSmlResDoc == null || !mj.XSmlResDoc.HasChildNodes))
                     {
                         mj.setAlreadyParsed(true);
                         Status = eState.IDLE;
