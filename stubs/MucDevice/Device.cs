@@ -1,7 +1,8 @@
 // Stand-in for a MUC device (stubs/MucDevice): what the device holds (its user, password,
 // parameter tree by OBIS path and profile entries, loaded from its data file) and how it answers a
 // request file: open and close, get-proc-parameter from the tree, set-proc-parameter into the tree,
-// profile requests from the entries, attention answers for a wrong user/password or unknown path.
+// profile requests from the entries, attention answers for a wrong user/password or unknown path;
+// a write to the operation logbook erases it, the restart command ends the link once answered.
 // A meter behind it may hold a tree of its own (AddMeter), which answers the requests to its server ID
 // made without a login.
 using System;
@@ -20,6 +21,8 @@ namespace MucDevice
         const string AttNotRead = "0x8181C7C7FE06";
         const string AttNoEntries = "0x8181C7C7FE13";
         const string ServerIdPath = "8181C78201FF/8181C78204FF";
+        // the operation logbook (a write to it erases it) and the restart command
+        const ulong Logbook = 0x8181C789E1FF, RestartCommand = 0x8181C7838201;
 
         readonly XmlDocument doc = new XmlDocument();
         /// <summary>Top of the parameter tree: its children are parTree elements.</summary>
@@ -30,6 +33,9 @@ namespace MucDevice
         string username = "";
         string password = "";
         readonly object sync = new object();
+
+        /// <summary>How often the device was restarted: a link ends once its restart is answered.</summary>
+        public int Restarts { get; private set; }
 
         class Entry
         {
@@ -285,6 +291,12 @@ namespace MucDevice
                     {
                         XmlElement from = (XmlElement)body.SelectSingleNode("parTree");
                         ulong[] p = path == null ? new ulong[0] : PathOf(path);
+                        if (p.Length == 1 && (p[0] == Logbook || p[0] == RestartCommand))
+                        {
+                            if (p[0] == Logbook) entries.RemoveAll(e => Same(e.Path, p)); else Restarts++;
+                            answers.Add(Message(header, Attention(AttOk), SmlCodec.AttentionRes));
+                            continue;
+                        }
                         XmlElement node = from == null || p.Length == 0 ? null : Node(p, false);
                         bool nameOnly = from != null && from.SelectSingleNode("procParVal") == null && from.SelectSingleNode("child_List") == null;
                         if (node != null && nameOnly)

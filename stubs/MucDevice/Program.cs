@@ -124,10 +124,12 @@ namespace MucDevice
                             {
                                 requests.Add(message);
                                 if (message.SelectSingleNode("SmlCloseReq") == null) continue;
+                                int restarts = Device.Restarts;
                                 byte[] answer = SmlCodec.Encode(Device.Answer(requests));
                                 stream.Write(answer, 0, answer.Length);
                                 stream.Flush();
                                 requests.Clear();
+                                if (Device.Restarts != restarts) return; // restarted: the link ends, the device listens on
                             }
                         }
                     }
