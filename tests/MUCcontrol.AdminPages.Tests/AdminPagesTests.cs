@@ -12,13 +12,15 @@ namespace MUCcontrol.AdminPages.Tests
 {
     /// <summary>
     /// The main window connected over LAN to the stand-in MUC on loopback, with the start values of
-    /// its data file and a status word and a group of rights for its operator. Runs under Xvfb.
+    /// its data file, a status word, a group of rights for its operator and a logbook entry of
+    /// now. Runs under Xvfb.
     /// </summary>
     public class ConnectedProgram : IDisposable
     {
         public readonly FormMSCfg Form;
         public readonly MUC_Device Muc;
         private readonly MucDevice.Server server;
+        private readonly int port;
 
         public ConnectedProgram()
         {
@@ -26,10 +28,11 @@ namespace MUCcontrol.AdminPages.Tests
             File.WriteAllText(data, File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(ConnectedProgram).Assembly.Location), "device.txt")) +
                 "\npar 810060050000 uint 4660" +
                 "\npar 81818160FFFF/8181816003FF/818181600301/818181640101 hex 0500153B01EC46" +
-                "\npar 81818160FFFF/8181816003FF/818181600301/818181640101/8181C78201FF uint 1\n");
+                "\npar 81818160FFFF/8181816003FF/818181600301/818181640101/8181C78201FF uint 1" +
+                "\nentry 8181C789E1FF " + (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds + " 8181C789E2FF=uint:65537\n");
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             server = new MucDevice.Server(MucDevice.Device.Load(data), port, null);
             File.Delete(data);
@@ -38,6 +41,16 @@ namespace MUCcontrol.AdminPages.Tests
             Form = new FormMSCfg();
             Form.Show();
             Application.DoEvents();
+            Muc = (MUC_Device)typeof(FormMSCfg).GetField("MUC", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            Connect();
+            Assert.True(Pump(() => Muc.CurrentFirmware != ""), "the program did not connect to the stand-in");
+        }
+
+        /// <summary>
+        /// Connects over the main window's connection form, as a user does.
+        /// </summary>
+        public void Connect()
+        {
             Connection connection = (Connection)typeof(FormMSCfg).GetField("Verbindung", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
             connection.SwitchToConnectionSource(eConnectionSource.LAN);
             connection.textBoxAddress.Text = "127.0.0.1";
@@ -45,8 +58,6 @@ namespace MUCcontrol.AdminPages.Tests
             connection.textBoxUser.Text = "operator";
             connection.textBoxPassword.Text = "operator";
             connection.DoConnect();
-            Muc = (MUC_Device)typeof(FormMSCfg).GetField("MUC", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
-            Assert.True(Pump(() => Muc.CurrentFirmware != ""), "the program did not connect to the stand-in");
         }
 
         /// <summary>
@@ -120,6 +131,36 @@ namespace MUCcontrol.AdminPages.Tests
 
             Click(program.Start("Wizard_Status_reset"), "buttonReset");
             Assert.Equal("0", Find<TextBox>(program.Start("Wizard_Status"), "textBoxStatusWord").Text);
+        }
+
+        // the restart ends the program's link; the device stays reachable: connected again (the
+        // device identified), it is read
+        [Fact]
+        public void Reset_RestartsTheDevice_WhichStaysReachable()
+        {
+            Click(program.Start("Wizard_MUC_reset"), "buttonReset");
+            Assert.True(ConnectedProgram.Pump(() => !CommonResources.Device_Connected), "the link did not end");
+            program.Connect();
+            Assert.True(ConnectedProgram.Pump(() => program.Muc.ServerID != ""), "not connected again");
+            Assert.Equal("86400", Find<TextBox>(program.Start("Wizard_Status"), "textBoxSeconds").Text);
+        }
+
+        // the logbook's entry of now is listed; erased, the logbook holds none
+        [Fact]
+        public void Logbook_IsRead_AndErased()
+        {
+            Func<string> read = () =>
+            {
+                Label result = Find<Label>(program.Start("Wizard_Log"), "labelResult");
+                Assert.True(ConnectedProgram.Pump(() => result.Text != ""), "logbook: no answer");
+                return result.Text;
+            };
+            Assert.Equal("1 Einträge gelesen.", read());
+            Label erased = Find<Label>(program.Start("Wizard_Log_erase"), "labelResult");
+            Find<Button>(erased.Parent, "buttonErase").PerformClick();
+            Assert.True(ConnectedProgram.Pump(() => erased.Text != ""), "erase: no answer");
+            Assert.Equal("Logbuch gelöscht.", erased.Text);
+            Assert.Equal("0 Einträge gelesen.", read());
         }
 
         [Fact]

@@ -105,8 +105,9 @@ namespace MUCcontrol.Pages.Tests
             return page.Controls.Find(name, true)[0];
         }
 
-        // the pages whose values have a place in PathList, with a value the stand-in holds (the
-        // other values of these pages, and all of UC_DC_User_IF and UC_WMBUS, have no OBIS number)
+        // the pages of the device's settings with a value the stand-in holds (the GSM settings,
+        // the WAN parameters and some GPRS radio values have no OBIS number a public SML library
+        // gives: the pages show the device's refusal for them)
         [Theory]
         [InlineData("Wizard_GSM", "tb_GPRS_allowedProviders_Root", "26201")]
         [InlineData("Wizard_GPRS", "tb_GPRS_PPP_Username", "gprs")]
@@ -115,6 +116,12 @@ namespace MUCcontrol.Pages.Tests
         [InlineData("Wizard_EDL", "tb_IF_EDL_Baudrate", "9600")]
         [InlineData("Wizard_1107", "tb_IF_1107_Meter_Root", "1EMH0012345678, 9600, 12345678")]
         [InlineData("Wizard_NTP", "tb_NTP_Server1", "ntp1.example")]
+        [InlineData("Wizard_IPT", "tb_IPT_Status_DstPort", "26862")]
+        [InlineData("Wizard_DSL", "tb_LAN_DSL_Dyn_OwnIP", "192.168.1.10")]
+        [InlineData("Wizard_User_IF", "tb_I3_IF_ownIP", "10.0.0.1")]
+        [InlineData("Wizard_WMBUS", "tb_WMBUS_Status_Manufacturer", "STANDIN")]
+        [InlineData("Wizard_NTP", "tb_MUC_Time_Offset", "60")]
+        [InlineData("Wizard_Misc", "textBoxWanName", "LAN-DSL")]
         public void WizardShowsTheValueTheDeviceHolds(string wizard, string input, string value)
         {
             UC_ParamPage page = program.Start(wizard);
@@ -126,6 +133,13 @@ namespace MUCcontrol.Pages.Tests
         [InlineData("Wizard_EDL", "tb_IF_EDL_ProtocolMode", "2")]
         [InlineData("Wizard_GPRS", "tb_GPRS_APN", "apn.example")]
         [InlineData("Wizard_NTP", "tb_NTP_Server3", "ntp3.example")]
+        [InlineData("Wizard_IPT", "tb_IPT_Param_Primary_DstPort", "26870")]
+        [InlineData("Wizard_DSL", "tb_LAN_DSL_OwnIP", "192.168.1.20")]
+        [InlineData("Wizard_User_IF", "tb_User_IF_ManualIP", "10.0.0.2")]
+        [InlineData("Wizard_1107", "tb_IF_1107_LoopTimeout", "90")]
+        [InlineData("Wizard_WMBUS", "tb_WMBUS_Param_S_Mode_Duration", "45")]
+        [InlineData("Wizard_NTP", "tb_NTP_ServerPort", "1123")]
+        [InlineData("Wizard_Misc", "textBoxLogPeriod", "600")]
         public void ChangedValueIsWhatTheDeviceThenHolds(string wizard, string input, string value)
         {
             UC_ParamPage page = program.Start(wizard);
