@@ -167,7 +167,9 @@ namespace MUCcontrol
             AddPath("WMBUS_Status_AdapterID", "0x81060F0600FF", "0x810600000300", "");
             AddPath("WMBUS_Status_FW_Version", "0x81060F0600FF", "0x810600020000", "");
             AddPath("WMBUS_Status_HW_Version", "0x81060F0600FF", "0x8106000203FF", "");
-            // WAN: the interface's name below the WAN state 8104000600FF
+            // WAN: the parameter root (none of its values has a number here); the interface's name
+            // below the WAN state 8104000600FF
+            AddPath("WAN_Param_Root", "", "0x8104000700FF", "");
             AddPath("WAN_IF_Root", "", "0x8104000600FF", "");
             AddPath("WAN_IF_Name", "0x8104000600FF", "0x810400000100", "");
             // EDL interface 81050D0700FF: protocol mode and baud rate 81050D070001/02
