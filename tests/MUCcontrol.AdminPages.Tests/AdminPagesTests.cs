@@ -29,6 +29,7 @@ namespace MUCcontrol.AdminPages.Tests
                 "\npar 810060050000 uint 4660" +
                 "\npar 81818160FFFF/8181816003FF/818181600301/818181640101 hex 0500153B01EC46" +
                 "\npar 81818160FFFF/8181816003FF/818181600301/818181640101/8181C78201FF uint 1" +
+                "\nentry 8181C789E1FF " + ((long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds - 60) + " 8181C789E2FF=uint:65538" +
                 "\nentry 8181C789E1FF " + (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds + " 8181C789E2FF=uint:65537\n");
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -145,17 +146,20 @@ namespace MUCcontrol.AdminPages.Tests
             Assert.Equal("86400", Find<TextBox>(program.Start("Wizard_Status"), "textBoxSeconds").Text);
         }
 
-        // the logbook's entry of now is listed; erased, the logbook holds none
+        // the logbook's entries of the last minute are listed, each answer taken once (the read ends
+        // and can be started again); erased, the logbook holds none
         [Fact]
         public void Logbook_IsRead_AndErased()
         {
             Func<string> read = () =>
             {
-                Label result = Find<Label>(program.Start("Wizard_Log"), "labelResult");
+                UCtrlPage log = program.Start("Wizard_Log");
+                Label result = Find<Label>(log, "labelResult");
                 Assert.True(ConnectedProgram.Pump(() => result.Text != ""), "logbook: no answer");
+                Assert.True(Find<Button>(log, "buttonRead").Enabled);
                 return result.Text;
             };
-            Assert.Equal("1 Einträge gelesen.", read());
+            Assert.Equal("2 Einträge gelesen.", read());
             Label erased = Find<Label>(program.Start("Wizard_Log_erase"), "labelResult");
             Find<Button>(erased.Parent, "buttonErase").PerformClick();
             Assert.True(ConnectedProgram.Pump(() => erased.Text != ""), "erase: no answer");
@@ -193,17 +197,6 @@ namespace MUCcontrol.AdminPages.Tests
             grid.CurrentCell = grid.Rows[0].Cells[0];
             Click(fw, "buttonActivate");
             Assert.Equal("Aktivierung abgelehnt!", Find<Label>(fw, "labelResult").Text);
-        }
-
-        // the logbook of the last day, as its wizard starts: the device's answer is taken once
-        // (the read is not sent again) and its entries listed
-        [Fact]
-        public void Logbook_IsReadOnce_AndItsEntriesListed()
-        {
-            UCtrlPage log = program.Start("Wizard_Log");
-            Assert.True(ConnectedProgram.Pump(() => log.Status == UCtrlPage.eState.DATA_READY), "the answer was not taken");
-            Assert.Equal(Find<DataGridView>(log, "dataGridViewLog").Rows.Count + " Einträge gelesen.", Find<Label>(log, "labelResult").Text);
-            Assert.True(Find<Button>(log, "buttonRead").Enabled);
         }
 
         // a job cancelled in the job grid ("Abbrechen") ends in the device handler too: it leaves
