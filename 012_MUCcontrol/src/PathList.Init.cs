@@ -292,7 +292,7 @@ namespace MUCcontrol
             AddPath("Rules_Saison_Tag_Offset_Ref_Bedeutung", "", OBIS_Saison_Tag_Ref_Bedeutung, "uint");
             AddPath("Rules_Saison_Tag_Offset_Ref_Referenzzeitpunkt", "", OBIS_Saison_Tag_Referenzzeitpunkt, "uint");
             // action: switch a register on/off, an external one or an EDL40 meter's
-            AddPath("Aktion_RegisterOnOff_Root", OBIS_Aktion_RegisterOnOff, OBIS_Aktion_RegisterOnOff_Intern, "");
+            AddPath("Aktion_RegisterOnOff_Root", "", OBIS_Aktion_RegisterOnOff, "");
             AddPath("Aktion_RegisterOnOff_Extern", "", OBIS_Aktion_RegisterOnOff_Extern, "");
             AddPath("Aktion_RegisterOnOff_Extern_Name", "", OBIS_Aktion_RegisterOnOff_Extern_Name, "data");
             AddPath("Aktion_RegisterOnOff_Extern_Period", "", OBIS_Aktion_RegisterOnOff_Extern_Period, "uint");
