@@ -2,11 +2,13 @@
 // parameter tree by OBIS path and profile entries, loaded from its data file) and how it answers a
 // request file: open and close, get-proc-parameter from the tree, set-proc-parameter into the tree,
 // profile requests from the entries, attention answers for a wrong user/password or unknown path.
-// A meter behind it may hold a tree of its own (AddMeter), which answers the requests to its server ID
-// made without a login.
+// A meter behind it may hold a tree of its own ("meter" lines), which answers the requests to its
+// server ID made without a login.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
+using System.Linq;
 using System.Xml;
 
 namespace MucDevice
@@ -20,6 +22,7 @@ namespace MucDevice
         const string AttNotRead = "0x8181C7C7FE06";
         const string AttNoEntries = "0x8181C7C7FE13";
         const string ServerIdPath = "8181C78201FF/8181C78204FF";
+        static readonly ulong[] SnapshotPath = { 0x8181C78121FF };
 
         readonly XmlDocument doc = new XmlDocument();
         /// <summary>Top of the parameter tree: its children are parTree elements.</summary>
@@ -45,9 +48,11 @@ namespace MucDevice
         }
 
         /// <summary>
-        /// Lines of the data file: "user NAME", "password WORD", "par PATH TYPE VALUE" and
-        /// "entry PATH SECONDS OBIS=TYPE:VALUE ...", PATH being OBIS codes joined by '/', TYPE one of
-        /// text, hex, uint, int, uint64, bool; '#' starts a comment line.
+        /// Lines of the data file: "user NAME", "password WORD", "par PATH TYPE VALUE" ("par PATH": a
+        /// node of its name alone, an empty list), "entry PATH SECONDS OBIS=TYPE:VALUE ..." and
+        /// "meter SERVERID PATH TYPE VALUE" (a parameter of the meter SERVERID behind the MUC, in the
+        /// meter's own tree), PATH being OBIS codes joined by '/', TYPE one of text, hex, uint, int,
+        /// uint64, bool; '#' starts a comment line.
         /// </summary>
         public static Device Load(string file)
         {
@@ -55,6 +60,7 @@ namespace MucDevice
             foreach (string raw in File.ReadAllLines(file))
             {
                 string line = raw.Trim();
+                d.tree = d.doc.DocumentElement; // the MUC's own tree, unless the line is a meter's
                 if (line.Length == 0 || line.StartsWith("#")) continue;
                 string[] f = line.Split(new[] { ' ', '\t' }, 4, StringSplitOptions.RemoveEmptyEntries);
                 switch (f[0])
@@ -63,11 +69,16 @@ namespace MucDevice
                     case "password": d.password = f.Length > 1 ? f[1] : ""; break;
                     case "par":
                         XmlElement node = d.Node(ParsePath(f[1]), true);
+                        if (f.Length < 3) break; // a node of its name alone: an empty list
                         XmlElement ppv = d.Element("procParVal", "record", null);
                         ppv.AppendChild(d.Element("type", "uint", "1"));
                         ppv.AppendChild(d.Value(f[2], f.Length > 3 ? f[3] : ""));
                         d.SetValue(node, ppv);
                         break;
+                    case "meter":
+                        if (!d.meters.TryGetValue(f[1], out d.tree)) d.meters[f[1]] = d.tree = d.doc.CreateElement("tree");
+                        f = ("par " + f[2] + " " + f[3]).Split(new[] { ' ', '\t' }, 4, StringSplitOptions.RemoveEmptyEntries);
+                        goto case "par";
                     case "entry":
                         Entry e = new Entry { Path = ParsePath(f[1]), Time = Convert.ToUInt32(f[2]) };
                         e.PeriodList = d.Element("period_List", "record", null);
@@ -87,15 +98,6 @@ namespace MucDevice
                 }
             }
             return d;
-        }
-
-        /// <summary>
-        /// A meter behind the MUC with the "par" lines of a data file as its own parameter tree:
-        /// requests addressed to its server ID are answered from that tree.
-        /// </summary>
-        public void AddMeter(string serverIdHex, string file)
-        {
-            lock (sync) meters[serverIdHex.Replace("0x", "")] = (XmlElement)doc.ImportNode(Load(file).tree, true);
         }
 
         static ulong[] ParsePath(string path)
@@ -292,11 +294,10 @@ namespace MucDevice
                         else
                         {
                             // a new entry may be added below a node the device has, not anywhere else
-                            if (node == null && from != null && !nameOnly && p.Length > 1 && Node(SubPath(p), false) != null)
-                                node = Child(Node(SubPath(p), false), p[p.Length - 1], true); // below the node found, as a read finds it
-                            else if (node == null && from != null && !nameOnly && p.Length == 1 && Node(new[] { p[0] | 0xFF }, false) != null)
-                                node = Child(Node(new[] { p[0] | 0xFF }, false), p[0], true); // a new list entry named alone: below its list (its number ending FF)
+                            if (node == null && from != null && !nameOnly && p.Length > 0)
+                                node = NewEntry(p);
                             if (node != null) Merge(node, Joined(node, from));
+                            if (node != null && Same(p, SnapshotPath)) Snapshot();
                         }
                         answers.Add(Message(header, Attention(node != null ? AttOk : AttNotWritten), SmlCodec.AttentionRes));
                     }
@@ -320,6 +321,67 @@ namespace MucDevice
                 tree = doc.DocumentElement;
             }
             return answers;
+        }
+
+        /// <summary>
+        /// The node a new entry at path p is made as, as a MUC keeps it: below the node the path names
+        /// before it. An entry NN of a list (its number not ending FF) goes into that list (its number
+        /// ending FF) where the device has it there; where the path names the list, or names the node
+        /// above without the levels between (as a read finds a node by its own number), the list is
+        /// made with its first entry. An entry named alone goes only into a list the device has. Null
+        /// where the device has no node to put it below.
+        /// </summary>
+        XmlElement NewEntry(ulong[] p)
+        {
+            ulong entry = p[p.Length - 1], list = entry | 0xFF;
+            ulong[] before = SubPath(p);
+            bool named = before.Length > 0 && before[before.Length - 1] == list;
+            if (named) before = SubPath(before);
+            XmlElement parent = before.Length == 0 ? null : Node(before, false);
+            XmlElement inList = entry == list ? null : Node(new List<ulong>(before) { list }.ToArray(), false);
+            if (inList == null && entry != list && parent != null && (named || parent.SelectNodes("ancestor-or-self::parTree").Count > before.Length))
+                inList = Child(parent, list, true);
+            return inList != null ? Child(inList, entry, true) : parent != null ? Child(parent, entry, true) : null;
+        }
+
+        /// <summary>
+        /// A snapshot made on request (a write to 8181C78121FF): the device's data, its parameter
+        /// tree, as one file in a .tgz, carried in blocks (8181000000FF) by the entries of the current
+        /// snapshot, which replace those before; the program asks for the current one at time
+        /// 0xFFFFFFFF.
+        /// </summary>
+        void Snapshot()
+        {
+            byte[] data = System.Text.Encoding.UTF8.GetBytes(doc.DocumentElement.OuterXml);
+            byte[] header = new byte[512];
+            Action<int, string> put = (at, text) => System.Text.Encoding.ASCII.GetBytes(text, 0, text.Length, header, at);
+            put(0, "snapshot.xml");
+            put(100, "0000644\0" + "0000000\0" + "0000000\0" + Convert.ToString(data.Length, 8).PadLeft(11, '0') + "\0" + Convert.ToString((long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds, 8).PadLeft(11, '0') + "\0        0");
+            put(257, "ustar\000");
+            int sum = 0;
+            foreach (byte b in header) sum += b;
+            put(148, Convert.ToString(sum, 8).PadLeft(6, '0') + "\0");
+            MemoryStream file = new MemoryStream();
+            using (GZipStream gz = new GZipStream(file, CompressionMode.Compress))
+            {
+                gz.Write(header, 0, header.Length);
+                gz.Write(data, 0, data.Length);
+                byte[] end = new byte[(512 - data.Length % 512) % 512 + 1024]; // the last block filled up, two empty blocks
+                gz.Write(end, 0, end.Length);
+            }
+            byte[] tgz = file.ToArray();
+            entries.RemoveAll(e => Same(e.Path, SnapshotPath));
+            for (int i = 0; i < tgz.Length; i += 256)
+            {
+                Entry e = new Entry { Path = SnapshotPath, Time = uint.MaxValue, PeriodList = Element("period_List", "record", null) };
+                XmlElement pe = Element("SmlPeriodEntry", "record", null);
+                pe.AppendChild(Element("objName", "uint64", "0x8181000000FF"));
+                pe.AppendChild(Element("unit", "uint", "255"));
+                pe.AppendChild(Element("scaler", "int", "0"));
+                pe.AppendChild(Element("value", "data", "0x" + SmlCodec.Hex(tgz.Skip(i).Take(256).ToArray())));
+                e.PeriodList.AppendChild(pe);
+                entries.Add(e);
+            }
         }
 
         static ulong[] SubPath(ulong[] p)

@@ -144,14 +144,14 @@ namespace MUCcontrol.AdminPages.Tests
         }
 
         [Fact]
-        public void FirmwareList_IsRead_AnActivationTheDeviceRefusesIsShown()
+        public void FirmwareList_IsRead_TheChosenFirmwareIsActivated()
         {
             UCtrlPage fw = program.Start("Wizard_FW_Management");
             DataGridView grid = Find<DataGridView>(fw, "dataGridViewFw");
             Assert.Equal("MUC-LAN|2.310|active", Row(grid.Rows.Cast<DataGridViewRow>().Single()));
             grid.CurrentCell = grid.Rows[0].Cells[0];
             Click(fw, "buttonActivate");
-            Assert.Equal("Aktivierung abgelehnt!", Find<Label>(fw, "labelResult").Text);
+            Assert.Equal("Aktivierung übernommen.", Find<Label>(fw, "labelResult").Text);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -13,17 +14,13 @@ namespace MUCcontrol.DataPages.Tests
 {
     /// <summary>
     /// The main window connected over LAN to the stand-in MUC on loopback, with the start values of
-    /// its data file and what these pages address beyond it: the profile the push job sends (server,
-    /// register, address); a rule set (one server, a season program with a day program) and a
-    /// static rule; the command values of the snapshot and the mirror sweep; a snapshot file as
-    /// the profile entries of the current snapshot (time 0xFFFFFFFF, as the page asks); the EDL
-    /// meter of its meter list as a meter of its own behind it (identification: a meter of the
-    /// MUC's maker, whose meters the list opens without a licence; status, options, PIN
-    /// protection). Runs under Xvfb.
+    /// its data file (among them the EDL meter of its meter list as a meter of its own behind it, a
+    /// meter of the MUC's maker, whose meters the list opens without a licence) and what these
+    /// pages address beyond it: a rule set (one server, a season program with a day program) and a
+    /// static rule; the command value of the mirror sweep. Runs under Xvfb.
     /// </summary>
     public class ConnectedProgram : IDisposable
     {
-        public const string SnapshotBytes = "1F8B0800000000000003";
         public const string MeterId = "01A815743145040102";
         /// <summary>The MUC's maker, as the meter list knows it.</summary>
         public const string Maker = "RENVOVEL";
@@ -36,34 +33,18 @@ namespace MUCcontrol.DataPages.Tests
         {
             string data = Path.GetTempFileName();
             File.WriteAllText(data, File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(ConnectedProgram).Assembly.Location), "device.txt")) +
-                "\npar 8181C78A01FF/8181C78A0101/8181C78A04FF/8181C78A81FF hex 01A815743145040102" +
-                "\npar 8181C78A01FF/8181C78A0101/8181C78A04FF/8181C78A82FF/8181C78A8201 hex 0100010800FF" +
-                "\npar 8181C78A01FF/8181C78A0101/8181C78A04FF/8181C78A83FF hex 01" +
                 "\npar 8181C7A001FF/8181C7A00101/8181C7A002FF/8181C7A00201 hex 01A815743145040102" +
                 "\npar 8181C7A001FF/8181C7A00101/8181C7A003FF/8181C7A00301/8181C7A004FF uint 1781000000" +
                 "\npar 8181C7A001FF/8181C7A00101/8181C7A003FF/8181C7A00301/8181C7A005FF bool False" +
                 "\npar 8181C7A001FF/8181C7A00101/8181C7A003FF/8181C7A00301/8181C7A006FF/8181C7A00601/8181C7A00BFF/8181C7A00CFF uint 1" +
                 "\npar 8181C7A001FF/8181C7A00101/8181C7A003FF/8181C7A00301/8181C7A006FF/8181C7A00601/8181C7A00BFF/8181C7A00DFF uint 127" +
                 "\npar 8181C7A035FF/8181C7A03501/8181C7A03BFF bool True" +
-                "\npar 8181C78121FF uint 0" +
-                "\npar 81811106FEFF uint 0" +
-                "\nentry 8181C78121FF 4294967295 8181000000FF=hex:" + SnapshotBytes.Substring(0, 10) +
-                "\nentry 8181C78121FF 4294967295 8181000000FF=hex:" + SnapshotBytes.Substring(10) + "\n");
+                "\npar 81811106FEFF uint 0\n");
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             device = MucDevice.Device.Load(data);
-            File.WriteAllText(data,
-                "par 8181C78201FF/8181C78203FF text " + Maker + "\n" +
-                "par 8181C78201FF/8181C78204FF hex " + MeterId + "\n" +
-                "par 0100000202FF uint 7\n" +
-                "par 8181C78C02FF bool True\n" +
-                "par 8181C78C0CFF uint 2\n" +
-                "par 8181C78C01FF bool True\npar 8181C78C04FF bool False\npar 8181C78C08FF bool True\npar 8181C78C09FF bool False\n" +
-                "par 8181C78C0AFF bool True\n" +
-                "par 8181C78C0BFF hex 31323334\n");
-            device.AddMeter(MeterId, data);
             server = new MucDevice.Server(device, port, null);
             File.Delete(data);
             server.Start();
@@ -217,7 +198,10 @@ namespace MUCcontrol.DataPages.Tests
 
                 page.OnARCCtrlToUCtrlPage(new object[] { "SNAPSHOT_READ", dir });
                 Assert.True(ConnectedProgram.Pump(() => Directory.GetFiles(dir).Length > 0 || Find<Label>(page, "labelStatus").Text.StartsWith("Keine")), "read: " + Find<Label>(page, "labelStatus").Text);
-                Assert.Equal(ConnectedProgram.SnapshotBytes, BitConverter.ToString(File.ReadAllBytes(Directory.GetFiles(dir).Single())).Replace("-", ""));
+                // the new snapshot: the device's data (its server ID among them) as one file in a .tgz
+                string tar = new StreamReader(new GZipStream(new MemoryStream(File.ReadAllBytes(Directory.GetFiles(dir).Single())), CompressionMode.Decompress)).ReadToEnd();
+                Assert.StartsWith("snapshot.xml\0", tar);
+                Assert.Contains("0x0500153B01EC46", tar);
             }
             finally
             {

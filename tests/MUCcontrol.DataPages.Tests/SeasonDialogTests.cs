@@ -9,7 +9,8 @@ namespace MUCcontrol.DataPages.Tests
 {
     /// <summary>
     /// The rule set window of the season rules page and the dialogs it opens (rule set and server,
-    /// season program, day program, rule list, chart scaling), used as a user does against the
+    /// season program, day program, rule list, chart scaling) and the page's action definition
+    /// dialog, used as a user does against the
     /// stand-in MUC of the DataPages fixture (one rule set with a server and a season program that
     /// holds one day program for all weekdays).
     /// </summary>
@@ -77,13 +78,14 @@ namespace MUCcontrol.DataPages.Tests
 
         /// <summary>
         /// The first season program's bar in the chart clicked with button b (its row is the first;
-        /// it started before the view, so it fills the row).
+        /// it started before the view, so it fills the row); or the chart's row of another rule set
+        /// (22 pixels a row).
         /// </summary>
-        private static void ClickSeasonProgram(RuleSets ruleSets, MouseButtons b)
+        private static void ClickSeasonProgram(RuleSets ruleSets, MouseButtons b, int row = 0)
         {
             Control gantt = DataPagesTests.Find<Control>(ruleSets, "ganttChartSeasonPrg");
             gantt.Refresh();
-            Mouse(gantt, b, new Point(300, ((Font)gantt.GetType().GetProperty("DateFont").GetValue(gantt)).Height * 2 + 6 + 11));
+            Mouse(gantt, b, new Point(300, ((Font)gantt.GetType().GetProperty("DateFont").GetValue(gantt)).Height * 2 + 6 + 11 + 22 * row));
         }
 
         /// <summary>
@@ -145,6 +147,69 @@ namespace MUCcontrol.DataPages.Tests
                 Apply(ruleSets, page);
                 Assert.Null(program.Held("8181C7A001FF", "8181C7A00102"));
                 Assert.Equal("0x01A815743145040102", program.Held("8181C7A001FF", RuleSet, "8181C7A002FF", "8181C7A00201"));
+            }
+            finally
+            {
+                ruleSets.Dispose();
+            }
+        }
+
+        // an action definition added on the page (an external register switched) is written; the
+        // page reads it back with its register type
+        [Fact]
+        public void ActionDefinition_Added_IsReadBack()
+        {
+            UC_SaisonRules page = program.Start<UC_SaisonRules>("Wizard_SaisonRules");
+            Assert.True(ConnectedProgram.Pump(() => page.Status == UCtrlPage.eState.Idle));
+            WhenShown<EditActionDefinition>(d =>
+            {
+                d.Controls.OfType<TextBox>().ElementAt(1).Text = "0100010800FF";
+                d.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            });
+            DataPagesTests.Find<Button>(page, "buttonAddAction").PerformClick();
+            DataPagesTests.Find<Button>(page, "button1").PerformClick();
+            Assert.True(ConnectedProgram.Pump(() => page.Status != UCtrlPage.eState.clWarning), "write: no answer");
+
+            page = program.Start<UC_SaisonRules>("Wizard_SaisonRules");
+            Assert.True(ConnectedProgram.Pump(() => page.Status == UCtrlPage.eState.Idle));
+            Assert.Equal("1|Register OnOff|Register OnOff Extern|...", DataPagesTests.Row(DataPagesTests.Find<DataGridView>(page, "dataGridViewActionDefinitions").Rows.Cast<DataGridViewRow>().Single()));
+        }
+
+        // a rule set added with a season program, its first, is written; the page reads it back
+        // holding the season program (and it is removed again)
+        [Fact]
+        public void RuleSet_AddedWithASeasonProgram_IsReadBack()
+        {
+            UC_SaisonRules page;
+            RuleSets ruleSets = OpenRuleSets(out page);
+            try
+            {
+                WhenShown<EditRuleSet>(d =>
+                {
+                    DataPagesTests.Find<TextBox>(d, "textBoxFreitext").Text = "Winter";
+                    DataPagesTests.Find<Button>(d, "buttonOk").PerformClick();
+                });
+                DataPagesTests.Find<Button>(ruleSets, "buttonAddRuleSet").PerformClick();
+                ClickSeasonProgram(ruleSets, MouseButtons.Right, 1);
+                Control chart = DataPagesTests.Find<Control>(ruleSets, "seasonPrgChart");
+                ((ToolStripMenuItem)chart.GetType().GetField("toolStripMenuItem_cBarAdd", Private).GetValue(chart)).PerformClick();
+                DataPagesTests.Find<Button>(Application.OpenForms.OfType<EditSeasonPrg>().Single(), "buttonOk").PerformClick();
+                Apply(ruleSets, page);
+            }
+            finally
+            {
+                ruleSets.Dispose();
+            }
+            ruleSets = OpenRuleSets(out page);
+            try
+            {
+                DataGridView sets = DataPagesTests.Find<DataGridView>(ruleSets, "dataGridViewRuleSets");
+                Assert.Equal("2|Winter|0|1|Bearbeiten", DataPagesTests.Row(sets.Rows[1]));
+                sets.ClearSelection();
+                sets.Rows[1].Selected = true;
+                DataPagesTests.ConfirmNextMessageBox();
+                DataPagesTests.Find<Button>(ruleSets, "buttonRemoveRuleSet").PerformClick();
+                Apply(ruleSets, page);
             }
             finally
             {
@@ -232,24 +297,11 @@ namespace MUCcontrol.DataPages.Tests
             }
         }
 
-        // a rule list (the device's static rule) added to the day program: the rule list dialog
-        // offers the device's rules and waits for one to be chosen
+        // a rule list (the device's static rule) added to the day program, its first: the rule
+        // list dialog offers the device's rules and waits for one to be chosen
         [Fact]
         public void RuleList_AddedToADayProgram_IsWritten()
         {
-            // the day program holds a rule list already: its list of rules and actions is there
-            // (the fixture's data lines give values, not an empty list)
-            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
-            doc.LoadXml("<SmlMessage><SmlMsgHeader><transactionId Type=\"data\" Value=\"0x01\"/></SmlMsgHeader><SmlSetProcParReq>" +
-                "<username Type=\"data\" Value=\"operator\"/><password Type=\"data\" Value=\"operator\"/><parTreePath>" +
-                string.Concat(new[] { "8181C7A001FF", RuleSet, "8181C7A003FF", Season, "8181C7A006FF", Day }.Select(p => "<path_Entry Type=\"uint64\" Value=\"0x" + p + "\"/>")) +
-                "</parTreePath><parTree><parName Type=\"uint64\" Value=\"0x" + Day + "\"/><child_List><parTree><parName Type=\"uint64\" Value=\"0x8181C7A00AFF\"/><child_List>" +
-                "<parTree><parName Type=\"uint64\" Value=\"0x8181C7A00A01\"/><child_List><parTree><parName Type=\"uint64\" Value=\"0x8181C7A013FF\"/>" +
-                "<procParVal Type=\"record\"><type Type=\"uint\" Value=\"1\"/><value Type=\"data\" Value=\"0x8181C7A03501\"/></procParVal></parTree></child_List></parTree>" +
-                "</child_List></parTree></child_List></parTree></SmlSetProcParReq></SmlMessage>");
-            object device = typeof(ConnectedProgram).GetField("device", Private).GetValue(program);
-            device.GetType().GetMethod("Answer").Invoke(device, new object[] { new System.Collections.Generic.List<System.Xml.XmlElement> { doc.DocumentElement } });
-
             UC_SaisonRules page;
             RuleSets ruleSets = OpenRuleSets(out page);
             try
@@ -269,10 +321,10 @@ namespace MUCcontrol.DataPages.Tests
                 DataPagesTests.Find<Button>(ruleSets, "buttonAddRuleList").PerformClick();
                 Assert.False(okWithoutRule);
                 DataGridView lists = DataPagesTests.Find<DataGridView>(ruleSets, "dataGridViewRuleList");
-                Assert.Equal("2|0x8181C7A03501|0|Bearbeiten", DataPagesTests.Row(lists.Rows[1]));
+                Assert.Equal("1|0x8181C7A03501|0|Bearbeiten", DataPagesTests.Row(lists.Rows.Cast<DataGridViewRow>().Single()));
 
                 Apply(ruleSets, page);
-                Assert.Equal("0x8181C7A03501", program.Held("8181C7A001FF", RuleSet, "8181C7A003FF", Season, "8181C7A006FF", Day, "8181C7A00AFF", "8181C7A00A02", "8181C7A013FF"));
+                Assert.Equal("0x8181C7A03501", program.Held("8181C7A001FF", RuleSet, "8181C7A003FF", Season, "8181C7A006FF", Day, "8181C7A00AFF", "8181C7A00A01", "8181C7A013FF"));
             }
             finally
             {
