@@ -77,7 +77,7 @@ namespace MUCcontrol.FwPages.Tests
         }
 
         [Fact]
-        public void MeterTemplate_FromItsItem_ActivatesTheSelectedMeter()
+        public void MeterTemplate_FromItsItem_ActivatesTheSelectedMeters()
         {
             string dir = Path.Combine(Path.GetTempPath(), "template" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -96,12 +96,22 @@ namespace MUCcontrol.FwPages.Tests
                     DataGridView meters = FwPagesTests.Find<DataGridView>(selection, "dataGridView1");
                     Assert.True(ConnectedProgram.Pump(() => meters.Rows.Count == 3), "meters not read: " + meters.Rows.Count);
                     FwPagesTests.Find<TextBox>(selection, "textBoxSourceDir").Text = dir;
+                    // the two meters not yet active (the template activates them)
                     foreach (DataGridViewRow row in meters.Rows)
-                        row.Cells[6].Value = Convert.ToString(row.Cells[1].Value).Contains("0104");
+                        row.Cells[6].Value = !Convert.ToString(row.Cells[1].Value).Contains("0102");
                     FwPagesTests.Find<Button>(selection, "button1").PerformClick();
                     program.Field<Button>("buttonGoNext").PerformClick();
-                    Assert.True(ConnectedProgram.Pump(() => Held("81811106FBFF/81811106FB01/8181C78204FF") == "0x01A815743145040104"), "meter not activated");
-                    FwPagesTests.Find<Button>(selection.getNextPage(true), "buttonPause").PerformClick();
+                    UCtrlPage working = selection.getNextPage(true);
+                    Assert.Equal(2, FwPagesTests.Find<DataGridView>(working, "dataGridViewAll").Rows.Count);
+                    // each meter is activated in turn: its server ID written to the device's activation list
+                    System.Collections.Generic.HashSet<string> written = new System.Collections.Generic.HashSet<string>();
+                    Assert.True(ConnectedProgram.Pump(() =>
+                    {
+                        written.Add(Held("81811106FBFF/81811106FB01/8181C78204FF"));
+                        return written.Contains("0x01A815743145040103") && written.Contains("0x01A815743145040104");
+                    }), "not both meters activated: " + string.Join(",", written));
+                    // paused, the run ends without its closing message box
+                    FwPagesTests.Find<Button>(working, "buttonPause").PerformClick();
                 });
             }
             finally
@@ -124,10 +134,11 @@ namespace MUCcontrol.FwPages.Tests
         }
 
         [Fact]
-        public void FileTransfer_FromItsItem_TheFileReachesTheDevice()
+        public void FileTransfer_FromItsItem_TheFileReachesTheDeviceBlockByBlock()
         {
+            string[] blocks = { "0x0102", "0x0304", "0x0506", "0x0708", "0x090A", "0x0B0C", "0x0D0E" };
             string file = Path.Combine(Path.GetTempPath(), "transfer" + Guid.NewGuid().ToString("N") + ".sml");
-            File.WriteAllBytes(file, FwPagesTests.FirmwareFile(new[] { "0x0A0B" }, "dc.sml"));
+            File.WriteAllBytes(file, FwPagesTests.FirmwareFile(blocks, "settings.sml"));
             try
             {
                 AtDataConcentrator(() =>
@@ -139,7 +150,11 @@ namespace MUCcontrol.FwPages.Tests
                     transfer.PerformClick();
                     Label result = FwPagesTests.Find<Label>(page, "labelResult");
                     Assert.True(ConnectedProgram.Pump(() => result.Text != ""), "transfer not finished");
-                    Assert.Equal("0x0A0B", Held("818100020001/818100020006"));
+                    Assert.Equal(System.Drawing.Color.DarkGreen, result.ForeColor);
+                    Assert.Equal(100, FwPagesTests.Find<ProgressBar>(page, "progressBarTransfer").Value);
+                    // sent as the file names its nodes, in windows each answered before the next
+                    Assert.Equal(FwPagesTests.Hex("settings.sml"), Held("818100020001/818100020002"));
+                    Assert.Equal("0x0102030405060708090A0B0C0D0E", Held("818100020001/818100020006"));
                 });
             }
             finally

@@ -176,60 +176,6 @@ namespace MUCcontrol.FwPages.Tests
             }
         }
 
-        /// <summary>
-        /// Calls the main window's own handler of that name (its wizard panel and Forward button).
-        /// </summary>
-        private void MainWindow(string method, params object[] args)
-        {
-            typeof(FormMSCfg).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(program.Form, args);
-        }
-
-        [Fact]
-        public void Template_AppliedToTwoSelectedMeters_WritesBoth()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "template" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "access.csv"),
-                "FILEID;meteraccess-file\nServer_ID;User_Name;User_Password;AES_Key;Meter_Type;Push_Target;Status\n" +
-                "01A815743145040102;m1;p1;;Electric;;\n01A815743145040103;m2;p2;;Electric;;\n01A815743145040104;m3;p3;;Electric;;\n");
-            File.WriteAllText(Path.Combine(dir, "electric.xml"), "<Template Type=\"ELECTRIC_METER\">\n</Template>\n");
-            try
-            {
-                Wizard wizard = program.Start("Wizard_Template");
-                MainWindow("showWizard", wizard, false);
-                UCtrlPage start = wizard.CurrentPage;
-                Find<Button>(start, "button1").PerformClick();
-                MainWindow("changeToNext", wizard);
-                UCtrlPage selection = start.getNextPage(true);
-                DataGridView meters = Find<DataGridView>(selection, "dataGridView1");
-                Assert.True(ConnectedProgram.Pump(() => meters.Rows.Count == 3), "meters not read: " + meters.Rows.Count);
-
-                Find<TextBox>(selection, "textBoxSourceDir").Text = dir;
-                // the two meters not yet active (the template activates them)
-                foreach (DataGridViewRow row in meters.Rows)
-                    row.Cells[6].Value = !Row(row).Contains("0102");
-                Find<Button>(selection, "button1").PerformClick();
-                MainWindow("changeToNext", wizard);
-
-                UCtrlPage working = selection.getNextPage(true);
-                DataGridView all = Find<DataGridView>(working, "dataGridViewAll");
-                Assert.Equal(2, all.Rows.Count);
-                // each meter is activated in turn: its server ID written to the device's activation list
-                HashSet<string> written = new HashSet<string>();
-                Assert.True(ConnectedProgram.Pump(() =>
-                {
-                    written.Add(Held(program, "81811106FBFF/81811106FB01/8181C78204FF"));
-                    return written.Contains("0x01A815743145040103") && written.Contains("0x01A815743145040104");
-                }), "not both meters activated: " + string.Join(",", written));
-                // paused, the run ends without its closing message box
-                Find<Button>(working, "buttonPause").PerformClick();
-            }
-            finally
-            {
-                Directory.Delete(dir, true);
-            }
-        }
-
         [Fact]
         public void DebugWindow_ShowsTheRequestsAndAnswers_AndItsSearchFindsInThem()
         {
@@ -262,7 +208,7 @@ namespace MUCcontrol.FwPages.Tests
             }
         }
 
-        static string Hex(string text)
+        internal static string Hex(string text)
         {
             return "0x" + BitConverter.ToString(System.Text.Encoding.ASCII.GetBytes(text)).Replace("-", "");
         }
@@ -378,35 +324,6 @@ namespace MUCcontrol.FwPages.Tests
                 // the file's MUC firmware node moved to the distribution node 818100030001
                 Assert.Equal(Hex("DC-PLC_1.400.sml"), Held(program, "818100030001/818100030002"));
                 Assert.Equal("0xC1C2C3C4", Held(program, "818100030001/818100020006"));
-            }
-            finally
-            {
-                File.Delete(file);
-            }
-        }
-
-        [Fact]
-        public void FileTransfer_TheFileReachesTheDeviceBlockByBlock()
-        {
-            string[] blocks = { "0x0102", "0x0304", "0x0506", "0x0708", "0x090A", "0x0B0C", "0x0D0E" };
-            string file = Path.Combine(Path.GetTempPath(), "transfer" + Guid.NewGuid().ToString("N") + ".sml");
-            File.WriteAllBytes(file, FirmwareFile(blocks, "settings.sml"));
-            try
-            {
-                Wizard wizard = program.Start("Wizard_File_Transfer");
-                MainWindow("showWizard", wizard, false);
-                UCtrlPage page = wizard.CurrentPage;
-                Button transfer = Find<Button>(page, "buttonTransfer");
-                Assert.True(ConnectedProgram.Pump(() => transfer.Enabled), "page not ready");
-                Find<TextBox>(page, "textBoxFile").Text = file;
-                transfer.PerformClick();
-                Label result = Find<Label>(page, "labelResult");
-                Assert.True(ConnectedProgram.Pump(() => result.Text != ""), "transfer not finished");
-                Assert.Equal(System.Drawing.Color.DarkGreen, result.ForeColor);
-                Assert.Equal(100, Find<ProgressBar>(page, "progressBarTransfer").Value);
-                // sent as the file names its nodes, in windows each answered before the next
-                Assert.Equal(Hex("settings.sml"), Held(program, "818100020001/818100020002"));
-                Assert.Equal("0x0102030405060708090A0B0C0D0E", Held(program, "818100020001/818100020006"));
             }
             finally
             {
