@@ -426,8 +426,8 @@ namespace MUCCfgController
     }
 
     /// <summary>
-    /// Other connect requests abort the modem attempt through idle; repeated modem requests and
-    /// sender terminations go to the message handler.
+    /// Other connect requests abort the modem attempt through idle; repeated modem requests, the
+    /// modem's disconnect and sender terminations go to the message handler.
     /// </summary>
     public class CtrlStateConnectingToSerialModem : CtrlState
     {
@@ -460,6 +460,7 @@ namespace MUCCfgController
                     }
                     break;
                 case eCommandID.Cmd_ConnectToSerialModem:
+                case eCommandID.Cmd_DisconnectSerialModem:
                     {
                         context.PostMsg(msg, context.msgHandler.Address);
                     }

@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using CommonData;
 using MUCCfgController;
 using Xunit;
@@ -108,6 +109,39 @@ namespace SimSClient.Tests
             Assert.False(response.bData);
             Assert.IsType<CtrlStateIdle>(Context.CurrentState);
             Assert.IsType<CtrlStateConnectingToLan>(Context.PreviousState);
+        }
+
+        /// <summary>
+        /// No port opens here: the modem's port is registered by a failed connect, then the
+        /// controller is put back into dialling as a modem still being dialled leaves it.
+        /// </summary>
+        [Fact]
+        public void DisconnectSerialModem_WhileDialling_ReachesTheMessageHandler()
+        {
+            Msg connect = new Msg(eCommandID.Cmd_ConnectToSerialModem);
+            connect.sData = "/dev/no-modem";
+            connect.sData1 = "0891234567";
+            connect.sData2 = "None";
+            connect.sData3 = "One";
+            connect.sData4 = "None";
+            connect.iData = 9600;
+            connect.iData1 = 8;
+            Assert.True(msgCtrl.PostMsg(connect, Controller.ID));
+            Assert.NotNull(NextToGui(eCommandID.Rsp_ConnectToSerialModem));
+
+            ManualResetEventSlim closed = new ManualResetEventSlim();
+            DrateNex.MessageHandler.MODEMDisconnectedDelegate onClosed = closed.Set;
+            Context.msgHandler.MODEMDisconnected += onClosed;
+            try
+            {
+                Context.CurrentState = new CtrlStateConnectingToSerialModem();
+                Msg stop = new Msg(eCommandID.Cmd_DisconnectSerialModem);
+                stop.sData = "/dev/no-modem";
+                Assert.True(msgCtrl.PostMsg(stop, Controller.ID));
+
+                Assert.True(closed.Wait(10000), "the modem's port was not closed");
+            }
+            finally { Context.msgHandler.MODEMDisconnected -= onClosed; }
         }
 
         [Fact]
