@@ -418,13 +418,11 @@ namespace CommonData
         CMD_CONNECTION_LOST,
         CMD_ID_DEVICE_JOB_TIMEOUT,
         CMD_MCC_MGUI_OpenNearestWizard,
-        COMMAND_REMOVE_MOUSE_OVER_WIZARD,
         COMMAND_SWITCH_NAVIGATION_BUTTONS,
         CP_COMAND_INIT_APPL_DONE,
         CancelJobs,
         DEVJOB4W_STOP_RSP,
         MSG_CMD_WIZARD_CONFIGURATION_REPORT,
-        MSG_CMD_WIZARD_NEXTPAGE,
         RESPONSE_LOST,
         START_RETRY,
         SUBJOB2W_NO_CONNECTION,
@@ -562,6 +560,9 @@ namespace CommonData
         // a page of a wizard shows another page of it (the wizard in msg.obj, its current page set) (012)
         CC_WR_ADD_REFERENCES_OF_NEXT_PAGES = CMD_MCC_MGUI_OpenNearestWizard,
         MUCCOMMAND_SWITCH_TO_CONTROLLER_PAGE = CMD_MCC_MGUI_OpenNearestWizard,
+        // a template wizard's start button moves the wizard (msg.wizard) on to its next page (012)
+        COMMAND_REMOVE_MOUSE_OVER_WIZARD = CMD_MCC_MGUI_ChangeWizardToNext,
+        MSG_CMD_WIZARD_NEXTPAGE = CMD_MCC_MGUI_ChangeWizardToNext,
         // a file upload (UC_FW_Upload, UC_File_Transfer): the page starts the update handler's job
         // (check the file, prepare its first window), lets it send, and gets its reports (012, 006)
         SUBJOB2W_START = hwCmdIncomming,

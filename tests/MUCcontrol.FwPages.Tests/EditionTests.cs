@@ -77,7 +77,7 @@ namespace MUCcontrol.FwPages.Tests
         }
 
         [Fact]
-        public void MeterTemplate_FromItsItem_ActivatesTheSelectedMeters()
+        public void MeterTemplate_FromItsItem_TheStartButtonsMoveOn_TheSelectedMetersAreActivated()
         {
             string dir = Path.Combine(Path.GetTempPath(), "template" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -90,9 +90,10 @@ namespace MUCcontrol.FwPages.Tests
                 AtDataConcentrator(() =>
                 {
                     UCtrlPage start = Open("METERTEMPLATE");
+                    // the start buttons move the wizard on, as "Vor -->" does
                     FwPagesTests.Find<Button>(start, "button1").PerformClick();
-                    program.Field<Button>("buttonGoNext").PerformClick();
                     UCtrlPage selection = start.getNextPage(true);
+                    Assert.Same(selection, program.Field<UCtrlPage>("CurrentUCtrlPage"));
                     DataGridView meters = FwPagesTests.Find<DataGridView>(selection, "dataGridView1");
                     Assert.True(ConnectedProgram.Pump(() => meters.Rows.Count == 3), "meters not read: " + meters.Rows.Count);
                     FwPagesTests.Find<TextBox>(selection, "textBoxSourceDir").Text = dir;
@@ -100,9 +101,13 @@ namespace MUCcontrol.FwPages.Tests
                     foreach (DataGridViewRow row in meters.Rows)
                         row.Cells[6].Value = !Convert.ToString(row.Cells[1].Value).Contains("0102");
                     FwPagesTests.Find<Button>(selection, "button1").PerformClick();
-                    program.Field<Button>("buttonGoNext").PerformClick();
+                    // the user looks at the screen a while
+                    DateTime looked = DateTime.Now.AddSeconds(2.5);
+                    ConnectedProgram.Pump(() => DateTime.Now > looked);
                     UCtrlPage working = selection.getNextPage(true);
-                    Assert.Equal(2, FwPagesTests.Find<DataGridView>(working, "dataGridViewAll").Rows.Count);
+                    Assert.Same(working, program.Field<UCtrlPage>("CurrentUCtrlPage"));
+                    DataGridView rows = FwPagesTests.Find<DataGridView>(working, "dataGridViewAll");
+                    Assert.Equal(2, rows.Rows.Count);
                     // each meter is activated in turn: its server ID written to the device's activation list
                     System.Collections.Generic.HashSet<string> written = new System.Collections.Generic.HashSet<string>();
                     Assert.True(ConnectedProgram.Pump(() =>
@@ -110,6 +115,8 @@ namespace MUCcontrol.FwPages.Tests
                         written.Add(Held("81811106FBFF/81811106FB01/8181C78204FF"));
                         return written.Contains("0x01A815743145040103") && written.Contains("0x01A815743145040104");
                     }), "not both meters activated: " + string.Join(",", written));
+                    Func<string> states = () => string.Join(",", rows.Rows.Cast<DataGridViewRow>().Select(row => row.Cells[3].Value));
+                    Assert.True(ConnectedProgram.Pump(() => states() == "Komplett fertig;),Komplett fertig;)"), "the run did not end: " + states());
                     // paused, the run ends without its closing message box
                     FwPagesTests.Find<Button>(working, "buttonPause").PerformClick();
                 });

@@ -38,7 +38,6 @@ namespace MUCcontrol.FwPages.Tests
             MainWindow("showWizard", wizard, false);
             UCtrlPage start = wizard.CurrentPage;
             FwPagesTests.Find<Button>(start, "button1").PerformClick();
-            MainWindow("changeToNext", wizard);
             UCtrlPage selection = start.getNextPage(true);
             DataGridView meters = FwPagesTests.Find<DataGridView>(selection, "dataGridView1");
             FwPagesTests.Find<TextBox>(selection, "textBoxSourceDir").Text = dir;
@@ -79,7 +78,6 @@ namespace MUCcontrol.FwPages.Tests
                 foreach (DataGridViewRow row in meters.Rows)
                     row.Cells[6].Value = Convert.ToString(row.Cells[1].Value).Contains("0103");
                 FwPagesTests.Find<Button>(selection, "button1").PerformClick();
-                MainWindow("changeToNext", wizard);
 
                 UCtrlPage working = selection.getNextPage(true);
                 Assert.IsType<UC_Template2_Working>(working);
@@ -117,7 +115,6 @@ namespace MUCcontrol.FwPages.Tests
                 foreach (DataGridViewRow row in FwPagesTests.Find<DataGridView>(selection, "dataGridView1").Rows)
                     row.Cells[6].Value = !Convert.ToString(row.Cells[1].Value).Contains("0102");
                 FwPagesTests.Find<Button>(selection, "button1").PerformClick();
-                MainWindow("changeToNext", wizard);
 
                 UCtrlPage working = selection.getNextPage(true);
                 DataGridView all = FwPagesTests.Find<DataGridView>(working, "dataGridViewAll");

@@ -178,8 +178,7 @@ namespace MUCcontrol.Wizards
 
         /// <summary>
         /// Both the start page and the selection page raise this event. Exactly one page is left
-        /// marked in progress, and the GUI is then told to drop its mouse-over state for this
-        /// wizard.
+        /// marked in progress, and the GUI is then told to move this wizard on to its next page.
         /// </summary>
         private void Wizard_OnStartButton(UCtrlPage ucp)
         {
