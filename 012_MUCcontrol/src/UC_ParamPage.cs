@@ -301,22 +301,32 @@ namespace MUCcontrol
 
         /// <summary>
         /// Writes the changed values; a refused input is reported on the page and nothing is sent.
-        /// Returns true when a write request was sent.
+        /// A value whose name has no OBIS number (PathList) is reported as not writable and left
+        /// out (its request would never be sent, nor answered). Returns true when a write request
+        /// was sent.
         /// </summary>
         public bool Apply()
         {
             if (!CheckInput()) return false;
             Value_List ValuesToWrite = new Value_List();
+            StringBuilder de = new StringBuilder(), en = new StringBuilder();
             foreach (Field f in fields)
             {
                 if (f.Writable && f.InValueList && IsChanged(f.Control))
                 {
+                    if (!PathList.Path.ContainsKey(f.Name))
+                    {
+                        de.Append("\"" + f.Label.Text + "\": keine OBIS-Nummer.\n");
+                        en.Append("\"" + f.Label.Text + "\": no OBIS number.\n");
+                        continue;
+                    }
                     NameValue nv = new NameValue();
                     nv.FriendlyName = f.Name;
                     nv.Value = GetControlValue(f.Control);
                     ValuesToWrite.Values.Add(nv.FriendlyName, nv);
                 }
             }
+            if (de.Length > 0) ReportRefused("Nicht schreibbar:\n" + de, "Can't be written:\n" + en);
             ObisObj list = GetWriteList();
             if (ValuesToWrite.Values.Count == 0 && list == null) return false;
             TID_List tids;

@@ -151,6 +151,21 @@ namespace MUCcontrol.Pages.Tests
             Assert.Equal(value, Input(again, input).Text);
         }
 
+        // a value without an OBIS number (the WAN reboot period) is refused on the page, the
+        // other is written, and the page stays usable
+        [Fact]
+        public void ValueWithoutNumberIsRefused_TheOtherIsWritten()
+        {
+            UC_ParamPage page = program.Start("Wizard_Misc");
+            Input(page, "textBoxLogPeriod").Text = "1200";
+            Input(page, "textBoxRebootPeriod").Text = "3600";
+            Assert.True(page.Apply());
+            Assert.True(ConnectedProgram.WaitForAnswer(page));
+            Assert.True(Input(page, "panelInputs").Enabled);
+            Assert.Contains(Input(page, "labelRebootPeriod").Text, page.getUCtrlInfoRef().getLanguageItem("EN").msg);
+            Assert.Equal("1200", Input(program.Start("Wizard_Misc"), "textBoxLogPeriod").Text);
+        }
+
         // Datei > Exportieren after connecting, then Importieren with the wizards closed (as after
         // a restart): the wizards of the file come back with their values; the Push wizard names
         // the MUC in the form the device gives it
