@@ -168,11 +168,12 @@ namespace MUCcontrol_DeviceHandler
                             UpdateHandler upH;
                             string discJobId = msg.sData;
                             DeviceJob dev1;
-                            // Discovery always replaces any stored job with the same ID, so the
-                            // job is registered fresh with status loaded.
+                            // Discovery always replaces any other stored job with the same ID, so
+                            // the job is registered fresh with status loaded. The job itself may be
+                            // stored already (the main window shares deviceJobs): it is not cleared.
                             if (this.deviceJobs.TryGetValue(((DeviceJob)msg.deviceJob).Id, out dev1))
                             {
-                                dev1.Clear();
+                                if (dev1 != (DeviceJob)msg.deviceJob) dev1.Clear();
                                 this.deviceJobs.Remove(dev1.Id);
                             }
                             if (!this.deviceJobs.ContainsKey(((DeviceJob)msg.deviceJob).Id))

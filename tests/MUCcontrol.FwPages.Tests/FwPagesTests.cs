@@ -310,6 +310,33 @@ namespace MUCcontrol.FwPages.Tests
             }
         }
 
+        // the page in view starts an upload: its page stays in view and its job's row in the job
+        // grid while the file is checked and sent, up to its end
+        [Fact]
+        public void FirmwareUpload_PageAndJobRowStayInViewToTheEnd()
+        {
+            UCtrlPage page = program.Start("Wizard_FW_Upload").CurrentPage;
+            DataGridView list = Find<DataGridView>(page, "dataGridViewFirmwarList");
+            Assert.True(ConnectedProgram.Pump(() => list.Rows.Count > 0 && list.Rows[0].Cells[0].Value != null), "no firmware list");
+            typeof(FormMSCfg).GetMethod("showWizard", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(program.Form, new object[] { page.getWizardRef(), true });
+            DataGridView jobs = Find<DataGridView>(program.Form, "dataGridViewJobs");
+            Func<bool> inView = () => program.Field<UCtrlPage>("CurrentUCtrlPage") == page &&
+                jobs.Rows.Contains((DataGridViewRow)((MUCcontrol_DeviceHandler.DeviceJob)Field(page, "dj")).GridReference);
+            string file = Path.Combine(Path.GetTempPath(), "MUC-LAN_2.330.sml");
+            File.WriteAllBytes(file, FirmwareFile(new[] { "0xB1B2", "0xB3B4" }, "MUC-LAN_2.330.sml"));
+            try
+            {
+                page.OnARCCtrlToUCtrlPage(new object[] { "UPLOAD_FIRMWARE", file });
+                Assert.True(ConnectedProgram.Pump(() => !inView() || Field(page, "status").ToString() == "Finished"));
+                Assert.True(inView(), "the page or its job's row left the view");
+                Assert.Equal("Finished", Field(page, "status").ToString());
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         [Fact]
         public void PlcDistributionUpload_TheFileGoesToTheDistributionNode()
         {
