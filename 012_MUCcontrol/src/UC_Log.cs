@@ -114,10 +114,28 @@ namespace MUCcontrol
             string description;
             if (code.StartsWith("0x")) { if (!ulong.TryParse(code.Substring(2), System.Globalization.NumberStyles.HexNumber, null, out no)) return ""; }
             else if (!ulong.TryParse(code, out no)) return "";
-            if (PathList.LogDefinitions.LogDefByType.TryGetValue(MUC_ref.DeviceType, out texts) && texts.TryGetValue(no, out text) &&
+            if (PathList.LogDefinitions.LogDefByType.TryGetValue(EventsOf(MUC_ref.DeviceType), out texts) && texts.TryGetValue(no, out text) &&
                 text.Description.TryGetValue(CurrentLanguageID, out description))
                 return description;
             return "";
+        }
+
+        /// <summary>
+        /// The device type whose events.csv section (PathList.InitEventlist) holds the texts of the
+        /// type the connection sets (UC_Connect.DeviceTypeOf).
+        /// </summary>
+        private static eDeviceType EventsOf(eDeviceType type)
+        {
+            switch (type)
+            {
+                case eDeviceType.ORIGA_DSL_ETHERNET: return eDeviceType.LANDSL;
+                case eDeviceType.ORIGA_GPRS_DEVICE:
+                case eDeviceType.ORIGA_DSL_ETHERNET_GPRS: return eDeviceType.GPRS;
+                case eDeviceType.ORIGA_PLC_ETHERNET:
+                case eDeviceType.ORIGA_PLC_POTS: return eDeviceType.PLC;
+                case eDeviceType.ORIGA_DC_DEVICE: return eDeviceType.DC_GPRS;
+                default: return type;
+            }
         }
 
         private bool SaveCsv(string dir)

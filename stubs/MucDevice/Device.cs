@@ -86,7 +86,8 @@ namespace MucDevice
                         f = ("par " + f[2] + " " + f[3]).Split(new[] { ' ', '\t' }, 4, StringSplitOptions.RemoveEmptyEntries);
                         goto case "par";
                     case "entry":
-                        Entry e = new Entry { Path = ParsePath(f[1]), Time = Convert.ToUInt32(f[2]) };
+                        // SECONDS with a leading '-': that many seconds before the device was loaded
+                        Entry e = new Entry { Path = ParsePath(f[1]), Time = f[2].StartsWith("-") ? (uint)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds - Convert.ToUInt32(f[2].Substring(1)) : Convert.ToUInt32(f[2]) };
                         e.PeriodList = d.Element("period_List", "record", null);
                         foreach (string item in (f.Length > 3 ? f[3] : "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
                         {

@@ -11,9 +11,9 @@ using Xunit;
 namespace MUCcontrol.AdminPages.Tests
 {
     /// <summary>
-    /// The main window connected over LAN to the stand-in MUC on loopback, with the start values of
-    /// its data file, a status word, a group of rights for its operator and a logbook entry of
-    /// now. Runs under Xvfb.
+    /// The main window, started from its folder, connected over LAN to the stand-in MUC on loopback,
+    /// with the start values of its data file, a status word and a group of rights for its
+    /// operator. Runs under Xvfb.
     /// </summary>
     public class ConnectedProgram : IDisposable
     {
@@ -24,13 +24,11 @@ namespace MUCcontrol.AdminPages.Tests
 
         public ConnectedProgram()
         {
-            string data = Path.GetTempFileName();
-            File.WriteAllText(data, File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(ConnectedProgram).Assembly.Location), "device.txt")) +
+            string data = Path.GetTempFileName(), dir = Path.GetDirectoryName(typeof(ConnectedProgram).Assembly.Location);
+            File.WriteAllText(data, File.ReadAllText(Path.Combine(dir, "device.txt")) +
                 "\npar 810060050000 uint 4660" +
                 "\npar 81818160FFFF/8181816003FF/818181600301/818181640101 hex 0500153B01EC46" +
-                "\npar 81818160FFFF/8181816003FF/818181600301/818181640101/8181C78201FF uint 1" +
-                "\nentry 8181C789E1FF " + ((long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds - 60) + " 8181C789E2FF=uint:65538" +
-                "\nentry 8181C789E1FF " + (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds + " 8181C789E2FF=uint:65537\n");
+                "\npar 81818160FFFF/8181816003FF/818181600301/818181640101/8181C78201FF uint 1\n");
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -39,6 +37,7 @@ namespace MUCcontrol.AdminPages.Tests
             File.Delete(data);
             server.Start();
 
+            Environment.CurrentDirectory = dir; // the program reads its events.csv there
             Form = new FormMSCfg();
             Form.Show();
             Application.DoEvents();
@@ -146,20 +145,30 @@ namespace MUCcontrol.AdminPages.Tests
             Assert.Equal("86400", Find<TextBox>(program.Start("Wizard_Status"), "textBoxSeconds").Text);
         }
 
-        // the logbook's entries of the last minute are listed, each answer taken once (the read ends
-        // and can be started again); erased, the logbook holds none
+        // the logbook's entries of the last day are listed with their events' texts, each answer
+        // taken once (the read ends and can be started again); erased, the logbook holds none
         [Fact]
         public void Logbook_IsRead_AndErased()
         {
+            UCtrlPage log = null;
             Func<string> read = () =>
             {
-                UCtrlPage log = program.Start("Wizard_Log");
+                log = program.Start("Wizard_Log");
                 Label result = Find<Label>(log, "labelResult");
                 Assert.True(ConnectedProgram.Pump(() => result.Text != ""), "logbook: no answer");
                 Assert.True(Find<Button>(log, "buttonRead").Enabled);
                 return result.Text;
             };
+            Func<int, string> text = row => Convert.ToString(Find<DataGridView>(log, "dataGridViewLog").Rows[row].Cells[2].Value);
             Assert.Equal("2 Einträge gelesen.", read());
+            Assert.Equal("Spannungsausfall", text(0));
+            try
+            {
+                Languages.SwitchGlobalLanguage(Languages.EN);
+                Assert.Equal("2 entries read.", read());
+                Assert.Equal("IP-T access established", text(1));
+            }
+            finally { Languages.SwitchGlobalLanguage(Languages.DE); }
             Label erased = Find<Label>(program.Start("Wizard_Log_erase"), "labelResult");
             Find<Button>(erased.Parent, "buttonErase").PerformClick();
             Assert.True(ConnectedProgram.Pump(() => erased.Text != ""), "erase: no answer");
