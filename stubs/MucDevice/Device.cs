@@ -4,7 +4,8 @@
 // profile requests from the entries, attention answers for a wrong user/password or unknown path;
 // a write to the operation logbook erases it, the restart command ends the link once answered.
 // A meter behind it may hold a tree of its own ("meter" lines), which answers the requests to its
-// server ID made without a login.
+// server ID made without a login. The push jobs (8181C78A01FF) it keeps for each server ID apart
+// ("push" lines); of its WAN interfaces one is enabled: one written enabled turns the others off.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,12 +27,17 @@ namespace MucDevice
         // the operation logbook (a write to it erases it) and the restart command
         const ulong Logbook = 0x8181C789E1FF, RestartCommand = 0x8181C7838201;
         static readonly ulong[] SnapshotPath = { 0x8181C78121FF };
+        // the push jobs, kept for each server ID; the WAN interfaces, of which one is enabled
+        const ulong PushJobs = 0x8181C78A01FF;
+        static readonly ulong[] WanInterfaces = { 0x8181C79400FF };
 
         readonly XmlDocument doc = new XmlDocument();
         /// <summary>Top of the parameter tree: its children are parTree elements.</summary>
         XmlElement tree;
         /// <summary>The trees of the meters behind the MUC that it holds, by server ID (hex).</summary>
         readonly Dictionary<string, XmlElement> meters = new Dictionary<string, XmlElement>(StringComparer.OrdinalIgnoreCase);
+        /// <summary>The push jobs the MUC keeps for the other server IDs, by server ID (hex): trees of 8181C78A01FF.</summary>
+        readonly Dictionary<string, XmlElement> pushJobs = new Dictionary<string, XmlElement>(StringComparer.OrdinalIgnoreCase);
         readonly List<Entry> entries = new List<Entry>();
         string username = "";
         string password = "";
@@ -57,8 +63,9 @@ namespace MucDevice
         /// Lines of the data file: "user NAME", "password WORD", "par PATH TYPE VALUE" ("par PATH": a
         /// node of its name alone, an empty list), "entry PATH SECONDS OBIS=TYPE:VALUE ..." and
         /// "meter SERVERID PATH TYPE VALUE" (a parameter of the meter SERVERID behind the MUC, in the
-        /// meter's own tree), PATH being OBIS codes joined by '/', TYPE one of text, hex, uint, int,
-        /// uint64, bool; '#' starts a comment line.
+        /// meter's own tree; "push SERVERID PATH TYPE VALUE" likewise: a value of the push jobs the MUC
+        /// keeps for SERVERID, PATH starting 8181C78A01FF), PATH being OBIS codes joined by '/', TYPE
+        /// one of text, hex, uint, int, uint64, bool; '#' starts a comment line.
         /// </summary>
         public static Device Load(string file)
         {
@@ -82,7 +89,9 @@ namespace MucDevice
                         d.SetValue(node, ppv);
                         break;
                     case "meter":
-                        if (!d.meters.TryGetValue(f[1], out d.tree)) d.meters[f[1]] = d.tree = d.doc.CreateElement("tree");
+                    case "push":
+                        Dictionary<string, XmlElement> trees = f[0] == "push" ? d.pushJobs : d.meters;
+                        if (!trees.TryGetValue(f[1], out d.tree)) trees[f[1]] = d.tree = d.doc.CreateElement("tree");
                         f = ("par " + f[2] + " " + f[3]).Split(new[] { ' ', '\t' }, 4, StringSplitOptions.RemoveEmptyEntries);
                         goto case "par";
                     case "entry":
@@ -239,6 +248,19 @@ namespace MucDevice
         }
 
         /// <summary>
+        /// Of the WAN interfaces (entries of node, 8181C79400FF) one is enabled (8181C79402FF): an
+        /// entry written enabled turns the others off.
+        /// </summary>
+        void OneWanInterface(XmlElement node, XmlElement from)
+        {
+            const string enabled = "child_List/parTree[parName/@Value='0x8181C79402FF']/procParVal/value";
+            XmlElement on = (XmlElement)from.SelectSingleNode("child_List/parTree[" + enabled + "/@Value='True']/parName");
+            if (on == null) return;
+            foreach (XmlElement value in node.SelectNodes("child_List/parTree[parName/@Value!='" + on.GetAttribute("Value") + "']/" + enabled))
+                value.SetAttribute("Value", "False");
+        }
+
+        /// <summary>
         /// The answer messages to one request file, in its order. A request carrying user and
         /// password is checked with them, one without them with those of the open request.
         /// </summary>
@@ -267,6 +289,16 @@ namespace MucDevice
                     XmlElement meter;
                     if (user == null && password == null && server != null && meters.TryGetValue(server.GetAttribute("Value").Replace("0x", ""), out meter)) tree = meter; // a request with the MUC's login is about the MUC's own data
                     XmlElement path = (XmlElement)body.SelectSingleNode("parTreePath");
+                    // but the push jobs it keeps for each server ID apart (one without jobs yet: an empty list)
+                    if (user != null && server != null && path != null && PathOf(path).FirstOrDefault() == PushJobs && !string.Equals(server.GetAttribute("Value"), ServerIdHex, StringComparison.OrdinalIgnoreCase))
+                    {
+                        string id = server.GetAttribute("Value").Replace("0x", "");
+                        if (!pushJobs.TryGetValue(id, out tree))
+                        {
+                            pushJobs[id] = tree = doc.CreateElement("tree");
+                            Node(new[] { PushJobs }, true);
+                        }
+                    }
                     XmlElement answer;
                     if (body.Name == "SmlOpenReq")
                     {
@@ -310,6 +342,7 @@ namespace MucDevice
                                 node = NewEntry(p);
                             if (node != null) Merge(node, Joined(node, from));
                             if (node != null && Same(p, SnapshotPath)) Snapshot();
+                            if (node != null && Same(p, WanInterfaces)) OneWanInterface(node, from);
                         }
                         answers.Add(Message(header, Attention(node != null ? AttOk : AttNotWritten), SmlCodec.AttentionRes));
                     }

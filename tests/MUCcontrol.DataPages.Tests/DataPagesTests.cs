@@ -296,7 +296,11 @@ namespace MUCcontrol.DataPages.Tests
             Find<Button>(page, "button1").PerformClick();
             Assert.True(Done(page, UCtrlPage.eState.STATE_OK, UCtrlPage.eState.STATE_ERR, UCtrlPage.eState.STATE_NOTICE));
 
-            Assert.Equal("1|1800|0|Adressiertes Profil|push-target|IP-Telemetrie", Row(Find<DataGridView>(ReadPush(), "dataGridViewPush").Rows[0]));
+            page = ReadPush();
+            Assert.Equal("1|1800|0|Adressiertes Profil|push-target|IP-Telemetrie", Row(Find<DataGridView>(page, "dataGridViewPush").Rows[0]));
+            // the MUC's own job is kept apart from the meter's
+            Find<ComboBox>(page, "comboBoxServerId").SelectedIndex = 1;
+            Assert.Equal("1|3600|0|Liste der aktivierten Sensoren/Aktoren|push-target|IP-Telemetrie", Row(Find<DataGridView>(page, "dataGridViewPush").Rows.Cast<DataGridViewRow>().Single()));
         }
 
         // meter -> collector wizard, as the main window shows it: its pages are read (the meter

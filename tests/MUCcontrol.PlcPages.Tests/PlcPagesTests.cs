@@ -179,6 +179,13 @@ namespace MUCcontrol.PlcPages.Tests
             wanIf.SelectedIndex = 1;
             Click(wan, "button1");
             Shows("Wizard_WAN_IF", "comboBox1", wanIf.Items[1].ToString());
+            // and back: the device turns the mobile interface off again
+            UCtrlPage back = Open(program, "Wizard_WAN_IF");
+            ComboBox backIf = Find<ComboBox>(back, "comboBox1");
+            Assert.True(ConnectedProgram.Pump(() => backIf.SelectedIndex == 1), "GSM/GPRS not shown");
+            backIf.SelectedIndex = 0;
+            Click(back, "button1");
+            Shows("Wizard_WAN_IF", "comboBox1", wanIf.Items[0].ToString());
         }
 
         [Fact]
