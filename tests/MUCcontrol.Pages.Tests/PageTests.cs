@@ -162,7 +162,7 @@ namespace MUCcontrol.Pages.Tests
             Assert.True(page.Apply());
             Assert.True(ConnectedProgram.WaitForAnswer(page));
             Assert.True(Input(page, "panelInputs").Enabled);
-            Assert.Contains(Input(page, "labelRebootPeriod").Text, page.getUCtrlInfoRef().getLanguageItem("EN").msg);
+            Assert.Contains(Input(page, "labelRebootPeriod").Text, Input(page.getUCtrlInfoRef(), "richTextBoxInfo").Text);
             Assert.Equal("1200", Input(program.Start("Wizard_Misc"), "textBoxLogPeriod").Text);
         }
 
