@@ -31,6 +31,7 @@ namespace MUCcontrol
             Controls.Add(labelState);
             Controls.Add(labelDevice);
             Size = new Size(460, 220);
+            RefreshAllowed = false;
             setDisconnected(true, null);
         }
 

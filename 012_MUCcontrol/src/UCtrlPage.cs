@@ -18,15 +18,20 @@ namespace MUCcontrol
     {
         public enum eState
         {
-            NONE, INIT, Initial, IDLE, Idle, READY, ReadyToShow, DISABLE, Connecting, CONNECTING_SUCCEEDED,
-            Requesting, Reading, WRITE, SENDING, WAITING, waiting, OPERATE, INPROCESS, Busy, RECEIVED,
-            RECEIVED_TIMEOUT, Timeout, DATA_READY, DataNone, Loadcomplete, DONE, OK, SUCCESS, FinishOk,
-            finishedOK, NOK, Error, ERROR, ERRORSTEP, finishedError,
+            NONE, INIT, Initial, Idle, READY, DISABLE, CONNECTING_SUCCEEDED, WRITE, INPROCESS, SUCCESS, ERROR, ERRORSTEP,
             // states the screens set and test
-            BUSY, CLEAN, COMM_ERROR, COMPLETED, Connected, Deactivated, EXECUTING, FAILED, FINISHED, INACTIVE,
-            Init, NEVER, NO_STATUS, PENDING, PROCESSING, PROGRESS, REFRESHED, STATE_BUSY, STATE_ERR, STATE_NOTICE,
-            STATE_OK, TIMEOUT, TIMEOUT_ERROR, Finish, DEVICE_BUSY, CmdSended, READ_ERROR, NotAvail, INVALID, clWarning,
-            CreatedButNeverLoaded, LoadingFinishedSuccessfull, LoadingFinishedWithError
+            CLEAN, Deactivated, Init, NO_STATUS, INVALID, clWarning, CreatedButNeverLoaded,
+            // the pages' names of the states the main window offers refresh by: read, failed, reading
+            IDLE = READY, ReadyToShow = READY, RECEIVED = READY, DATA_READY = READY, Loadcomplete = READY, DONE = READY,
+            OK = READY, FinishOk = READY, finishedOK = READY, COMPLETED = READY, Connected = READY, FINISHED = READY,
+            REFRESHED = READY, STATE_OK = READY, Finish = READY, LoadingFinishedSuccessfull = READY,
+            RECEIVED_TIMEOUT = ERROR, Timeout = ERROR, DataNone = ERROR, NOK = ERROR, Error = ERROR, finishedError = ERROR,
+            COMM_ERROR = ERROR, FAILED = ERROR, INACTIVE = ERROR, NEVER = ERROR, STATE_ERR = ERROR, STATE_NOTICE = ERROR,
+            TIMEOUT = ERROR, TIMEOUT_ERROR = ERROR, READ_ERROR = ERROR, NotAvail = ERROR, LoadingFinishedWithError = ERROR,
+            Connecting = INPROCESS, Requesting = INPROCESS, Reading = INPROCESS, SENDING = INPROCESS, WAITING = INPROCESS,
+            waiting = INPROCESS, OPERATE = INPROCESS, Busy = INPROCESS, BUSY = INPROCESS, EXECUTING = INPROCESS,
+            PENDING = INPROCESS, PROCESSING = INPROCESS, PROGRESS = INPROCESS, STATE_BUSY = INPROCESS,
+            DEVICE_BUSY = INPROCESS, CmdSended = INPROCESS
         }
 
         /// <summary>
@@ -127,7 +132,20 @@ namespace MUCcontrol
         public StationPoint[] stationPoints;
         public UserControlProcessMonitor processMonitor;
 
-        public eState Status = eState.IDLE;
+        /// <summary>
+        /// Each state the page takes is sent to the main window (CMD_MCC_MGUI_RefreshDialog), which
+        /// offers refresh for the page shown as its state allows.
+        /// </summary>
+        public eState Status
+        {
+            get { return status; }
+            set
+            {
+                status = value;
+                onUCtrlPageToWizard(new Msg(eCommandID.CMD_MCC_MGUI_RefreshDialog) { userCtrlPage = this });
+            }
+        }
+        private eState status = eState.IDLE;
 
         /// <summary>
         /// The wizard that owns the page, its info panel and the apply controls the page

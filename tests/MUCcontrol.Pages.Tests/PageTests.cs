@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using CommonData;
 using Xunit;
 
@@ -182,6 +184,34 @@ namespace MUCcontrol.Pages.Tests
                 program.Muc.DeviceType = type;
                 File.Delete(file);
             }
+        }
+
+        // LAN/DSL opened from the tree has read: the job grid's "Aktualisieren" is offered; once the
+        // device holds another value, a press reads the page again (refresh off meanwhile) and it
+        // shows the new value
+        [Fact]
+        public void RefreshReadsTheShownPageAgain()
+        {
+            ToolLicense.CurrentLicenseLevel = dntlic.Licence.Level.Service;
+            UCtrlTreeView tree = program.Field<UCtrlTreeView>("CurrentActiveTree");
+            Assert.True(tree.selectListViewItem("DSL", false));
+            Control dns1 = Input(tree.SelectedWizard.CurrentPage, "tb_LAN_DSL_DNS1");
+            ToolStripMenuItem refresh = program.Field<ToolStripMenuItem>("toolStripMenuItemRefresh");
+            Assert.True(ConnectedProgram.Pump(() => refresh.Enabled && dns1.Text == "dns1.example"), "no refresh offered");
+
+            XmlDocument set = new XmlDocument();
+            set.LoadXml("<SmlMessage><SmlMsgHeader><transactionId Type=\"data\" Value=\"0x01\"/></SmlMsgHeader><SmlSetProcParReq>" +
+                "<username Type=\"data\" Value=\"operator\"/><password Type=\"data\" Value=\"operator\"/><parTreePath>" +
+                "<path_Entry Type=\"uint64\" Value=\"0x8148170700FF\"/><path_Entry Type=\"uint64\" Value=\"0x8148170704FF\"/></parTreePath>" +
+                "<parTree Type=\"record\"><parName Type=\"uint64\" Value=\"0x8148170704FF\"/><procParVal Type=\"record\"><type Type=\"uint\" Value=\"1\"/>" +
+                "<value Type=\"data\" Value=\"dns7.example\"/></procParVal></parTree></SmlSetProcParReq></SmlMessage>");
+            MucDevice.Server server = (MucDevice.Server)typeof(ConnectedProgram).GetField("server", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(program);
+            server.Device.Answer(new List<XmlElement> { set.DocumentElement });
+
+            refresh.PerformClick();
+            Assert.False(refresh.Enabled);
+            Assert.True(ConnectedProgram.Pump(() => dns1.Text == "dns7.example"), dns1.Text);
+            Assert.True(refresh.Enabled);
         }
 
         [Fact]
