@@ -300,7 +300,7 @@ namespace MUCcontrol
             Msg wizMsg = new Msg(eCommandID.CC_WR_ADD_REFERENCES_OF_NEXT_PAGES);
             wizMsg.obj = wizard;
             onUCtrlPageToWizard(wizMsg);
-            if (allocationTable.Status == eState.IDLE) allocationTable.BSQIMapped_read();
+            if (allocationTable.Status == eState.NONE) allocationTable.BSQIMapped_read();
         }
     }
 }

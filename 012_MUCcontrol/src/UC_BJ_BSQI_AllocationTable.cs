@@ -28,6 +28,7 @@ namespace MUCcontrol
             gridMapping.UserDeletedRow += new DataGridViewRowEventHandler(table_Changed);
             buttonBack.Click += new EventHandler(buttonBack_Click);
             InitPage(label1, "KNX-Funk Zuordnung", button1, panelInputs, "BSQI_Allocation");
+            Status = eState.NONE; // not read yet (IDLE is a read page's state)
         }
 
         public void setUCReference(UC_BJ_BSQI page)
