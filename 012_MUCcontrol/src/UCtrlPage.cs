@@ -692,7 +692,7 @@ namespace MUCcontrol
                 else if (obj.Attention != "" && obj.Attention != Attention.OBIS_SML_OK && obj.Attention != Attention.OBIS_SML_DELAYED_REQ_PROC)
                 {
                     ok = false;
-                    string name = obj.path != null && obj.path.obisNr != null ? obj.path.obisNr : obj.FriendlyName;
+                    string name = obj.path != null && !string.IsNullOrEmpty(obj.path.obisNr) ? obj.path.obisNr : obj.FriendlyName;
                     ulong no = 0;
                     try { no = Converter.HexStringToULong(obj.Attention); } catch { }
                     textDE += "\"" + name + "\":\n" + Languages.noticeDeviceJobAttentionResponseNo(no, Languages.eLanguages.German) + "\n\n";
