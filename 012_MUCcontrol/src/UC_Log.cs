@@ -122,9 +122,10 @@ namespace MUCcontrol
 
         /// <summary>
         /// The device type whose events.csv section (PathList.InitEventlist) holds the texts of the
-        /// type the connection sets (UC_Connect.DeviceTypeOf).
+        /// type the connection sets (UC_Connect.DeviceTypeOf); the rights page finds that type's
+        /// tree of rights (AccessRightTrees.DeviceTrees) under it too.
         /// </summary>
-        private static eDeviceType EventsOf(eDeviceType type)
+        internal static eDeviceType EventsOf(eDeviceType type)
         {
             switch (type)
             {

@@ -280,7 +280,7 @@ namespace MUCcontrol
         {
             AccessObisNode node;
             string name;
-            if ((Tree(MUC_ref.DeviceType).TryGetValue(obis, out node) || Tree(eDeviceType.Meter).TryGetValue(obis, out node)) &&
+            if ((Tree(UC_Log.EventsOf(MUC_ref.DeviceType)).TryGetValue(obis, out node) || Tree(eDeviceType.Meter).TryGetValue(obis, out node)) &&
                 node.Name.TryGetValue(CurrentLanguageID, out name))
                 return name;
             return "";
