@@ -85,6 +85,14 @@ namespace MUCcontrol.AdminPages.Tests
             return wizard.CurrentPage;
         }
 
+        /// <summary>
+        /// The main window's device jobs, one row of its job grid each.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, MUCcontrol_DeviceHandler.DeviceJob> Jobs
+        {
+            get { return (System.Collections.Generic.Dictionary<string, MUCcontrol_DeviceHandler.DeviceJob>)typeof(FormMSCfg).GetField("deviceJobs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form); }
+        }
+
         public static bool Done(UCtrlPage page)
         {
             return Pump(() => page.Status != UCtrlPage.eState.WAITING);
@@ -176,10 +184,13 @@ namespace MUCcontrol.AdminPages.Tests
             Assert.Equal("0 Einträge gelesen.", read());
         }
 
+        // opened after the status reset, the set-time page keeps the reset's job (and its row)
         [Fact]
         public void SetTime_WritesThePcTime()
         {
+            UCtrlPage reset = program.Start("Wizard_Status_reset");
             UCtrlPage setTime = program.Start("Wizard_SetTime");
+            Assert.Contains(program.Jobs.Values, j => j.PageReference == reset);
             Click(setTime, "buttonSet");
             DateTime shown = DateTime.ParseExact(Find<TextBox>(program.Start("Wizard_Status"), "textBoxUtcTime").Text, "dd.MM.yyyy HH:mm:ss", null);
             Assert.InRange((DateTime.Now - shown).TotalSeconds, -2, 60);
@@ -190,11 +201,11 @@ namespace MUCcontrol.AdminPages.Tests
         {
             UCtrlPage rights = program.Start("Wizard_Rights");
             DataGridView grid = Find<DataGridView>(rights, "dataGridViewRights");
-            Assert.Equal("3|operator|0x0500153B01EC46|0x8181C78201FF||True|False|False", Row(grid.Rows.Cast<DataGridViewRow>().Single()));
+            Assert.Equal("3|operator|0x0500153B01EC46|0x8181C78201FF|GeraeteIdentifikation_Root|True|False|False", Row(grid.Rows.Cast<DataGridViewRow>().Single()));
             grid.Rows[0].Cells[6].Value = true;
             Click(rights, "buttonApply");
             grid = Find<DataGridView>(program.Start("Wizard_Rights"), "dataGridViewRights");
-            Assert.Equal("3|operator|0x0500153B01EC46|0x8181C78201FF||True|True|False", Row(grid.Rows.Cast<DataGridViewRow>().Single()));
+            Assert.Equal("3|operator|0x0500153B01EC46|0x8181C78201FF|GeraeteIdentifikation_Root|True|True|False", Row(grid.Rows.Cast<DataGridViewRow>().Single()));
         }
 
         [Fact]
@@ -215,7 +226,7 @@ namespace MUCcontrol.AdminPages.Tests
         {
             UCtrlPage status = program.Start("Wizard_Status");
             typeof(FormMSCfg).GetMethod("showWizard", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(program.Form, new object[] { status.getWizardRef(), true });
-            var jobs = (System.Collections.Generic.Dictionary<string, MUCcontrol_DeviceHandler.DeviceJob>)typeof(FormMSCfg).GetField("deviceJobs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(program.Form);
+            var jobs = program.Jobs;
             MUCcontrol_DeviceHandler.DeviceJob job = jobs.Values.Single(j => j.PageReference == status);
             DataGridView grid = Find<DataGridView>(program.Form, "dataGridViewJobs");
             DataGridViewRow row = (DataGridViewRow)job.GridReference;

@@ -70,7 +70,7 @@ namespace MUCcontrol.Wizards
         private void init()
         {
             base.functionItemId = "RESET";
-            this.ucStart = new UC_MUC_reset("ucStatusReset", this.MUC_ref);
+            this.ucStart = new UC_MUC_reset("ucMUCreset", this.MUC_ref);
             this.ucStart.Enabled = true;
             this.ucStart.setWizardRef(this);
             this.ucStart.setProcessMonitorRef(base.userCtrlProcessMonitor);

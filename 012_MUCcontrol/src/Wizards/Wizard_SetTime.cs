@@ -55,7 +55,7 @@ namespace MUCcontrol.Wizards
         {
             functionItemId = "UTCTIME";
             //Create UserControl
-            ucStart = new UC_SetTime("ucStatusReset", MUC_ref);
+            ucStart = new UC_SetTime("ucSetTime", MUC_ref);
             ucStart.Enabled = true;
 
             //Connect "child"-UserControl to this Wizard
