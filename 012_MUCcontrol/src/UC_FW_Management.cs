@@ -44,6 +44,18 @@ namespace MUCcontrol
             SendJob(doc, tids, false, eReadSource.MUC);
         }
 
+        /// <summary>
+        /// Reads again unless a job of the page is still running.
+        /// </summary>
+        public override void refresh()
+        {
+            if (Status != eState.WAITING)
+            {
+                base.refresh();
+                Firmeware_read();
+            }
+        }
+
         protected override void OnRead(bool ok)
         {
             dataGridViewFw.Rows.Clear();

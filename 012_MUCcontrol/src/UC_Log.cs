@@ -184,6 +184,18 @@ namespace MUCcontrol
             LOG_read((eTimeOption)comboBoxPeriod.SelectedItem);
         }
 
+        /// <summary>
+        /// Reads again (the period chosen on the page) unless a job of the page is still running.
+        /// </summary>
+        public override void refresh()
+        {
+            if (Status != eState.WAITING)
+            {
+                base.refresh();
+                LOG_read((eTimeOption)comboBoxPeriod.SelectedItem);
+            }
+        }
+
         public override void switchToLanguage(string lanId)
         {
             label1.Text = T("Logbuch", "Logbook");

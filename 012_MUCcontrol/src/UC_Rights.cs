@@ -77,6 +77,18 @@ namespace MUCcontrol
         }
 
         /// <summary>
+        /// Reads again unless a job of the page is still running.
+        /// </summary>
+        public override void refresh()
+        {
+            if (Status != eState.WAITING)
+            {
+                base.refresh();
+                RIGHTS_read();
+            }
+        }
+
+        /// <summary>
         /// The request of a step: 1 roles, users and devices, 2 the rights of each user's groups.
         /// </summary>
         public MsgJob getReqMj(int step)

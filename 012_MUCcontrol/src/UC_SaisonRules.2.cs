@@ -66,7 +66,7 @@ namespace MUCcontrol
                                             // called. The next stage is then never reported.
                                             if (bOk)
                                             {
-                                                this.Status = eState.Idle;
+                                                this.Status = eState.LoadingFinishedSuccessfull;
                                                 this.CheckReadResponse(ParserObj);
                                                 // The three lists are cleared before they are
                                                 // refilled, so a second read starts from an empty
@@ -194,7 +194,7 @@ namespace MUCcontrol
                                             if (bOk)
                                             {
                                                 
-                                                this.Status = eState.Idle;
+                                                this.Status = eState.LoadingFinishedSuccessfull;
                                                 this.CheckReadResponse(ParserObj);
 
                                                 // Each rule set found in READING must have an entry
@@ -661,7 +661,7 @@ namespace MUCcontrol
                                             if (bOk)
                                             {
 
-                                                this.Status = eState.Idle;
+                                                this.Status = eState.LoadingFinishedSuccessfull;
                                                 this.CheckReadResponse(ParserObj);
 
                                                 // Season entries are looked up with the composite
@@ -812,7 +812,7 @@ namespace MUCcontrol
                                             if (bOk)
                                             {
 
-                                                this.Status = eState.Idle;
+                                                this.Status = eState.LoadingFinishedSuccessfull;
                                                 this.CheckReadResponse(ParserObj);
 
                                                 foreach (RuleParameters _ruleParams in ListOfRules.Values)
@@ -1018,7 +1018,7 @@ namespace MUCcontrol
 
                                             if (bOk)
                                             {
-                                                this.Status = eState.Idle;
+                                                this.Status = eState.LoadingFinishedSuccessfull;
                                                 // The result of CheckWriteResponse is kept but not
                                                 // used. Input is enabled again and fo is called
                                                 // whether the write succeeded or not.

@@ -360,7 +360,7 @@ namespace MUCcontrol.DataPages.Tests
         public void SaisonRules_RuleSetsAreRead()
         {
             UCtrlPage page = program.Start<UCtrlPage>("Wizard_SaisonRules");
-            Assert.True(Done(page, UCtrlPage.eState.Idle));
+            Assert.True(Done(page, UCtrlPage.eState.LoadingFinishedSuccessfull));
             Find<Button>(page, "buttonRulesets").PerformClick();
             Form ruleSets = (Form)typeof(UC_SaisonRules).GetField("ruleSets", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
             try
@@ -382,7 +382,7 @@ namespace MUCcontrol.DataPages.Tests
         {
             UC_SaisonRules page = program.Start<UC_SaisonRules>("Wizard_SaisonRules");
             DataGridView rules = Find<DataGridView>(page, "dataGridViewRuleDefinitions");
-            Assert.True(ConnectedProgram.Pump(() => rules.Rows.Count > 0 && page.Status == UCtrlPage.eState.Idle));
+            Assert.True(ConnectedProgram.Pump(() => rules.Rows.Count > 0 && page.Status == UCtrlPage.eState.LoadingFinishedSuccessfull));
             Assert.Equal("1|Statisches Ergebnis|Statisches Ergebnis der Regel: TRUE|...", Row(rules.Rows.Cast<DataGridViewRow>().Single()));
 
             Timer timer = new Timer { Interval = 50 };

@@ -68,7 +68,7 @@ namespace MUCcontrol.DataPages.Tests
         {
             page = program.Start<UC_SaisonRules>("Wizard_SaisonRules");
             UC_SaisonRules p = page;
-            Assert.True(ConnectedProgram.Pump(() => p.Status == UCtrlPage.eState.Idle));
+            Assert.True(ConnectedProgram.Pump(() => p.Status == UCtrlPage.eState.LoadingFinishedSuccessfull));
             DataPagesTests.Find<Button>(page, "buttonRulesets").PerformClick();
             RuleSets ruleSets = (RuleSets)typeof(UC_SaisonRules).GetField("ruleSets", Private).GetValue(page);
             DataGridView servers = DataPagesTests.Find<DataGridView>(ruleSets, "dataGridViewServerId");
@@ -160,7 +160,7 @@ namespace MUCcontrol.DataPages.Tests
         public void ActionDefinition_Added_IsReadBack()
         {
             UC_SaisonRules page = program.Start<UC_SaisonRules>("Wizard_SaisonRules");
-            Assert.True(ConnectedProgram.Pump(() => page.Status == UCtrlPage.eState.Idle));
+            Assert.True(ConnectedProgram.Pump(() => page.Status == UCtrlPage.eState.LoadingFinishedSuccessfull));
             WhenShown<EditActionDefinition>(d =>
             {
                 d.Controls.OfType<TextBox>().ElementAt(1).Text = "0100010800FF";
@@ -171,7 +171,7 @@ namespace MUCcontrol.DataPages.Tests
             Assert.True(ConnectedProgram.Pump(() => page.Status != UCtrlPage.eState.clWarning), "write: no answer");
 
             page = program.Start<UC_SaisonRules>("Wizard_SaisonRules");
-            Assert.True(ConnectedProgram.Pump(() => page.Status == UCtrlPage.eState.Idle));
+            Assert.True(ConnectedProgram.Pump(() => page.Status == UCtrlPage.eState.LoadingFinishedSuccessfull));
             Assert.Equal("1|Register OnOff|Register OnOff Extern|...", DataPagesTests.Row(DataPagesTests.Find<DataGridView>(page, "dataGridViewActionDefinitions").Rows.Cast<DataGridViewRow>().Single()));
         }
 

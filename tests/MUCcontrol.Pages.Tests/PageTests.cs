@@ -229,6 +229,31 @@ namespace MUCcontrol.Pages.Tests
             Assert.True(refresh.Enabled);
         }
 
+        // the logbook opened from the tree has read its 2 entries; once the device's logbook is
+        // erased, a press of refresh reads it again (refresh off meanwhile) and it shows none
+        [Fact]
+        public void RefreshReadsTheLogbookAgain()
+        {
+            ToolLicense.CurrentLicenseLevel = dntlic.Licence.Level.Service;
+            UCtrlTreeView tree = program.Field<UCtrlTreeView>("CurrentActiveTree");
+            Assert.True(tree.selectListViewItem("LOGBOOK", false));
+            DataGridView log = (DataGridView)Input(tree.SelectedWizard.CurrentPage, "dataGridViewLog");
+            ToolStripMenuItem refresh = program.Field<ToolStripMenuItem>("toolStripMenuItemRefresh");
+            Assert.True(ConnectedProgram.Pump(() => refresh.Enabled && log.Rows.Count == 2), "no refresh offered");
+
+            XmlDocument erase = new XmlDocument();
+            erase.LoadXml("<SmlMessage><SmlMsgHeader><transactionId Type=\"data\" Value=\"0x01\"/></SmlMsgHeader><SmlSetProcParReq>" +
+                "<username Type=\"data\" Value=\"operator\"/><password Type=\"data\" Value=\"operator\"/><parTreePath>" +
+                "<path_Entry Type=\"uint64\" Value=\"0x8181C789E1FF\"/></parTreePath></SmlSetProcParReq></SmlMessage>");
+            MucDevice.Server server = (MucDevice.Server)typeof(ConnectedProgram).GetField("server", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(program);
+            server.Device.Answer(new List<XmlElement> { erase.DocumentElement });
+
+            refresh.PerformClick();
+            Assert.False(refresh.Enabled);
+            Assert.True(ConnectedProgram.Pump(() => refresh.Enabled), "no read again");
+            Assert.Equal(0, log.Rows.Count);
+        }
+
         [Fact]
         public void PortOutOfRangeIsRefusedOnThePage()
         {
