@@ -201,6 +201,19 @@ namespace MUCcontrol.Pages.Tests
             }
         }
 
+        /// <summary>
+        /// Sets a value in the stand-in device behind the program's back (the path and the tree
+        /// of a SetProcParReq of the operator).
+        /// </summary>
+        private void SetInDevice(string pathAndTree)
+        {
+            XmlDocument set = new XmlDocument();
+            set.LoadXml("<SmlMessage><SmlMsgHeader><transactionId Type=\"data\" Value=\"0x01\"/></SmlMsgHeader><SmlSetProcParReq>" +
+                "<username Type=\"data\" Value=\"operator\"/><password Type=\"data\" Value=\"operator\"/><parTreePath>" + pathAndTree + "</SmlSetProcParReq></SmlMessage>");
+            MucDevice.Server server = (MucDevice.Server)typeof(ConnectedProgram).GetField("server", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(program);
+            server.Device.Answer(new List<XmlElement> { set.DocumentElement });
+        }
+
         // LAN/DSL opened from the tree has read: the job grid's "Aktualisieren" is offered; once the
         // device holds another value, a press reads the page again (refresh off meanwhile) and it
         // shows the new value
@@ -214,14 +227,9 @@ namespace MUCcontrol.Pages.Tests
             ToolStripMenuItem refresh = program.Field<ToolStripMenuItem>("toolStripMenuItemRefresh");
             Assert.True(ConnectedProgram.Pump(() => refresh.Enabled && dns1.Text == "dns1.example"), "no refresh offered");
 
-            XmlDocument set = new XmlDocument();
-            set.LoadXml("<SmlMessage><SmlMsgHeader><transactionId Type=\"data\" Value=\"0x01\"/></SmlMsgHeader><SmlSetProcParReq>" +
-                "<username Type=\"data\" Value=\"operator\"/><password Type=\"data\" Value=\"operator\"/><parTreePath>" +
-                "<path_Entry Type=\"uint64\" Value=\"0x8148170700FF\"/><path_Entry Type=\"uint64\" Value=\"0x8148170704FF\"/></parTreePath>" +
+            SetInDevice("<path_Entry Type=\"uint64\" Value=\"0x8148170700FF\"/><path_Entry Type=\"uint64\" Value=\"0x8148170704FF\"/></parTreePath>" +
                 "<parTree Type=\"record\"><parName Type=\"uint64\" Value=\"0x8148170704FF\"/><procParVal Type=\"record\"><type Type=\"uint\" Value=\"1\"/>" +
-                "<value Type=\"data\" Value=\"dns7.example\"/></procParVal></parTree></SmlSetProcParReq></SmlMessage>");
-            MucDevice.Server server = (MucDevice.Server)typeof(ConnectedProgram).GetField("server", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(program);
-            server.Device.Answer(new List<XmlElement> { set.DocumentElement });
+                "<value Type=\"data\" Value=\"dns7.example\"/></procParVal></parTree>");
 
             refresh.PerformClick();
             Assert.False(refresh.Enabled);
@@ -241,12 +249,7 @@ namespace MUCcontrol.Pages.Tests
             ToolStripMenuItem refresh = program.Field<ToolStripMenuItem>("toolStripMenuItemRefresh");
             Assert.True(ConnectedProgram.Pump(() => refresh.Enabled && log.Rows.Count == 2), "no refresh offered");
 
-            XmlDocument erase = new XmlDocument();
-            erase.LoadXml("<SmlMessage><SmlMsgHeader><transactionId Type=\"data\" Value=\"0x01\"/></SmlMsgHeader><SmlSetProcParReq>" +
-                "<username Type=\"data\" Value=\"operator\"/><password Type=\"data\" Value=\"operator\"/><parTreePath>" +
-                "<path_Entry Type=\"uint64\" Value=\"0x8181C789E1FF\"/></parTreePath></SmlSetProcParReq></SmlMessage>");
-            MucDevice.Server server = (MucDevice.Server)typeof(ConnectedProgram).GetField("server", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(program);
-            server.Device.Answer(new List<XmlElement> { erase.DocumentElement });
+            SetInDevice("<path_Entry Type=\"uint64\" Value=\"0x8181C789E1FF\"/></parTreePath>");
 
             refresh.PerformClick();
             Assert.False(refresh.Enabled);
