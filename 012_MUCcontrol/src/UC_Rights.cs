@@ -288,11 +288,12 @@ namespace MUCcontrol
             return trees.DeviceTrees.TryGetValue(kind, out tree) ? tree.OBIS_Rights : new Dictionary<string, AccessObisNode>();
         }
 
-        private string RightName(string obis)
+        private string RightName(string obis, string serverId)
         {
             AccessObisNode node;
             string name;
-            if ((Tree(UC_Log.EventsOf(MUC_ref.DeviceType)).TryGetValue(obis, out node) || Tree(eDeviceType.Meter).TryGetValue(obis, out node)) &&
+            bool own = string.Equals(CommonResources.get0xHexNumber(serverId), CommonResources.get0xHexNumber(MUC_ref.ServerID), StringComparison.OrdinalIgnoreCase);
+            if (((own && Tree(UC_Log.EventsOf(MUC_ref.DeviceType)).TryGetValue(obis, out node)) || Tree(eDeviceType.Meter).TryGetValue(obis, out node)) &&
                 node.Name.TryGetValue(CurrentLanguageID, out name))
                 return name;
             return "";
@@ -322,7 +323,7 @@ namespace MUCcontrol
                         if (serverIdFilter != null && !string.Equals(CommonResources.get0xHexNumber(group.serverId), serverIdFilter, StringComparison.OrdinalIgnoreCase)) continue;
                         foreach (AccesRight right in group.Rights.Values)
                         {
-                            int i = dataGridViewRights.Rows.Add(role.index, user.Username, group.serverId, right.obisId, RightName(right.obisId), right.read, right.write, right.execute);
+                            int i = dataGridViewRights.Rows.Add(role.index, user.Username, group.serverId, right.obisId, RightName(right.obisId, group.serverId), right.read, right.write, right.execute);
                             dataGridViewRights.Rows[i].Tag = new object[] { group, right };
                         }
                     }

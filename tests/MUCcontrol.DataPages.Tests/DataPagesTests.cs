@@ -318,6 +318,7 @@ namespace MUCcontrol.DataPages.Tests
             next.PerformClick();
             UCtrlPage rights = meters.getNextPage(true);
             Assert.StartsWith("3|operator|0x01A815743145040102|", Row(Find<DataGridView>(rights, "dataGridViewRights").Rows[0]));
+            Assert.Equal("Datenspiegel_lastStatus", Find<DataGridView>(rights, "dataGridViewRights").Rows.Cast<DataGridViewRow>().Single(r => r.Cells[3].Value.ToString().EndsWith("810060050000")).Cells[4].Value);
             next.PerformClick();
             UCtrlPage collectors = rights.getNextPage(true);
             DataGridView grid = Find<DataGridView>(collectors, "dataGridView1");
