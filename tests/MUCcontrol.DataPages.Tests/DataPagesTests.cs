@@ -261,10 +261,12 @@ namespace MUCcontrol.DataPages.Tests
         public void SweepMirror_ShowsTheDeviceTime_AndTheSweepReachesTheDevice()
         {
             UCtrlPage page = program.Start<UCtrlPage>("Wizard_DC_SweepMirror");
+            typeof(FormMSCfg).GetMethod("showWizard", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(program.Form, new object[] { page.getWizardRef(), false });
             DateTimePicker picker = Find<DateTimePicker>(page, "dateTimePicker1");
             Assert.True(ConnectedProgram.Pump(() => picker.Enabled));
             DateTime deviceTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(1781000000).ToLocalTime();
             Assert.Equal(deviceTime, picker.Value);
+            Assert.Equal(deviceTime.ToString("ddd - dd.MM.yyyy HH:mm:ss"), picker.Text);
 
             // the mirrors inactive for the last two days: the device gets the seconds before its time
             picker.Value = deviceTime.AddDays(-2);
