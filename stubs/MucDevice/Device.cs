@@ -5,7 +5,8 @@
 // a write to the operation logbook erases it, the restart command ends the link once answered.
 // A meter behind it may hold a tree of its own ("meter" lines), which answers the requests to its
 // server ID made without a login. The push jobs (8181C78A01FF) it keeps for each server ID apart
-// ("push" lines); of its WAN interfaces one is enabled: one written enabled turns the others off.
+// ("push" lines); of its WAN interfaces one is enabled: one written enabled turns the others off;
+// a rule set written new has its lists of server IDs and season programs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -262,6 +263,17 @@ namespace MucDevice
         }
 
         /// <summary>
+        /// A rule set a set request newly makes in the list of rule sets (8181C7A001FF) has its lists
+        /// of server IDs (8181C7A002FF) and season programs (8181C7A003FF), empty.
+        /// </summary>
+        void NewRuleSet(XmlElement node)
+        {
+            if (node?.SelectSingleNode("../../parName[@Value='0x8181C7A001FF']") == null) return;
+            Child(node, 0x8181C7A002FF, true);
+            Child(node, 0x8181C7A003FF, true);
+        }
+
+        /// <summary>
         /// The answer messages to one request file, in its order. A request carrying user and
         /// password is checked with them, one without them with those of the open request.
         /// </summary>
@@ -340,7 +352,7 @@ namespace MucDevice
                         {
                             // a new entry may be added below a node the device has, not anywhere else
                             if (node == null && from != null && !nameOnly && p.Length > 0)
-                                node = NewEntry(p);
+                                NewRuleSet(node = NewEntry(p));
                             if (node != null) Merge(node, Joined(node, from));
                             if (node != null && Same(p, SnapshotPath)) Snapshot();
                             if (node != null && Same(p, WanInterfaces)) OneWanInterface(node, from);

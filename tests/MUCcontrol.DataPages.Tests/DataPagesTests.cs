@@ -17,7 +17,7 @@ namespace MUCcontrol.DataPages.Tests
     /// its data file (among them the EDL meter of its meter list as a meter of its own behind it, a
     /// meter of the MUC's maker, whose meters the list opens without a licence) and what these
     /// pages address beyond it: a rule set (one server, a season program with a day program) and a
-    /// static rule; the command value of the mirror sweep. Runs under Xvfb.
+    /// static rule. Runs under Xvfb.
     /// </summary>
     public class ConnectedProgram : IDisposable
     {
@@ -39,7 +39,6 @@ namespace MUCcontrol.DataPages.Tests
                 "\npar 8181C7A001FF/8181C7A00101/8181C7A003FF/8181C7A00301/8181C7A006FF/8181C7A00601/8181C7A00BFF/8181C7A00CFF uint 1" +
                 "\npar 8181C7A001FF/8181C7A00101/8181C7A003FF/8181C7A00301/8181C7A006FF/8181C7A00601/8181C7A00BFF/8181C7A00DFF uint 127" +
                 "\npar 8181C7A035FF/8181C7A03501/8181C7A03BFF bool True" +
-                "\npar 81811106FEFF uint 0" +
                 "\npar 8181C78620FF/8181C7862001/8181C78621FF bool True" +
                 "\npar 8181C78620FF/8181C7862001/8181C78A83FF hex 8181C78611FF\n");
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);

@@ -100,8 +100,9 @@ namespace MUCcontrol.DataPages.Tests
 
         private const string RuleSet = "8181C7A00101", Season = "8181C7A00301", Day = "8181C7A00601";
 
-        // a rule set added with its text and a server is written, and removed again; a server
-        // already in a rule set is refused there (OK stays off)
+        // a rule set added with its text is written (the page read again still shows rule set 1's
+        // day program), then with a server, and removed again; a server already in a rule set is
+        // refused there (OK stays off)
         [Fact]
         public void RuleSet_AddedWithAServer_IsWritten_AndRemoved()
         {
@@ -127,6 +128,11 @@ namespace MUCcontrol.DataPages.Tests
                 });
                 DataPagesTests.Find<Button>(ruleSets, "buttonAddRuleSet").PerformClick();
                 Assert.Equal("2|Sommer|0|0|Bearbeiten", DataPagesTests.Row(sets.Rows[1]));
+                Apply(ruleSets, page);
+                RuleSets read = OpenRuleSets(out _);
+                ClickSeasonProgram(read, MouseButtons.Left);
+                Assert.NotEmpty(DataPagesTests.Find<DataGridView>(read, "dataGridViewTP").Rows);
+                read.Dispose();
                 WhenShown<EditRuleSet>(d =>
                 {
                     DataPagesTests.Find<TextBox>(d, "textBoxServerId").Text = "01A815743145040103";
