@@ -12,8 +12,7 @@ namespace MUCcontrol.AdminPages.Tests
 {
     /// <summary>
     /// The main window, started from its folder, connected over LAN to the stand-in MUC on loopback,
-    /// with the start values of its data file, a status word and a group of rights for its
-    /// operator. Runs under Xvfb.
+    /// with the start values of its data file and a status word. Runs under Xvfb.
     /// </summary>
     public class ConnectedProgram : IDisposable
     {
@@ -26,9 +25,7 @@ namespace MUCcontrol.AdminPages.Tests
         {
             string data = Path.GetTempFileName(), dir = Path.GetDirectoryName(typeof(ConnectedProgram).Assembly.Location);
             File.WriteAllText(data, File.ReadAllText(Path.Combine(dir, "device.txt")) +
-                "\npar 810060050000 uint 4660" +
-                "\npar 81818160FFFF/8181816003FF/818181600301/818181640101 hex 0500153B01EC46" +
-                "\npar 81818160FFFF/8181816003FF/818181600301/818181640101/8181C78201FF uint 1\n");
+                "\npar 810060050000 uint 4660\n");
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             port = ((IPEndPoint)probe.LocalEndpoint).Port;
