@@ -1018,7 +1018,7 @@ namespace MUCcontrol
                                                                                     int sIdGroupIndex = Converter.HexStringToSInt(entryObis.path.obisNr.Replace("0x8181816401", ""));
                                                                                     if (entryObis.value != null)
                                                                                     {
-                                                                                        string sIdGroupServerId = entryObis.value.ToString();
+                                                                                        string sIdGroupServerId = (entryObis.IsSequence ? ((ObisList)entryObis.value).ElementList["procParVal"] : entryObis).value.ToString();
 
                                                                                         AccessSIdGroup sIdGroup = new AccessSIdGroup();
                                                                                         sIdGroup.isNew = true;
