@@ -410,6 +410,15 @@ namespace MUCCfgController
                         context.controller.OnCtrlToGUI(msg, null);
                     }
                     break;
+                // A new connect goes through idle; a disconnect (Stopp) ends the attempt.
+                case eCommandID.Cmd_ConnectToLan: case eCommandID.Cmd_ConnectToIPTMaster: case eCommandID.Cmd_ConnectToSerialModem:
+                    {
+                        context.CurrentState = new CtrlStateIdle();
+                        context.Process(msg);
+                    }
+                    break;
+                case eCommandID.Cmd_DisconnectTCP: case eCommandID.Cmd_DisconnectIPT: case eCommandID.Cmd_DisconnectSerialModem:
+                case eCommandID.Cmd_Disconnect:
                 case eCommandID.DLL_VERSION_QUERY:
                     {
                         context.CurrentState = new CtrlStateDisconnecting();

@@ -150,7 +150,8 @@ namespace MUCcontrol.Connect.Tests
             {
                 program.Connect("127.0.0.1", "operator", "operator");
 
-                Assert.True(program.Until(() => program.Muc.DeviceType != eDeviceType.UNKNOWN), "no device information");
+                // the connection window's "reached" line: the type stays from an earlier connect
+                Assert.True(program.Until(() => program.Connection.textBoxInfo.Text.Contains("0500153B01EC46")), "no device information");
                 Assert.Equal("0500153B01EC46", program.Muc.ServerID);
                 Assert.Equal("2.310", program.Muc.CurrentFirmware);
                 // the stand-in's class "MUC-LAN-DSL": the LAN/DSL tree
@@ -172,6 +173,31 @@ namespace MUCcontrol.Connect.Tests
                 ((ToolStripMenuItem)program.Field<object>("toolStripMenuItem12")).PerformClick();
 
                 Assert.True(program.Until(() => program.ControllerState == "CtrlStateIdle" && !CommonResources.Device_Connected), program.ControllerState);
+            });
+        }
+
+        /// <summary>
+        /// Under Mono a connect to 0.0.0.0 is never answered, as by a host that never answers.
+        /// </summary>
+        [Fact]
+        public void AConnectThatHangsIsStopped_AndTheNextConnectReachesTheDevice()
+        {
+            program.Run(() =>
+            {
+                program.Connect("0.0.0.0", "operator", "operator");
+                Assert.True(program.Until(() => program.ControllerState == "CtrlStateConnectingToLan"), program.ControllerState);
+                TextBox info = program.Connection.textBoxInfo;
+                int seen = info.TextLength;
+
+                program.Connection.buttonStop.PerformClick();
+
+                Assert.True(program.Until(() => program.ControllerState == "CtrlStateIdle"), program.ControllerState);
+                Assert.True(program.Until(() => info.Text.Substring(seen).Contains("Verbindung beendet") || info.Text.Substring(seen).Contains("Connection terminated")), info.Text);
+
+                program.Connect("127.0.0.1", "operator", "operator");
+
+                Assert.True(program.Until(() => info.Text.Contains("0500153B01EC46")), info.Text);
+                Assert.Equal("CtrlStateConnected", program.ControllerState);
             });
         }
 
