@@ -574,9 +574,12 @@ namespace CommonData
                         if (nodeList.Count > 0)
                         {
                             // Merging an element can remove other elements of the same name from
-                            // the document. Because GetElementsByTagName is live, this list can
-                            // shrink while the loop is iterating over it.
+                            // the document. Because GetElementsByTagName is live, the loop walks
+                            // a snapshot of this list.
+                            List<XmlNode> nodeSnapshot = new List<XmlNode>();
                             foreach (XmlNode node in nodeList)
+                                nodeSnapshot.Add(node);
+                            foreach (XmlNode node in nodeSnapshot)
                                 MergeXMLNodes(node);
                         }
                     }
@@ -1036,15 +1039,15 @@ namespace CommonData
             return get0xHexNumberValue;
         }
         /// <summary>
-        /// Can throw: isANumber lets through values such as "99999999999" or the empty string, and
-        /// Convert.ToInt32 then fails outside any try.
+        /// isANumber only lets through whole numbers that fit in Int64, so the conversion below
+        /// uses Int64 as well.
         /// </summary>
         public static bool isANumberAndGreaterZero(String strNumber)
         {
             bool isANumberAndGreaterZeroValue = false;
 
             if (isANumber(strNumber))
-                isANumberAndGreaterZeroValue = Convert.ToInt32(strNumber) <= 0 ? false : true;
+                isANumberAndGreaterZeroValue = Convert.ToInt64(strNumber) <= 0 ? false : true;
 
             return isANumberAndGreaterZeroValue;
         }
