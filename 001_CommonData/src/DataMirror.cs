@@ -43,9 +43,9 @@ namespace CommonData
             dataMirror.BSK = this.BSK;
             dataMirror.PublicKey = this.PublicKey;
 
-            dataMirror.AES_Key = this.AES_Key;
-            dataMirror.UserName = this.UserName;
-            dataMirror.Password = this.Password;
+            dataMirror.AES_Key = CopyValue(this.AES_Key);
+            dataMirror.UserName = CopyValue(this.UserName);
+            dataMirror.Password = CopyValue(this.Password);
 
             dataMirror.changed = this.changed;
             dataMirror.basicMirrordataChanged = this.basicMirrordataChanged;
@@ -67,6 +67,17 @@ namespace CommonData
             return dataMirror;
         }
         
+        private static DMValue CopyValue(DMValue source)
+        {
+            if (source == null) return null;
+            DMValue ret = new DMValue();
+            ret.value = source.value;
+            ret.Status.IsNew = source.Status.IsNew;
+            ret.Status.Edited = source.Status.Edited;
+            ret.Status.ToBeRemoved = source.Status.ToBeRemoved;
+            return ret;
+        }
+
         public class DMValue
         {
             public string value = "";
