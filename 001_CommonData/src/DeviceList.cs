@@ -23,8 +23,8 @@ namespace CommonData
             get
             {
                 string newCompareValue = "";
-                if (ServerId.Substring(0, 4) == "0x01" && ServerId.Length == 20) newCompareValue += "wmbus";
-                else if (ServerId.Substring(0, 4) == "0x05") newCompareValue += "muc";
+                if (ServerId.StartsWith("0x01", StringComparison.Ordinal) && ServerId.Length == 20) newCompareValue += "wmbus";
+                else if (ServerId.StartsWith("0x05", StringComparison.Ordinal)) newCompareValue += "muc";
                 return newCompareValue + "-" + this.visible.ToString() + this.active.ToString() + "-" + this.visible.ToString() + "-" + this.active.ToString();
             }
             set { }
