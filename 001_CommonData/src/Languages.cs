@@ -1224,7 +1224,7 @@ namespace CommonData {
 			switch(language)
 			{
 				case eLanguages.German:
-					r = "Das Programm l!";
+					r = "Das Programm laeuft bereits!";
 					break;
 				case eLanguages.English:
 					r = "The task can not be proceed. Another task has been proceed already!";
