@@ -155,6 +155,27 @@ namespace MUCCfgLogHandler
             return "<" + smlBodyId + " Type=\"record\"><parTreePath Type=\"record\" ItemIsTarget=\"true\"/></" + smlBodyId + ">";
         }
 
+        /// <summary>
+        /// Prüft, ob die Datei als XML geladen werden kann
+        /// </summary>
+        /// <param name="file">Dateipfad</param>
+        /// <returns>true, wenn die Datei lesbar ist</returns>
+        private bool isReadableXml(string file)
+        {
+            try
+            {
+                using (XmlReader reader = XmlReader.Create(file, new XmlReaderSettings() { IgnoreComments = true }))
+                {
+                    new XmlDocument().Load(reader);
+                }
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
         #endregion
 
         #region Public Methods
@@ -528,7 +549,8 @@ namespace MUCCfgLogHandler
             catch
             {
                 count++;
-                this.renameFile(backupFile, sourceFile, true);
+                if (sourceFile != null && !this.isReadableXml(sourceFile))
+                    this.renameFile(backupFile, sourceFile, true);
                 if (count < 2)
                 {
                     // The retry passes the same count by reference, so the limit holds across both
@@ -583,6 +605,7 @@ namespace MUCCfgLogHandler
             uint xsmlMsgHdr_SmlMmsg = 0;
             XmlNode smlMmsg = null;
             string sourceFile = null, backupFile = null;
+            bool sourceMoved = false;
             // Umgehung für bereits gelocktes Verzeichnis
             try
             {
@@ -852,6 +875,7 @@ namespace MUCCfgLogHandler
                             if (fileworked)
                             {
                                 // Datei neu schreiben
+                                sourceMoved = true;
                                 saveFile(xmlDoc, sourceFile, backupFile);
                             }
                         }
@@ -870,10 +894,12 @@ namespace MUCCfgLogHandler
             // Umgehung für bereits gelocktes Verzeichnis
             catch
             {
+                // The backup is restored only after saveFile has moved the cache file away, or
+                // when the cache file can not be read as XML.
                 // keepSourceFile is false here, so the backup is moved back over the cache file
-                // and no backup remains. If backupFile is still null because the failure happened
-                // before the names were set, renameFile's own catch absorbs the error.
-                renameFile(backupFile, sourceFile, false);
+                // and no backup remains.
+                if (sourceMoved || (sourceFile != null && !this.isReadableXml(sourceFile)))
+                    renameFile(backupFile, sourceFile, false);
                 directory_write_permission = false;
             }
             return directory_write_permission;
@@ -1314,7 +1340,7 @@ namespace MUCCfgLogHandler
                 // The target is deleted first because File.Move throws when the destination
                 // exists. Every IO error is swallowed, so a failed delete or move leaves the files
                 // as they were and the caller is not told.
-                if (File.Exists(destFileName))
+                if (File.Exists(destFileName) && File.Exists(sourceFileName))
                 {
                     File.Delete(destFileName);
                 }
