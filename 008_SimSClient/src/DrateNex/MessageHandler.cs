@@ -246,6 +246,7 @@ namespace DrateNex
                         if (IPTClientDevObjs.TryGetValue(iptGateName, out Client) == true)
                         {
                             deregisterDevIPT(Client);
+                            Client.SCD_IPT_LogOutAndClose();
                             IPTClientDevObjs.Remove(iptGateName);
                         }
                         registerDevIPT(iptGateName);
