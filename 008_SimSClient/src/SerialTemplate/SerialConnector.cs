@@ -81,6 +81,10 @@ namespace SerialTemplate
         public void CloseSerialPort_ASynch()
         {
             ParameterizedThreadStart start = new ParameterizedThreadStart(methode);
+            if (this.thread != null)
+            {
+                this.thread.Abort();
+            }
             this.thread = new Thread(start);
             this.thread.Start("Close");
         }
@@ -134,6 +138,7 @@ namespace SerialTemplate
 
         public void CreateAndOpenSerialPort()
         {
+            ConnectionLost = false;
             if (serialPort != null)
             {
                 // The handler is removed before the old port is closed so that its pending events
@@ -150,6 +155,9 @@ namespace SerialTemplate
             }
             catch
             {
+                serialPort = null;
+                MODEM_Dev_OnConnected(false);
+                return;
             }
 
             serialPort.Handshake = comStructure.Handshake;
