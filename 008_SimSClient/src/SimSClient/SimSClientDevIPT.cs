@@ -766,25 +766,9 @@ namespace SimSClient
                             return false;
                         }
 
-                        StreamReader objStreamReader = new StreamReader(sPathToFileToSend);
-
-                        // The buffers are one element longer than the file. The extra trailing
-                        // byte is zero and is sent as part of dataBlock, while ArraySize carries
-                        // only the file length.
-                        Byte[] byDataBuffer = new byte[fi.Length + 1];
-
-                        Char[] charDataBuffer = new char[fi.Length + 1];
-                        // The file is read as text through StreamReader's encoding detection and
-                        // each char is cut to a byte. For bytes above 0x7F this does not reproduce
-                        // the raw file content.
-                        objStreamReader.ReadBlock(charDataBuffer, 0, (int)fi.Length);
-
-                        for (int i = 0; i < fi.Length; i++)
-                        {
-                            byDataBuffer[i] = (byte)charDataBuffer[i];
-                        }
-
-                        objStreamReader.Close();
+                        // The file is read as raw bytes, so dataBlock holds exactly the file
+                        // content that ArraySize describes.
+                        Byte[] byDataBuffer = File.ReadAllBytes(sPathToFileToSend);
 
                         SCD_Log("PushDataTransferReq:Len:" + fi.Length + "SourceID:" + iSourceID + "Status:" + iStatus + "BlockNumber:" + iBlockNumber + "SeqNum:" + seq);
 
