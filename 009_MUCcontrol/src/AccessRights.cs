@@ -153,8 +153,8 @@ namespace MUCcontrol
         }
         public MyEnumerator GetEnumerator() { return new MyEnumerator(this); }
         /// <summary>
-        /// The copy's role fields are replaced, but its ALLRoles still lists the fresh empty roles
-        /// built by its constructor, so ALLRoles and the named fields differ on the copy.
+        /// The copy's role fields are replaced by copies, and its ALLRoles is rebuilt to list
+        /// those same copies in index order.
         /// </summary>
         public AccessUserRightRoles Copy()
         {
@@ -168,6 +168,7 @@ namespace MUCcontrol
             copied.Lieferenten = Lieferenten.Copy();
             copied.Reserved = Reserved.Copy();
             copied.Hersteller = Hersteller.Copy();
+            copied.ALLRoles = new List<AccessRole> { copied.Gastzugang, copied.Endanwender, copied.MucBetreiber, copied.MessStellenbetreiber, copied.MessDienstleiter, copied.Lieferenten, copied.Reserved, copied.Hersteller };
 
             return copied;
         }
