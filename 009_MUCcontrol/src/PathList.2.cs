@@ -408,6 +408,7 @@ namespace MUCcontrol
 
                 int oString = -1;
                 string oOperator = "";
+                HashSet<string> usedOperators = new HashSet<string>();
                 int oCount = -1;
 
                 while ((line = file.ReadLine()) != null)
@@ -427,6 +428,7 @@ namespace MUCcontrol
                         else
                         {
                             akt.Operator = valueLeft[0];
+                            usedOperators.Add(akt.Operator);
                             akt.ID = valueLeft[1];
                         }
                     }
@@ -486,12 +488,15 @@ namespace MUCcontrol
                     }
                     else
                     {
-                        // A new entry is appended after the last line read and named from the
-                        // increased count. Example: with Operator_Count=5, the count becomes 6 and
-                        // "Operator_6=..." is written.
+                        // A new entry is appended after the last line read and named with the
+                        // lowest operator number not yet in use. Example: with Operator_Count=5
+                        // and Operator_1..5 present, the count becomes 6 and "Operator_6=..." is
+                        // written.
                         oCount++;
+                        int newNo = 1;
+                        while (usedOperators.Contains("Operator_" + newNo)) newNo++;
                         CommonData.FileEditor.WriteLine(path, opCountLineNo, "Operator_Count=" + oCount, true);
-                        CommonData.FileEditor.WriteLine(path, (lineNo + 1), "Operator_" + oCount + "=" + s, true);
+                        CommonData.FileEditor.WriteLine(path, (lineNo + 1), "Operator_" + newNo + "=" + s, true);
                     }
                 }
                 // isAdded is set only if all writes and the reload ran without throwing.
