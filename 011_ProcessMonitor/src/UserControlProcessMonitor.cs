@@ -204,6 +204,21 @@ namespace ProcessMonitor
             gfxPic.Dispose();
             return bmpPic;
         }
+
+        /// <summary>
+        /// Runs the action on the thread that owns the control.
+        /// </summary>
+        private void invokeOnUi(MethodInvoker action)
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(action);
+            }
+            else
+            {
+                action();
+            }
+        }
         #endregion
 
         /// <summary>
@@ -512,7 +527,7 @@ namespace ProcessMonitor
             {
                 // Restores the full-opacity arrow from the copy taken at build time. This undoes
                 // any dimmed image set by an earlier call with both flags false.
-                pictureBoxArrow.Image = (Image)originalArrowImage.Clone();
+                invokeOnUi(delegate { pictureBoxArrow.Image = (Image)originalArrowImage.Clone(); });
                 temp_par.posXCenterOfText = posXStationPoint;
                 // if arrow pointing right to expected focusing station point.
                 if (pictureBoxArrow.Location.X < posXStationPoint)
@@ -546,9 +561,14 @@ namespace ProcessMonitor
                                 }
                                 Thread.Sleep(delay);
                             }
+                            else
+                            {
+                                break;
+                            }
                         }
                         catch
-                        { // do nothing here
+                        { // stop moving here
+                            break;
                         }
 
                         // while call self update color will have a fade process, while call outside will cause 
@@ -557,7 +577,7 @@ namespace ProcessMonitor
                         {
                             // Runs after every step, so the labels switch to done as the bar
                             // passes them.
-                            updateColor(stationPoint);
+                            invokeOnUi(delegate { updateColor(stationPoint); });
                         }
 
                     }
@@ -588,16 +608,21 @@ namespace ProcessMonitor
                                     }
                                     Thread.Sleep(delay);
                                 }
+                                else
+                                {
+                                    break;
+                                }
                             }
                             catch
-                            { // do nothing here
+                            { // stop moving here
+                                break;
                             }
 
                             // while call self update color will have a fade process, while call outside will cause 
                             // color change at once. It bother optical apperance.
                             if (!oneRoundDone)
                             {
-                                updateColor(stationPoint);
+                                invokeOnUi(delegate { updateColor(stationPoint); });
                             }
                         }
                     }
@@ -612,33 +637,39 @@ namespace ProcessMonitor
                     }
                 }
                 // explicitly set current station point color although it is done
-                ((Control)stationPoint.getGUIObject()).ForeColor = StationPoint.COLOR_FOCUSED;
+                invokeOnUi(delegate { ((Control)stationPoint.getGUIObject()).ForeColor = StationPoint.COLOR_FOCUSED; });
             }
             else
             {
                 // hide arrow while progress line, because, keep it in last point. 
                 // changed color of all station points.
-                for (int i = 0; i < currentStationPointList.Length; i++)
+                invokeOnUi(delegate
                 {
-                    currentStationPointList[i].showCurrentColor();
-                }
+                    for (int i = 0; i < currentStationPointList.Length; i++)
+                    {
+                        currentStationPointList[i].showCurrentColor();
+                    }
+                });
 
                 Point arrowLocation = pictureBoxArrow.Location;
                 distance = System.Math.Abs(arrowLocation.X - posXStationPoint);
 
                 // Within 15 px the arrow is shown at full opacity. Further away it is drawn at 60
                 // % alpha, to show that it is not on the focused station.
-                if (distance <= STATIONPOINT_FOCUS_GAP)
+                invokeOnUi(delegate
                 {
-                    pictureBoxArrow.Image = (Image)originalArrowImage.Clone();
-                }
-                else
-                {
-                    // !distance <= gap, add opacity change effect. 
-                    pictureBoxArrow.Image = UserControlProcessMonitor.setImgOpacity((Image)originalArrowImage.Clone(), 0.6F);
-                }
+                    if (distance <= STATIONPOINT_FOCUS_GAP)
+                    {
+                        pictureBoxArrow.Image = (Image)originalArrowImage.Clone();
+                    }
+                    else
+                    {
+                        // !distance <= gap, add opacity change effect. 
+                        pictureBoxArrow.Image = UserControlProcessMonitor.setImgOpacity((Image)originalArrowImage.Clone(), 0.6F);
+                    }
 
-                stationPoint.showFocusedColor();
+                    stationPoint.showFocusedColor();
+                });
             }
         }
 
@@ -822,6 +853,11 @@ namespace ProcessMonitor
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                StationPoint.onStationPointClickedDelegate -= new StationPoint.OnStationPointClickedDelegate(onStationPointClicked);
+                CommonData.Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
