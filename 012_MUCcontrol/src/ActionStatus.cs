@@ -34,6 +34,12 @@ namespace MUCcontrol
 
             // Later global language switches update this tile's title.
             CommonData.Languages.onSwitchGlobalLanguageDelegate += new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+            this.Disposed += new EventHandler(ActionStatus_Disposed);
+        }
+
+        private void ActionStatus_Disposed(object sender, EventArgs e)
+        {
+            CommonData.Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
         }
 
         public void SetTitle(string lanId, string title)
