@@ -103,8 +103,8 @@ namespace MUCcontrol
                         {
                             case "Server_ID":
                                 // A separator goes before each field except the first column, even
-                                // when that column is one not filled in here; such columns add
-                                // nothing, and no placeholder is left for them.
+                                // when that column is one not filled in here; such columns get
+                                // an empty field.
                                 if (i > 0)
                                     line += ";";
                                 line += dev.ServerId;
@@ -159,6 +159,10 @@ namespace MUCcontrol
                                 if (i > 0)
                                     line += ";";
                                 line += statusText;
+                                break;
+                            default:
+                                if (i > 0)
+                                    line += ";";
                                 break;
                         }
                         i++;
