@@ -134,6 +134,7 @@ namespace MUCcontrol
 
             private object LockObjQueue = new object();
             private object LockObjTimer = new object();
+            private bool isProcessing = false;
 
             #region CONSTRUCT
             public AsynchDelayedMessenger(CtrlStateContext context)
@@ -169,7 +170,7 @@ namespace MUCcontrol
 
                     //Since the queue can be empty without stopping the timer
                     //must queue be checked with more than 1 element.
-                    if (msgQueue.Count == 1)
+                    if (msgQueue.Count == 1 && !isProcessing)
                     {
                         enableTimer(msg.SendDelay);
                     }
@@ -183,6 +184,7 @@ namespace MUCcontrol
                     if (msgQueue.Count > 0)
                     {
                         msg = (Msg)msgQueue.Dequeue();
+                        isProcessing = true;
                     }
                 }
                 return msg;
@@ -259,13 +261,17 @@ namespace MUCcontrol
 
                 // After handling, the next queued message re-arms the timer. A zero or negative
                 // delay becomes 10 ms, because the timer interval has to be greater than zero.
-                msg = peekMessage();
-                if (msg != null)
+                lock (LockObjQueue)
                 {
-                    if (msg.SendDelay <= 0)
-                        msg.SendDelay = 10;
+                    isProcessing = false;
+                    msg = peekMessage();
+                    if (msg != null)
+                    {
+                        if (msg.SendDelay <= 0)
+                            msg.SendDelay = 10;
 
-                    enableTimer(msg.SendDelay);
+                        enableTimer(msg.SendDelay);
+                    }
                 }
             }
             #endregion
