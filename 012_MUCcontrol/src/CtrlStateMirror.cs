@@ -107,9 +107,9 @@ namespace MUCcontrol
         {
             if (!Read_failed)
             {
-                // This is set before the second read. Once READING2 completes, a later Idle pass
-                // can reuse AllDevices and AllDataMirrors without querying the device again.
-                SkipNextReading = true;
+                // This is cleared before the second read and set once READING2 completes, so a
+                // later Idle pass can reuse AllDevices and AllDataMirrors without querying the device again.
+                SkipNextReading = false;
                 SendRequest2(eReadSource.NEW, AllDevices);
             }
             else
@@ -1425,6 +1425,7 @@ namespace MUCcontrol
                                             TW_REF.SetStatus(UCtrlPage.eState.FinishOk);
 
                                             AnotherDatacolReadPhase = true;
+                                            SkipNextReading = true;
                                         }
                                     }
                                     catch
