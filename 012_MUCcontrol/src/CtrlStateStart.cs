@@ -365,7 +365,7 @@ namespace MUCcontrol
                             else
                             {
                                 // Activation
-                                if (this.context.TemplateTagList.Contains(eTemplateTags.Activation) && tmp_dev.active == false)
+                                if (this.context.TemplateTagList.Contains(eTemplateTags.Activation) && (tmp_dev.active == false || this.context.AddActionActivation))
                                 {
                                     // A step is (re)entered only while it is NONE, ACTIVE or
                                     // COM_TIMEOUT. SUCCESS or ERROR skips it, and that is how a
