@@ -2906,6 +2906,7 @@ namespace MUCcontrol
                         DeviceJob devj = (DeviceJob)msg.deviceJob;
                         int count = 0;
                         bool successParsedWithProcessNN = false;
+                        bool read3Pending = false;
                         MsgJob mjResponse;
                         // One device job can carry many message jobs. Each handled response is
                         // parsed against the same search list and TID list, which setSearchList
@@ -3364,7 +3365,7 @@ namespace MUCcontrol
                                                     }
                                                 }
                                             }
-                                            SaisonRules_read3();
+                                            read3Pending = true;
                                         }
                                     }
                                     catch { }
@@ -3692,6 +3693,8 @@ namespace MUCcontrol
                                     break;
                             }
                         }
+                        // Stage 3 is requested once, after all stage-2 responses have been parsed.
+                        if (read3Pending) SaisonRules_read3();
                         // Only a successful READING4 parse sets this flag. The switch to
                         // SettingSwitchingRule therefore happens once, after all handled message
                         // jobs of the device job have been drained, not per response.
