@@ -132,12 +132,12 @@ namespace MUCcontrol
                         string[] ctrlMarkArray = ctrlMarkSplited[i].Split(charSep1);
                         //先按照表格宽度比例画出背景
                         SolidBrush brush = new SolidBrush(Color.FromName(ctrlMarkArray[2]));
-                        Size lastTextSize = TextRenderer.MeasureText(text.Substring(0, Int32.Parse(ctrlMarkArray[0]) - 1), cellStyle.Font);
+                        Size lastTextSize = TextRenderer.MeasureText(text.Substring(0, Int32.Parse(ctrlMarkArray[0])), cellStyle.Font);
                         string newText = text.Substring(Int32.Parse(ctrlMarkArray[0]), Int32.Parse(ctrlMarkArray[1]) - 1);
                         Size newTextSize = TextRenderer.MeasureText(newText, cellStyle.Font);
                         // The box starts after the measured width of the text before the range, is
                         // inset 2 px from the top and is 5 px shorter than the cell.
-                        g.FillRectangle(new SolidBrush(color), //横向背景起止               //纵向背景起止
+                        g.FillRectangle(brush, //横向背景起止               //纵向背景起止
                             cellBounds.X + lastTextSize.Width + 2, cellBounds.Y + 2, newTextSize.Width, cellBounds.Height - 5);
                     }
 
@@ -166,7 +166,7 @@ namespace MUCcontrol
                         }
                         else if (lastChar < Int32.Parse(ctrlTextArray[0]))  //处理中间部分颜色文字
                         {
-                            Size colorTextLeftSize = TextRenderer.MeasureText(text.Substring(0, lastChar - 1), cellStyle.Font);
+                            Size colorTextLeftSize = TextRenderer.MeasureText(text.Substring(0, lastChar), cellStyle.Font);
                             string colorText = text.Substring(lastChar, Int32.Parse(ctrlTextArray[0]) - lastChar);
                             g.DrawString(colorText, cellStyle.Font, cellFont,
                                (float)cellBounds.X + colorTextLeftSize.Width, (float)cellBounds.Y + fontMargin);
@@ -174,7 +174,7 @@ namespace MUCcontrol
                         }
 
                         Brush cellColorFont = new SolidBrush(Color.FromName(ctrlTextArray[2]));
-                        Size colorTextLeftSize1 = TextRenderer.MeasureText(text.Substring(0, Int32.Parse(ctrlTextArray[0]) - 1), cellStyle.Font);
+                        Size colorTextLeftSize1 = TextRenderer.MeasureText(text.Substring(0, Int32.Parse(ctrlTextArray[0])), cellStyle.Font);
                         // Here the second number is a length. With Value "abcdefg" and CtrlText
                         // "2-3-red", "ab" is drawn first, then "cde" in red, then "fg".
                         string colorText1 = text.Substring(Int32.Parse(ctrlTextArray[0]), Int32.Parse(ctrlTextArray[1]));
