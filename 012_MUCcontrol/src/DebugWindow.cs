@@ -108,6 +108,8 @@ namespace MUCcontrol
                     System.Threading.Thread.Sleep(100);
                     autoEventRes.Set();
                     autoEventReq.Set();
+                    // Lets pending Invoke calls from the workers run so they can reach their stop check.
+                    Application.DoEvents();
 
                     System.Console.WriteLine(threadReq.IsAlive + " " + threadRes.IsAlive + " " + i);
                 }
@@ -119,6 +121,14 @@ namespace MUCcontrol
         }
         #endregion
         #region private method
+
+        private static List<RTBStatus> snapshotLocked(List<RTBStatus> list)
+        {
+            lock (list)
+            {
+                return new List<RTBStatus>(list);
+            }
+        }
 
         private void methodeRes(object parameter)
         {
@@ -133,7 +143,7 @@ namespace MUCcontrol
                 {
                     // The list is enumerated through a copy because the UI thread adds to it in
                     // appendResMsg; removals still go to the original.
-                    foreach (RTBStatus registeredSml in new List<RTBStatus>(lastResRTBStatus))
+                    foreach (RTBStatus registeredSml in snapshotLocked(lastResRTBStatus))
                     {
                         if (_StopThreadRes)
                         {
@@ -151,11 +161,11 @@ namespace MUCcontrol
                                 // Throttles colouring to one range per 150 ms.
                                 System.Threading.Thread.Sleep(150);
                             }
-                            lastResRTBStatus.Remove(registeredSml);
+                            lock (lastResRTBStatus) lastResRTBStatus.Remove(registeredSml);
                         }
                         else if (registeredSml.disposed)
                         {
-                            lastResRTBStatus.Remove(registeredSml);
+                            lock (lastResRTBStatus) lastResRTBStatus.Remove(registeredSml);
                         }
                     }
                 }
@@ -166,7 +176,7 @@ namespace MUCcontrol
                     {
                         if (curRegisteredSml != null)
                         {
-                            lastResRTBStatus.Remove(curRegisteredSml);
+                            lock (lastResRTBStatus) lastResRTBStatus.Remove(curRegisteredSml);
                         }
                     }
                     catch
@@ -183,7 +193,7 @@ namespace MUCcontrol
                 RTBStatus curRegisteredSml = null;
                 try
                 {
-                    foreach (RTBStatus registeredSml in new List<RTBStatus>(lastReqRTBStatus))
+                    foreach (RTBStatus registeredSml in snapshotLocked(lastReqRTBStatus))
                     {
                         if (_StopThreadReq)
                         {
@@ -198,12 +208,12 @@ namespace MUCcontrol
                                 HighlightXml(richTextBoxReq, registeredSml.lastTextLength, registeredSml.currentTextLength);
                                 System.Threading.Thread.Sleep(150);
                             }
-                            lastReqRTBStatus.Remove(registeredSml);
+                            lock (lastReqRTBStatus) lastReqRTBStatus.Remove(registeredSml);
 
                         }
                         else if (registeredSml.disposed)
                         {
-                            lastReqRTBStatus.Remove(registeredSml);
+                            lock (lastReqRTBStatus) lastReqRTBStatus.Remove(registeredSml);
                         }
                     }
                 }
@@ -213,7 +223,7 @@ namespace MUCcontrol
                     {
                         if (curRegisteredSml != null)
                         {
-                            lastReqRTBStatus.Remove(curRegisteredSml);
+                            lock (lastReqRTBStatus) lastReqRTBStatus.Remove(curRegisteredSml);
                         }
                     }
                     catch
@@ -497,7 +507,7 @@ namespace MUCcontrol
                         // entry is not flagged.
                         if (lastTextLength == 0)
                         {
-                            foreach (RTBStatus it in new List<RTBStatus>(lastReqRTBStatus))
+                            foreach (RTBStatus it in snapshotLocked(lastReqRTBStatus))
                             {
                                 it.disposed = true;
                             }
@@ -508,7 +518,7 @@ namespace MUCcontrol
                         RTBStatus st = new RTBStatus();
                         st.lastTextLength = lastTextLength;
                         st.currentTextLength = currentTextLength;
-                        lastReqRTBStatus.Add(st);
+                        lock (lastReqRTBStatus) lastReqRTBStatus.Add(st);
                         // Entries are queued even with highlighting off; ticking HighLight later
                         // unpauses and colours them.
                         if (checkBoxReqXMLHighLight.Checked)
@@ -553,7 +563,7 @@ namespace MUCcontrol
 
                         if (lastTextLength == 0)
                         {
-                            foreach (RTBStatus it in new List<RTBStatus>(lastResRTBStatus))
+                            foreach (RTBStatus it in snapshotLocked(lastResRTBStatus))
                             {
                                 it.disposed = true;
                             }
@@ -564,7 +574,7 @@ namespace MUCcontrol
                         RTBStatus st = new RTBStatus();
                         st.lastTextLength = lastTextLength;
                         st.currentTextLength = currentTextLength;
-                        lastResRTBStatus.Add(st);
+                        lock (lastResRTBStatus) lastResRTBStatus.Add(st);
                         if (checkBoxResXMLHighLight.Checked)
                         {
                             autoEventRes.Set();
@@ -585,14 +595,14 @@ namespace MUCcontrol
             richTextBoxReq.Clear();
             // The queue is emptied together with the text so the worker does not colour offsets
             // into erased text.
-            lastReqRTBStatus.Clear();
+            lock (lastReqRTBStatus) lastReqRTBStatus.Clear();
             labelReq_Counter.Text = (0).ToString() + " / ";
         }
 
         private void buttonRespClear_Click(object sender, EventArgs e)
         {
             richTextBoxResp.Clear();
-            lastResRTBStatus.Clear();
+            lock (lastResRTBStatus) lastResRTBStatus.Clear();
             labelRes_Counter.Text = (0).ToString() + " / ";
         }
 
@@ -612,7 +622,7 @@ namespace MUCcontrol
         {
             if (checkBoxResXMLHighLight.Checked)
             {
-                foreach (RTBStatus registeredSml in new List<RTBStatus>(lastResRTBStatus))
+                foreach (RTBStatus registeredSml in snapshotLocked(lastResRTBStatus))
                 {
                     registeredSml.paused = false;
                 }
@@ -620,7 +630,7 @@ namespace MUCcontrol
             }
             else
             {
-                foreach (RTBStatus registeredSml in new List<RTBStatus>(lastResRTBStatus))
+                foreach (RTBStatus registeredSml in snapshotLocked(lastResRTBStatus))
                 {
                     registeredSml.paused = true;
                 }
@@ -631,7 +641,7 @@ namespace MUCcontrol
         {
             if (checkBoxReqXMLHighLight.Checked)
             {
-                foreach (RTBStatus registeredSml in new List<RTBStatus>(lastReqRTBStatus))
+                foreach (RTBStatus registeredSml in snapshotLocked(lastReqRTBStatus))
                 {
                     registeredSml.paused = false;
                 }
@@ -639,7 +649,7 @@ namespace MUCcontrol
             }
             else
             {
-                foreach (RTBStatus registeredSml in new List<RTBStatus>(lastReqRTBStatus))
+                foreach (RTBStatus registeredSml in snapshotLocked(lastReqRTBStatus))
                 {
                     registeredSml.paused = true;
                 }
