@@ -873,6 +873,11 @@ namespace MUCcontrol {
         //*******************************************
 
         protected override void Dispose(bool disposing) {
+            if (disposing && (cellBlinkingTimer != null)) {
+                cellBlinkingTimer.Elapsed -= this.CellBlinkingTimerHandler;
+                cellBlinkingTimer.Stop();
+                cellBlinkingTimer.Dispose();
+            }
             if (disposing && (components != null)) {
                 components.Dispose();
             }
