@@ -29,6 +29,15 @@ namespace MUCcontrol
             // On a global language switch, labels are refreshed and the rule type combo is
             // refilled from the new tab texts.
             CommonData.Languages.onSwitchGlobalLanguageDelegate += new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+            this.FormClosed += delegate { CommonData.Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage); };
+            this.VisibleChanged += delegate
+            {
+                if (this.Visible)
+                {
+                    CommonData.Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+                    CommonData.Languages.onSwitchGlobalLanguageDelegate += new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+                }
+            };
 
             // Lay the cover panel over the tab headers
             Cover_Panel.Size = new Size(tabControlChoice.Size.Width, Cover_Panel.Size.Height);
@@ -325,9 +334,10 @@ namespace MUCcontrol
                     this.OnOK(this);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
+                return;
             }
 
             this.DialogResult = DialogResult.OK;
