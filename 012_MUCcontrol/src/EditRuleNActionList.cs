@@ -41,6 +41,15 @@ namespace MUCcontrol
 
             // globale Funktion zur letzt verwendeten Sprachumschaltung hinzufügen
             Languages.onSwitchGlobalLanguageDelegate += new Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+            this.FormClosed += delegate { Languages.onSwitchGlobalLanguageDelegate -= new Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage); };
+            this.VisibleChanged += delegate
+            {
+                if (this.Visible)
+                {
+                    Languages.onSwitchGlobalLanguageDelegate -= new Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+                    Languages.onSwitchGlobalLanguageDelegate += new Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+                }
+            };
 
             // The panel takes the tab control's full width and origin but keeps its own height, so
             // brought to the front it lies over the top band of the tab control. The shown code
