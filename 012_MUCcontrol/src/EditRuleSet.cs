@@ -70,6 +70,7 @@ namespace MUCcontrol
             // Subscribes to a static event, so the handler is called on every global language
             // switch.
             CommonData.Languages.onSwitchGlobalLanguageDelegate += new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+            this.Disposed += delegate { CommonData.Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage); };
 
             // The cover panel takes the tab control's width and top-left corner and is drawn above
             // it; its height comes from resources.
@@ -86,6 +87,19 @@ namespace MUCcontrol
         ~EditRuleSet()
         {
             CommonData.Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            CommonData.Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+            CommonData.Languages.onSwitchGlobalLanguageDelegate += new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+            base.OnHandleCreated(e);
+        }
+
+        protected override void OnHandleDestroyed(EventArgs e)
+        {
+            CommonData.Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+            base.OnHandleDestroyed(e);
         }
         public void switchToLanguage(string lanId)
         {
@@ -255,9 +269,9 @@ namespace MUCcontrol
                         {
                             // The typed text goes through the same get0xHexNumber normalization as
                             // the save at 176, so a stored ID and its retyped form compare equal.
-                            // Any matching entry in the list counts, with no exception for the
-                            // entry being edited.
-                            if (ServerIdEntity.ServerId == CommonResources.get0xHexNumber(this.textBoxServerId.Text))
+                            // Any matching entry in the list counts, except the entry being
+                            // edited.
+                            if (!object.ReferenceEquals(ServerIdEntity, this._ruleSetServerId) && ServerIdEntity.ServerId == CommonResources.get0xHexNumber(this.textBoxServerId.Text))
                             {
                                 inputError = true;
                                 this.textBoxServerId.BackColor = this.ColorError;
