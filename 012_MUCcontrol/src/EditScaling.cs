@@ -37,6 +37,8 @@ namespace MUCcontrol
         {
             InitializeComponent();
             Languages.onSwitchGlobalLanguageDelegate += new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+            VisibleChanged += new EventHandler(EditScaling_VisibleChanged);
+            Disposed += new EventHandler(EditScaling_Disposed);
 
             // The cover panel spans the full width of the tab control at its location and is drawn
             // above it.
@@ -48,6 +50,20 @@ namespace MUCcontrol
         }
 
         ~EditScaling()
+        {
+            Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+        }
+
+        private void EditScaling_VisibleChanged(object sender, EventArgs e)
+        {
+            Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+            if (!Visible) return;
+            Languages.onSwitchGlobalLanguageDelegate += new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+            if (CurrentLanguageID != CommonData.CommonResources.CurrentLanguageID)
+                switchToLanguage(CommonData.CommonResources.CurrentLanguageID);
+        }
+
+        private void EditScaling_Disposed(object sender, EventArgs e)
         {
             Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
         }
