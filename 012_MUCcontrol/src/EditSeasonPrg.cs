@@ -42,6 +42,15 @@ namespace MUCcontrol
         {
             InitializeComponent();
             CommonData.Languages.onSwitchGlobalLanguageDelegate += new CommonData.Languages.OnSwitchGlobalLanguageDelegate(this.switchToLanguage);
+            this.FormClosed += delegate { CommonData.Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(this.switchToLanguage); };
+            this.VisibleChanged += delegate
+            {
+                if (this.Visible)
+                {
+                    CommonData.Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(this.switchToLanguage);
+                    CommonData.Languages.onSwitchGlobalLanguageDelegate += new CommonData.Languages.OnSwitchGlobalLanguageDelegate(this.switchToLanguage);
+                }
+            };
 
             // The panel is laid across the full width of the tab control's top edge, where the tab
             // headers sit by default. Page changes then go through the dialog's own buttons, which
