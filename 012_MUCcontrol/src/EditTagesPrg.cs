@@ -86,6 +86,15 @@ namespace MUCcontrol
             InitializeComponent();
 
             CommonData.Languages.onSwitchGlobalLanguageDelegate += new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+            this.FormClosed += delegate { CommonData.Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage); };
+            this.VisibleChanged += delegate
+            {
+                if (this.Visible)
+                {
+                    CommonData.Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+                    CommonData.Languages.onSwitchGlobalLanguageDelegate += new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+                }
+            };
 
             // The panel is laid over the top of tabControlChoice at its full width and keeps its
             // own height. Pages are switched through comboBoxTPrgChoice, whose items are the tab
