@@ -12,6 +12,7 @@ namespace ExtendedControls
     public class PictureboxExtended : PictureBox
     {
         private EventHandler eventhandler;
+        private Image animatedImage;
         private FrameDimension dimension;
         private bool _currentlyAnimating;
 
@@ -58,25 +59,38 @@ namespace ExtendedControls
         public void Animate()
         {
             currentActiveLayer = -1;
+            if (eventhandler == null) eventhandler = new EventHandler(OnFrameChanged);
+            // The frame-changed handler is registered with ImageAnimator for the current image,
+            // and moved over when the image has been replaced.
+            if (Image != animatedImage)
+            {
+                if (animatedImage != null) System.Drawing.ImageAnimator.StopAnimate(animatedImage, eventhandler);
+                animatedImage = Image;
+                if (animatedImage != null) System.Drawing.ImageAnimator.Animate(animatedImage, eventhandler);
+            }
             if (!_currentlyAnimating)
             {
-                // The frame-changed handler is registered with ImageAnimator only once, so later
-                // calls just resume painting from the animation.
-                if (eventhandler == null)
-                {
-                    eventhandler = new EventHandler(OnFrameChanged);
-                    System.Drawing.ImageAnimator.Animate(Image, eventhandler);
-                }
                  _currentlyAnimating = true;
             }
         }
 
         public void StopAnimate()
         {
+            if (animatedImage != null)
+            {
+                System.Drawing.ImageAnimator.StopAnimate(animatedImage, eventhandler);
+                animatedImage = null;
+            }
             if (_currentlyAnimating)
             {
                 _currentlyAnimating = false;
             }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) StopAnimate();
+            base.Dispose(disposing);
         }
 
 
