@@ -269,8 +269,9 @@ namespace MUCcontrol
                                         {
                                             foreach (DeviceJob referencedDeviceJob in new List<DeviceJob>(deviceJobs.Values))
                                             {
-                                                if ((referencedDeviceJob.PageReference != null && referencedDeviceJob.PageReference == currentDeviceJob.PageReference) ||
-                                                    (referencedDeviceJob.WizardReference != null && referencedDeviceJob.WizardReference == currentDeviceJob.WizardReference))
+                                                if (referencedDeviceJob != currentDeviceJob &&
+                                                    ((referencedDeviceJob.PageReference != null && referencedDeviceJob.PageReference == currentDeviceJob.PageReference) ||
+                                                    (referencedDeviceJob.WizardReference != null && referencedDeviceJob.WizardReference == currentDeviceJob.WizardReference)))
                                                 {
                                                     DeviceJob currentFocusedDeviceJob;
                                                     if (deviceJobs.TryGetValue(referencedDeviceJob.Id, out currentFocusedDeviceJob))
@@ -289,11 +290,12 @@ namespace MUCcontrol
                                         // object replaces it in the same row instead of adding a
                                         // second row.
                                         DeviceJob currentFocusedDeviceJob2;
-                                        if (deviceJobs.TryGetValue(currentDeviceJob.Id, out currentFocusedDeviceJob2))
+                                        if (deviceJobs.TryGetValue(currentDeviceJob.Id, out currentFocusedDeviceJob2) && currentFocusedDeviceJob2 != currentDeviceJob)
                                         {
                                             currentDeviceJob.GridReference = currentFocusedDeviceJob2.GridReference;
                                             currentDeviceJob.GridId = currentFocusedDeviceJob2.GridId;
                                             currentFocusedDeviceJob2.GridReference = null;
+                                            currentFocusedDeviceJob2.delOnDeviceJobToGUI -= new DeviceJob.OnDeviceJobToGUIDelegate(OnDeviceJobToGUI);
                                             deviceJobs.Remove(currentDeviceJob.Id);
                                         }
 
