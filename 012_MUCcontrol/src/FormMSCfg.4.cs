@@ -611,7 +611,9 @@ namespace MUCcontrol
         private void CreateTrees()
         {
             //*** remove old controls first ... ----------
-            foreach (Control ctrl in panelTreeView.Controls)
+            Control[] oldCtrls = new Control[panelTreeView.Controls.Count];
+            panelTreeView.Controls.CopyTo(oldCtrls, 0);
+            foreach (Control ctrl in oldCtrls)
             {
                 // Only tree controls are removed. Any other control in the panel stays.
                 if(ctrl is UCtrlTreeView)
@@ -640,6 +642,7 @@ namespace MUCcontrol
             UserControlTreeView_DC_DSL.delOnUserCtrlToInvoker -= OnWizardToGUI;
             UserControlTreeView_DSL.delOnUserCtrlToInvoker -= OnWizardToGUI;
             UserControlTreeView_GPRS.delOnUserCtrlToInvoker -= OnWizardToGUI;
+            UserControlTreeView_GPRS_DSL.delOnUserCtrlToInvoker -= OnWizardToGUI;
             UserControlTreeView_PLC.delOnUserCtrlToInvoker -= OnWizardToGUI;
             UserControlTreeView_DSL_BJE.delOnUserCtrlToInvoker -= OnWizardToGUI;
             UserControlTreeView_GPRS_BJE.delOnUserCtrlToInvoker -= OnWizardToGUI;
@@ -717,6 +720,7 @@ namespace MUCcontrol
                 treeView_GPRS_DSL = new UserControlTreeView_DSL_BJE(ListOfFunctions, MUC);
                 ((UserControlTreeView_DSL_BJE)treeView_GPRS_DSL).setContainerControl(this);
                 treeView_GPRS_DSL.Visible = false;
+                UserControlTreeView_DSL_BJE.delOnUserCtrlToInvoker -= OnWizardToGUI;
                 UserControlTreeView_DSL_BJE.delOnUserCtrlToInvoker += OnWizardToGUI;
                 panelTreeView.Controls.Add(this.treeView_GPRS_DSL);
 
