@@ -348,7 +348,7 @@ namespace MUCcontrol
                 }
                 else
                 {
-                    if (this.dataGridViewJobs.Bounds.Contains(dataGridViewJobs.PointToClient(Control.MousePosition)))  // only, if the cursorposition is full on the dataGridView!: vvvvv
+                    if (this.dataGridViewJobs.ClientRectangle.Contains(dataGridViewJobs.PointToClient(Control.MousePosition)))  // only, if the cursorposition is full on the dataGridView!: vvvvv
                     {
                         if (dataGridViewJobs.SelectedRows.Count == 0 ||
                             dataGridViewJobs.SelectedRows.Count > 1)
@@ -553,7 +553,7 @@ namespace MUCcontrol
 
         private void saveDialog_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            System.IO.TextWriter tw = new System.IO.StreamWriter(saveDialog.FileName);
+            System.IO.TextWriter tw = new System.IO.StreamWriter(saveDialog.FileName, false, System.Text.Encoding.GetEncoding("ISO-8859-1"));
 
             tw.WriteLine("<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?>");
             tw.WriteLine("<Envelope xmlns=\"urn:dnt-prod-cfg:1-0\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\">");
@@ -636,7 +636,7 @@ namespace MUCcontrol
         public bool IsControlVisibleToUser(Control control)                                     //used for eventhandling
         {
             //Control Position
-            System.Drawing.Point Point = control.PointToScreen(control.Location);
+            System.Drawing.Point Point = control.PointToScreen(System.Drawing.Point.Empty);
             POINT[] points = new POINT[]{
                  Point,
                  new System.Drawing.Point(Point.X + control.Width - 1, Point.Y), 
