@@ -350,17 +350,17 @@ namespace MUCcontrol.Remoting
             this.textBoxSourceDir.ScrollToCaret();
 
             // The handler is attached to a static event, so it stays attached beyond this instance
-            // until it is removed in the finalizer.
+            // until it is removed when the window closes.
             AutoRemoteController.onCtrlToGUIDelegate += new AutoRemoteController.OnCtrlToGUIDelegate(delRefOnCtrlToGUI_Invoker);
-            arcController = new AutoRemoteController("ARCCtrl", msgCtrl, jobs);
 
             msgCtrl = new MsgNodeHandler.ARCMsgController();
+            arcController = new AutoRemoteController("ARCCtrl", msgCtrl, jobs);
             msgCtrl.RegisterMsgNode(arcController);
             arcController.Start();
 
 
-            // Configuration reading and saving stay suppressed for as long as this window exists.
-            // The finalizer lifts the suppression again.
+            // Configuration reading and saving stay suppressed for as long as this window is open.
+            // Closing the window lifts the suppression again.
             CommonData.Configuration.DoNotSaveConfig = true;
             CommonData.Configuration.DoNotReadConfig = true;
 
@@ -369,6 +369,8 @@ namespace MUCcontrol.Remoting
             ClockTimer_Start((int)ClockTimerCount);
 
             progressBarTimeoutTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.ProgressBarTimeoutTimerHandler);
+
+            this.FormClosed += new FormClosedEventHandler(this.ARCWindow_FormClosed);
 
             // The designer sets the working bar to Marquee, so it would animate from the start
             // without this call.
@@ -387,6 +389,18 @@ namespace MUCcontrol.Remoting
             restoreDefaultToolStates();
         }
 
+        private void ARCWindow_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            CommonData.Configuration.DoNotSaveConfig = false;
+            CommonData.Configuration.DoNotReadConfig = false;
+
+            AutoRemoteController.onCtrlToGUIDelegate -= new AutoRemoteController.OnCtrlToGUIDelegate(this.delRefOnCtrlToGUI_Invoker);
+            ClockTimer.Elapsed -= new System.Timers.ElapsedEventHandler(this.ClockTimer_Elapsed);
+            ClockTimer_Stop();
+            progressBarTimeoutTimer.Enabled = false;
+            restoreDefaultToolStates();
+        }
+
         internal class delRefOnCtrlToGUI_ResponseObj
         {
             public ARCCtrlStateContext context;
@@ -396,8 +410,8 @@ namespace MUCcontrol.Remoting
         private delegate void delRefOnCtrlToGUI_InvokeRequired(object state);
 
         /// <summary>
-        /// Called from the controller's thread. Only calls made off the UI thread are dispatched,
-        /// and Invoke holds the caller until the dispatcher has returned.
+        /// Called from the controller's thread. Calls made off the UI thread are dispatched through
+        /// Invoke, which holds the caller until the dispatcher has returned.
         /// </summary>
         private void delRefOnCtrlToGUI_Invoker(ARCCtrlStateContext context, ARCMsg msg)
         {
@@ -412,9 +426,26 @@ namespace MUCcontrol.Remoting
                     delRefOnCtrlToGUI_InvokeRequired del = new delRefOnCtrlToGUI_InvokeRequired(this.OnCtrlToGUI_MsgDispatcher);
                     this.Invoke(del, obj);
                 }
+                else if (this.IsHandleCreated)
+                {
+                    this.OnCtrlToGUI_MsgDispatcher(obj);
+                }
+                else if (msg != null && msg.eventHandle != null)
+                {
+                    msg.eventHandle.Set();
+                }
             }
-            catch
+            catch (Exception ex)
             {
+                if (DEBUG) Console.WriteLine(ex.ToString());
+                try
+                {
+                    if (msg != null && msg.eventHandle != null)
+                        msg.eventHandle.Set();
+                }
+                catch
+                {
+                }
             }
         }
 
