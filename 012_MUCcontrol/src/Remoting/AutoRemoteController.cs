@@ -230,7 +230,7 @@ namespace MUCcontrol.Remoting
                     {
                         onCtrlToGUIDelegate.Invoke(context, msg);
                     }
-                    catch { }
+                    catch { msg.eventHandle.Set(); }
 
 
                     // Auf Rückgabe von Parameter warten.
