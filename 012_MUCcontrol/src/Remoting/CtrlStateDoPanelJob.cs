@@ -853,7 +853,10 @@ namespace MUCcontrol.Remoting
                              context.watchdog.ResetWatchdog();
                              ForceDisconnectTimer_Stop();
 
-                             current_action.Status = Job.eStatus.ErrorByInit;
+                             if (current_action != null)
+                             {
+                                 current_action.Status = Job.eStatus.ErrorByInit;
+                             }
                              // The state is switched first so Cmd_PanelJobDone is handled by the
                              // selecting state; the job goes with it, as after an action that ran.
                              context.CurrentState = new CtrlStateSelectNextPanelJob();
