@@ -253,6 +253,10 @@ namespace MUCcontrol.Remoting
                                 settingsOK = false;
                             }
                         }
+                        else
+                        {
+                            settingsOK = false;
+                        }
                         // If msg.obj was not a Job, job is null and settingsOK is still false, so
                         // the null dereference on the success path cannot be reached.
                         if (settingsOK)
