@@ -387,7 +387,7 @@ namespace MUCcontrol.Remoting.FileHandler
                                         }
                                         break;
                                     case ID_TIMEOUT:
-                                        if (comState == ParsingState.None || comState == ParsingState.Com_End)
+                                        if ((comState == ParsingState.None || comState == ParsingState.Com_End) && actionState != ParsingState.Action_Body)
                                         {
                                             // A non-numeric value throws here; the per-line catch
                                             // swallows it and the line is ignored.
