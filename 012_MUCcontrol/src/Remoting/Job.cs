@@ -366,7 +366,7 @@ namespace MUCcontrol.Remoting
                 }
 
                 // FW_UPLOAD is Ready when at least one of the four firmware files exists. When
-                // none exists, no branch sets a status, so the previous status is kept.
+                // none exists, the status is set to ErrorByImport.
                 if (id.ToUpper() == Job.Action.ID_FW_UPLOAD)
                 {
                     id = id.ToUpper();
@@ -388,6 +388,11 @@ namespace MUCcontrol.Remoting
                     if (allowNumber > 0)
                     {
                         Status = eStatus.Ready;
+                        return;
+                    }
+                    else
+                    {
+                        Status = eStatus.ErrorByImport;
                         return;
                     }
                 }
