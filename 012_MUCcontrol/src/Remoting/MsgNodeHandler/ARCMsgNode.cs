@@ -76,9 +76,8 @@ namespace MUCcontrol.Remoting.MsgNodeHandler
         private void recvQ_Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             System.Console.WriteLine(recvQ.ToString() + "  THREAD END");
-            // e.Error is null when the worker ends without an exception, so this line only works
-            // after a failed run.
-            System.Console.WriteLine("E" + e.Error.StackTrace);
+            // e.Error is null when the worker ends without an exception.
+            System.Console.WriteLine("E" + (e.Error == null ? "" : e.Error.StackTrace));
             System.Console.WriteLine("C" + e.Cancelled);
         }
         
@@ -124,8 +123,8 @@ namespace MUCcontrol.Remoting.MsgNodeHandler
         /// </summary>
         public virtual void Stop()
         {
-            // CancelAsync only sets a flag; the receive loop never checks CancellationPending, so
-            // the worker keeps running until it fails.
+            // CancelAsync only sets a flag; the receive loop checks CancellationPending and ends
+            // once it is set.
             recvQ_Worker.CancelAsync();
             recvQ.Clear();
         }
@@ -175,13 +174,20 @@ namespace MUCcontrol.Remoting.MsgNodeHandler
         /// <param name="e">Referenz auf Nachricht.</param>
         private void recvQ_Worker_DoWork(object sender, DoWorkEventArgs e)
         {
-            while (true)
+            BackgroundWorker worker = (BackgroundWorker)sender;
+            while (!worker.CancellationPending)
             {
-                // Pop is expected to block until a message arrives; the loop has no exit, so the
-                // thread ends only through an exception.
+                // Pop is expected to block until a message arrives; the loop ends when this
+                // worker has been cancelled.
                 ARCMsg msg = PopMsg();
+                if (worker.CancellationPending)
+                {
+                    recvQ.Push(msg, true);
+                    break;
+                }
                 RecvMsg(msg);
             }
+            e.Cancel = true;
         }
 
         /// <summary>
