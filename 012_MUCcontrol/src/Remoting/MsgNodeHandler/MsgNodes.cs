@@ -192,19 +192,26 @@ namespace MUCcontrol.Remoting.MsgNodeHandler
 
             // This waits outside the lock so producers can push. With several consumers, another
             // thread may empty the queue between the wait and the removal.
-            this.Evt.WaitOne();
+            while (true)
+            {
+                this.Evt.WaitOne();
 
-            lockTaken = false;
-            try
-            {
-                Monitor.Enter(this.thisLock, ref lockTaken);
-                result = this.q.First.Value;
-                this.q.RemoveFirst();
-                return result;
-            }
-            finally
-            {
-                if (lockTaken) Monitor.Exit(this.thisLock);
+                lockTaken = false;
+                try
+                {
+                    Monitor.Enter(this.thisLock, ref lockTaken);
+                    if (this.q.Count > 0)
+                    {
+                        result = this.q.First.Value;
+                        this.q.RemoveFirst();
+                        return result;
+                    }
+                    this.Evt.Reset();
+                }
+                finally
+                {
+                    if (lockTaken) Monitor.Exit(this.thisLock);
+                }
             }
         }
     }
