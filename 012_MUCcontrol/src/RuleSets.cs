@@ -607,8 +607,8 @@ namespace MUCcontrol
                     }
 
                     // rowIndex holds the row added last. This ties the focus entry to the row just
-                    // built for it.
-                    if (rpValue == rpFocus) rowFocus = rowIndex;
+                    // built for it, if it got one.
+                    if (rpValue == rpFocus && !rpValue.Status.ToBeRemoved) rowFocus = rowIndex;
                 }
                 catch { }
             }
@@ -679,7 +679,7 @@ namespace MUCcontrol
 
                     }
 
-                    if (rssIdValue == rssIdFocus) rowFocus = rowIndex;
+                    if (rssIdValue == rssIdFocus && !rssIdValue.Status.ToBeRemoved) rowFocus = rowIndex;
                 }
                 catch { }
             }
