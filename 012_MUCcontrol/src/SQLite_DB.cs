@@ -225,7 +225,7 @@ namespace MUCcontrol
                         }
                     }
 
-                    st.Dispose();
+                    rd.Close();
 
                     if (count > 0)
                     {
@@ -286,7 +286,7 @@ namespace MUCcontrol
                         }
                     }
 
-                    st.Dispose();
+                    rd.Close();
 
                     if (count > 0)
                     {
@@ -347,7 +347,7 @@ namespace MUCcontrol
                         }
                     }
 
-                    st.Dispose();
+                    rd.Close();
 
                     if (count > 0)
                     {
@@ -408,7 +408,7 @@ namespace MUCcontrol
                         }
                     }
 
-                    st.Dispose();
+                    rd.Close();
 
                     if (count > 0)
                     {
@@ -471,7 +471,7 @@ namespace MUCcontrol
                         }
                     }
 
-                    st.Dispose();
+                    rd.Close();
 
                     if (count > 0)
                     {
@@ -536,7 +536,7 @@ namespace MUCcontrol
                             }
                         }
 
-                        st.Dispose();
+                        rd.Close();
 
                         if (count > 0)
                         {
@@ -715,7 +715,7 @@ namespace MUCcontrol
                 System.Data.SQLite.SQLiteCommand st = new System.Data.SQLite.SQLiteCommand(connection);
 
                 st.CommandText =
-                    "SELECT ServerId, Status, IP, IPTCall, ModemCall, Type, Manufacturer FROM [Tbl_ComData]" +
+                    "SELECT ServerId, Status, IP, IPTCall, ModemCall, Type, Manufacturer, ComDataCmt FROM [Tbl_ComData]" +
                     "WHERE(ServerId LIKE @filter OR " +
                     "IP LIKE @filter OR " +
                     "IPTCall LIKE @filter OR " +
@@ -906,7 +906,7 @@ namespace MUCcontrol
                             }
                         }
 
-                        st.Dispose();
+                        rd.Close();
 
                         if (count > 0)
                         {
