@@ -229,7 +229,7 @@ namespace SearchableControls
 		private void OnMainVisibleChanged(object sender, EventArgs e)
 		{
 			Control mainControl = (MainCtrl = sender as Control);
-			if (mainControl != null)
+			if (mainControl != null && !IsDisposed)
 			{
 				SetZOrderMost();
 			}
@@ -361,6 +361,18 @@ namespace SearchableControls
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				CommonInterface.OnMainLocationChanged -= OnMainLocationChanged;
+				CommonInterface.OnMainVisibleChanged -= OnMainVisibleChanged;
+				CommonInterface.OnMainActivated -= OnMainActivated;
+				CommonInterface.OnMainDeactivated -= OnMainDeactivated;
+				CommonInterface.OnMainMouseUp -= OnMainMouseUp;
+				if (retriggerTimer != null)
+				{
+					retriggerTimer.Dispose();
+				}
+			}
 			if (disposing && components != null)
 			{
 				components.Dispose();
