@@ -434,10 +434,10 @@ namespace MUCcontrol
                                 chartBar.GanttChartRef.Refresh();
                             }
 
-                            // chartBar stays null here if no row existed for the rule set.
+                            // Raised also when no row existed for the rule set and no bar was drawn.
                             if (OnSeasonPrgAdded != null)
                             {
-                                OnSeasonPrgAdded(season, chartBar.RowIndex);
+                                OnSeasonPrgAdded(season, ruleParChartRow);
                             }
                         }
                     }
