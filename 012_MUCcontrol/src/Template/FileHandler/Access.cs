@@ -350,17 +350,16 @@ namespace MUCcontrol.Template.FileHandler
                                         if (found)
                                         {
                                                 d.SourceFileLineNumber = (int)linenumber;
-                                                // These checks assume pos >= 0. A column missing
-                                                // from the header leaves pos at -1, which throws
-                                                // here, and the catch then fails the whole result.
-                                                if (username.pos < result.Length)
+                                                // A column missing from the header leaves pos at
+                                                // -1, and these checks then skip that column.
+                                                if (username.pos >= 0 && username.pos < result.Length)
                                                 {
                                                     if (result[username.pos].Length > 0)
                                                         d.Username = result[username.pos];
                                                     else
                                                         d.Username = null;
                                                 }
-                                                if (password.pos < result.Length)
+                                                if (password.pos >= 0 && password.pos < result.Length)
                                                 {
                                                     if (result[password.pos].Length > 0)
                                                         d.Password = result[password.pos];
@@ -368,14 +367,14 @@ namespace MUCcontrol.Template.FileHandler
                                                         d.Password = null;
                                                 }
 
-                                                if (aesKey.pos < result.Length)
+                                                if (aesKey.pos >= 0 && aesKey.pos < result.Length)
                                                 {
                                                     if (result[aesKey.pos].Length > 0)
                                                         d.AES_KEY = CommonResources.get0xHexNumber(result[aesKey.pos]);
                                                     else
                                                         d.AES_KEY = null;
                                                 }
-                                                if (status.pos < result.Length)
+                                                if (status.pos >= 0 && status.pos < result.Length)
                                                 {
                                                     if (result[status.pos].Length > 0)
                                                         d.Status = result[status.pos];
@@ -415,7 +414,7 @@ namespace MUCcontrol.Template.FileHandler
                                                     }
                                                 }
 
-                                                if (pushTarget.pos < result.Length
+                                                if (pushTarget.pos >= 0 && pushTarget.pos < result.Length
                                                     && result[pushTarget.pos].Length > 0)
                                                     d.PushTarget = result[pushTarget.pos];
 
