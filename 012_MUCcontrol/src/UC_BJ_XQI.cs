@@ -259,6 +259,9 @@ namespace MUCcontrol
       
       // Eine Message-Job, Abfragerequests an Server
       MUCcontrol_DeviceHandler.MsgJob MsgJob = this.getWriteReqMj();
+      if (MsgJob == null) {
+        return;
+      }
       DevJob.addMsgJob(MsgJob);
       
       msg.deviceJob = DevJob;
