@@ -20,6 +20,7 @@ namespace MUCcontrol {
         /// Shared between request building and the write search list; each builder replaces it.
         /// </summary>
         private Value_List ValuesToWrite;
+        private bool commandWritePending;
         private ObisObj ListObj;
         private enum eResponseState { READING, WRITING };
 
@@ -119,6 +120,7 @@ namespace MUCcontrol {
             NV.Value = "";
             ValuesToWrite.Values.Add(NV.FriendlyName, NV);
 
+            commandWritePending = true;
             System.Xml.XmlDocument xsmlReqDoc = generator.Build_DcPlcCmdWrite_Request(ValuesToWrite, this.MUC_ref.ServerID, this.MUC_ref.Username, this.MUC_ref.Password, out RequestTIDs);
             RequestTID_ref = RequestTIDs;
 
@@ -210,9 +212,9 @@ namespace MUCcontrol {
                                         //---------------------
                                         bool checkSuccess = CheckWriteResponse(ParserObj);
                                         //---------------------
-                                        resetChangedTags();
+                                        if (!commandWritePending) resetChangedTags();
                                         InputEnable(true);
-                                        // This is raised after the flags are cleared and input is
+                                        // This is raised after any flags are cleared and input is
                                         // re-enabled, so handlers see the finished state.
                                         if (OnWriteComplete != null) OnWriteComplete();
                                     }
@@ -417,6 +419,7 @@ namespace MUCcontrol {
             if (anychange) {
                 System.Xml.XmlDocument xsmlReqDoc = generator.Build_DcPlcNetworkWrite_Request(this.ListObj, ValuesToWrite, this.MUC_ref.ServerID, this.MUC_ref.Username, this.MUC_ref.Password, out RequestTIDs);
                 Wizard.PrettyPrintXML(xsmlReqDoc, Encoding.Unicode);
+                commandWritePending = false;
                 RequestTID_ref = RequestTIDs;
                 return BuildWriteReqMj(xsmlReqDoc, RequestTID_ref);
             } else
@@ -435,17 +438,17 @@ namespace MUCcontrol {
         #region source code
         //.............................................
         public void resetChangedTags() {
-            ((StatusTag)this.numericUpDownPLC_connectionsPerDay.Tag).changed = false;
-            ((StatusTag)this.numericUpDownPLC_networkRunMLevelMax.Tag).changed = false;
-            ((StatusTag)this.numericUpDownPLC_networkSizeMax.Tag).changed = false;
-            ((StatusTag)this.numericUpDownPLC_synchronisationDutyCycle.Tag).changed = false;
-            ((StatusTag)this.numericUpDownPLC_synchronisationDutyCycleMinUsage.Tag).changed = false;
-            ((StatusTag)this.numericUpDownPLC_synchronisationRetries.Tag).changed = false;
-            ((StatusTag)this.numericUpDownPLC_synchronisationStarttime.Tag).changed = false;
+            if (this.numericUpDownPLC_connectionsPerDay.Tag != null) ((StatusTag)this.numericUpDownPLC_connectionsPerDay.Tag).changed = false;
+            if (this.numericUpDownPLC_networkRunMLevelMax.Tag != null) ((StatusTag)this.numericUpDownPLC_networkRunMLevelMax.Tag).changed = false;
+            if (this.numericUpDownPLC_networkSizeMax.Tag != null) ((StatusTag)this.numericUpDownPLC_networkSizeMax.Tag).changed = false;
+            if (this.numericUpDownPLC_synchronisationDutyCycle.Tag != null) ((StatusTag)this.numericUpDownPLC_synchronisationDutyCycle.Tag).changed = false;
+            if (this.numericUpDownPLC_synchronisationDutyCycleMinUsage.Tag != null) ((StatusTag)this.numericUpDownPLC_synchronisationDutyCycleMinUsage.Tag).changed = false;
+            if (this.numericUpDownPLC_synchronisationRetries.Tag != null) ((StatusTag)this.numericUpDownPLC_synchronisationRetries.Tag).changed = false;
+            if (this.numericUpDownPLC_synchronisationStarttime.Tag != null) ((StatusTag)this.numericUpDownPLC_synchronisationStarttime.Tag).changed = false;
             
-            ((StatusTag)this.checkBoxPLC_compression.Tag).changed = false;
-            ((StatusTag)this.checkBoxPLC_synchronisationHistValues.Tag).changed = false;
-            ((StatusTag)this.checkBoxPLC_trace.Tag).changed = false;
+            if (this.checkBoxPLC_compression.Tag != null) ((StatusTag)this.checkBoxPLC_compression.Tag).changed = false;
+            if (this.checkBoxPLC_synchronisationHistValues.Tag != null) ((StatusTag)this.checkBoxPLC_synchronisationHistValues.Tag).changed = false;
+            if (this.checkBoxPLC_trace.Tag != null) ((StatusTag)this.checkBoxPLC_trace.Tag).changed = false;
         }
         //............... .........................
         public override void WriteButtonEnableVisible(bool visible, bool enabled) {
