@@ -1164,6 +1164,7 @@ namespace MUCcontrol
                         rowInfo.Target_activeState = false;
                         rowInfo.Target_deleteState = false;
                         rowInfo.MUC_activeState = currDev.active;
+                        rowInfo.OriginalServerId = currDev.ServerId;
                         rowInfo.row1 = dataGridView1.Rows[rowindex];
                         dataGridView1.Rows[rowindex].Tag = rowInfo;
                         currDev.RowInfo = rowInfo;
