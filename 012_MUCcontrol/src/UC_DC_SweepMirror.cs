@@ -240,6 +240,8 @@ namespace MUCcontrol
                     // example, a device time of 10:00:00 and a chosen date two days earlier at
                     // 10:00 give 172800 seconds.
                     TimeSpan diff = currentMucTime.Value-dateTimePicker1.Value;
+                    if (diff < TimeSpan.Zero)
+                        return;
                     uint diffSeconds = (uint)diff.TotalSeconds;
                     secondsValue.Value = diffSeconds.ToString();
                     values.Values.Add(secondsValue.FriendlyName, secondsValue);
