@@ -576,6 +576,7 @@ namespace MUCcontrol
             }
 
             this.InputEnable(true);
+            this.inputValidation();
         }
 
         private void maskedTextBox1_TextChanged(object sender, EventArgs e)
