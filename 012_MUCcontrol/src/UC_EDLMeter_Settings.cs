@@ -430,7 +430,7 @@ namespace MUCcontrol
             NameValue value;
             List<MsgJob> msgjList = new List<MsgJob>();
 
-            if (((StatusTag)this.comboBox1.Tag).changed)
+            if (this.comboBox1.Tag != null && ((StatusTag)this.comboBox1.Tag).changed)
             {
                 value = new NameValue();
                 value.FriendlyName = "EDLMeter_InfoInterface";
@@ -442,7 +442,7 @@ namespace MUCcontrol
                 valueChanged = true;
             }
 
-            if (((StatusTag)this.comboBox2.Tag).changed)
+            if (this.comboBox2.Tag != null && ((StatusTag)this.comboBox2.Tag).changed)
             {
                 value = new NameValue();
                 value.FriendlyName = "EDLMeter_AusgabeHerstDatenMSB";
@@ -454,7 +454,7 @@ namespace MUCcontrol
                 valueChanged = true;
             }
 
-            if (((StatusTag)this.comboBox3.Tag).changed)
+            if (this.comboBox3.Tag != null && ((StatusTag)this.comboBox3.Tag).changed)
             {
                 value = new NameValue();
                 value.FriendlyName = "EDLMeter_AusgabeHistWerte";
@@ -466,7 +466,7 @@ namespace MUCcontrol
                 valueChanged = true;
             }
 
-            if (((StatusTag)this.comboBox4.Tag).changed)
+            if (this.comboBox4.Tag != null && ((StatusTag)this.comboBox4.Tag).changed)
             {
                 value = new NameValue();
                 value.FriendlyName = "EDLMeter_AusführungLoeschenPerTaste";
