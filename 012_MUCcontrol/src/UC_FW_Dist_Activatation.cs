@@ -418,15 +418,18 @@ namespace MUCcontrol
                                         }
                                         this.InputEnable(true);
 
-                                        // Runs whenever the write response parses, whether or not
-                                        // CheckWriteResponse accepted it. nextDutyCycle is
+                                        // Runs whenever the write response parses; the value is
+                                        // taken only when the write was accepted. nextDutyCycle is
                                         // non-null only after a duty-cycle write built through
                                         // getWriteReqMj.
                                         if (nextDutyCycle != null)
                                         {
-                                            lastDutyCycle = nextDutyCycle;
+                                            if (writeOK)
+                                            {
+                                                lastDutyCycle = nextDutyCycle;
+                                                setGuiObjEnableVisible(buttonDutyCycle, true, false);
+                                            }
                                             nextDutyCycle = null;
-                                            setGuiObjEnableVisible(buttonDutyCycle, true, false);
                                         }
                                     }
                                     break;
