@@ -505,8 +505,10 @@ namespace MUCcontrol
                                     bool success = false;
                                     success = ParserObj.ParseWithSearchList(subJob.XSmlResDoc, this.RequestTID_ref, true);
                                     // The grid is rebuilt only when parsing succeeds. On failure,
-                                    // the grid, the status and the busy state are left as they
-                                    // were.
+                                    // the grid and the status are left as they were, and the busy
+                                    // state ends as ERROR so that a refresh can read again.
+                                    if (!success)
+                                        Status = eState.ERROR;
                                     if (success)
                                     {
                                         {
@@ -1175,6 +1177,7 @@ namespace MUCcontrol
                     onUCtrlPageToWizard(WizardMsg);
                     uC_File_Transfer_Visualisation.animateFileStop();
                     setStatus(eStatus.Error);
+                    onSelfAppearanceChange(status);
 
                     Msg WizardMsgEnd = new Msg(eCommandID.DEVJOB4W_STOP_RSP);
                     onUCtrlPageToWizard(WizardMsgEnd);
