@@ -849,7 +849,7 @@ namespace MUCcontrol
                             this.decrement(1, 100, cvp.fillTower);
                             getValues(cvp.fillTower, cvp.value, cvp.value_max, out currentVal, out targetVal);
                             remain_percent = 100 - currentVal;
-                            this.labelRemainInPercentValue.Text = toValue(remain_percent) + " %";
+                            this.labelRemainInPercentValue.Text = toValue(100 - remain_percent) + " %";
                         }
                         else
                         {
@@ -871,7 +871,7 @@ namespace MUCcontrol
                             this.decrement(1, 100, cvp.fillTower);
                             getValues(cvp.fillTower, cvp.value, cvp.value_max, out currentVal, out targetVal);
                             remain_percent = 100 - currentVal;
-                            this.labelTransmittedInPercentValue.Text = toValue(remain_percent) + " %";
+                            this.labelTransmittedInPercentValue.Text = toValue(100 - remain_percent) + " %";
                         }
                         else
                         {
