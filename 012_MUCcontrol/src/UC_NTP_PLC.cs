@@ -509,7 +509,8 @@ namespace MUCcontrol
                         {
                             switch (paraNode.Name)
                             {
-                                case "Offset": offset = paraNode.InnerText; break;
+                                case "Offset":
+                                case "TimeOffset": offset = paraNode.InnerText; break;
                             }
                         }
                     }
