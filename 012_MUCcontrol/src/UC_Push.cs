@@ -593,9 +593,8 @@ namespace MUCcontrol
         /// <param name="msg"></param>
         public override void onWizardToUCtrlPage(Msg msg)
         {
-            // The outer catch swallows any exception while handling a response. The page keeps
-            // whatever state it reached; if the failure came before InputEnable(true), the inputs
-            // stay disabled.
+            // The outer catch handles any exception while handling a response. The page is
+            // unlocked and set to error, so refresh may read again.
             try
             {
                 switch (msg.CommandID)
@@ -995,7 +994,9 @@ namespace MUCcontrol
                 } // switch (msg.CommandID)
             }
             catch
-            { // nothing
+            {
+                this.InputEnable(true);
+                this.Status = eState.STATE_ERR;
             }
         }
 
@@ -2456,9 +2457,12 @@ namespace MUCcontrol
                 {
                     DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell)c;
 
-                    // A click on a combo cell sets it to the first item. Through CellValueChanged
-                    // this also sets the job's source or service to that item.
-                    cell.Value = cell.Items[0];
+                    // A click on a combo cell without a value sets it to the first item. Through
+                    // CellValueChanged this also sets the job's source or service to that item.
+                    if (cell.Value == null)
+                    {
+                        cell.Value = cell.Items[0];
+                    }
                 }
             }
         }
