@@ -533,7 +533,7 @@ namespace MUCcontrol
                     if (pushSec.Status.ToBeRemoved)
                     { pushSecurities.Remove(pushSec.index); }
                     else
-                    { pushSec.Status.Edited = false; }
+                    { pushSec.Status.Edited = false; pushSec.Status.IsNew = false; }
                 }
             }
             catch { }
@@ -602,8 +602,8 @@ namespace MUCcontrol
                             continue;
                         }
                         tw.WriteLine("\t\t<PushSecurity index=\"" + ps.index + "\">");
-                        tw.WriteLine("\t\t\t<PushTargetName>" + ps.PushTargetName + "</PushTargetName>");
-                        tw.WriteLine("\t\t\t<AESKey>" + ps.AESKey + "</AESKey>");
+                        tw.WriteLine("\t\t\t<PushTargetName>" + System.Security.SecurityElement.Escape(ps.PushTargetName) + "</PushTargetName>");
+                        tw.WriteLine("\t\t\t<AESKey>" + System.Security.SecurityElement.Escape(ps.AESKey) + "</AESKey>");
                         tw.WriteLine("\t\t</PushSecurity>");
                     }
                     tw.WriteLine("\t</PushSecurities>");        
