@@ -260,6 +260,33 @@ namespace MUCcontrol
             }
             catch
             {
+                bool running = true;
+                switch (State)
+                {
+                    case eResponseState.CreateSnapshot:
+                        setState(eResponseState.CreateSnapshot_ERROR);
+                        break;
+                    case eResponseState.GetSnapshot:
+                        CompleteProfile.Clear();
+                        panelCountDesc.Visible = false;
+                        setState(eResponseState.GetSnapshot_ERROR);
+                        break;
+                    case eResponseState.SaveFileDialog:
+                        setState(eResponseState.SaveFileDialog_ERROR);
+                        break;
+                    default:
+                        running = false;
+                        break;
+                }
+                if (running)
+                {
+                    Status = UCtrlPage.eState.IDLE;
+                    InputEnable(true);
+                    if (isAutoremote)
+                    {
+                        SendARCCmdsToARCCtrl(new object[] { this, "ERROR" });
+                    }
+                }
             }
         }
         private void GetSnapshotDelayTimer_Elapsed(object sender, ElapsedEventArgs e)
