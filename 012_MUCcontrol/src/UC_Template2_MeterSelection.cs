@@ -613,6 +613,9 @@ namespace MUCcontrol
                                         wMBusServerIDDrehen(dataGridView1);
                                     }
 
+                                    // The filter grid is rebuilt so its clones link to the new rows.
+                                    filterSearch();
+
                                     // Min 1 Control muss AutoSize = Fill Haben, damit er beim vergroessern des Programms
                                     // die Columns mit vergroessern wird.
                                     this.d1Column4.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
@@ -751,6 +754,8 @@ namespace MUCcontrol
             // built from them. It replaces the read search list on the shared ParserObj.
             SearchList mySearchList = ParserObj.BuildDevListWriteSearchList(DelRootObjList, ActRootObjList, DeactRootObjList);
             ParserObj.SetSearchList(mySearchList);
+
+            State = eResponseState.WRITING;
         }
 
         MsgJob BuildWriteReqMj(XmlDocument doc, TID_List RequestTIDs)
