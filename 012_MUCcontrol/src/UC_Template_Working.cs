@@ -51,6 +51,7 @@ namespace MUCcontrol
             InitializeComponent();
 
             CommonTemplateInterface.OnFinished += OnFinished;
+            this.Disposed += (s, e) => CommonTemplateInterface.OnFinished -= OnFinished;
 
             // Created before OnUCtrlLoaded runs; switchToLanguage later passes it to
             // refreshComponentLanguages.
