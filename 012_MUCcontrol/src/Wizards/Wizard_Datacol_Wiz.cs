@@ -462,6 +462,9 @@ namespace MUCcontrol.Wizards
                         this.DoGUIChangeEvent();
                         break;
                     case "Rights":
+                        string _rid = ((UC_EDLMeterList)ucDevices).getSelectedServerId();
+                        ((UC_Datacol)ucMirror).setServerIdFilter(_rid);
+                        ((UC_Datacol)ucMirror).setFilteredServerId();
                         PrevButtonEnable = true;
                         PrevButtonVisible = true;
                         // On the rights page the Next button reads "Apply", because the step after
@@ -544,7 +547,7 @@ namespace MUCcontrol.Wizards
                     this.DoGUIChangeEvent();
                     break;
                 // Going back from the collectors removes the server filter; it is set again the
-                // next time Devices moves forward.
+                // next time Devices or Rights moves forward.
                 case "Collectors":
                     ((UC_Datacol)ucMirror).removeServerIdFilter();
                     setButtonText(false);
