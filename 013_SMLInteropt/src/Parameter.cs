@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Threading;
 using CommonData;
 
 namespace SMLInteropt
@@ -45,6 +46,8 @@ namespace SMLInteropt
 		public ArrayList SML_Including_Parameters;
 		public bool done;
 
+		private static int lastReqFileId = new Random().Next(1, 5000);
+
 		public JobIsType JobType
 		{
 			set {jobType = value;}
@@ -75,11 +78,9 @@ namespace SMLInteropt
 			done = false;
 			SML_Including_Parameters = null;
 			status = eStatusId.Created;
-			Random rnd = new Random();
-			// The ID is pseudo-random in 1..4999, so two parameters can share it; each new Random
-			// is time-seeded, and instances created in quick succession can produce the same
-			// value.
-			reqFileId = rnd.Next(1, 5000).ToString();
+			// The ID starts at a pseudo-random value in 1..4999 per process and is incremented
+			// atomically for each new parameter, so instances within a process get distinct values.
+			reqFileId = Interlocked.Increment(ref lastReqFileId).ToString();
 		}
 
 
