@@ -891,6 +891,8 @@ namespace SMLInteropt
                                                         {
                                                             String value = sValue;
                                                             smlType = getSMLType(pathEntry, Converter.HexStringToULong(pathEntrie), ref value, out isIp);
+                                                            if (isIp && sValue.Contains("0x"))
+                                                                sValue = Converter.IpStringToUint(value).ToString();
                                                         }
                                                         switch (smlType)
                                                         {
@@ -912,8 +914,9 @@ namespace SMLInteropt
                                                                     // The attribute text is parsed as a decimal uint and
                                                                     // turned into an address from its bytes in
                                                                     // BitConverter order; on a little-endian machine
-                                                                    // 16777343 gives 127.0.0.1. Text that is not decimal
-                                                                    // throws, and the value keeps no PlainText.
+                                                                    // 16777343 gives 127.0.0.1. Hex text (0x7F000001) is
+                                                                    // first turned into that form; other text that is not
+                                                                    // decimal throws, and the value keeps no PlainText.
                                                                     uint newValue = uint.Parse(sValue);
 
                                                                     IPAddress IpValue = new IPAddress(BitConverter.GetBytes(newValue));
@@ -3779,7 +3782,7 @@ namespace SMLInteropt
                     {
                         case Parameter.ParameterType.SYM2_GPRS:
                         {
-                            targetMsg.AppendDataPar("password", Converter.StringToByteArray(username));
+                            targetMsg.AppendDataPar("password", Converter.StringToByteArray(password));
                             break;
                         }
                         default:
@@ -3856,7 +3859,7 @@ namespace SMLInteropt
                     {
                         case Parameter.ParameterType.SYM2_GPRS:
                         {
-                            targetMsg.AppendDataPar("password", Converter.StringToByteArray(username));
+                            targetMsg.AppendDataPar("password", Converter.StringToByteArray(password));
                             break;
                         }
 
