@@ -536,8 +536,8 @@ namespace SMLInteropt
 
         /// <summary>
         /// Returns an empty string when byteValue is null or the type is not listed below. An
-        /// empty, non-null byteValue throws IndexOutOfRangeException, because nothing here catches
-        /// it.
+        /// empty, non-null byteValue throws IndexOutOfRangeException for a Boolean, because nothing
+        /// here catches it.
         /// </summary>
         public String getStrValue()
         {
@@ -551,11 +551,8 @@ namespace SMLInteropt
                     case RecordParTypes.Uuid:
                     case RecordParTypes.SInt64:
                     case RecordParTypes.UInt64:
-                        // For these types too, the text comes only from whether the first byte is
-                        // ASCII '1'. The result is always "True" or "False", never the number
-                        // itself.
-                        if (byteValue[0] == 0x31) s.Append(true.ToString());
-                        else s.Append(false.ToString());
+                        // For these types the text is the stored value itself.
+                        s.Append(value);
                         break;
                     case RecordParTypes.Boolean:
                         // byteValue kann nur genau die 0 oder 1 enthalten
