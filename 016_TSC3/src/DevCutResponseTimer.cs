@@ -88,7 +88,7 @@ namespace TSC3
         {
             // Disabling first makes the timer fire once only; otherwise it would keep raising
             // OnTimeOut at every interval.
-            ResponseTimeoutTimer.Enabled = false;
+            ((System.Timers.Timer)sender).Enabled = false;
 
             // The Elapsed event runs on a thread-pool thread, so listeners are called off the
             // caller's thread.
