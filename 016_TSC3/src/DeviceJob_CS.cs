@@ -155,10 +155,14 @@ namespace TSC3
 
 								env.DevLogWrite(MyTraceLevel, eTLevel.Debug, eEventID.ContController,
 									"AckCS.Start Gate:" + device_ref.device_properties.devicename, device_ref.device_properties.devicename, -1, 0);
-								// The remote names are stored even when the alert is then refused,
-								// so that the refusal ack can address the caller.
-								device_ref.device_status.CS.RemoteNodeName = cs_info.Source_Node;
-								device_ref.device_status.CS.RemoteGateName = cs_info.Source_GateName;
+								// The remote names are stored only when the device is free; the
+								// refusal ack addresses the caller from the alert itself.
+								if (device_ref.device_status.CS.connected == false &&
+									device_ref.device_status.CS.connect_inProgress == false)
+								{
+									device_ref.device_status.CS.RemoteNodeName = cs_info.Source_Node;
+									device_ref.device_status.CS.RemoteGateName = cs_info.Source_GateName;
+								}
 								if (JobCanceled == false)
 								{
 									if (device_ref.device_status.CS.connected == false &&
@@ -196,8 +200,8 @@ namespace TSC3
 											"!!! Cmd_Dev_Alert_CS already connected !!!:" + device_ref.device_properties.devicename, device_ref.device_properties.devicename, -1, 0);
 
 										TscTypes.LL_CS_Info new_cs_info = new TscTypes.LL_CS_Info();
-										new_cs_info.Destination_GateName = device_ref.device_status.CS.RemoteGateName;
-										new_cs_info.Destination_Node = device_ref.device_status.CS.RemoteNodeName;
+										new_cs_info.Destination_GateName = cs_info.Source_GateName;
+										new_cs_info.Destination_Node = cs_info.Source_Node;
 										new_cs_info.Source_GateName = device_ref.device_properties.devicename;
 										new_cs_info.ChnNo = device_ref.device_status.CS.ChnNo;
 
@@ -214,8 +218,8 @@ namespace TSC3
 								else
 								{
 									TscTypes.LL_CS_Info new_cs_info = new TscTypes.LL_CS_Info();
-									new_cs_info.Destination_GateName = device_ref.device_status.CS.RemoteGateName;
-									new_cs_info.Destination_Node = device_ref.device_status.CS.RemoteNodeName;
+									new_cs_info.Destination_GateName = cs_info.Source_GateName;
+									new_cs_info.Destination_Node = cs_info.Source_Node;
 									new_cs_info.Source_GateName = device_ref.device_properties.devicename;
 									new_cs_info.ChnNo = device_ref.device_status.CS.ChnNo;
 
@@ -1022,6 +1026,7 @@ namespace TSC3
 
 									Msg msg_to_send = new Msg(eCommandID.Cmd_Data_DisconnectCS, JobID, req);
 									Env.PostMsg(msg_to_send, "DCTRL");
+									device_ref.device_status.CS.connected = false;
 									State = eState.AckCS_waiting_for_Data_response_2;
 								}
 								break;
@@ -1660,7 +1665,7 @@ namespace TSC3
 					// If a call is up, the cancel is turned into a full cut: a DB disconnect
 					// followed by the CutCS states, which clear the CS flags and notify the remote
 					// node.
-					if (device_ref.device_status.CS.connected == true)
+					if (device_ref != null && device_ref.device_status.CS.connected == true)
 					{
 						env.DevLogWrite(MyTraceLevel, eTLevel.Debug, eEventID.ContController,
 							"CS Job Cancel in Idle Gate:" + device_ref.device_properties.devicename, device_ref.device_properties.devicename, -1, 0);
@@ -1670,7 +1675,7 @@ namespace TSC3
 						Env.PostMsg(msg_to_send, "DBCTRL");
 						State = eState.CutCS_waiting_for_DB_response;
 					}
-					else if (device_ref.device_status.CS.connect_inProgress == true)
+					else if (device_ref != null && device_ref.device_status.CS.connect_inProgress == true)
 					{
 						// gerneral canceling required here
 						Msg msg_cancel_CS = new Msg(eCommandID.Cmd_Dev_Cancel_CS, JobID, device_ref.device_status.CS.ChnNo);
