@@ -1653,6 +1653,8 @@ namespace TSC3
 		/// </summary>
 		public override bool Cancel()
 		{
+			lock(ProcessMsgLock)
+			{
 			this.JobCanceled = true;
 			bool queueRes = false;
 			bool res = false;
@@ -1731,6 +1733,7 @@ namespace TSC3
 				return true;
 			}
 			return false;
+			}
 		}
 		#endregion
         #endregion
