@@ -106,6 +106,7 @@ namespace TSC3
          *********************************************************************/
         DeviceJob_Push_Log Log;
         private Dictionary<int, DeviceJob_PushData> PushDataTransferDictionary =  new Dictionary<int, DeviceJob_PushData>();
+        private readonly object ProcessMsgLock = new object();
 
         public DeviceJob_Push(ulong PushID, MsgNode env, TscDevice device, NodeConfiguration myConf)
             : base(PushID, env)
@@ -421,6 +422,8 @@ namespace TSC3
 
         override  public bool ProcessMsg(Msg InputMessage)
         {
+            lock (ProcessMsgLock)
+            {
             bool bReturn = false;
             int iChannelNumber = 0;
             DeviceJob_PushData tempPushTargetDataChannelObj;
@@ -631,6 +634,7 @@ namespace TSC3
                 case eCommandID.Rsp_PushJob_TargetRegisterTimeout:
                 case eCommandID.Rsp_PushJob_TargetDeregisterTimeout:
                 case eCommandID.Rsp_PushJob_TargetRegisteringTimeout:
+                case eCommandID.Rsp_PushJob_TargetDeregisteringTimeout:
                 case eCommandID.Rsp_DB_PushTargetRegister:
                 case eCommandID.Rsp_DB_PushTargetDeRegister:
                 case eCommandID.Rsp_DB_GetAllPushTargetList:
@@ -967,6 +971,7 @@ namespace TSC3
                 bReturn = false;
             }
             return bReturn;
+            }
         }
         private bool ProcessPushJobNameList(Msg InputMessage)
         {
@@ -2735,6 +2740,7 @@ namespace TSC3
                                         Log.MyTraceID = TscTypes.eEventID.DEV_JOB_LOG_START_ID + 42;
                                         Log.LogWrite("PushTarget:DeRegistration:Success");
                                        sTscDeviceMsg_IptPushTargetDeregisterResponse4.response.val = 1;
+                                        break;
 
                                     }
                                     else
