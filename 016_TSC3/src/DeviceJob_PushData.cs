@@ -92,6 +92,8 @@ namespace TSC3
 
         // Message-Queue to store messages that can not processed directly
         Queue<lib.io.Msg> PushJobDataQueue;
+        // Serializes ProcessMsg between the controller thread and the timer threads.
+        private readonly object PushJobLock = new object();
         /// <summary>
         /// Each log call sets MyLevel and MyTraceID first. The settings persist on this object, so
         /// a later write that sets neither logs under the previous ones.
@@ -140,7 +142,7 @@ namespace TSC3
             /* DEVICE_TIMEOUT: surpervised by PUSH Data Target */
             DataTransferTimerObj = new System.Timers.Timer();
             // Elapsed runs on a thread pool thread, so this callback enters ProcessMsg at the same
-            // time as other callers.
+            // time as other callers. ProcessMsg takes a lock so that they run one after another.
             DataTransferTimerObj.Elapsed += new ElapsedEventHandler(DataTransferTimerCB);
             // Set to AutoReset, the timer fires again every interval until it is stopped. Every
             // timeout path therefore calls Stop explicitly.
@@ -245,6 +247,8 @@ namespace TSC3
         public bool ProcessMsg(int iChannelNumber, TSC3.lib.io.Msg InputMessage)
         {
             bool RetVal = false;
+            lock (this.PushJobLock)
+            {
 
             // Debug dump of every incoming message when the flag in the log object equals 1.
             if (Log.PUSH_JOB_ENABLE_MESSAGE_RECEIVE_SEQNUM_DEBUG == 1)
@@ -336,6 +340,7 @@ namespace TSC3
             else
             {
                 RetVal = false;
+            }
             }
 
             return RetVal;
@@ -885,6 +890,9 @@ namespace TSC3
 
                         /***************** Push-Data Transfer Response *************************/
                         case eCommandID.Rsp_Data_IptPushDataTransferResponse:
+                        // handle Window
+                        if (this.iCurrentWindowCounter < 0) { this.iCurrentWindowCounter = 0; };
+                        if (this.iCurrentWindowCounter >= 1) { this.iCurrentWindowCounter--; }
                             TscTypes.PushDataResponseMsg PushObj = new TscTypes.PushDataResponseMsg();
                         PushObj = (TscTypes.PushDataResponseMsg)InputMessage.obj;
                         this.DataTransferTimerObj.Stop();
@@ -975,11 +983,11 @@ namespace TSC3
 
                         TscTypes.PushDevDataRespMsg MyDevDataRespMsg = new TscTypes.PushDevDataRespMsg();
                         // Device response fields: iData1 = status, iData2 = block, iData5 =
-                        // response. Channel and source are taken from iData4 and iData3, in that
+                        // response. Channel and source are taken from iData3 and iData4, in that
                         // order.
                         MyDevDataRespMsg.iBlockNumber = InputMessage.iData2;
-                        MyDevDataRespMsg.iChannelNumber = InputMessage.iData4;
-                        MyDevDataRespMsg.iDataSourceId = InputMessage.iData3;
+                        MyDevDataRespMsg.iChannelNumber = InputMessage.iData3;
+                        MyDevDataRespMsg.iDataSourceId = InputMessage.iData4;
                         MyDevDataRespMsg.iStatus = InputMessage.iData1;
                         MyDevDataRespMsg.iResponse = InputMessage.iData5;
                         MyDevDataRespMsg.sGateName = this.DeviceRefObj.device_properties.devicename;
