@@ -253,6 +253,8 @@ namespace TSC3
         /// </summary>
         public void Start(int interval)
         {
+            if (ResponseTimeoutTimer != null)
+                ResponseTimeoutTimer.Dispose();
             ResponseTimeoutTimer = new System.Timers.Timer();
             ResponseTimeoutTimer.Elapsed += new System.Timers.ElapsedEventHandler(ResponseTimeoutTimer_Elapsed);
             ResponseTimeoutTimer.Interval = interval;
@@ -305,6 +307,8 @@ namespace TSC3
         /// </summary>
         public void Start(TscDevice device, UInt64 JobId_, byte seq_, int interval)
         {
+            if (ResponseTimeoutTimer != null)
+                ResponseTimeoutTimer.Dispose();
             device_ref = device;
             JobId = JobId_; SequenceNr = seq_;
             // This is stored so the callback can hand the subscriber the exact timer that expired.
