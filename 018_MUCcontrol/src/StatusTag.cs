@@ -20,14 +20,20 @@ namespace MUCcontrol
 
         public StatusTag()
         {
-            // Each instance subscribes itself, so the static event keeps a reference to every
-            // StatusTag created.
-            onStatusTagChangeDelegate += new OnStatusTagChangeDelegate(onStatusTagChange);
+            // Each instance subscribes through a weak reference, so the static event does not
+            // keep the StatusTag alive.
+            System.WeakReference weak = new System.WeakReference(this);
+            weakHandler = delegate(UCtrlPage p)
+            {
+                StatusTag t = weak.Target as StatusTag;
+                if (t != null) t.onStatusTagChange(p);
+            };
+            onStatusTagChangeDelegate += weakHandler;
         }
 
         ~StatusTag()
         {
-            onStatusTagChangeDelegate -= new OnStatusTagChangeDelegate(onStatusTagChange);
+            onStatusTagChangeDelegate -= weakHandler;
         }
 
         // Handlers: //-----------------------------------------------------------
@@ -69,5 +75,6 @@ namespace MUCcontrol
         public Color prevBackColor;
         public UCtrlPage ucp = null;
         public System.Windows.Forms.Control GUIObj;
+        private OnStatusTagChangeDelegate weakHandler;
     }
 }
