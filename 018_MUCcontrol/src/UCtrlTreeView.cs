@@ -49,6 +49,12 @@ namespace MUCcontrol
             CommonData.Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            CommonData.Languages.onSwitchGlobalLanguageDelegate -= new CommonData.Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+            base.Dispose(disposing);
+        }
+
         // returns true if an item has been selected and it is a different one than the last selection
         public bool selectedItemChanged(string cSelectedTag, string cSelectedItem)
         {
