@@ -76,6 +76,7 @@ namespace MUCcontrol
             // Subscribing here makes a global language switch redraw this panel with the new
             // language's entry.
             CommonData.Languages.onSwitchGlobalLanguageDelegate += switchToLanguage;
+            Disposed += (s, e) => CommonData.Languages.onSwitchGlobalLanguageDelegate -= switchToLanguage;
             InitializeComponent();
         }
 
@@ -264,11 +265,13 @@ namespace MUCcontrol
         {
             lock (printStatusLock)
             {
+                bool locked = false;
                 try
                 {
                     // LockWindowUpdate stops redrawing while the selection jumps around for
                     // styling. Passing IntPtr.Zero below unlocks it.
                     LockWindow(richTextBoxInfo.Handle);
+                    locked = true;
 
                     int CursorPosition = richTextBoxInfo.SelectionStart;
                     int oldSelectionLength = richTextBoxInfo.SelectionLength;
@@ -286,7 +289,7 @@ namespace MUCcontrol
 
                     if (msgHeader != null && msgHeader.Length > 0)
                     {
-                        richTextBoxInfo.Select(0, (msgHeader.Length - 1));
+                        richTextBoxInfo.Select(richTextBoxInfo.TextLength - appendMsg.Length, msgHeader.Length);
                         richTextBoxInfo.SelectionFont = fontFormatTitle;
                         richTextBoxInfo.SelectionColor = textcolor;
 
@@ -301,7 +304,7 @@ namespace MUCcontrol
                         // The body starts right after the header inside the block just appended.
                         // For example, with TextLength 50, header "Hi: " (4), msg "ok" (2) and an
                         // empty delimiter, appendMsg is 6 long, so the selection is (48, 2).
-                        richTextBoxInfo.Select(richTextBoxInfo.TextLength - (appendMsg.Length - headerLength), (msg.Length + delimiter.Length));
+                        richTextBoxInfo.Select(richTextBoxInfo.TextLength - (appendMsg.Length - headerLength), (appendMsg.Length - headerLength));
                         richTextBoxInfo.SelectionFont = fontFormatBody;
                         richTextBoxInfo.SelectionColor = textcolor;
 
@@ -311,12 +314,18 @@ namespace MUCcontrol
                     richTextBoxInfo.SelectionStart = CursorPosition;
                     richTextBoxInfo.SelectionLength = oldSelectionLength;
                     LockWindow(IntPtr.Zero);
+                    locked = false;
 
                     // scroll
                     scrollToCaret(richTextBoxInfo);
                 }
                 catch
                 {
+                }
+                finally
+                {
+                    if (locked)
+                        LockWindow(IntPtr.Zero);
                 }
             }
         }
