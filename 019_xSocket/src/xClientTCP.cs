@@ -309,6 +309,7 @@ namespace xSocket
 				catch(Exception e)
 				{
 					xClientTCP.catchException(e, "WriteQueued");
+					Interlocked.Exchange(ref BeginWriteCounter, 0);
 					// The pending bytes are dropped because the channel cannot take them.
 					wq.Clear();
 					if (PropagateCloseDone == false)
@@ -375,6 +376,7 @@ namespace xSocket
 			catch(Exception e)
 			{
 				catchException(e, "OnWriteCallback");
+				Interlocked.Exchange(ref th.BeginWriteCounter, 0);
 				if (th.PropagateCloseDone == false)
 				{
 					th.OnClose();
