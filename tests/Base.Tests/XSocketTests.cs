@@ -65,6 +65,42 @@ namespace Base.Tests
         }
 
         [Fact]
+        public void WriteQueued_AfterAWriteWhileDisconnected_SendsOnceConnected()
+        {
+            int port = FreePort();
+            var server = new xServerTCP<xClientTCP>(IPAddress.Loopback, port);
+            var received = new List<byte>();
+            var gotAll = new ManualResetEventSlim();
+            server.OnClientConnect += peer =>
+            {
+                peer.OnReceiveHdl += (c, buff, count) =>
+                {
+                    lock (received)
+                    {
+                        for (int i = 0; i < count; i++) received.Add(buff[i]);
+                        if (received.Count >= 5) gotAll.Set();
+                    }
+                };
+            };
+            server.Start(false);
+            try
+            {
+                var client = new xClientTCP();
+                client.WriteQueued("lost"); // not connected yet: the write fails
+                var connected = new ManualResetEventSlim();
+                client.OnConnectHdl += (c, ok) => connected.Set();
+                client.BeginConnect(IPAddress.Loopback, port);
+                Assert.True(connected.Wait(5000));
+
+                client.WriteQueued("hello");
+                Assert.True(gotAll.Wait(5000));
+                lock (received) Assert.Equal("hello", Encoding.ASCII.GetString(received.ToArray()));
+                client.Close();
+            }
+            finally { server.Stop(); }
+        }
+
+        [Fact]
         public void BeginConnect_NoServer_ReportsFailure()
         {
             var client = new xClientTCP();
