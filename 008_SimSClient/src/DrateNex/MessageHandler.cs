@@ -277,6 +277,7 @@ namespace DrateNex
                         if (LANClientDevObjs.TryGetValue(sServerIP, out LANClient) == true)
                         {
                             deregisterDevLAN(LANClient);
+                            LANClient.LAN_DisconnectFromTcpServer(sServerIP, iServerPort);
                             LANClientDevObjs.Remove(sServerIP);
                         }
 
