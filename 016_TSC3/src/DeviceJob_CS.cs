@@ -1648,6 +1648,8 @@ namespace TSC3
 		/// <returns>true if done</returns>
 		public override bool Cancel()
 		{
+			lock (ProcessMsgLock)
+			{
 			// done and CanceledInIdle record whether a ProcessMsg call made here already ended the
 			// job and reported JobCancelDone. The check at the bottom uses them so the report is
 			// not repeated.
@@ -1736,6 +1738,7 @@ namespace TSC3
 				return true;
 			}
 			return false;
+			}
 		}
 
 
