@@ -923,6 +923,9 @@ namespace TSC3
 
                         /******************** Push-Data Transfer Error ***************************/
                         case eCommandID.Rsp_Data_PushDataTransferError:
+                        // handle Window
+                        if (this.iCurrentWindowCounter < 0) { this.iCurrentWindowCounter = 0; };
+                        if (this.iCurrentWindowCounter >= 1) { this.iCurrentWindowCounter--; }
                         this.Log.MyLevel = TscTypes.eTLevel.DEVICE_D1;
                         this.Log.MyTraceID = TscTypes.eEventID.DEBUG_DEVICECTRL_1073;
                         this.Log.LogWrite("Rsp_Data_PushDataTransferError");
