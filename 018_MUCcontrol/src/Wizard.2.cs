@@ -306,7 +306,7 @@ namespace MUCcontrol
           memoryStream.Position = 0;
 
           // Return the XML in the correct encoding.
-          using (StreamReader streamReader = new System.IO.StreamReader(memoryStream))
+          using (StreamReader streamReader = new System.IO.StreamReader(memoryStream, encoding))
           {
             return streamReader.ReadToEnd();
           }
