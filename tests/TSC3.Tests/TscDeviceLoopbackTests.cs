@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -96,6 +97,74 @@ namespace TSC3.Tests
                 Assert.Equal(open.Header.Sequence, openSeq);
                 Assert.Equal(open.Header.Sequence, openRspSeq);
                 Assert.Equal(IPT_Value.Connection_Open_Response.Verbindungsaufbau_erfolgreich, openResponse);
+            }
+            finally
+            {
+                client.Close();
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void PushTargetDeregistration_OfATargetBeforeOthers_IsReportedAsSuccess()
+        {
+            int port = FreePort();
+            xServerTCP<TscDevice> server = new xServerTCP<TscDevice>(IPAddress.Loopback, port);
+            TscDevice gate = null;
+            ManualResetEvent accepted = new ManualResetEvent(false);
+            server.OnClientConnect += dev =>
+            {
+                gate = dev;
+                dev.OnLogin += (d, user, pwd, ip, seq) =>
+                {
+                    TscDeviceMsg_IptScrambledLoginResponse rsp = new TscDeviceMsg_IptScrambledLoginResponse(seq);
+                    rsp.SuccessFlag.val = (int)eRspMsgConstants.IPT_RSP_OK;
+                    d.SendLoginRspMsg(rsp);
+                };
+                accepted.Set();
+            };
+            server.Start(true);
+            TscDevice client = ConnectedIptClient(port);
+            try
+            {
+                ManualResetEvent loggedIn = new ManualResetEvent(false), answered = new ManualResetEvent(false);
+                client.OnIptScrambledLoginResponse += (d, response, watchdog, address) => loggedIn.Set();
+                int deregResponse = -1;
+                string deregTarget = null;
+                client.OnIptPushTargetDeregisterResponse += (d, response, targetName, seq) =>
+                {
+                    deregResponse = response; deregTarget = targetName; answered.Set();
+                };
+                TscDeviceMsg_IptScrambledLoginRequest login = new TscDeviceMsg_IptScrambledLoginRequest();
+                login.User = "gate1";
+                login.Password = "secret";
+                client.SendLoginRequestMsg(login);
+                Assert.True(accepted.WaitOne(Wait) && loggedIn.WaitOne(Wait), "no login response");
+
+                // the push job the controller makes for the gate (an internal class), the device
+                // asking to deregister the first of its two targets
+                IDeviceJob job = (IDeviceJob)Activator.CreateInstance(typeof(TscDeviceController).Assembly.GetType("TSC3.DeviceJob_Push"),
+                    (ulong)1, new TscDeviceController("DEVCTRL"), gate, new NodeConfiguration());
+                job.ProcessMsg(new Msg(eCommandID.Cmd_PushJob_JobStart));
+                Msg request = new Msg(eCommandID.Cmd_Push_TargetDeRegister_Request);
+                request.sData = "target1";
+                request.seq = 9;
+                job.ProcessMsg(request);
+
+                // the database's list of the gate's targets, the asked one first
+                Dictionary<string, PushTargetEntry> targets = new Dictionary<string, PushTargetEntry>();
+                foreach (string name in new[] { "target1", "target2" })
+                {
+                    PushTargetEntry entry = new PushTargetEntry();
+                    entry.PushTargetName = name;
+                    entry.PushTargetGateName = "gate1";
+                    targets.Add(name, entry);
+                }
+                job.ProcessMsg(new Msg(eCommandID.Rsp_DB_GetAllPushTargetList, targets));
+
+                Assert.True(answered.WaitOne(Wait), "no deregister response");
+                Assert.Equal("target1", deregTarget);
+                Assert.Equal(1, deregResponse);
             }
             finally
             {
