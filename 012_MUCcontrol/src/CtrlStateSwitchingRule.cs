@@ -2907,6 +2907,7 @@ namespace MUCcontrol
                         int count = 0;
                         bool successParsedWithProcessNN = false;
                         bool read3Pending = false;
+                        bool read4Pending = false;
                         MsgJob mjResponse;
                         // One device job can carry many message jobs. Each handled response is
                         // parsed against the same search list and TID list, which setSearchList
@@ -3490,7 +3491,7 @@ namespace MUCcontrol
                                                     }
                                                 }
                                             }
-                                            SaisonRules_read4();
+                                            read4Pending = true;
                                         }
                                     }
                                     catch { }
@@ -3693,8 +3694,9 @@ namespace MUCcontrol
                                     break;
                             }
                         }
-                        // Stage 3 is requested once, after all stage-2 responses have been parsed.
+                        // Stage 3 or 4 is requested once, after all responses of the stage before have been parsed.
                         if (read3Pending) SaisonRules_read3();
+                        if (read4Pending) SaisonRules_read4();
                         // Only a successful READING4 parse sets this flag. The switch to
                         // SettingSwitchingRule therefore happens once, after all handled message
                         // jobs of the device job have been drained, not per response.
