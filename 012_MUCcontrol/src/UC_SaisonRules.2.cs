@@ -36,6 +36,7 @@ namespace MUCcontrol
                             MUCcontrol_DeviceHandler.MsgJob _msgJob = null;
 
                             int msgJobCount = 0;
+                            int readStep = 0;
 
                             // Response Message  - handling starts here
                             while ((_msgJob = _djob.getNextHandledMsgJob()) != null)
@@ -643,7 +644,7 @@ namespace MUCcontrol
                                                 // shown before the season data arrives.
                                                 if (fn != null)
                                                 {
-                                                    fn(2);
+                                                    readStep = 2;
                                                 }
                                             }
                                             
@@ -794,7 +795,7 @@ namespace MUCcontrol
                                                 }
                                                 if (fn != null)
                                                 {
-                                                    fn(3);
+                                                    readStep = 3;
                                                 }
                                             }
 
@@ -1033,6 +1034,10 @@ namespace MUCcontrol
                                         }
                                 }
                             }
+                            // The next stage is requested once, after all responses of this stage
+                            // have been parsed.
+                            if (readStep > 0)
+                                fn(readStep);
                             break;
                         }
                     #endregion JobCompleteMsg
