@@ -195,6 +195,30 @@ namespace MUCcontrol.Screens.Tests
         }
 
         [Fact]
+        public void ExportedFileReadsBackWithItsUmlauts()
+        {
+            FunctionTreeView tree = main.Field<FunctionTreeView>("CurrentActiveTree");
+            Wizard wz = tree.getWizard("PLC", "PLC", false);
+            wz.CurrentPage.Controls.Find("textBoxPLC_UtilityID", true).Single().Text = "Stadtwerke M\u00fc\u00dfen";
+            string path = Path.Combine(Path.GetTempPath(), "export-" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                main.Field<SaveFileDialog>("saveDialog").FileName = path;
+                main.Call("saveDialog_FileOk", null, new System.ComponentModel.CancelEventArgs());
+
+                // read as the import reads it: in the encoding the file declares
+                System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+                doc.Load(path);
+                Assert.Equal("Stadtwerke M\u00fc\u00dfen", doc.GetElementsByTagName("UtilityID")[0].InnerText);
+            }
+            finally
+            {
+                tree.removeWizard(wz);
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void EveryPageOfTheTreesLiesWithinTheMainPanel()
         {
             // a page taller than 345 gets the panel at 738x406 (ExpandMainPanel), any other at 738x345
