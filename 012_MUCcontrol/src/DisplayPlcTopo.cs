@@ -873,6 +873,9 @@ namespace MUCcontrol {
         //*******************************************
 
         protected override void Dispose(bool disposing) {
+            if (disposing) {
+                Languages.onSwitchGlobalLanguageDelegate -= new Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+            }
             if (disposing && (cellBlinkingTimer != null)) {
                 cellBlinkingTimer.Elapsed -= this.CellBlinkingTimerHandler;
                 cellBlinkingTimer.Stop();
