@@ -754,7 +754,7 @@ namespace MUCcontrol
 
                     }
 
-                    if (action == actionFocus) rowFocus = rowIndex;
+                    if (action == actionFocus && !action.Status.ToBeRemoved) rowFocus = rowIndex;
                 }
                 catch { }
             }
@@ -832,7 +832,7 @@ namespace MUCcontrol
 
                     }
 
-                    if (rul == ruleListFocus) rowFocus = rowIndex;
+                    if (rul == ruleListFocus && !rul.Status.ToBeRemoved) rowFocus = rowIndex;
                 }
                 catch { }
             }
