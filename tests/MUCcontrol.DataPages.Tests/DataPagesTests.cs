@@ -470,5 +470,28 @@ namespace MUCcontrol.DataPages.Tests
                 Assert.False(ok.Enabled);
             }
         }
+
+        // a server ID of a rule set that is edited keeps its own ID; another server's ID is refused
+        [Fact]
+        public void RuleSetServerId_EditedKeepsItsOwnId()
+        {
+            RuleParameters ruleSet = new RuleParameters();
+            RuleSetServerId edited = new RuleSetServerId { ServerId = "0x0A01495452000012AB" };
+            ruleSet.ServerIdList.Add("0x8181C7A00201", edited);
+            ruleSet.ServerIdList.Add("0x8181C7A00202", new RuleSetServerId { ServerId = "0x0A01495452000012AC" });
+            using (EditRuleSet dialog = new EditRuleSet())
+            {
+                dialog.RuleSetServerId = edited;
+                dialog.RuleParameter_Ref = ruleSet;
+                dialog.Show();
+                Button ok = Find<Button>(dialog, "buttonOk");
+                TextBox serverId = Find<TextBox>(dialog, "textBoxServerId");
+
+                serverId.Text = "0x0A01495452000012AC";
+                Assert.False(ok.Enabled);
+                serverId.Text = "0x0A01495452000012AB";
+                Assert.True(ok.Enabled);
+            }
+        }
     }
 }
