@@ -3051,7 +3051,7 @@ namespace MUCcontrol
                     DevPushJob job = ljob[p];
                     tw.WriteLine("\t\t\t\tintervall=\"" + job.intervall + "\"");
                     tw.WriteLine("\t\t\t\tdelay=\"" + job.delay + "\"");
-                    tw.WriteLine("\t\t\t\tpushtarget=\"" + job.PushTarget + "\"");
+                    tw.WriteLine("\t\t\t\tpushtarget=\"" + System.Security.SecurityElement.Escape(job.PushTarget) + "\"");
                     string service = "";
                     if (job.service == DevPushJob.INDEX_D_SERVICE_IPT) { service = "IPT"; }
                     else if (job.service == DevPushJob.INDEX_D_SERVICE_SML) { service = "SML"; }
