@@ -124,6 +124,7 @@ namespace MUCcontrol
             // TemplateHandler Events der Zaehlerauswahl zuweisen.
             // (On.. Events werden aufgerufen wenn der Handler Methoden beendet hat.)
             CommonTemplateInterface.OnFinished += new MUCcontrol.Template.CommonTemplateInterface.OnFinishedDelegate(OnFinished);
+            this.Disposed += (s, e) => CommonTemplateInterface.OnFinished -= OnFinished;
 
             // picturebox search
             pictureBox_Search.StopAnimate();
