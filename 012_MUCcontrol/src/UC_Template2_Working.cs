@@ -44,6 +44,7 @@ namespace MUCcontrol
             InitializeComponent();                       
             
             CommonTemplateInterface.OnFinished += new CommonTemplateInterface.OnFinishedDelegate(OnFinished);
+            this.Disposed += (s, e) => CommonTemplateInterface.OnFinished -= OnFinished;
 
             this.topLevelControls = new List<Control>();
             OnUCtrlLoaded();
