@@ -176,6 +176,22 @@ namespace MUCcontrol.DataPages.Tests
             Assert.Equal("1|push-target|0x0F0E0D0C0B0A09080706050403020100", Row(Find<DataGridView>(page, "dataGridViewPS").Rows[0]));
         }
 
+        // a target's name with an ampersand: the page's saved data loads again with it
+        [Fact]
+        public void PushSecurity_ANameWithAnAmpersand_IsSavedAndLoadedAgain()
+        {
+            UCtrlPage page = program.Start<UCtrlPage>("Wizard_PushSecurity");
+            Assert.True(Done(page, UCtrlPage.eState.FINISHED));
+            DataGridView grid = Find<DataGridView>(page, "dataGridViewPS");
+            grid.Rows[0].Cells[1].Value = "Mess & Service";
+
+            StringWriter saved = new StringWriter();
+            page.SaveData(saved);
+            UC_PushSecurity loaded = new UC_PushSecurity("uc_PushSecurity", program.Muc);
+            loaded.LoadData(saved.ToString());
+            Assert.Equal("1|Mess & Service|0x000102030405060708090A0B0C0D0E0F", Row(Find<DataGridView>(loaded, "dataGridViewPS").Rows.Cast<DataGridViewRow>().Single()));
+        }
+
         [Fact]
         public void EDLMeterList_ShowsTheMetersTheDeviceHolds()
         {
