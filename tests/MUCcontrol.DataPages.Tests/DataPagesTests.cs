@@ -320,6 +320,18 @@ namespace MUCcontrol.DataPages.Tests
             Assert.Equal("1|3600|0|Liste der aktivierten Sensoren/Aktoren|push-target|IP-Telemetrie", Row(Find<DataGridView>(page, "dataGridViewPush").Rows.Cast<DataGridViewRow>().Single()));
         }
 
+        // a click on a job's push type only selects it: the job keeps its type
+        [Fact]
+        public void Push_AClickOnAJobsType_KeepsIt()
+        {
+            UCtrlPage page = ReadPush();
+            Find<ComboBox>(page, "comboBoxServerId").SelectedIndex = 1;
+            DataGridView grid = Find<DataGridView>(page, "dataGridViewPush");
+            typeof(UC_Push).GetMethod("dataGridViewPush_CellClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(page, new object[] { grid, new DataGridViewCellEventArgs(3, 0) });
+            Assert.Equal("1|3600|0|Liste der aktivierten Sensoren/Aktoren|push-target|IP-Telemetrie", Row(grid.Rows.Cast<DataGridViewRow>().Single()));
+        }
+
         // meter -> collector wizard, as the main window shows it: its pages are read (the meter
         // list, the meter's rights, its collector), and a collector added on the last page is
         // written by the wizard's last step
