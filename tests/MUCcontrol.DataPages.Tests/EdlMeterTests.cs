@@ -140,5 +140,17 @@ namespace MUCcontrol.DataPages.Tests
             pin.Text = "9999";
             Assert.True(write.Enabled);
         }
+
+        // a setting chosen before the meter's settings were read (the read timed out): the write
+        // button sends nothing
+        [Fact]
+        public void MeterSettings_ChosenBeforeARead_WriteSendsNothing()
+        {
+            UC_EDLMeter_Settings page = new UC_EDLMeter_Settings("uc_EDLMeter_Settings", program.Muc);
+            UCtrlPage.eState before = page.Status;
+            DataPagesTests.Find<ComboBox>(page, "comboBox1").SelectedIndex = 1;
+            DataPagesTests.Find<Button>(page, "button1").PerformClick();
+            Assert.Equal(before, page.Status);
+        }
     }
 }
