@@ -4405,7 +4405,7 @@ namespace SMLInteropt
                 mStream.Position = 0;
 
                 // Read XML from the memory stream.
-                using (StreamReader sReader = new StreamReader(mStream))
+                using (StreamReader sReader = new StreamReader(mStream, encoding))
                 {
                     return sReader.ReadToEnd();
                 }
@@ -4426,7 +4426,7 @@ namespace SMLInteropt
                 mStream.Position = 0;
 
                 // Read XML from the memory stream.
-                using (StreamReader sReader = new StreamReader(mStream))
+                using (StreamReader sReader = new StreamReader(mStream, encoding))
                 {
                     return sReader.ReadToEnd();
                 }
@@ -4451,7 +4451,7 @@ namespace SMLInteropt
                 mStream.Position = 0;
 
                 // Read XML from the memory stream.
-                using (StreamReader sReader = new StreamReader(mStream))
+                using (StreamReader sReader = new StreamReader(mStream, encoding))
                 {
                     return sReader.ReadToEnd();
                 }
