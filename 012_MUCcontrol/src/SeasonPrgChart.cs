@@ -66,6 +66,7 @@ namespace MUCcontrol
             // Every later global language switch calls switchToLanguage. The call that follows
             // applies the language active at construction.
             Languages.onSwitchGlobalLanguageDelegate += new Languages.OnSwitchGlobalLanguageDelegate(this.switchToLanguage);
+            Disposed += (s, e) => Languages.onSwitchGlobalLanguageDelegate -= this.switchToLanguage;
             switchToLanguage(CurrentLanguageID);
 
             labelInfoHeader.Visible = false;
