@@ -49,6 +49,7 @@ namespace MUCcontrol
         private int SelectedRow;
         private int SelectedColumn;
         private List<DataGridViewRow> rowsToRemove = new List<DataGridViewRow>();
+        private bool commandWritePending;
         private string messageBox_Title = String.Empty;
         private string messageBox_Info = String.Empty;
 
@@ -344,10 +345,10 @@ namespace MUCcontrol
                                                 }
                                             }
                                         }
-                                        // Pending edits are cleared whether or not every command
-                                        // was confirmed. A failed command is only shown again
-                                        // through the optional refresh.
-                                        resetChangedTags();
+                                        // After a write, pending edits are cleared whether or not
+                                        // every command was confirmed. A failed command is only
+                                        // shown again through the optional refresh.
+                                        if (!commandWritePending) resetChangedTags();
                                         InputEnable(true);
                                         if (OnWriteComplete != null)
                                         {
@@ -520,6 +521,7 @@ namespace MUCcontrol
             {
                 XmlDocument doc = Req.Build_WriteDeviceActivation_Request(DelRootObjList, ActRootObjList, DeactRootObjList, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, out RequestTIDs);
                 Wizard.PrettyPrintXML(doc, System.Text.Encoding.Unicode);
+                commandWritePending = false;
                 RequestTID_ref = RequestTIDs;
                 return BuildWriteReqMj(doc, this.RequestTID_ref);
             }
@@ -599,6 +601,7 @@ namespace MUCcontrol
                 {
                     XmlDocument doc = Req.Build_WriteDeviceDisconnectPLCNetwork_Request(DisconnectPLCDevsRootObjList, MUC_ref.ServerID, MUC_ref.Username, MUC_ref.Password, out RequestTIDs);
                     Wizard.PrettyPrintXML(doc, System.Text.Encoding.Unicode);
+                    commandWritePending = true;
                     RequestTID_ref = RequestTIDs;
                     return BuildWriteReqMj(doc, this.RequestTID_ref);
                 }
