@@ -147,5 +147,31 @@ namespace MUCcontrol.Arc.Tests
                 Directory.Delete(folder, true);
             }
         }
+
+        // an action with its own TIMEOUT: the job's timeout (its LAN TIMEOUT) stays the one the
+        // other actions get
+        [Fact]
+        public void ActionTimeoutIsNotTheOtherActionsTimeout()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "arc-timeout-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "jobs.csv"),
+                "FILEID;task-file\nJOB\n{\n ID { 7 }\n SERVERID { 0500153B01EC46 }\n USERNAME { operator }\n PASSWORD { operator }\n" +
+                " LAN\n {\n  IP { 127.0.0.1 }\n  TIMEOUT { 10 }\n }\n ACTION\n {\n  ID { MISC }\n  TIMEOUT { 3 }\n  LOG_PERIOD_RECORD { 60 }\n }\n" +
+                " ACTION\n {\n  ID { DEVICELIST }\n  DIRECTORYPATH { " + Path.Combine(folder, "list") + " }\n }\n}\n");
+            try
+            {
+                System.Collections.Generic.Dictionary<string, Job> jobs = new System.Collections.Generic.Dictionary<string, Job>();
+                new MUCcontrol.Remoting.FileHandler.FileImport().createJobs(folder, jobs);
+                Job job = jobs["7_0500153B01EC46"];
+                Assert.Equal(3, job.actions["MISC"].timeout);
+                Assert.Equal(10, job.actions["DEVICELIST"].timeout);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
     }
 }
