@@ -173,5 +173,15 @@ namespace MUCcontrol.Arc.Tests
             }
         }
 
+        // closing the ARC window: the settings are read and saved again
+        [Fact]
+        public void ClosingTheArcWindowLetsTheSettingsBeSavedAgain()
+        {
+            ArcProgram.Click(program.Form, "buttonARC_Click");
+            ArcProgram.Field<ARCWindow>(program.Form, "arcWindow").Close();
+            Application.DoEvents();
+            Assert.False(CommonData.Configuration.DoNotSaveConfig);
+            Assert.False(CommonData.Configuration.DoNotReadConfig);
+        }
     }
 }
