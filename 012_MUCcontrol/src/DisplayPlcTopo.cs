@@ -873,6 +873,14 @@ namespace MUCcontrol {
         //*******************************************
 
         protected override void Dispose(bool disposing) {
+            if (disposing) {
+                Languages.onSwitchGlobalLanguageDelegate -= new Languages.OnSwitchGlobalLanguageDelegate(switchToLanguage);
+            }
+            if (disposing && (cellBlinkingTimer != null)) {
+                cellBlinkingTimer.Elapsed -= this.CellBlinkingTimerHandler;
+                cellBlinkingTimer.Stop();
+                cellBlinkingTimer.Dispose();
+            }
             if (disposing && (components != null)) {
                 components.Dispose();
             }

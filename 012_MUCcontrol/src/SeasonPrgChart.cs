@@ -66,6 +66,7 @@ namespace MUCcontrol
             // Every later global language switch calls switchToLanguage. The call that follows
             // applies the language active at construction.
             Languages.onSwitchGlobalLanguageDelegate += new Languages.OnSwitchGlobalLanguageDelegate(this.switchToLanguage);
+            Disposed += (s, e) => Languages.onSwitchGlobalLanguageDelegate -= this.switchToLanguage;
             switchToLanguage(CurrentLanguageID);
 
             labelInfoHeader.Visible = false;
@@ -434,10 +435,10 @@ namespace MUCcontrol
                                 chartBar.GanttChartRef.Refresh();
                             }
 
-                            // chartBar stays null here if no row existed for the rule set.
+                            // Raised also when no row existed for the rule set and no bar was drawn.
                             if (OnSeasonPrgAdded != null)
                             {
-                                OnSeasonPrgAdded(season, chartBar.RowIndex);
+                                OnSeasonPrgAdded(season, ruleParChartRow);
                             }
                         }
                     }

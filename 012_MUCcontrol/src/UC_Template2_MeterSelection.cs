@@ -124,6 +124,7 @@ namespace MUCcontrol
             // TemplateHandler Events der Zaehlerauswahl zuweisen.
             // (On.. Events werden aufgerufen wenn der Handler Methoden beendet hat.)
             CommonTemplateInterface.OnFinished += new MUCcontrol.Template.CommonTemplateInterface.OnFinishedDelegate(OnFinished);
+            this.Disposed += (s, e) => CommonTemplateInterface.OnFinished -= OnFinished;
 
             // picturebox search
             pictureBox_Search.StopAnimate();
@@ -613,6 +614,9 @@ namespace MUCcontrol
                                         wMBusServerIDDrehen(dataGridView1);
                                     }
 
+                                    // The filter grid is rebuilt so its clones link to the new rows.
+                                    filterSearch();
+
                                     // Min 1 Control muss AutoSize = Fill Haben, damit er beim vergroessern des Programms
                                     // die Columns mit vergroessern wird.
                                     this.d1Column4.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
@@ -751,6 +755,8 @@ namespace MUCcontrol
             // built from them. It replaces the read search list on the shared ParserObj.
             SearchList mySearchList = ParserObj.BuildDevListWriteSearchList(DelRootObjList, ActRootObjList, DeactRootObjList);
             ParserObj.SetSearchList(mySearchList);
+
+            State = eResponseState.WRITING;
         }
 
         MsgJob BuildWriteReqMj(XmlDocument doc, TID_List RequestTIDs)

@@ -176,6 +176,22 @@ namespace MUCcontrol.DataPages.Tests
             Assert.Equal("1|push-target|0x0F0E0D0C0B0A09080706050403020100", Row(Find<DataGridView>(page, "dataGridViewPS").Rows[0]));
         }
 
+        // a target's name with an ampersand: the page's saved data loads again with it
+        [Fact]
+        public void PushSecurity_ANameWithAnAmpersand_IsSavedAndLoadedAgain()
+        {
+            UCtrlPage page = program.Start<UCtrlPage>("Wizard_PushSecurity");
+            Assert.True(Done(page, UCtrlPage.eState.FINISHED));
+            DataGridView grid = Find<DataGridView>(page, "dataGridViewPS");
+            grid.Rows[0].Cells[1].Value = "Mess & Service";
+
+            StringWriter saved = new StringWriter();
+            page.SaveData(saved);
+            UC_PushSecurity loaded = new UC_PushSecurity("uc_PushSecurity", program.Muc);
+            loaded.LoadData(saved.ToString());
+            Assert.Equal("1|Mess & Service|0x000102030405060708090A0B0C0D0E0F", Row(Find<DataGridView>(loaded, "dataGridViewPS").Rows.Cast<DataGridViewRow>().Single()));
+        }
+
         [Fact]
         public void EDLMeterList_ShowsTheMetersTheDeviceHolds()
         {
@@ -302,6 +318,18 @@ namespace MUCcontrol.DataPages.Tests
             // the MUC's own job is kept apart from the meter's
             Find<ComboBox>(page, "comboBoxServerId").SelectedIndex = 1;
             Assert.Equal("1|3600|0|Liste der aktivierten Sensoren/Aktoren|push-target|IP-Telemetrie", Row(Find<DataGridView>(page, "dataGridViewPush").Rows.Cast<DataGridViewRow>().Single()));
+        }
+
+        // a click on a job's push type only selects it: the job keeps its type
+        [Fact]
+        public void Push_AClickOnAJobsType_KeepsIt()
+        {
+            UCtrlPage page = ReadPush();
+            Find<ComboBox>(page, "comboBoxServerId").SelectedIndex = 1;
+            DataGridView grid = Find<DataGridView>(page, "dataGridViewPush");
+            typeof(UC_Push).GetMethod("dataGridViewPush_CellClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(page, new object[] { grid, new DataGridViewCellEventArgs(3, 0) });
+            Assert.Equal("1|3600|0|Liste der aktivierten Sensoren/Aktoren|push-target|IP-Telemetrie", Row(grid.Rows.Cast<DataGridViewRow>().Single()));
         }
 
         // meter -> collector wizard, as the main window shows it: its pages are read (the meter
@@ -468,6 +496,29 @@ namespace MUCcontrol.DataPages.Tests
                 tariff.Text = "0x0100010801FF";
                 price.Text = "cheap";
                 Assert.False(ok.Enabled);
+            }
+        }
+
+        // a server ID of a rule set that is edited keeps its own ID; another server's ID is refused
+        [Fact]
+        public void RuleSetServerId_EditedKeepsItsOwnId()
+        {
+            RuleParameters ruleSet = new RuleParameters();
+            RuleSetServerId edited = new RuleSetServerId { ServerId = "0x0A01495452000012AB" };
+            ruleSet.ServerIdList.Add("0x8181C7A00201", edited);
+            ruleSet.ServerIdList.Add("0x8181C7A00202", new RuleSetServerId { ServerId = "0x0A01495452000012AC" });
+            using (EditRuleSet dialog = new EditRuleSet())
+            {
+                dialog.RuleSetServerId = edited;
+                dialog.RuleParameter_Ref = ruleSet;
+                dialog.Show();
+                Button ok = Find<Button>(dialog, "buttonOk");
+                TextBox serverId = Find<TextBox>(dialog, "textBoxServerId");
+
+                serverId.Text = "0x0A01495452000012AC";
+                Assert.False(ok.Enabled);
+                serverId.Text = "0x0A01495452000012AB";
+                Assert.True(ok.Enabled);
             }
         }
     }

@@ -246,6 +246,7 @@ namespace DrateNex
                         if (IPTClientDevObjs.TryGetValue(iptGateName, out Client) == true)
                         {
                             deregisterDevIPT(Client);
+                            Client.SCD_IPT_LogOutAndClose();
                             IPTClientDevObjs.Remove(iptGateName);
                         }
                         registerDevIPT(iptGateName);
@@ -276,6 +277,7 @@ namespace DrateNex
                         if (LANClientDevObjs.TryGetValue(sServerIP, out LANClient) == true)
                         {
                             deregisterDevLAN(LANClient);
+                            LANClient.LAN_DisconnectFromTcpServer(sServerIP, iServerPort);
                             LANClientDevObjs.Remove(sServerIP);
                         }
 
