@@ -14,7 +14,7 @@ namespace TSC3
 {
     public partial class TscDevice : xClientTCP
     {
-#if TSCDEVICE3_OWN_EVENTS // these delegates and events repeat TscDevice.6.cs and TscDevice.cs, which are built
+#if TSCDEVICE_REPEATED_EVENTS // these delegates and events repeat TscDevice.Send.cs and TscDevice.cs, which are built
         #region DELEGATE_DEFS
 
         public delegate void OnIptScrambledLoginResult_Delegate(TscDevice Device);
