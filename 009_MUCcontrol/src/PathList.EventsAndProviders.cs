@@ -243,12 +243,12 @@ namespace MUCcontrol
         /// Listeners are invoked only at the end of a successful InitProviderList. Add and delete
         /// reach them through that call.
         /// </summary>
-        static OnRefreshedDelegate MyEvent;
+        static OnRefreshedDelegate onRefreshed;
 
         public static event OnRefreshedDelegate OnRefreshed
         {
-            add { MyEvent = (OnRefreshedDelegate)Delegate.Combine(MyEvent, value); }
-            remove { MyEvent = (OnRefreshedDelegate)Delegate.Remove(MyEvent, value); }
+            add { onRefreshed = (OnRefreshedDelegate)Delegate.Combine(onRefreshed, value); }
+            remove { onRefreshed = (OnRefreshedDelegate)Delegate.Remove(onRefreshed, value); }
         }
 
         public static ProviderInfo getProviderInfo(string providerId, string apn)
@@ -641,9 +641,9 @@ namespace MUCcontrol
 
                 file.Close();
 
-                if (MyEvent != null)
+                if (onRefreshed != null)
                 {
-                    MyEvent();
+                    onRefreshed();
                 }
 
 

@@ -21,13 +21,13 @@ namespace MUCcontrol
         public eStates State;
 
         public delegate void OnOKDelegate(EditRuleNActionList caller);
-        private OnOKDelegate ey = null;
+        private OnOKDelegate onOK = null;
         public event OnOKDelegate OnOK {
             add {
-                ey = (OnOKDelegate)Delegate.Combine(ey, value);
+                onOK = (OnOKDelegate)Delegate.Combine(onOK, value);
             }
             remove {
-                ey = (OnOKDelegate)Delegate.Remove(ey, value);
+                onOK = (OnOKDelegate)Delegate.Remove(onOK, value);
             }
         }
 
@@ -260,7 +260,7 @@ namespace MUCcontrol
 
                 // Listeners are called even when nothing was selected, and read the result through
                 // the caller's RuleNActionList or RuleAction.
-                if (ey != null) ey(this);
+                if (onOK != null) onOK(this);
             }
             catch
             {

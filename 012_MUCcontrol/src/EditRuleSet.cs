@@ -24,7 +24,7 @@ namespace MUCcontrol
         /// saving.
         /// </summary>
         public delegate void OnOKDelegate(EditRuleSet caller);
-        private OnOKDelegate ew;
+        private OnOKDelegate onOK;
 
         /// <summary>
         /// Add and remove swap the handler list with CompareExchange and retry when another thread
@@ -35,23 +35,23 @@ namespace MUCcontrol
             add
             {
                 OnOKDelegate prev;
-                OnOKDelegate curr = this.ew;
+                OnOKDelegate curr = this.onOK;
                 do
                 {
                     prev = curr;
                     OnOKDelegate next = (OnOKDelegate)System.Delegate.Combine(prev, value);
-                    curr = System.Threading.Interlocked.CompareExchange<OnOKDelegate>(ref this.ew, next, prev);
+                    curr = System.Threading.Interlocked.CompareExchange<OnOKDelegate>(ref this.onOK, next, prev);
                 } while ((object)curr != (object)prev);
             }
             remove
             {
                 OnOKDelegate prev;
-                OnOKDelegate curr = this.ew;
+                OnOKDelegate curr = this.onOK;
                 do
                 {
                     prev = curr;
                     OnOKDelegate next = (OnOKDelegate)System.Delegate.Remove(prev, value);
-                    curr = System.Threading.Interlocked.CompareExchange<OnOKDelegate>(ref this.ew, next, prev);
+                    curr = System.Threading.Interlocked.CompareExchange<OnOKDelegate>(ref this.onOK, next, prev);
                 } while ((object)curr != (object)prev);
             }
         }
@@ -213,9 +213,9 @@ namespace MUCcontrol
 
                 // Exceptions from listeners or conversion are swallowed, so the dialog still
                 // closes with OK.
-                if (ew != null)
+                if (onOK != null)
                 {
-                    ew(this);
+                    onOK(this);
                 }
             }
             catch

@@ -24,7 +24,7 @@ namespace MUCcontrol
         /// Invocation list behind OnOK. It is changed only through CompareExchange in the
         /// accessors.
         /// </summary>
-        private OnOKDelegate ez = null;
+        private OnOKDelegate onOK = null;
         private string CurrentLanguageID = CommonData.CommonResources.CurrentLanguageID;
         #endregion
 
@@ -44,13 +44,13 @@ namespace MUCcontrol
 
                 do
                 {
-                    oldEventHandler = ez;
+                    oldEventHandler = onOK;
                     OnOKDelegate combinedEventHandler =
                         (OnOKDelegate)System.Delegate.Combine(oldEventHandler, newEventHandler);
                     // CompareExchange returns the value it found. If that is still the one read
-                    // above, the combined delegate was stored. Otherwise another thread changed ez
+                    // above, the combined delegate was stored. Otherwise another thread changed onOK
                     // in between, and the loop recombines from the newer value.
-                    if (oldEventHandler == System.Threading.Interlocked.CompareExchange(ref ez,
+                    if (oldEventHandler == System.Threading.Interlocked.CompareExchange(ref onOK,
                         combinedEventHandler,
                         oldEventHandler))
                         break;
@@ -64,12 +64,12 @@ namespace MUCcontrol
 
                 do
                 {
-                    oldEventHandler = ez;
+                    oldEventHandler = onOK;
                     OnOKDelegate combinedEventHandler =
                         (OnOKDelegate)System.Delegate.Remove(oldEventHandler, newEventHandler);
                     // Same retry as in add. Removing a handler that was never added leaves the
                     // list unchanged, and the exchange still succeeds.
-                    if (oldEventHandler == System.Threading.Interlocked.CompareExchange(ref ez,
+                    if (oldEventHandler == System.Threading.Interlocked.CompareExchange(ref onOK,
                         combinedEventHandler,
                         oldEventHandler))
                         break;
@@ -427,9 +427,9 @@ namespace MUCcontrol
 
                 // Handlers receive this dialog and read the result through Tagesprogramm before
                 // DialogResult is set.
-                if (ez != null)
+                if (onOK != null)
                 {
-                    ez(this);
+                    onOK(this);
                 }
             }
             catch

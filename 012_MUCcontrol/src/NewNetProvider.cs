@@ -15,14 +15,14 @@ namespace MUCcontrol {
 		/// </summary>
 		public delegate void OnOKDelegate(ProviderInfo pi);
 
-		private OnOKDelegate ef;
+		private OnOKDelegate onOK;
 
 		/// <summary>
-		/// Handlers are kept in ef, which the OK handler checks for null before raising.
+		/// Handlers are kept in onOK, which the OK handler checks for null before raising.
 		/// </summary>
 		public event OnOKDelegate OnOK {
-			add { this.ef += value; }
-			remove { this.ef -= value; }
+			add { this.onOK += value; }
+			remove { this.onOK -= value; }
 		}
 
 
@@ -152,11 +152,11 @@ namespace MUCcontrol {
 		/// <param name="e"></param>
 		private void button1_Click(object sender, System.EventArgs e) {
 			try {
-				if (this.ef != null) {
+				if (this.onOK != null) {
 					ProviderInfo pi = (ProviderInfo)this.listBoxProviderNames.SelectedItem;
 					if (pi != null) {
 						// OnOK is raised only when an entry of the per-ID list is selected.
-						ef (pi);
+						onOK (pi);
 					}
 				}
 			} catch {

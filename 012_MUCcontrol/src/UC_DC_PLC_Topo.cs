@@ -34,9 +34,9 @@ namespace MUCcontrol
 
         private string path;
 
-        private OnReadComplete_Delegate ff;
+        private OnReadComplete_Delegate onReadComplete;
         private PlcTopo TopoList = new PlcTopo();
-        private OnWriteComplete_Delegate fg;
+        private OnWriteComplete_Delegate onWriteComplete;
         private uint msgCounter = 0;
         private string tmpFilePath = "";
         private DateTime timeOnFinished;
@@ -54,26 +54,26 @@ namespace MUCcontrol
         {
             add             // der += - Operator implementiert die add-Methode
             {
-                OnReadComplete_Delegate handler = ff;
+                OnReadComplete_Delegate handler = onReadComplete;
                 OnReadComplete_Delegate assumedValue;
                 do
                 {
                     assumedValue = handler;
                     OnReadComplete_Delegate newValue = (OnReadComplete_Delegate)Delegate.Combine(assumedValue, value);
                     handler = System.Threading.Interlocked.CompareExchange(
-                        ref ff, newValue, assumedValue);
+                        ref onReadComplete, newValue, assumedValue);
                 } while (handler != assumedValue);
             }
             remove          // der -= - Operator implementiert die remove-Methode
             {
-                OnReadComplete_Delegate handler = ff;
+                OnReadComplete_Delegate handler = onReadComplete;
                 OnReadComplete_Delegate assumedValue;
                 do
                 {
                     assumedValue = handler;
                     OnReadComplete_Delegate newValue = (OnReadComplete_Delegate)Delegate.Remove(assumedValue, value);
                     handler = System.Threading.Interlocked.CompareExchange(
-                    ref ff, newValue, assumedValue);
+                    ref onReadComplete, newValue, assumedValue);
                 } while (handler != assumedValue);
             }
         }
@@ -86,26 +86,26 @@ namespace MUCcontrol
         {
             add             // der += - Operator implementiert die add-Methode
             {
-                OnWriteComplete_Delegate handler = fg;
+                OnWriteComplete_Delegate handler = onWriteComplete;
                 OnWriteComplete_Delegate assumedValue;
                 do
                 {
                     assumedValue = handler;
                     OnWriteComplete_Delegate newValue = (OnWriteComplete_Delegate)Delegate.Combine(assumedValue, value);
                     handler = System.Threading.Interlocked.CompareExchange(
-                        ref fg, newValue, assumedValue);
+                        ref onWriteComplete, newValue, assumedValue);
                 } while (handler != assumedValue);
             }
             remove          // der -= - Operator implementiert die remove-Methode
             {
-                OnWriteComplete_Delegate handler = fg;
+                OnWriteComplete_Delegate handler = onWriteComplete;
                 OnWriteComplete_Delegate assumedValue;
                 do
                 {
                     assumedValue = handler;
                     OnWriteComplete_Delegate newValue = (OnWriteComplete_Delegate)Delegate.Remove(assumedValue, value);
                     handler = System.Threading.Interlocked.CompareExchange(
-                    ref fg, newValue, assumedValue);
+                    ref onWriteComplete, newValue, assumedValue);
                 } while (handler != assumedValue);
             }
         }
@@ -718,9 +718,9 @@ namespace MUCcontrol
                                             }
                                             this.InputEnable(true);
                                             setState(eResponseState.READING_OK);
-                                            if (ff != null)
+                                            if (onReadComplete != null)
                                             {
-                                                ff(1);
+                                                onReadComplete(1);
                                             }
                                         }
                                     }
@@ -746,9 +746,9 @@ namespace MUCcontrol
                                             this.Status = eState.DATA_READY;
                                             bool success = this.CheckWriteResponse(ParserObj);
                                             this.InputEnable(true);
-                                            if (fg != null)
+                                            if (onWriteComplete != null)
                                             {
-                                                fg();
+                                                onWriteComplete();
                                             }
                                         }
 

@@ -10,7 +10,7 @@ namespace StaticLog
 
         public delegate void OnLogWriteDelegate(string text, EventLogEntryType type);
 
-        static OnLogWriteDelegate delModel;
+        static OnLogWriteDelegate onLogWrite;
         public static event OnLogWriteDelegate OnLogWrite
         {
 
@@ -19,13 +19,13 @@ namespace StaticLog
                 OnLogWriteDelegate initial;
                 OnLogWriteDelegate computed;
                 // Combine builds a new delegate without changing the old one; the swap only
-                // succeeds if no other thread replaced delModel since it was read, otherwise the
+                // succeeds if no other thread replaced onLogWrite since it was read, otherwise the
                 // loop retries with the newer value.
                 do
                 {
-                    initial = LogConnector.delModel;
+                    initial = LogConnector.onLogWrite;
                     computed = (OnLogWriteDelegate)Delegate.Combine(initial, value);
-                } while (initial != Interlocked.CompareExchange(ref LogConnector.delModel, computed, initial));
+                } while (initial != Interlocked.CompareExchange(ref LogConnector.onLogWrite, computed, initial));
             }
             remove
             {
@@ -35,9 +35,9 @@ namespace StaticLog
                 // retry rule applies.
                 do
                 {
-                    initial = LogConnector.delModel;
+                    initial = LogConnector.onLogWrite;
                     computed = (OnLogWriteDelegate)Delegate.Remove(initial, value);
-                } while (initial != Interlocked.CompareExchange(ref LogConnector.delModel, computed, initial));
+                } while (initial != Interlocked.CompareExchange(ref LogConnector.onLogWrite, computed, initial));
             }
         }
 
@@ -48,9 +48,9 @@ namespace StaticLog
             // Serialises calls so handlers receive messages one at a time.
             lock(thisLock)
             {
-                if (LogConnector.delModel != null)
+                if (LogConnector.onLogWrite != null)
                 {
-                    LogConnector.delModel(text, type);
+                    LogConnector.onLogWrite(text, type);
                 }
             }         
         }
