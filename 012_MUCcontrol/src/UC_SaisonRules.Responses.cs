@@ -20,8 +20,8 @@ namespace MUCcontrol
         public override void onWizardToUCtrlPage(Msg msg)
         {
             // the stage callbacks as subscribed when the message arrives
-            OnReadComplete_Delegate fn = OnReadComplete;
-            OnWriteComplete_Delegate fo = OnWriteComplete;
+            OnReadComplete_Delegate readComplete = OnReadComplete;
+            OnWriteComplete_Delegate writeComplete = OnWriteComplete;
             try
             {
                 switch (msg.CommandID)
@@ -63,7 +63,7 @@ namespace MUCcontrol
                                             // therefore parse the response differently.
                                             bOk = ParserObj.ParseWithSearchList(_msgJob.XSmlResDoc, RequestTID_ref, true);
 
-                                            // If the parse fails, nothing is updated and fn is not
+                                            // If the parse fails, nothing is updated and readComplete is not
                                             // called. The next stage is then never reported.
                                             if (bOk)
                                             {
@@ -98,9 +98,9 @@ namespace MUCcontrol
                                                         int idx = -1;
                                                         try
                                                         {
-                                                            string _xy = _obj.path.obisNr;
-                                                            string _xx = _xy.Substring((_xy.Length - 2), 2);
-                                                            idx = Converter.HexStringToSInt(_xx);
+                                                            string _obisNr = _obj.path.obisNr;
+                                                            string _indexHex = _obisNr.Substring((_obisNr.Length - 2), 2);
+                                                            idx = Converter.HexStringToSInt(_indexHex);
                                                         }
                                                         catch { }
                                                         RuleParameters _ruleParams = new RuleParameters();
@@ -127,9 +127,9 @@ namespace MUCcontrol
                                                         int idx = -1;
                                                         try
                                                         {
-                                                            string _xy = _obj.path.obisNr;
-                                                            string _xx = _xy.Substring((_xy.Length - 2), 2);
-                                                            idx = Converter.HexStringToSInt(_xx);
+                                                            string _obisNr = _obj.path.obisNr;
+                                                            string _indexHex = _obisNr.Substring((_obisNr.Length - 2), 2);
+                                                            idx = Converter.HexStringToSInt(_indexHex);
                                                         }
                                                         catch { }
                                                         ActionProperty _actProps = new ActionProperty();
@@ -155,9 +155,9 @@ namespace MUCcontrol
                                                         int idx = -1;
                                                         try
                                                         {
-                                                            string _xy = _obj.path.obisNr;
-                                                            string _xx = _xy.Substring((_xy.Length - 2), 2);
-                                                            idx = Converter.HexStringToSInt(_xx);
+                                                            string _obisNr = _obj.path.obisNr;
+                                                            string _indexHex = _obisNr.Substring((_obisNr.Length - 2), 2);
+                                                            idx = Converter.HexStringToSInt(_indexHex);
                                                         }
                                                         catch { }
                                                         RuleDefinition _rDef = new RuleDefinition();
@@ -176,9 +176,9 @@ namespace MUCcontrol
 
                                                 // Step 1 only signals progress.
                                                 // OnReadCompleteHandler has no branch for it.
-                                                if (fn != null)
+                                                if (readComplete != null)
                                                 {
-                                                    fn(1);
+                                                    readComplete(1);
                                                 }
                                             }
 
@@ -252,9 +252,9 @@ namespace MUCcontrol
                                                                                     int idx = -1;
                                                                                     try
                                                                                     {
-                                                                                        string _xy = _serverObj.path.obisNr;
-                                                                                        string _xx = _xy.Substring((_xy.Length - 2), 2);
-                                                                                        idx = Converter.HexStringToSInt(_xx);
+                                                                                        string _obisNr = _serverObj.path.obisNr;
+                                                                                        string _indexHex = _obisNr.Substring((_obisNr.Length - 2), 2);
+                                                                                        idx = Converter.HexStringToSInt(_indexHex);
                                                                                     }
                                                                                     catch
                                                                                     {
@@ -288,9 +288,9 @@ namespace MUCcontrol
                                                                                 int idx = -1;
                                                                                 try
                                                                                 {
-                                                                                    string _xy = _seasonObj.path.obisNr;
-                                                                                    string _xx = _xy.Substring((_xy.Length - 2), 2);
-                                                                                    idx = Converter.HexStringToSInt(_xx);
+                                                                                    string _obisNr = _seasonObj.path.obisNr;
+                                                                                    string _indexHex = _obisNr.Substring((_obisNr.Length - 2), 2);
+                                                                                    idx = Converter.HexStringToSInt(_indexHex);
                                                                                 }
                                                                                 catch
                                                                                 {
@@ -642,7 +642,7 @@ namespace MUCcontrol
                                                 // Step 2 makes OnReadCompleteHandler fill the action
                                                 // and rule-definition tables. Those tables can be
                                                 // shown before the season data arrives.
-                                                if (fn != null)
+                                                if (readComplete != null)
                                                 {
                                                     readStep = 2;
                                                 }
@@ -721,9 +721,9 @@ namespace MUCcontrol
                                                                                     int idx = -1;
                                                                                     try 
                                                                                     {
-                                                                                        string _xy = _tagesprogObj.path.obisNr;
-                                                                                        string _xx = _xy.Substring((_xy.Length - 2), 2);
-                                                                                        idx = Converter.HexStringToSInt(_xx);
+                                                                                        string _obisNr = _tagesprogObj.path.obisNr;
+                                                                                        string _indexHex = _obisNr.Substring((_obisNr.Length - 2), 2);
+                                                                                        idx = Converter.HexStringToSInt(_indexHex);
                                                                                     }
                                                                                     catch { }
                                                                                     Tagesprogramm _tprogNew = new Tagesprogramm();
@@ -744,9 +744,9 @@ namespace MUCcontrol
                                                                                     int idx = -1;
                                                                                     try 
                                                                                     {
-                                                                                        string _xy = _tarifPreisObj.path.obisNr;
-                                                                                        string _xx = _xy.Substring((_xy.Length - 2), 2);
-                                                                                        idx = Converter.HexStringToSInt(_xx);
+                                                                                        string _obisNr = _tarifPreisObj.path.obisNr;
+                                                                                        string _indexHex = _obisNr.Substring((_obisNr.Length - 2), 2);
+                                                                                        idx = Converter.HexStringToSInt(_indexHex);
                                                                                     }
                                                                                     catch { }
                                                                                     TarifPreisKombination _tarifPNew = new TarifPreisKombination();
@@ -793,7 +793,7 @@ namespace MUCcontrol
                                                         }
                                                     }
                                                 }
-                                                if (fn != null)
+                                                if (readComplete != null)
                                                 {
                                                     readStep = 3;
                                                 }
@@ -844,9 +844,9 @@ namespace MUCcontrol
                                                                                     int idx = -1;
                                                                                     try
                                                                                     {
-                                                                                        string _xy = _ralListObj.path.obisNr;
-                                                                                        string _xx = _xy.Substring((_xy.Length - 2), 2);
-                                                                                        idx = Converter.HexStringToSInt(_xx);
+                                                                                        string _obisNr = _ralListObj.path.obisNr;
+                                                                                        string _indexHex = _obisNr.Substring((_obisNr.Length - 2), 2);
+                                                                                        idx = Converter.HexStringToSInt(_indexHex);
                                                                                     }
                                                                                     catch { }
                                                                                     RegelUndAktionslisten _ralNew = new RegelUndAktionslisten();
@@ -876,9 +876,9 @@ namespace MUCcontrol
                                                                                                             int idx2 = -1;
                                                                                                             try
                                                                                                             {
-                                                                                                                string _xy = _aktionObj.path.obisNr;
-                                                                                                                string _xx = _xy.Substring((_xy.Length - 2), 2);
-                                                                                                                idx2 = Converter.HexStringToSInt(_xx);
+                                                                                                                string _obisNr = _aktionObj.path.obisNr;
+                                                                                                                string _indexHex = _obisNr.Substring((_obisNr.Length - 2), 2);
+                                                                                                                idx2 = Converter.HexStringToSInt(_indexHex);
                                                                                                             }
                                                                                                             catch { }
                                                                                                             RegelAktion _aktionNew = new RegelAktion();
@@ -998,9 +998,9 @@ namespace MUCcontrol
                                                 // been parsed successfully. If a parse fails in an
                                                 // earlier stage, the page stays read-only.
                                                 InputEnable(true);
-                                                if (fn != null)
+                                                if (readComplete != null)
                                                 {
-                                                    fn(4);
+                                                    readComplete(4);
                                                 }
                                             }
 
@@ -1021,13 +1021,13 @@ namespace MUCcontrol
                                             {
                                                 this.Status = eState.LoadingFinishedSuccessfull;
                                                 // The result of CheckWriteResponse is kept but not
-                                                // used. Input is enabled again and fo is called
+                                                // used. Input is enabled again and writeComplete is called
                                                 // whether the write succeeded or not.
                                                 bSuccess = this.CheckWriteResponse(ParserObj);
                                                 this.InputEnable(true);
-                                                if (fo != null)
+                                                if (writeComplete != null)
                                                 {
-                                                    fo();
+                                                    writeComplete();
                                                 }
                                             }
                                             break;
@@ -1037,7 +1037,7 @@ namespace MUCcontrol
                             // The next stage is requested once, after all responses of this stage
                             // have been parsed.
                             if (readStep > 0)
-                                fn(readStep);
+                                readComplete(readStep);
                             break;
                         }
                     #endregion JobCompleteMsg
@@ -1071,7 +1071,7 @@ namespace MUCcontrol
 
 
         /// <summary>
-        /// Receives the stage number passed to fn. Only stage 2, which fills the tables, and stage
+        /// Receives the stage number passed to readComplete. Only stage 2, which fills the tables, and stage
         /// 4, which enables editing, have any effect.
         /// </summary>
         private void OnReadCompleteHandler(int step)
