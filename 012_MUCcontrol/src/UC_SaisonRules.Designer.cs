@@ -4,9 +4,9 @@ using System.Windows.Forms;
 namespace MUCcontrol
 {
     /// <summary>
-    /// The controls of the season and switching-rule page, which its other parts use (the first
-    /// commit has no designer part for them): the rule definitions and the action definitions,
-    /// each a list with add/remove, the button that opens the rule sets, and the apply button.
+    /// The controls of the season and switching-rule page, which its other parts use: the rule
+    /// definitions and the action definitions, each a list with add/remove, the button that opens
+    /// the rule sets, and the apply button.
     /// </summary>
     public partial class UC_SaisonRules : UCtrlPage
     {
