@@ -10,17 +10,6 @@ namespace MUCcontrol
     /// </summary>
     public partial class UC_SaisonRules : UCtrlPage
     {
-        /// <summary>
-        /// The rule definition types as the device codes them (RuleDefinition.RuleType).
-        /// </summary>
-        static class RuleTypes
-        {
-            public const int Static = 0;
-            public const int Timed = 1;
-            public const int SignalInput = 2;
-            public const int Threshold = 3;
-        }
-
         public delegate void RefreshControllerDelegate(CommandMode mode);
         /// <summary>
         /// Asked to read the rules again after data was loaded from a file.

@@ -29,7 +29,7 @@ namespace MUCcontrol
                     {
                         switch (RuleDef.RuleType)
                         {
-                            case RuleTypes.Threshold:
+                            case RuleDefinition.eRuleType.Threshold:
                                 // A section element is opened whenever its dictionary is
                                 // non-empty, even if every entry is flagged ToBeRemoved, so an
                                 // empty Rules element can be written.
@@ -77,7 +77,7 @@ namespace MUCcontrol
                                 tw.WriteLine("\t\t\t</ThresholdData>");
                                 tw.WriteLine("\t\t</Rule>");
                                 break;
-                            case RuleTypes.SignalInput:
+                            case RuleDefinition.eRuleType.Signalinput:
                                 tw.WriteLine("\t\t<Rule ruleid=\"" + RuleDef.index + "\" ruletype=\"SIGNALINPUT\">");
                                 tw.WriteLine("\t\t\t<SignalInputData>");
                                 if (!isReadALL || RuleDef.rDef_SignalInput.ServerId.Replace("0x", "") != MUC_ref.ServerID.Replace("0x", ""))
@@ -104,7 +104,7 @@ namespace MUCcontrol
                                 tw.WriteLine("\t\t\t</SignalInputData>");
                                 tw.WriteLine("\t\t</Rule>");
                                 break;
-                            case RuleTypes.Static:
+                            case RuleDefinition.eRuleType.Static:
                                 tw.WriteLine("\t\t<Rule ruleid=\"" + RuleDef.index + "\" ruletype=\"STATIC\">");
                                 tw.WriteLine("\t\t\t<StaticData>");
                                 // Boolean.ToString gives "True" or "False", lowered here to the
@@ -113,7 +113,7 @@ namespace MUCcontrol
                                 tw.WriteLine("\t\t\t</StaticData>");
                                 tw.WriteLine("\t\t</Rule>");
                                 break;
-                            case RuleTypes.Timed:
+                            case RuleDefinition.eRuleType.Timed:
                                 tw.WriteLine("\t\t<Rule ruleid=\"" + RuleDef.index + "\" ruletype=\"TIMED\">");
                                 tw.WriteLine("\t\t\t<TimedData>");
                                 // Only the time-of-day is kept, via ToShortTimeString, which uses
