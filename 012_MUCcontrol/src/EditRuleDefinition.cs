@@ -99,7 +99,7 @@ namespace MUCcontrol
                 {
                     switch (_ruleDefinition.RuleType)
                     {
-                        case 0: {
+                        case RuleDefinition.eRuleType.Static: {
                             // The radio buttons form one group, so checking one clears the other.
                             if (_ruleDefinition.rDef_Static.StatisticResult == true)
                             {
@@ -113,7 +113,7 @@ namespace MUCcontrol
                             tabPageToComboBox();
                         } break;
 
-                        case 1: {
+                        case RuleDefinition.eRuleType.Timed: {
                             DateTime dtTrigger = CommonData.Converter.UintUTCToDateTime(_ruleDefinition.rDef_Timed.TriggerTimeValue);
                             // HH is the 24-hour form, so the text fits regexTime and the parsing
                             // in buttonOk_Click.
@@ -126,7 +126,7 @@ namespace MUCcontrol
                             tabPageToComboBox();
                         } break;
 
-                        case 2: {
+                        case RuleDefinition.eRuleType.Signalinput: {
                             textBoxSInput_ServerId.Text = _ruleDefinition.rDef_SignalInput.ServerId;
                             textBoxSInput_ObjName.Text = _ruleDefinition.rDef_SignalInput.ObjName;
                             // Flank codes 0x01 to 0x04 map to combo indexes 0 to 3, the reverse of
@@ -152,7 +152,7 @@ namespace MUCcontrol
                             tabPageToComboBox();
                         } break;
 
-                        case 3: {
+                        case RuleDefinition.eRuleType.Threshold: {
                             textBoxThreshold_ServerId.Text = _ruleDefinition.rDef_Threashold.ServerId;
                             textBoxThreshold_ObjName.Text = _ruleDefinition.rDef_Threashold.ObjName;
 
@@ -223,13 +223,13 @@ namespace MUCcontrol
                 {
                     // RuleType codes must stay in step with the switch in the RuleDefinition
                     // setter: 0 static, 1 timed, 2 signal input, 3 threshold.
-                    _ruleDefinition.RuleType = 0x00;
+                    _ruleDefinition.RuleType = RuleDefinition.eRuleType.Static;
 
                     _ruleDefinition.rDef_Static.StatisticResult = radioButtonStaticResultTRUE.Checked;
                 }
                 else if (selectedTab == tabPageTimeRef)
                 {
-                    _ruleDefinition.RuleType = 0x01;
+                    _ruleDefinition.RuleType = RuleDefinition.eRuleType.Timed;
 
                     // Split on ':' expects exactly three numeric parts. Convert.ToUInt32 throws on
                     // anything else, which is why OK stays disabled until regexTime matches both
@@ -254,7 +254,7 @@ namespace MUCcontrol
                 }
                 else if (selectedTab == tabPageThreshold)
                 {
-                    _ruleDefinition.RuleType = 0x03;
+                    _ruleDefinition.RuleType = RuleDefinition.eRuleType.Threshold;
 
                     // 0x81 81 C7 A0 38 03 00 Server-ID 0x81 81 C7 A0 38 03
                     _ruleDefinition.rDef_Threashold.ServerId = CommonResources.get0xHexNumber(textBoxThreshold_ServerId.Text);
@@ -292,7 +292,7 @@ namespace MUCcontrol
                 }
                 else if (selectedTab == tabPageSignalInput)
                 {
-                    _ruleDefinition.RuleType = 0x02;
+                    _ruleDefinition.RuleType = RuleDefinition.eRuleType.Signalinput;
 
                     // 0x81 81 C7 A0 38 03 00 Server-ID 0x81 81 C7 A0 38 03
                     _ruleDefinition.rDef_SignalInput.ServerId = CommonResources.get0xHexNumber(textBoxSInput_ServerId.Text);

@@ -126,7 +126,7 @@ namespace MUCcontrol
                                                     // unchanged.
                                                     if (ChildNode.Name == "ThresholdData" && ChildNode.HasChildNodes)
                                                     {
-                                                        ruleDef.RuleType = 3;
+                                                        ruleDef.RuleType = RuleDefinition.eRuleType.Threshold;
                                                         foreach (XmlNode ChildChildNode in ChildNode.ChildNodes)
                                                         {
                                                             try
@@ -189,7 +189,7 @@ namespace MUCcontrol
                                                     }
                                                     else if (ChildNode.Name == "SignalInputData" && ChildNode.HasChildNodes)
                                                     {
-                                                        ruleDef.RuleType = 2;
+                                                        ruleDef.RuleType = RuleDefinition.eRuleType.Signalinput;
                                                         foreach (XmlNode ChildChildNode in ChildNode.ChildNodes)
                                                         {
                                                             try
@@ -229,7 +229,7 @@ namespace MUCcontrol
                                                     }
                                                     else if (ChildNode.Name == "TimedData" && ChildNode.HasChildNodes)
                                                     {
-                                                        ruleDef.RuleType = 1;
+                                                        ruleDef.RuleType = RuleDefinition.eRuleType.Timed;
                                                         foreach (XmlNode ChildChildNode in ChildNode.ChildNodes)
                                                         {
                                                             try
@@ -267,7 +267,7 @@ namespace MUCcontrol
                                                     }
                                                     else if (ChildNode.Name == "StaticData" && ChildNode.HasChildNodes)
                                                     {
-                                                        ruleDef.RuleType = 0;
+                                                        ruleDef.RuleType = RuleDefinition.eRuleType.Static;
                                                         foreach (XmlNode ChildChildNode in ChildNode.ChildNodes)
                                                         {
                                                             try

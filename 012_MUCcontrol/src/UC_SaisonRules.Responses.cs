@@ -485,7 +485,7 @@ namespace MUCcontrol
                                                                             // time can be written back in the same encoding.
                                                                             _ruleDef.rDef_Timed.TriggerTimeValue = UInt32.Parse(_obj.value.ToString());
                                                                             _ruleDef.rDef_Timed.TriggerTimeSubtype = _obj.subtype;
-                                                                            _ruleDef.RuleType = 1;
+                                                                            _ruleDef.RuleType = RuleDefinition.eRuleType.Timed;
                                                                         }
                                                                         break;
                                                                     }
@@ -495,7 +495,7 @@ namespace MUCcontrol
                                                                         {
                                                                             _ruleDef.rDef_Timed.ResetTimeValue = UInt32.Parse(_obj.value.ToString());
                                                                             _ruleDef.rDef_Timed.ResetTimeSubtype = _obj.subtype;
-                                                                            _ruleDef.RuleType = 1;
+                                                                            _ruleDef.RuleType = RuleDefinition.eRuleType.Timed;
                                                                         }
                                                                         break;
                                                                     }
@@ -514,7 +514,7 @@ namespace MUCcontrol
                                                                             {
                                                                                 _ruleDef.rDef_Static.StatisticResult = false;
                                                                             }
-                                                                            _ruleDef.RuleType = 0;
+                                                                            _ruleDef.RuleType = RuleDefinition.eRuleType.Static;
                                                                         }
 
                                                                         break;
@@ -587,7 +587,7 @@ namespace MUCcontrol
                                                                             // The threshold type is set once the container is
                                                                             // valid, even if every sub-field inside it failed to
                                                                             // parse.
-                                                                            _ruleDef.RuleType = 3;
+                                                                            _ruleDef.RuleType = RuleDefinition.eRuleType.Threshold;
                                                                         }
                                                                         break;
                                                                     }
@@ -629,7 +629,7 @@ namespace MUCcontrol
                                                                                         }
                                                                                 }
                                                                             }
-                                                                            _ruleDef.RuleType = 2;
+                                                                            _ruleDef.RuleType = RuleDefinition.eRuleType.Signalinput;
                                                                         }
                                                                         break;
                                                                     }

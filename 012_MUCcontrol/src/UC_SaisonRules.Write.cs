@@ -58,7 +58,7 @@ namespace MUCcontrol
                     {
                         switch (rd.RuleType)
                         {
-                            case 0:	//Static
+                            case RuleDefinition.eRuleType.Static:
                                 switch (CurrentLanguageID)
                                 {
                                     case "DE": 
@@ -69,7 +69,7 @@ namespace MUCcontrol
                                         break;
                                 }
                                 break;
-                            case 1:	//Timed
+                            case RuleDefinition.eRuleType.Timed:
                                 // Only the time of day is shown; the date part of the UTC value is
                                 // dropped.
                                 String triggerTime = Converter.UintUTCToDateTime(rd.rDef_Timed.TriggerTimeValue).ToString("HH:mm:ss");
@@ -80,7 +80,7 @@ namespace MUCcontrol
                                     default: rIndex = "Rule index"; sAutomatik = "Time reference"; sEintrag = triggerTime + " to " + resetTime; sOperation = "Edit"; break;
                                 }
                                 break;
-                            case 2:	//Signalinput
+                            case RuleDefinition.eRuleType.Signalinput:
                                 switch (CurrentLanguageID)
                                 {
                                     case "DE": 
@@ -101,7 +101,7 @@ namespace MUCcontrol
                                         break;
                                 }
                                 break;
-                            case 3:	//Ifstatement
+                            case RuleDefinition.eRuleType.Threshold:	//Ifstatement
                                 switch (CurrentLanguageID)
                                 {
                                     case "DE":

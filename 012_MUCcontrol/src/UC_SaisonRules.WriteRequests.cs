@@ -76,7 +76,7 @@ namespace MUCcontrol
             ObisObj Olist = new ObisObj();
 
             ObisList EList = new ObisList();
-            if (rd.RuleType == 1)
+            if (rd.RuleType == CommonData.RuleDefinition.eRuleType.Timed)
             {
                 ObisObj Trigger = new ObisObj();
                 Trigger.FriendlyName = "Rules_RuleDef_Trigger";
@@ -90,7 +90,7 @@ namespace MUCcontrol
                 EList.ElementList.Add(Trigger.FriendlyName, Trigger);
             }
 
-            if (rd.RuleType == 1)
+            if (rd.RuleType == CommonData.RuleDefinition.eRuleType.Timed)
             {
                 ObisObj Reset = new ObisObj();
                 Reset.FriendlyName = "Rules_RuleDef_Reset";
@@ -104,7 +104,7 @@ namespace MUCcontrol
                 EList.ElementList.Add(Reset.FriendlyName, Reset);
             }
 
-            if (rd.RuleType == 0)
+            if (rd.RuleType == CommonData.RuleDefinition.eRuleType.Static)
             {
                 ObisObj Stat = new ObisObj();
                 Stat.FriendlyName = "Rules_RuleDef_StatResult";
@@ -125,7 +125,7 @@ namespace MUCcontrol
                 EList.ElementList.Add(Stat.FriendlyName, Stat);
             }
 
-            if (rd.RuleType == 3)
+            if (rd.RuleType == CommonData.RuleDefinition.eRuleType.Threshold)
             {
                 ObisObj Thres = new ObisObj();
                 Thres.FriendlyName = "Rules_RuleDef_Threshold";
@@ -193,7 +193,7 @@ namespace MUCcontrol
             }
 
 
-            if (rd.RuleType == 2)
+            if (rd.RuleType == CommonData.RuleDefinition.eRuleType.Signalinput)
             {
                 ObisObj SigInput = new ObisObj();
                 SigInput.FriendlyName = "Rules_RuleDef_SignalInput";
