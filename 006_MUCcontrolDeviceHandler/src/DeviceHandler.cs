@@ -449,7 +449,7 @@ namespace MUCcontrol_DeviceHandler
                                                     byte open = System.Convert.ToByte('O');
                                                     byte close = System.Convert.ToByte('C');
 
-                                                    ArrayList bla = new ArrayList();
+                                                    ArrayList idParts = new ArrayList();
                                                     Byte[] transactionid;
                                                     // This repeats the conversion from the loop above,
                                                     // so transactionid holds the same bytes as the
@@ -464,15 +464,15 @@ namespace MUCcontrol_DeviceHandler
                                                     // The response parser below splits on ';' and reads
                                                     // part 0 as the device job and part 1 as the message
                                                     // job, so this order must not change.
-                                                    bla.Add(devJobId);
-                                                    bla.Add(sep);
-                                                    bla.Add(msgJobId);
-                                                    bla.Add(sep);
-                                                    bla.Add(open);
-                                                    bla.Add(sep);
-                                                    bla.Add(transactionid);
-                                                    byte[] openId = Converter.ConcateByteArrays(bla);
-                                                    bla.Clear();
+                                                    idParts.Add(devJobId);
+                                                    idParts.Add(sep);
+                                                    idParts.Add(msgJobId);
+                                                    idParts.Add(sep);
+                                                    idParts.Add(open);
+                                                    idParts.Add(sep);
+                                                    idParts.Add(transactionid);
+                                                    byte[] openId = Converter.ConcateByteArrays(idParts);
+                                                    idParts.Clear();
                                                     string nnn = Converter.ByteArrayToString(openId);
                                                     int idCount = 0;
                                                     foreach (char aa in nnn)
@@ -487,15 +487,15 @@ namespace MUCcontrol_DeviceHandler
                                                     // except that 'C' replaces 'O'. Both carry the same
                                                     // transaction byte, so an open and a close response
                                                     // match the same device job and message job.
-                                                    bla.Add(devJobId);
-                                                    bla.Add(sep);
-                                                    bla.Add(msgJobId);
-                                                    bla.Add(sep);
-                                                    bla.Add(close);
-                                                    bla.Add(sep);
-                                                    bla.Add(transactionid);
-                                                    byte[] closeId = Converter.ConcateByteArrays(bla);
-                                                    bla.Clear();
+                                                    idParts.Add(devJobId);
+                                                    idParts.Add(sep);
+                                                    idParts.Add(msgJobId);
+                                                    idParts.Add(sep);
+                                                    idParts.Add(close);
+                                                    idParts.Add(sep);
+                                                    idParts.Add(transactionid);
+                                                    byte[] closeId = Converter.ConcateByteArrays(idParts);
+                                                    idParts.Clear();
                                                     string mmmm = Converter.ByteArrayToString(closeId);
                                                     int idCount1 = 0;
                                                     foreach (char aa in mmmm)

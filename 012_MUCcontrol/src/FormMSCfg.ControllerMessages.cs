@@ -29,8 +29,8 @@ namespace MUCcontrol
         private void OnCtrlToGUI_MsgDispatcher(Object obj)
         {
             // Unpack arguments
-            MethodeArgumentObj_CtrlToGUI mao = (MethodeArgumentObj_CtrlToGUI)obj;
-            CommonData.Msg msg = mao.msg;
+            MethodeArgumentObj_CtrlToGUI methodeArgumentObj_CtrlToGUI = (MethodeArgumentObj_CtrlToGUI)obj;
+            CommonData.Msg msg = methodeArgumentObj_CtrlToGUI.msg;
             try
             {
 
@@ -412,20 +412,20 @@ namespace MUCcontrol
         public void insertDataGrids(DeviceJob deviceJob, bool doSelectDataGrid)
         {
             DataGridViewRow dgvr = null;
-            DataGridViewRowCollection ddv = this.dataGridViewJobs.Rows;
+            DataGridViewRowCollection rows = this.dataGridViewJobs.Rows;
             try
             {
                 dgvr = (DataGridViewRow)deviceJob.GridReference;
 
-                if (dgvr == null || !ddv.Contains(dgvr))
+                if (dgvr == null || !rows.Contains(dgvr))
                 {
-                    if (ddv.Count == 0)
+                    if (rows.Count == 0)
                     {
                         gridCount = 0;
                     }
-                    else if (ddv.Count == 1)
+                    else if (rows.Count == 1)
                     {
-                        DeviceJob dj = ddv[0].Tag as DeviceJob;
+                        DeviceJob dj = rows[0].Tag as DeviceJob;
                         if (dj != null && dj.WizardReference == ConnectWizard)
                         {
                             gridCount = 1;
@@ -439,7 +439,7 @@ namespace MUCcontrol
                     deviceJob.GridId = gridCount++;
                     string title = getTreeviewPageId(deviceJob);
 
-                    int index = ddv.Add(
+                    int index = rows.Add(
                         new object[] {
                             deviceJob.GridId.ToString(),
                             CommonData.Languages.noticeDeviceJobState(deviceJob.current_status),
@@ -452,7 +452,7 @@ namespace MUCcontrol
                         }
                     );
 
-                    dgvr = ddv[index];
+                    dgvr = rows[index];
                     dgvr.Tag = deviceJob;
 
                     deviceJob.GridReference = dgvr;
@@ -469,15 +469,15 @@ namespace MUCcontrol
                 // Rows whose job is no longer registered in deviceJobs are dropped here, except
                 // the connect wizard's row and the row just inserted; i is stepped back after each
                 // removal so the row that slid into the freed index is still checked.
-                for (int i = 0; i < ddv.Count; i++)
+                for (int i = 0; i < rows.Count; i++)
                 {
-                    DeviceJob dj = ddv[i].Tag as DeviceJob;
+                    DeviceJob dj = rows[i].Tag as DeviceJob;
                     if (dj != null && dj.WizardReference != ConnectWizard &&
                           deviceJob != dj &&
                             !this.deviceJobs.ContainsValue(dj)
                       )
                     {
-                        ddv.Remove(ddv[i]);
+                        rows.Remove(rows[i]);
                         i--;
                     }
                 }
@@ -569,7 +569,7 @@ namespace MUCcontrol
         public void RemoveDeviceJob(DeviceJob deviceJob, bool selectNextIfNecessary)
         {
             DataGridViewRow dataViewRow = null;
-            DataGridViewRowCollection ddv = this.dataGridViewJobs.Rows;
+            DataGridViewRowCollection rows = this.dataGridViewJobs.Rows;
             try
             {
                 if (this.InvokeRequired)
@@ -589,7 +589,7 @@ namespace MUCcontrol
                         if (dataViewRow != null && dataViewRow.Index >= 0)
                         {
                             selectedIndex = dataViewRow.Index;
-                            ddv.Remove(dataViewRow);
+                            rows.Remove(dataViewRow);
                         }
                     }
                     // --
@@ -599,7 +599,7 @@ namespace MUCcontrol
                     // 2 of 3 rows leaves 2 rows, so index 1 is selected.
                     if (selectedIndex >= 0)
                     {
-                        if (selectedIndex == ddv.Count)
+                        if (selectedIndex == rows.Count)
                             selectIndex = selectedIndex - 1;
                         else
                             selectIndex = selectedIndex;
@@ -608,14 +608,14 @@ namespace MUCcontrol
                             selectIndex = 0;
                     }
 
-                    if (ddv.Count > 0)
+                    if (rows.Count > 0)
                     {
                         DataGridViewRow selRow;
                             
                         if (selectIndex >= 0)
-                            selRow = ddv[selectIndex];
+                            selRow = rows[selectIndex];
                         else
-                            selRow = ddv[0];
+                            selRow = rows[0];
 
                         this.dataGridViewJobs.ClearSelection();
                         selRow.Selected = true;
@@ -1007,8 +1007,8 @@ namespace MUCcontrol
                 if (this.InvokeRequired)
                 {
                     InvokerDelegate_DataGridView invoker = OnUpdateDataGridView;
-                    MethodeArgumentObj_DataGridView mao = new MethodeArgumentObj_DataGridView();
-                    object[] invokerParams = { mao };
+                    MethodeArgumentObj_DataGridView methodeArgumentObj_DataGridView = new MethodeArgumentObj_DataGridView();
+                    object[] invokerParams = { methodeArgumentObj_DataGridView };
                     this.Invoke(invoker, invokerParams);
                 }
             }
@@ -1028,7 +1028,7 @@ namespace MUCcontrol
         {
             try
             {
-                MethodeArgumentObj_DataGridView mao = (MethodeArgumentObj_DataGridView)obj;
+                MethodeArgumentObj_DataGridView methodeArgumentObj_DataGridView = (MethodeArgumentObj_DataGridView)obj;
                 DataGridViewRowCollection rows = dataGridViewJobs.Rows;
                 DataGridViewRow dgvr;
                 bool do_disableTimer = true;

@@ -23,7 +23,7 @@ namespace MUCcontrol
                 if ((msg.Msg == WM_KEYDOWN || msg.Msg == WM_SYSKEYDOWN))
                 {
                     bool keyOk = false;
-                    bool wakecall = false;
+                    bool sequenceComplete = false;
 
                     // Keypad digits (96..105) and top-row digits (48..57) become the same
                     // character, so "SM525745" works from either row. Example: keypad 7 is 103,
@@ -396,7 +396,7 @@ namespace MUCcontrol
                                             // Set for any fully typed sequence, even when the
                                             // case's guard blocked the action, so the buffer is
                                             // cleared either way.
-                                            wakecall = true;
+                                            sequenceComplete = true;
                                         }
                                     }
                                 }
@@ -421,7 +421,7 @@ namespace MUCcontrol
 
                     if (keyOk)
                     {
-                        if (wakecall)
+                        if (sequenceComplete)
                         {
                             enteredKeys = "";
                         }

@@ -105,9 +105,9 @@ namespace MUCcontrol.Wizards
             this.wizard_EDLMeter.InitPage(typeof(UC_EDLMeter_Status));
             this.wizard_EDLMeter.setReferences(this.uCtrlTreeView, this.treeNode, this.functionCollectionId, this.listViewItem, this.itemList);
 
-            Msg m_g = new Msg(eCommandID.COMMAND_SWITCH_TO_EDLMETER);
-            m_g.obj = this.wizard_EDLMeter;
-            SendMsgToGui(m_g);
+            Msg msg = new Msg(eCommandID.COMMAND_SWITCH_TO_EDLMETER);
+            msg.obj = this.wizard_EDLMeter;
+            SendMsgToGui(msg);
         }
 
 
@@ -124,9 +124,9 @@ namespace MUCcontrol.Wizards
             this.wizard_EDLMeter.InitPage(typeof(UC_EDLMeter_Settings));
             this.wizard_EDLMeter.setReferences(this.uCtrlTreeView, this.treeNode, this.functionCollectionId, this.listViewItem, this.itemList);
 
-            Msg m_g = new Msg(eCommandID.COMMAND_SWITCH_TO_EDLMETER);
-            m_g.obj = this.wizard_EDLMeter;
-            SendMsgToGui(m_g);
+            Msg msg = new Msg(eCommandID.COMMAND_SWITCH_TO_EDLMETER);
+            msg.obj = this.wizard_EDLMeter;
+            SendMsgToGui(msg);
         }
 
 
@@ -144,9 +144,9 @@ namespace MUCcontrol.Wizards
             this.wizard_EDLMeter.InitPage(typeof(UC_EDLMeter_Security));
             this.wizard_EDLMeter.setReferences(this.uCtrlTreeView, this.treeNode, this.functionCollectionId, this.listViewItem, this.itemList);
 
-            Msg m_g = new Msg(eCommandID.COMMAND_SWITCH_TO_EDLMETER);
-            m_g.obj = this.wizard_EDLMeter;
-            SendMsgToGui(m_g);
+            Msg msg = new Msg(eCommandID.COMMAND_SWITCH_TO_EDLMETER);
+            msg.obj = this.wizard_EDLMeter;
+            SendMsgToGui(msg);
         }
         #endregion
 

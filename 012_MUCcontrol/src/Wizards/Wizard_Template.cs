@@ -197,9 +197,9 @@ namespace MUCcontrol.Wizards
                 ucTemplate_Start.IsInProgress = false;
                 ucTemplate_MeterSelection.IsInProgress = true;
                 ucTemplate_Working.IsInProgress = false;
-                Msg m_g = new Msg(eCommandID.COMMAND_REMOVE_MOUSE_OVER_WIZARD);
-                m_g.wizard = this;
-                SendMsgToGui(m_g);
+                Msg msg = new Msg(eCommandID.COMMAND_REMOVE_MOUSE_OVER_WIZARD);
+                msg.wizard = this;
+                SendMsgToGui(msg);
             }
             else if (ucp == ucTemplate_MeterSelection)
             {
@@ -210,9 +210,9 @@ namespace MUCcontrol.Wizards
                 ucTemplate_Start.IsInProgress = false;
                 ucTemplate_MeterSelection.IsInProgress = false;
                 ucTemplate_Working.IsInProgress = true;
-                Msg m_g = new Msg(eCommandID.COMMAND_REMOVE_MOUSE_OVER_WIZARD);
-                m_g.wizard = this;
-                SendMsgToGui(m_g);
+                Msg msg = new Msg(eCommandID.COMMAND_REMOVE_MOUSE_OVER_WIZARD);
+                msg.wizard = this;
+                SendMsgToGui(msg);
             }
         }
 

@@ -349,15 +349,15 @@ namespace MUCcontrol.Wizards
         /// </summary>
         public override void DoGUIChangeEvent()
         {
-            Msg wy = new Msg(eCommandID.MSG_CMD_WIZARD_CONFIGURATION_REPORT);
-            wy.bData1 = PrevButtonEnable;
-            wy.bData3 = PrevButtonVisible;
-            wy.sData1 = PrevButtonText;
-            wy.bData2 = NextButtonEnable;
-            wy.bData4 = NextButtonVisible;
-            wy.sData2 = NextButtonText;
+            Msg report = new Msg(eCommandID.MSG_CMD_WIZARD_CONFIGURATION_REPORT);
+            report.bData1 = PrevButtonEnable;
+            report.bData3 = PrevButtonVisible;
+            report.sData1 = PrevButtonText;
+            report.bData2 = NextButtonEnable;
+            report.bData4 = NextButtonVisible;
+            report.sData2 = NextButtonText;
 
-            SendMsgToGui(wy);
+            SendMsgToGui(report);
         }
 
         /******************************************************************************/
