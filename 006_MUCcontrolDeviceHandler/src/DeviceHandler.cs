@@ -456,9 +456,9 @@ namespace MUCcontrol_DeviceHandler
                                                     // ';'-free transActionId.
                                                     transactionid = Converter.HexStringToByteArray(Converter.SLongToHexString(transActionIdIncrement));
                                                     Byte[] devJobId;
-                                                    devJobId = Converter.HexStringToByteArray(Converter.SLongToHexString((long)dev.Id_PartOfSMLTID));
+                                                    devJobId = Converter.HexStringToByteArray(Converter.SLongToHexString(dev.Id_PartOfSMLTID));
                                                     Byte[] msgJobId;
-                                                    msgJobId = Converter.HexStringToByteArray(Converter.SLongToHexString((long)mJob.Id_PartOfSMLTID));
+                                                    msgJobId = Converter.HexStringToByteArray(Converter.SLongToHexString(mJob.Id_PartOfSMLTID));
                                                     // The open-request ID is laid out as device-job part
                                                     // ';' message-job part ';' 'O' ';' transaction byte.
                                                     // The response parser below splits on ';' and reads

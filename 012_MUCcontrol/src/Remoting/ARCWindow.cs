@@ -366,7 +366,7 @@ namespace MUCcontrol.Remoting
 
             ClockTimer = new System.Timers.Timer();
             ClockTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.ClockTimer_Elapsed);
-            ClockTimer_Start((int)ClockTimerCount);
+            ClockTimer_Start(ClockTimerCount);
 
             progressBarTimeoutTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.ProgressBarTimeoutTimerHandler);
 
