@@ -473,15 +473,6 @@ namespace MUCcontrol_DeviceHandler
                                                     idParts.Add(transactionid);
                                                     byte[] openId = Converter.ConcateByteArrays(idParts);
                                                     idParts.Clear();
-                                                    string nnn = Converter.ByteArrayToString(openId);
-                                                    int idCount = 0;
-                                                    foreach (char aa in nnn)
-                                                    {
-                                                        if (aa == ';')
-                                                        {
-                                                            idCount++;
-                                                        }
-                                                    }
                                                     
                                                     // The close-request ID is the same as the open ID
                                                     // except that 'C' replaces 'O'. Both carry the same
@@ -496,15 +487,6 @@ namespace MUCcontrol_DeviceHandler
                                                     idParts.Add(transactionid);
                                                     byte[] closeId = Converter.ConcateByteArrays(idParts);
                                                     idParts.Clear();
-                                                    string mmmm = Converter.ByteArrayToString(closeId);
-                                                    int idCount1 = 0;
-                                                    foreach (char aa in mmmm)
-                                                    {
-                                                        if (aa == ';')
-                                                        {
-                                                            idCount1++;
-                                                        }
-                                                    }
                                                     // The open ID is stored with a "0x" prefix. The
                                                     // cache branch strips that prefix again when it
                                                     // reads a server ID.
@@ -514,8 +496,7 @@ namespace MUCcontrol_DeviceHandler
                                                     // open and close IDs and also returns the
                                                     // per-message data blocks. Both are handed to the
                                                     // message handler.
-                                                    byte[] wholeblock = mJob.getSMLReqData(openId, closeId, out dataBlocks);
-                                                    readMsgOutReq.dataBlock = wholeblock;
+                                                    readMsgOutReq.dataBlock = mJob.getSMLReqData(openId, closeId, out dataBlocks);
                                                     readMsgOutReq.dataBlocks = dataBlocks;
                                                     readMsgOutReq.SMLInternMsgDelay = dev.SML_File_Delay;
                                                     readMsgOutReq.sData = oid;

@@ -500,8 +500,7 @@ namespace MUCcontrol_DeviceHandler
         public string getStartTime()
         {
 
-            string since = startTime.ToString("HH:mm:ss");
-            return since;
+            return startTime.ToString("HH:mm:ss");
         }
 
         public string getStartSince()

@@ -27,8 +27,7 @@ namespace MUCcontrol
         /// </summary>
         public ObisObj Copy()
         {
-            ObisObj newSTP = CopyObj(this);
-            return newSTP;
+            return CopyObj(this);
         }
         
         /// <summary>

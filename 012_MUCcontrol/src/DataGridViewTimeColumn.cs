@@ -32,8 +32,7 @@ namespace MUCcontrol
         /// </summary>
         private int getSignalLightGradingIndex(int current, int max, int[] signalLightGradingIndex)
         {
-            int result = (int)(Math.Round((float) current * signalLightGradingIndex.Length / max));
-            return result;
+            return (int)(Math.Round((float) current * signalLightGradingIndex.Length / max));
         }
 
 

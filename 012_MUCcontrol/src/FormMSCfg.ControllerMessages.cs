@@ -174,8 +174,6 @@ namespace MUCcontrol
 
                     case CommonData.eCommandID.Cmd_IPT_Connection_Failed:
 
-                        bool serious = msg.bData;
-
                         enableConnectIconBlinkingTimer(ConnectIconBlinkingOnTimerInterval);
 
                         disconnectFromIPTMaster(CommonData.CommonResources.iptMaster_Gatename);

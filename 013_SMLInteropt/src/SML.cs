@@ -1155,8 +1155,7 @@ namespace SMLInteropt
             msgSMLOpenRequest.record.AppendUIntPar("SmltFlags", rPar_smltFlags.GetUInt());
             smlEnc.Encode(msgSMLOpenRequest);
 
-            byte[] outData = getRawData(msgSMLOpenRequest);
-            return outData;
+            return getRawData(msgSMLOpenRequest);
         }
 
         /// <summary>
@@ -3810,9 +3809,7 @@ namespace SMLInteropt
             msgSMLOpenRequest.record.AppendUIntPar("SmltFlags", rPar_smltFlags.GetUInt());
             smlEnc.Encode(msgSMLOpenRequest);
 
-            byte[] openRequest = getRawData(msgSMLOpenRequest);
-
-            return openRequest;
+            return getRawData(msgSMLOpenRequest);
         }
 
 
@@ -3888,9 +3885,7 @@ namespace SMLInteropt
             msgSMLCloseRequest.record.AppendUIntPar("SmltFlags", rPar_smltFlags.GetUInt());
             smlEnc.Encode(msgSMLCloseRequest);
 
-            byte[] closeRequest = getRawData(msgSMLCloseRequest);
-
-            return closeRequest;
+            return getRawData(msgSMLCloseRequest);
         }
 
         #endregion

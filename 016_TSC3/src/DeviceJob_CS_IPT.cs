@@ -95,9 +95,7 @@ namespace TSC3
 		/// </summary>
 		public override bool ProcessMsg( TscDeviceMsg decoded_msg, object original_msg)
 		{
-			bool res = false;
-
-			return res;
+			return false;
 		}
 		#endregion
 
