@@ -599,7 +599,7 @@ namespace TSC3
         OnConnected(this, success);
       }
 
-      // Reading starts only on success, and only after i has returned.
+      // Reading starts only on success, and only after OnConnected has returned.
       if (success)
       {
         BeginRead();
@@ -608,8 +608,8 @@ namespace TSC3
 
     public override void OnClose()
     {
-      // base.OnClose runs first. Closed is set before h is raised, so h already sees the device as
-      // closed.
+      // base.OnClose runs first. Closed is set before OnClosed is raised, so OnClosed already sees
+      // the device as closed.
       base.OnClose();
       Closed = true;
       if (OnClosed != null)

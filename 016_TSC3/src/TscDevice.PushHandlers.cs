@@ -134,8 +134,8 @@ namespace TSC3
             }
             if (OnIptPushTargetNameListRequested != null)
             {
-                // The five filter values are read from pushTargetNameListFilter only when av is
-                // set. None of them are traced.
+                // The five filter values are read from pushTargetNameListFilter only when
+                // OnIptPushTargetNameListRequested is set. None of them are traced.
                 OnIptPushTargetNameListRequested(this, msg.pushTargetNameListFilter.targetName, msg.pushTargetNameListFilter.account, msg.pushTargetNameListFilter.number, msg.pushTargetNameListFilter.version, msg.pushTargetNameListFilter.deviceId, msg.Header.Sequence);
             }
         }
