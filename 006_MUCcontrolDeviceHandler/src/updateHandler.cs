@@ -3055,13 +3055,13 @@ namespace MUCcontrol_DeviceHandler
                 {
                     // A fresh CtrlStateRetry resets receivedMsgCount for the new round.
                     context.CurrentState = new CtrlStateRetry(context);
+                    // The watchdog is disabled before posting: the posted message re-enables it
+                    // with 60000 ms (Intern posts are processed synchronously), so a silent new
+                    // round times out again.
+                    context.watchdog.DisableWatchdog();
                     Msg msgX = new Msg(eCommandID.swMsgTransmissionErrorDetected);
                     msgX.SourceAddr = context.UH.Address;
                     context.PostMsg(msgX, eDestination.Intern);
-                    // The watchdog is disabled after posting, but the posted message has already
-                    // re-enabled it with 60000 ms (Intern posts are processed synchronously). This
-                    // call therefore stops the timer that the new round just started.
-                    context.watchdog.DisableWatchdog();
                 }
                 else
                 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Xml;
 using CommonData;
@@ -311,6 +312,51 @@ namespace DeviceHandler.Tests
             finally
             {
                 CommonResources.fileUpload_windowSize = windowSize;
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>Lets the update handler's watchdog, if it is running, run out now instead of after a minute.</summary>
+        static void ExpireWatchdog(UpdateHandler uh)
+        {
+            object context = typeof(UpdateHandler).GetField("context", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(uh);
+            object watchdog = context.GetType().GetField("watchdog").GetValue(context);
+            ((System.Timers.Timer)watchdog.GetType().GetField("WatchdogTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(watchdog)).Interval = 1;
+        }
+
+        [Fact]
+        public void Transfer_DeviceSilentInEveryStatusRound_IsGivenUpWhenTheRetriesAreUsed()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllBytes(file, UploadFile(3));
+            int windowSize = CommonResources.fileUpload_windowSize;
+            int retries = CommonResources.fileUpload_retries_max;
+            CommonResources.fileUpload_windowSize = 2;
+            CommonResources.fileUpload_retries_max = 2;
+            try
+            {
+                using (Link link = new Link(DeviceData))
+                {
+                    // the device answers the status query and refuses the first window, then falls silent
+                    link.Device.OnFrame = () => { if (link.Device.Frames.Count > 2) throw new IOException("silent"); };
+                    ManualResetEvent aborted = new ManualResetEvent(false);
+                    Upload(link, file, m => { if (m.CommandID == eCommandID.hwMsgUploadAbortedFiveResp) aborted.Set(); });
+                    UpdateHandler uh = link.Dh.updateHandlers["upload"];
+
+                    WaitFor(() => { lock (link.Device.Frames) return link.Device.Frames.Count == 3; });
+                    ExpireWatchdog(uh);
+                    WaitFor(() => { lock (link.Device.Frames) return link.Device.Frames.Count == 4; });
+                    ExpireWatchdog(uh);
+
+                    Assert.True(aborted.WaitOne(10000));
+                    lock (link.Device.Frames)
+                        Assert.NotNull(link.Device.Frames[3][1].SelectSingleNode("SmlGetProcParReq"));
+                }
+            }
+            finally
+            {
+                CommonResources.fileUpload_windowSize = windowSize;
+                CommonResources.fileUpload_retries_max = retries;
                 File.Delete(file);
             }
         }
