@@ -923,10 +923,9 @@ namespace MUCCfgLogHandler
                 {
                     if (SML.getXmlAttributes(node, out tagName, out tagType, out pathName) && tagType != null && tagType == "data")
                     {
-                        // Conversion happens only for "data" values longer than 2 characters whose
-                        // first character is not '0' and whose second is not 'x'. Values that
-                        // already start with "0x" are kept.
-                        if (pathName != null && pathName.Length > 2 && pathName[0] != '0' && pathName[1] != 'x')
+                        // Conversion happens only for "data" values longer than 2 characters that
+                        // do not start with "0x". Values that already start with "0x" are kept.
+                        if (pathName != null && pathName.Length > 2 && !(pathName[0] == '0' && pathName[1] == 'x'))
                         {
                             // String-Value zu Hexadezimal konvertieren
                             try

@@ -192,6 +192,33 @@ namespace DeviceHandler.Tests
             }
         }
 
+        [Fact]
+        public void Cache_StoresAWrittenTextStartingWithZero_AsHexLikeTheReadValue()
+        {
+            Cache cache = new Cache();
+            cache.rootDirPath = Path.Combine(Path.GetTempPath(), "muc-cache-" + Guid.NewGuid().ToString("N"));
+            string body = Server() + "<parTreePath Type=\"record\"><path_Entry Type=\"uint64\" Value=\"0x8181C78201FF\"/><path_Entry Type=\"uint64\" Value=\"0x8181C78203FF\"/></parTreePath>" +
+                          "<parTree Type=\"record\"><parName Type=\"uint64\" Value=\"0x8181C78203FF\"/><procParVal Type=\"record\"><type Type=\"uint\" Value=\"1\"/><value Type=\"data\" Value=\"{0}\"/></procParVal></parTree>";
+            try
+            {
+                XmlDocument read = new XmlDocument();
+                read.LoadXml("<SmlFile>" + Message("<SmlGetProcParRes Type=\"record\">" + string.Format(body, Text("STANDIN")) + "</SmlGetProcParRes>") + "</SmlFile>");
+                cache.CreateOrAppendXSMLFile(ServerId, "Identification", ServerId, read);
+                XmlDocument write = new XmlDocument();
+                write.LoadXml("<SmlFile>" + Message("<SmlSetProcParReq Type=\"record\">" + string.Format(body, "0911") + "</SmlSetProcParReq>") + "</SmlFile>");
+                cache.CreateOrAppendXSMLFile(ServerId, "Identification", ServerId, write);
+
+                XmlDocument cached = new XmlDocument();
+                cached.Load(Path.Combine(Path.Combine(cache.rootDirPath, ServerId), "Identification.xml"));
+                Assert.Equal(new List<string> { Text("0911") }, Values(cached));
+            }
+            finally
+            {
+                if (Directory.Exists(cache.rootDirPath))
+                    Directory.Delete(cache.rootDirPath, true);
+            }
+        }
+
         /// <summary>
         /// An upload file as the update handler reads it: SML messages without transport frame, an
         /// open request, the upload-init request naming the file and its block count, one request per
