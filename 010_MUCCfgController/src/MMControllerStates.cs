@@ -641,13 +641,12 @@ namespace MUCCfgController
             eCommandID cmdID = msg.CommandID;
             switch (cmdID)
             {
-                // The message is re-dispatched to the new state, which posts it once, and then
-                // posted again here.
+                // The message is re-dispatched to the new state, which posts it to the message
+                // handler.
                 case eCommandID.Cmd_ConnectToIPTMaster:
                     {
                         context.CurrentState = new CtrlStateConnectingToIPTMaster();
                         context.Process(msg);
-                        context.PostMsg(msg, context.msgHandler.Address);
                     }
                     break;
                 case eCommandID.Cmd_DisconnectTCP: case eCommandID.Cmd_DisconnectIPT: case eCommandID.Cmd_DisconnectSerialModem:

@@ -158,5 +158,29 @@ namespace SimSClient.Tests
             Assert.True(lost.bData1);
             Assert.IsType<CtrlStateConnectionLost>(Context.CurrentState);
         }
+
+        [Fact]
+        public void ConnectToIptMaster_AfterTheLinkWasLost_ReachesTheMasterOnce()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                Context.CurrentState = new CtrlStateConnectionLost();
+                Msg login = new Msg(eCommandID.Cmd_ConnectToIPTMaster);
+                login.IP = IPAddress.Loopback.ToString();
+                login.Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                login.sData = "muc01";
+                login.sData1 = "muc01";
+                Assert.True(msgCtrl.PostMsg(login, Controller.ID));
+
+                var first = listener.AcceptTcpClientAsync();
+                Assert.True(first.Wait(15000));
+                Assert.False(listener.AcceptTcpClientAsync().Wait(3000), "the connect request reached the message handler twice");
+                first.Result.Close();
+                NextToGui(eCommandID.AVAILABLE_COMPORTS_RESPONSE);
+            }
+            finally { listener.Stop(); }
+        }
     }
 }
