@@ -48,6 +48,10 @@ namespace MUCcontrol
             new_path.path2 = obj.path.path2;
             new_path.path3 = obj.path.path3;
             new_path.path4 = obj.path.path4;
+            new_path.path5 = obj.path.path5;
+            new_path.path6 = obj.path.path6;
+            new_path.ResponseServerID = obj.path.ResponseServerID;
+            new_path.SpecialHandlingOBIS = obj.path.SpecialHandlingOBIS;
             new_path.type = obj.path.type;
             new_obj.path = new_path;
             new_obj.type = obj.type;

@@ -57,5 +57,19 @@ namespace MUCcontrol.Tests
             Assert.Equal(new ulong[] { 0x8181C78201FF, 0x8181C78203FF }, PathEntries(got[2]).Select(p => Converter.HexStringToULong(p)));
             Assert.NotNull(got[4].SelectSingleNode("SmlCloseReq"));
         }
+
+        [Fact]
+        public void CopyKeepsTheWholeSearchPathOfAnElementAndItsChildren()
+        {
+            SearchPath path = new SearchPath("0x8181C78A81FF") { path5 = "0x8181C7A003FF", path6 = "0x8181C7A001FF", ResponseServerID = "0x0A01495452000012AB", SpecialHandlingOBIS = "0x8181C78A82FF" };
+            ObisList list = new ObisList();
+            list.ElementList.Add(path.obisNr, new ObisObj() { path = path, value = "1" });
+            ObisObj copy = new ObisObj() { path = path, value = list, HasChildNodes = true }.Copy();
+
+            foreach (SearchPath copied in new[] { copy.path, ((ObisList)copy.value).ElementList[path.obisNr].path })
+            {
+                Assert.Equal(new[] { path.path5, path.path6, path.ResponseServerID, path.SpecialHandlingOBIS }, new[] { copied.path5, copied.path6, copied.ResponseServerID, copied.SpecialHandlingOBIS });
+            }
+        }
     }
 }
