@@ -357,7 +357,7 @@ namespace MUCcontrol
 
                 if (OnSeasonPrgEdited != null)
                 {
-                    OnSeasonPrgEdited(season, chartBar.RowIndex);
+                    OnSeasonPrgEdited(season, chartBar.RowIndex + 1);
                 }
             }
         }
@@ -438,7 +438,7 @@ namespace MUCcontrol
                             // Raised also when no row existed for the rule set and no bar was drawn.
                             if (OnSeasonPrgAdded != null)
                             {
-                                OnSeasonPrgAdded(season, ruleParChartRow);
+                                OnSeasonPrgAdded(season, ruleParIndex);
                             }
                         }
                     }
@@ -666,7 +666,7 @@ namespace MUCcontrol
                                     }
                                     if (OnSeasonPrgRemoved != null)
                                     {
-                                        OnSeasonPrgRemoved(seasonPrg, selectedBar.RowIndex);
+                                        OnSeasonPrgRemoved(seasonPrg, rulePar.index);
                                     }
                                     break;
                                 }

@@ -303,6 +303,28 @@ namespace MUCcontrol.DataPages.Tests
             }
         }
 
+        // the season program of rule set 1 edited: the chart reports it with its rule set's index,
+        // as it reports a row chosen
+        [Fact]
+        public void SeasonProgram_Edited_IsReportedWithItsRuleSetIndex()
+        {
+            RuleSets ruleSets = OpenRuleSets(out _);
+            try
+            {
+                SeasonPrgChart chart = DataPagesTests.Find<SeasonPrgChart>(ruleSets, "seasonPrgChart");
+                int reported = -1;
+                chart.OnSeasonPrgEdited += (s, i) => reported = i;
+                ClickSeasonProgram(ruleSets, MouseButtons.Right);
+                ((ToolStripMenuItem)typeof(SeasonPrgChart).GetField("toolStripMenuItem_cBarEdit", Private).GetValue(chart)).PerformClick();
+                DataPagesTests.Find<Button>(Application.OpenForms.OfType<EditSeasonPrg>().Single(), "buttonOk").PerformClick();
+                Assert.Equal(1, reported);
+            }
+            finally
+            {
+                ruleSets.Dispose();
+            }
+        }
+
         // a rule list (the device's static rule) added to the day program, its first: the rule
         // list dialog offers the device's rules and waits for one to be chosen
         [Fact]
