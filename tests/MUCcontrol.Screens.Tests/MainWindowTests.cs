@@ -195,6 +195,24 @@ namespace MUCcontrol.Screens.Tests
         }
 
         [Fact]
+        public void SavedHttpI3WizardIsRestoredAsItself()
+        {
+            UserControlTreeView_PLC_BJE tree = new UserControlTreeView_PLC_BJE(main.Form.ListOfFunctions, new MUC_Device());
+            Wizard wz = tree.getWizard("BJ_XQI", "BJ_XQI", false);
+            StringWriter file = new StringWriter();
+            file.WriteLine("<Envelope><TargetMUC>");
+            tree.SaveData(file);
+            file.WriteLine("</TargetMUC></Envelope>");
+            tree.removeWizard(wz);
+
+            UserControlTreeView_PLC_BJE loaded = new UserControlTreeView_PLC_BJE(main.Form.ListOfFunctions, new MUC_Device());
+            loaded.LoadData(file.ToString());
+            // the page of a wizard reopened from the file shows the file's values
+            Assert.True(loaded.getWizard("BJ_XQI", "BJ_XQI", false).CurrentPage.IsImported);
+            Assert.False(loaded.getWizard("BJ_SQI", "BJ_SQI", false).CurrentPage.IsImported);
+        }
+
+        [Fact]
         public void ExportedFileReadsBackWithItsUmlauts()
         {
             FunctionTreeView tree = main.Field<FunctionTreeView>("CurrentActiveTree");

@@ -83,7 +83,7 @@ namespace MUCcontrol
             { "GSM", "GSM" }, { "GPRS", "GPRS" }, { "IPT", "IPT" }, { "DSL", "DSL" }, { "PLC", "PLC" },
             { "PLCNetwork", "PLCDC" }, { "PLC_TOPO", "PLCTOPOLOGY" }, { "DC_PLCFirmware", "FWDCPLCFW" },
             { "UserIF", "INTERFACE" }, { "MeterIF", "METERINTERFACE" }, { "WanIF", "WANIF" }, { "NTP", "NTP" },
-            { "Rights", "RIGHTS" }, { "SQI", "BJ_SQI" }, { "BSQI", "BJ_BSQI" }, { "Misc", "MISCELLENOUS" },
+            { "Rights", "RIGHTS" }, { "SQI", "BJ_SQI" }, { "XQI", "BJ_XQI" }, { "BSQI", "BJ_BSQI" }, { "Misc", "MISCELLENOUS" },
             { "WAN_Supervisor", "WANSUPERVISOR" }, { "DcPush", "PUSH" }, { "Push", "PUSH" }, { "PushSecurities", "PUSHSECURITY" },
             { "DeviceList", "METERLIST" }, { "DeviceListMeter", "METERLISTEDL" }, { "Template", "METERTEMPLATE" },
             { "WMBUS", "WMBUS" }, { "Status", "STATUS" }, { "DaylightSavingTimes", "SUMMERWINTERTIME" },

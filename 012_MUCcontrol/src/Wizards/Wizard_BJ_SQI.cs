@@ -99,8 +99,6 @@ namespace MUCcontrol.Wizards
         // Save loaded and modified Data
         public override void SaveData(TextWriter tw)
         {
-            // This writes the same Type as Wizard_BJ_XQI, so a saved file does not tell the two
-            // blocks apart by this attribute.
             tw.WriteLine("<WIZZARD Type=\"SQI\">");
 
             ucStart.SaveData(tw);

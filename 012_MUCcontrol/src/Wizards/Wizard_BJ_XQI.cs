@@ -97,9 +97,7 @@ namespace MUCcontrol.Wizards
         // Save loaded and modified Data
         public override void SaveData(TextWriter tw)
         {
-            // This writes the same Type as Wizard_BJ_SQI, so a saved file does not tell the two
-            // blocks apart by this attribute.
-            tw.WriteLine("<WIZZARD Type=\"SQI\">");
+            tw.WriteLine("<WIZZARD Type=\"XQI\">");
 
             ucStart.SaveData(tw);
             tw.WriteLine("</WIZZARD>");
