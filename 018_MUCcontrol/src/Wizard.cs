@@ -101,7 +101,7 @@ namespace MUCcontrol
 		{
 			userCtrlProcessMonitor = new UserControlProcessMonitor();
 			// These handlers are attached to static events, so every instance stays reachable and
-			// keeps receiving events until the finalizer detaches them.
+			// keeps receiving events until Release detaches them.
 			UserControlProcessMonitor.onStationPointClickedDelegate += onProcessMonitorClicked;
 			UCtrlPage.onUCtrlPageToWizardDelegate += onWizardToGUI;
 			Languages.onSwitchGlobalLanguageDelegate += switchToLanguage;
@@ -112,6 +112,17 @@ namespace MUCcontrol
 			UCtrlPage.onUCtrlPageToWizardDelegate -= onWizardToGUI;
 			Languages.onSwitchGlobalLanguageDelegate -= switchToLanguage;
         }
+
+		/// <summary>
+		/// Detaches the wizard from the static events once it is done with (its tree removes it),
+		/// so it no longer handles them and can be collected.
+		/// </summary>
+		public void Release()
+		{
+			UserControlProcessMonitor.onStationPointClickedDelegate -= onProcessMonitorClicked;
+			UCtrlPage.onUCtrlPageToWizardDelegate -= onWizardToGUI;
+			Languages.onSwitchGlobalLanguageDelegate -= switchToLanguage;
+		}
 		virtual public void Start() { }
 
     virtual public void InitPage(object pageType) { }

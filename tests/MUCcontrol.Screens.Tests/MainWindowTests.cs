@@ -213,6 +213,20 @@ namespace MUCcontrol.Screens.Tests
         }
 
         [Fact]
+        public void RemovedWizardNoLongerHandlesTheSharedEvents()
+        {
+            FunctionTreeView tree = new UserControlTreeView_PLC(main.Form.ListOfFunctions, new MUC_Device());
+            Wizard wz = tree.getWizard("PLC", "PLC", false);
+            tree.removeWizard(wz);
+            foreach (Type t in new[] { typeof(UCtrlPage), typeof(Languages), typeof(ProcessMonitor.UserControlProcessMonitor) })
+                foreach (FieldInfo f in t.GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
+                {
+                    Delegate d = (Delegate)f.GetValue(null);
+                    Assert.DoesNotContain(d == null ? new Delegate[0] : d.GetInvocationList(), h => h.Target == wz);
+                }
+        }
+
+        [Fact]
         public void ExportedFileReadsBackWithItsUmlauts()
         {
             FunctionTreeView tree = main.Field<FunctionTreeView>("CurrentActiveTree");

@@ -315,6 +315,7 @@ namespace MUCcontrol
                 {
                     wizards.Remove(kv.Key);
                     if (SelectedWizard == wz) SelectedWizard = null;
+                    wz.Release();
                     return true;
                 }
             }
