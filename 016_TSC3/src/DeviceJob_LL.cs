@@ -1529,57 +1529,57 @@ namespace TSC3
               break;
             }
         }
-      }
-      // Records whether the replayed command already reported cancel completion. This prevents
-      // JobCancelDone being called twice, once in the nested call and once in this outer one.
-      bool ingate_processed = false;
-      if (this.State == eState.Idle)
-      {
-        // Only one queued command is replayed per call. That command may start a new wait, and the
-        // rest stay queued until the next return to Idle.
-        if (CommandQueue.Count > 0)
-        {
-          Msg msg1 = CommandQueue.Dequeue();
-          env.DevLogWrite(MyTraceLevel,
-                          TscTypes.eTLevel.INFO,
-                          TscTypes.eEventID.CMDS_TRACE_INFO,
-                          "*#* ProcessMsg from Queue Gate:" + device_ref.device_properties.devicename + "Msg:" + msg1.CommandID.ToString(),
-                          device_ref.device_properties.devicename,
-                          -1, 0
-                          );
-          ingate_processed = ProcessMsg(msg1);
-        }
+        // Records whether the replayed command already reported cancel completion. This prevents
+        // JobCancelDone being called twice, once in the nested call and once in this outer one.
+        bool ingate_processed = false;
         if (this.State == eState.Idle)
         {
-          // The close received during the node wait is turned into a cancel only now, after the
-          // resulting cleanup has settled in Idle.
-          if (OnCloseReceived_while_NodeWait)
+          // Only one queued command is replayed per call. That command may start a new wait, and the
+          // rest stay queued until the next return to Idle.
+          if (CommandQueue.Count > 0)
           {
-            JobCanceled = true;
+            Msg msg1 = CommandQueue.Dequeue();
+            env.DevLogWrite(MyTraceLevel,
+                            TscTypes.eTLevel.INFO,
+                            TscTypes.eEventID.CMDS_TRACE_INFO,
+                            "*#* ProcessMsg from Queue Gate:" + device_ref.device_properties.devicename + "Msg:" + msg1.CommandID.ToString(),
+                            device_ref.device_properties.devicename,
+                            -1, 0
+                            );
+            ingate_processed = ProcessMsg(msg1);
           }
-        }
-        if (this.State == eState.Idle)
-        {
-          if (JobCanceled)
+          if (this.State == eState.Idle)
           {
-            this.State = eState.end;
+            // The close received during the node wait is turned into a cancel only now, after the
+            // resulting cleanup has settled in Idle.
+            if (OnCloseReceived_while_NodeWait)
+            {
+              JobCanceled = true;
+            }
           }
+          if (this.State == eState.Idle)
+          {
+            if (JobCanceled)
+            {
+              this.State = eState.end;
+            }
 
 
+          }
         }
-      }
-      if (State == eState.end)
-      {
-        // Clears the gate's job id so that a later link command can start a new job.
-        device_ref.device_status.LL.JobID = 0;
-        // Only the outermost call that reaches end reports the finished cancel to the controller.
-        if(JobCanceled && !ingate_processed)
+        if (State == eState.end)
         {
-          env.JobCancelDone(device_ref);
+          // Clears the gate's job id so that a later link command can start a new job.
+          device_ref.device_status.LL.JobID = 0;
+          // Only the outermost call that reaches end reports the finished cancel to the controller.
+          if(JobCanceled && !ingate_processed)
+          {
+            env.JobCancelDone(device_ref);
+          }
+          return true;
         }
-        return true;
+        return false;
       }
-      return false;
     } // Process Message LL
 
     /// <summary>

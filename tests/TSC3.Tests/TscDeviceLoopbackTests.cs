@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -171,6 +172,55 @@ namespace TSC3.Tests
                 client.Close();
                 server.Stop();
             }
+        }
+
+        /// <summary>Console sink that runs a check on the writing thread when a line holds the text.</summary>
+        private class ProbeWriter : StringWriter
+        {
+            private readonly string text;
+            private readonly Action probe;
+            public ProbeWriter(string text, Action probe) { this.text = text; this.probe = probe; }
+            public override void WriteLine(string value) { if (value != null && value.Contains(text)) probe(); }
+        }
+
+        [Fact]
+        public void LinkJob_ReplayingAQueuedCommand_KeepsOtherThreadsOut()
+        {
+            TscDeviceController ctrl = new TscDeviceController("DEVCTRL");
+            TscDevice gate = new TscDevice();
+            gate.device_properties.devicename = "gate1";
+            IDeviceJob job = (IDeviceJob)Activator.CreateInstance(typeof(TscDeviceController).Assembly.GetType("TSC3.DeviceJob_LL"),
+                (ulong)1, ctrl, gate);
+            object jobLock = job.GetType().GetField("ProcessMsgLock", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(job);
+            // while the queued command is replayed, the node timer's thread tries to get in
+            bool? timerGotIn = null;
+            ctrl.DevCntrLog.LOG_ENABLE_CONSOLE_OUTPUT = 1;
+            TextWriter console = Console.Out;
+            Console.SetOut(new ProbeWriter("from Queue", () =>
+            {
+                Thread timer = new Thread(() =>
+                {
+                    timerGotIn = Monitor.TryEnter(jobLock);
+                    if (timerGotIn == true) Monitor.Exit(jobLock);
+                });
+                timer.Start();
+                timer.Join();
+            }));
+            // a link connect the database refuses, with a trace level change queued while it waits
+            try
+            {
+                job.ProcessMsg(new Msg(eCommandID.CMDS_Cmd_StartLLGate));
+                job.ProcessMsg(new Msg(eCommandID.CMDS_Cmd_SetTraceLevel, (object)0));
+                conresult refused = new conresult();
+                refused.status = 1;
+                refused.obj = new DeviceInformation();
+                job.ProcessMsg(new Msg(eCommandID.DBCTRL_Rsp_Gate_Disc_And_Check_LL, refused));
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.Equal(false, timerGotIn);
         }
 
         /// <summary>Stands in for the database node: accepts every login.</summary>
