@@ -95,6 +95,22 @@ namespace TSC3.Tests
         }
 
         [Fact]
+        public void TracerouteRequest_ToAPushTarget_IsNotReadAsASlaveToSlaveOne()
+        {
+            TscMsgDispatcher d = LoggedIn();
+            TscDeviceMsg_IptTracerouteRequest got = null;
+            d.OnIptTracerouteRequest += m => got = m;
+
+            TscDeviceMsg_IptTracerouteRequest sent = new TscDeviceMsg_IptTracerouteRequest(4);
+            sent.IPTLink.val = IPT_Value.MsgTracerouteRequest.SlavePushTarget;
+            byte[] wire = Wire(sent);
+            d.Dispatch(wire, wire.Length);
+
+            Assert.NotNull(got);
+            Assert.NotEqual(IPT_Value.MsgTracerouteRequest.SlaveSlaveLink, got.IPTLink.val);
+        }
+
+        [Fact]
         public void UnknownCommand_RaisesOnUNKNOWN_AndTheStreamGoesOn()
         {
             TscMsgDispatcher d = LoggedIn();

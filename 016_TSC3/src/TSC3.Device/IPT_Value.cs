@@ -146,7 +146,7 @@ namespace TSC3.Device
         {
             public const int SlaveMasterLink = 0;
             public const int SlaveSlaveLink = 1;
-            public const int SlavePushTarget = 1;
+            public const int SlavePushTarget = 2;
         }
 
         public class IP_Response
