@@ -226,10 +226,13 @@ namespace MUCcontrol
                                 case eStatusActivation.Error:
                                     {
                                         this.StatusActivation = eStatusActivation.Error;
-                                        Template.CommonTemplateProperties.CurrentDevice.StateActivation = Device.eStatus.NotOK;
+                                        if (Template.CommonTemplateProperties.CurrentDevice != null)
+                                        {
+                                            Template.CommonTemplateProperties.CurrentDevice.StateActivation = Device.eStatus.NotOK;
 
-                                        // Device order continue
-                                        addStatusToFile(Template.CommonTemplateProperties.CurrentDevice, "ACTIVATION ERROR", Template.CommonTemplateProperties.AccessFilepath);
+                                            // Device order continue
+                                            addStatusToFile(Template.CommonTemplateProperties.CurrentDevice, "ACTIVATION ERROR", Template.CommonTemplateProperties.AccessFilepath);
+                                        }
 
                                         this.TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnActivation);
                                         this.TW_REF.SetCurrentDevStatus(Template.CommonTemplateProperties.CurrentDevice, Device.eStatus.NotOK);

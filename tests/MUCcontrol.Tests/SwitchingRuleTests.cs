@@ -121,5 +121,23 @@ namespace MUCcontrol.Tests
                 File.Delete(file);
             }
         }
+
+        // a timeout in the activation step while no device is current: the step ends and hands
+        // control back to the start state
+        [Fact]
+        public void ActivationWithoutCurrentDeviceReturnsToTheStartState()
+        {
+            MUCcontrol.Template.CommonTemplateProperties.CurrentDevice = null;
+            CtrlStateActivation state = new CtrlStateActivation(new Page());
+            CtrlStateContext context = new CtrlStateContext(state, new MUC_Device());
+            state.context = context;
+
+            state.Process(new Msg(eCommandID.CMD_TIMEOUT));
+
+            DateTime end = DateTime.Now.AddSeconds(5);
+            while (!(context.CurrentState is CtrlStateStart) && DateTime.Now < end) Thread.Sleep(10);
+            context.watchdog.DisableWatchdog();
+            Assert.IsType<CtrlStateStart>(context.CurrentState);
+        }
     }
 }
