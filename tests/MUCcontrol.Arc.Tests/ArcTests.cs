@@ -173,6 +173,22 @@ namespace MUCcontrol.Arc.Tests
             }
         }
 
+        // a node's queue renewed while another thread pushes into it: every push ends cleanly
+        [Fact]
+        public void QueueRenewedWhilePushingKeepsEachPushToItself()
+        {
+            MUCcontrol.Remoting.MsgNodeHandler.SyncQueue<int> queue = new MUCcontrol.Remoting.MsgNodeHandler.SyncQueue<int>("test");
+            Exception error = null;
+            System.Threading.Thread pusher = new System.Threading.Thread(() =>
+            {
+                try { for (int i = 0; i < 100000; i++) queue.Push(i, false); }
+                catch (Exception e) { error = e; }
+            });
+            pusher.Start();
+            while (pusher.IsAlive) queue.Renew();
+            Assert.Null(error);
+        }
+
         // closing the ARC window: the settings are read and saved again
         [Fact]
         public void ClosingTheArcWindowLetsTheSettingsBeSavedAgain()

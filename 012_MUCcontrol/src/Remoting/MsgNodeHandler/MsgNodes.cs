@@ -104,12 +104,12 @@ namespace MUCcontrol.Remoting.MsgNodeHandler
         }
 
         /// <summary>
-        /// Swaps the lock object, so threads still holding or waiting on the old lock are no longer
-        /// excluded.
+        /// Empties the queue under its lock, so no message is left for the next worker. The lock
+        /// stays the same, so a thread inside Push, Pop or Clear still excludes the others.
         /// </summary>
         public void Renew()
         {
-            this.thisLock = new Object();
+            this.Clear();
         }
 
         public int Count()
