@@ -377,9 +377,13 @@ namespace MUCcontrol {
 				ProviderInfo pi = (ProviderInfo)listBoxAllProviderNames.SelectedItem;
 				if (pi != null) {
 					// Setting Value raises ValueChanged, so the per-ID list switches to this
-					// entry's ID. A non-numeric ID or one above 999999 throws here, and nothing in
-					// this handler catches it.
-					this.numericUpDownProviderId.Value = Convert.ToInt32 (pi.ID);
+					// entry's ID. A non-numeric ID or one above 999999 throws here; the catch
+					// leaves the shown ID and its list as they were.
+					try {
+						this.numericUpDownProviderId.Value = Convert.ToInt32 (pi.ID);
+					} catch {
+						// Nothing to do
+					}
 				}
 			}
 		}

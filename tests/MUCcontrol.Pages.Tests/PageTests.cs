@@ -257,6 +257,31 @@ namespace MUCcontrol.Pages.Tests
             Assert.Equal(0, log.Rows.Count);
         }
 
+        // the network provider dialog: a provider whose ID is no number, chosen in the list of
+        // all providers, stays chosen and the dialog goes on
+        [Fact]
+        public void ProviderWithIdThatIsNoNumberIsChosenInTheListOfAll()
+        {
+            ProviderList.Providers["26201;apn.example"] = new ProviderInfo { ID = "26201", Name = "Provider 26201", APN = "apn.example" };
+            ProviderInfo provider = new ProviderInfo { ID = "D1", Name = "Provider D1", APN = "apn.example" };
+            ProviderList.Providers["D1;apn.example"] = provider;
+            try
+            {
+                using (NewNetProvider dialog = new NewNetProvider())
+                {
+                    dialog.Show();
+                    ListBox all = (ListBox)Input(dialog, "listBoxAllProviderNames");
+                    all.SelectedItem = provider;
+                    Assert.Same(provider, all.SelectedItem);
+                }
+            }
+            finally
+            {
+                ProviderList.Providers.Remove("26201;apn.example");
+                ProviderList.Providers.Remove("D1;apn.example");
+            }
+        }
+
         [Fact]
         public void PortOutOfRangeIsRefusedOnThePage()
         {
