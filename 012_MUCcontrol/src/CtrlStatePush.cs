@@ -504,8 +504,8 @@ namespace MUCcontrol
 
         /// <summary>
         /// Builds the node for one push job under the position path. A position of -1 marks a new
-        /// job. It gets a free number from getFreeChildNumber, which is also stored in
-        /// positionToWrite.
+        /// job. It gets the lowest number from 1 up that no job of its server holds, which is also
+        /// stored in positionToWrite.
         /// </summary>
         ObisObj BuildPushObject(int position, bool enabled, string source, string intervall, string delay, string PushTarget, string service, DevPushJob PJ_ref)
         {
@@ -514,7 +514,9 @@ namespace MUCcontrol
 
             if (position == -1)
             {
-                position = getFreeChildNumber(JobInstall, JobVisible, JobActive);
+                foreach (ListOfPushJobs jobs in AllPushJobs.Values)
+                    if (jobs.ContainsValue(PJ_ref))
+                        for (position = 1; jobs.ContainsKey(position); position++) ;
                 PJ_ref.positionToWrite = position;
             }
             // The position is appended as two upper-case hex digits. For example, position 10
@@ -690,9 +692,9 @@ namespace MUCcontrol
                     {
                         DoubleString ds = new DoubleString();
                         ds.s1 = server_id;
-                        // The path uses pj.position, the same two-digit hex suffix as in
-                        // BuildPushObject.
-                        ds.s2 = "0x8181C78A01" + pj.position.ToString("X2");
+                        // The path uses the position BuildPushObject wrote the job at, as the
+                        // same two-digit hex suffix: positionToWrite for a job without position.
+                        ds.s2 = "0x8181C78A01" + (pj.position == -1 ? pj.positionToWrite : pj.position).ToString("X2");
                         changedList.Add(ds);
                     }
                 }

@@ -122,6 +122,46 @@ namespace MUCcontrol.Tests
             }
         }
 
+        // a template push job without position for a server whose job 1 the template also
+        // gives: it is written at the next free position, and its answer is awaited there
+        [Fact]
+        public void PushJobWithoutPositionIsWrittenAtAFreePosition()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "push-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<Template><Push><Server serverid=\"0x0A01495452000012AB\">" +
+                "<PushJob position=\"1\" intervall=\"900\" delay=\"0\" pushtarget=\"push-target\" service=\"IPT\" source=\"Active\"/>" +
+                "<PushJob intervall=\"3600\" delay=\"0\" pushtarget=\"push-target\" service=\"IPT\" source=\"Visible\"/>" +
+                "</Server></Push></Template>");
+            try
+            {
+                PathList.InitPathList();
+                Page page = new Page();
+                MUC_Device muc = new MUC_Device();
+                muc.ServerID = "0A01495452000012AB";
+                muc.Username = "operator";
+                muc.Password = "secret";
+                CtrlStatePush state = new CtrlStatePush(page);
+                CtrlStateContext context = new CtrlStateContext(state, muc);
+                state.context = context;
+                // the step first reads the device's jobs (no device answers here)
+                state.Process(new Msg(eCommandID.PROCESS));
+                Assert.True(page.Sent.WaitOne(10000), "no read job");
+                page.Sent.Reset();
+                page.ToWizard.Clear();
+
+                state.LoadData(file);
+                Assert.True(page.Sent.WaitOne(10000), "no write job");
+                DeviceJob job = (DeviceJob)page.ToWizard.Single().deviceJob;
+                Assert.Contains("0x8181C78A0102", job.getNextMsgJob().XSmlReqDoc.OuterXml);
+                Assert.True(state.ParserObj.result.searchList.Entry.ContainsKey("Wr_0x0A01495452000012AB;0x8181C78A0102"));
+                context.watchdog.DisableWatchdog();
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         // a timeout in the activation step while no device is current: the step ends and hands
         // control back to the start state
         [Fact]
