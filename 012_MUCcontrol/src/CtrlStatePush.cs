@@ -1065,8 +1065,11 @@ namespace MUCcontrol
                                         // The device is shown as Running before Error, then the
                                         // controller returns to the start state.
                                         StatusPush = eStatusPush.Error;
-                                        CommonTemplateProperties.CurrentDevice.StatePush = Device.eStatus.NotOK;
-                                        addStatusToFile(CommonTemplateProperties.CurrentDevice, "PUSH ERROR", Template.CommonTemplateProperties.AccessFilepath);
+                                        if (CommonTemplateProperties.CurrentDevice != null)
+                                        {
+                                            CommonTemplateProperties.CurrentDevice.StatePush = Device.eStatus.NotOK;
+                                            addStatusToFile(CommonTemplateProperties.CurrentDevice, "PUSH ERROR", Template.CommonTemplateProperties.AccessFilepath);
+                                        }
                                         TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnPush);
                                         TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.NotOK);
                                         Msg process_msg = new Msg(eCommandID.PROCESS);
