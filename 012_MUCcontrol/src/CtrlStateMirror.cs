@@ -966,8 +966,11 @@ namespace MUCcontrol
                             case eStatusMirror.Error:
                                 StatusMirror = eStatusMirror.Error;
 
-                                MUCcontrol.Template.CommonTemplateProperties.CurrentDevice.StateDataMirror = CommonData.Device.eStatus.NotOK;
-                                addStatusToFile(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, "DATACOL ERROR", MUCcontrol.Template.CommonTemplateProperties.AccessFilepath);
+                                if (MUCcontrol.Template.CommonTemplateProperties.CurrentDevice != null)
+                                {
+                                    MUCcontrol.Template.CommonTemplateProperties.CurrentDevice.StateDataMirror = CommonData.Device.eStatus.NotOK;
+                                    addStatusToFile(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, "DATACOL ERROR", MUCcontrol.Template.CommonTemplateProperties.AccessFilepath);
+                                }
                                 TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.WorkingOnDataMirror);
                                 TW_REF.SetCurrentDevStatus(MUCcontrol.Template.CommonTemplateProperties.CurrentDevice, CommonData.Device.eStatus.NotOK);
                                 Msg msg3 = new Msg(eCommandID.MIC);

@@ -803,8 +803,11 @@ namespace MUCcontrol
                                 StatusRights = eStatusRights.Error;
 
 
-                                CommonTemplateProperties.CurrentDevice.StateRights = CommonData.Device.eStatus.NotOK;
-                                addStatusToFile(CommonTemplateProperties.CurrentDevice, "RIGHTS ERROR", CommonTemplateProperties.AccessFilepath);
+                                if (CommonTemplateProperties.CurrentDevice != null)
+                                {
+                                    CommonTemplateProperties.CurrentDevice.StateRights = CommonData.Device.eStatus.NotOK;
+                                    addStatusToFile(CommonTemplateProperties.CurrentDevice, "RIGHTS ERROR", CommonTemplateProperties.AccessFilepath);
+                                }
                                 // The status is set to reading first and then to aborted. The UI
                                 // seems to react to the change between the two states, so the
                                 // order is kept.

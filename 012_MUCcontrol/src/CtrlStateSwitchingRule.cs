@@ -2837,8 +2837,11 @@ namespace MUCcontrol
                                 break;
                             case eStatusSwitchingRule.Error:
                                 this.StatusSwitchingRule = eStatusSwitchingRule.Error;
-                                CommonTemplateProperties.CurrentDevice.StateSwitchingRule = Device.eStatus.NotOK;
-                                addStatusToFile(CommonTemplateProperties.CurrentDevice, "SWITCHINGPRG ERROR", CommonTemplateProperties.AccessFilepath);
+                                if (CommonTemplateProperties.CurrentDevice != null)
+                                {
+                                    CommonTemplateProperties.CurrentDevice.StateSwitchingRule = Device.eStatus.NotOK;
+                                    addStatusToFile(CommonTemplateProperties.CurrentDevice, "SWITCHINGPRG ERROR", CommonTemplateProperties.AccessFilepath);
+                                }
                                 this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.WorkingOnSeasonPrg);
                                 this.TW_REF.SetCurrentDevStatus(CommonTemplateProperties.CurrentDevice, Device.eStatus.NotOK);
                                 m = new Msg(eCommandID.COM_CTRLPROCESS_GETSWITCHINGRULE);
