@@ -4129,8 +4129,9 @@ namespace MUCcontrol
                 ObisList ob_lst = new ObisList();
 
                 SearchPath path = new SearchPath();
-                path.path1 = RuleSetObis;
-                path.obisNr = "0x8181C7A003FF";
+                path.path2 = RuleSetObis;
+                path.path1 = SeasonProgObis;
+                path.obisNr = "0x8181C7A006FF";
                 path.type = "data";
 
                 ob.path = path;
@@ -4143,7 +4144,8 @@ namespace MUCcontrol
                     ObisObj wValue = new ObisObj();
                     wValue.FriendlyName = RuleSetObis + ";" + nv.FriendlyName;
                     path = new SearchPath();
-                    path.path1 = RuleSetObis;
+                    path.path2 = RuleSetObis;
+                    path.path1 = SeasonProgObis;
                     path.obisNr = nv.FriendlyName;
                     path.type = "data";
 
@@ -4250,8 +4252,10 @@ namespace MUCcontrol
                 ObisObj ob = new ObisObj();
                 ObisList ob_lst = new ObisList();
                 SearchPath path = new SearchPath();
-                path.path1 = RuleSetObis;
-                path.obisNr = "0x8181C7A003FF"; 
+                path.path3 = RuleSetObis;
+                path.path2 = SeasonProgObis;
+                path.path1 = TagProgObis;
+                path.obisNr = "0x8181C7A00AFF"; 
                 path.type = "data";
                 ob.path = path;
                 ob.type = path.type;
@@ -4263,7 +4267,9 @@ namespace MUCcontrol
                     ObisObj wValue = new ObisObj();
                     wValue.FriendlyName = RuleSetObis + ";" + nv.FriendlyName;
                     path = new SearchPath();
-                    path.path1 = RuleSetObis;
+                    path.path3 = RuleSetObis;
+                    path.path2 = SeasonProgObis;
+                    path.path1 = TagProgObis;
                     path.obisNr = nv.FriendlyName;
                     path.type = "data";
                     wValue.path = path;

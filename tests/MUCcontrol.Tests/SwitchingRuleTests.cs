@@ -122,6 +122,24 @@ namespace MUCcontrol.Tests
             }
         }
 
+        // a value of a day program is written under its season program, and a value of a rule
+        // list under its day program
+        [Fact]
+        public void DayProgramAndRuleValuesAreWrittenUnderTheirSeasonAndDayProgram()
+        {
+            RequestGenerator gen = new RequestGenerator();
+            TID_List tids;
+            Value_List day = new Value_List();
+            day.Values.Add("0x8181C7A00601", new NameValue { FriendlyName = "0x8181C7A00601", Value = "01" });
+            XmlDocument dayReq = gen.Build_Tagesprog_Write_Request("0x8181C7A00101", "0x8181C7A00301", day, null, null, "0A01495452000012AB", "operator", "secret", out tids);
+            Assert.Equal(new[] { "0x8181C7A00101", "0x8181C7A00301", "0x8181C7A006FF" }, Paths(dayReq).Single());
+
+            Value_List rules = new Value_List();
+            rules.Values.Add("0x8181C7A00A01", new NameValue { FriendlyName = "0x8181C7A00A01", Value = "01" });
+            XmlDocument ruleReq = gen.Build_RegelUndAktionen_Write_Request("0x8181C7A00101", "0x8181C7A00301", "0x8181C7A00601", rules, null, null, null, "0A01495452000012AB", "operator", "secret", out tids);
+            Assert.Equal(new[] { "0x8181C7A00101", "0x8181C7A00301", "0x8181C7A00601", "0x8181C7A00AFF" }, Paths(ruleReq).Single());
+        }
+
         // a template push job without position for a server whose job 1 the template also
         // gives: it is written at the next free position, and its answer is awaited there
         [Fact]
