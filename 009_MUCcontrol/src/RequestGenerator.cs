@@ -4144,8 +4144,7 @@ namespace MUCcontrol
                     ObisObj wValue = new ObisObj();
                     wValue.FriendlyName = RuleSetObis + ";" + nv.FriendlyName;
                     path = new SearchPath();
-                    path.path2 = RuleSetObis;
-                    path.path1 = SeasonProgObis;
+                    path.path1 = RuleSetObis;
                     path.obisNr = nv.FriendlyName;
                     path.type = "data";
 
@@ -4267,9 +4266,7 @@ namespace MUCcontrol
                     ObisObj wValue = new ObisObj();
                     wValue.FriendlyName = RuleSetObis + ";" + nv.FriendlyName;
                     path = new SearchPath();
-                    path.path3 = RuleSetObis;
-                    path.path2 = SeasonProgObis;
-                    path.path1 = TagProgObis;
+                    path.path1 = RuleSetObis;
                     path.obisNr = nv.FriendlyName;
                     path.type = "data";
                     wValue.path = path;
