@@ -173,11 +173,19 @@ namespace ProcessMonitor
 
         /// <summary>
         /// Every instance subscribes in init, so one language switch sets the shared ID and re-lays
-        /// out every control.
+        /// out every control. The stations take the new language (text and size) first, because the
+        /// control subscribes before they do and the re-layout reuses their stored sizes.
         /// </summary>
         public void switchToLanguage(string lanId)
         {
             CurrentLanguageID = lanId;
+            if (currentStationPointList != null)
+            {
+                foreach (StationPoint sp in currentStationPointList)
+                {
+                    sp.switchToLanguage(lanId);
+                }
+            }
             rebuildStationPoints();
         }
 

@@ -47,6 +47,8 @@ namespace Base.Tests
                 Languages.SwitchGlobalLanguage(Languages.EN);
                 Assert.Equal("Management", ((Label)points[0].getGUIObject()).Text);
                 Assert.Equal("End", ((Label)points[1].getGUIObject()).Text);
+                Assert.Equal(monitor.pictureBoxMainLine.Right, points[1].posX + points[1].currentTextRendererSize.Value.Width);
+                Assert.Equal(points[1].posX, ((Label)points[1].getGUIObject()).Location.X);
             }
             finally { Languages.SwitchGlobalLanguage(Languages.DE); }
         }
