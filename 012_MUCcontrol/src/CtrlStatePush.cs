@@ -1200,23 +1200,23 @@ namespace MUCcontrol
                                                                 }
                                                             }
                                                         }
-                                                        // The gateway's own server ID is always added so
-                                                        // that its own push jobs are read with the meters.
-                                                        if (AllDevices.Count >= 0) //MU-PRIVAVIO mit Funk-Version muss seinen eigenen Push auslesen können
-                                                        {
-                                                            if (!AllDevices.Contains("0x" + (MUC_ref.ServerID)))
-                                                                AllDevices.Add("0x" + (MUC_ref.ServerID));
-
-                                                            // The list is sorted so that requests and table
-                                                            // entries follow server ID order.
-                                                            AllDevices.Sort();
-                                                        }
-                                                        if (AllDevices.Count == 0)
-                                                        {
-                                                            Read_failed = true;
-                                                        }
-                                                        Push_read2(); //einzelne Push-information für gefundene Zähler lesen
                                                     }
+                                                    // The gateway's own server ID is always added so
+                                                    // that its own push jobs are read with the meters.
+                                                    if (AllDevices.Count >= 0) //MU-PRIVAVIO mit Funk-Version muss seinen eigenen Push auslesen können
+                                                    {
+                                                        if (!AllDevices.Contains("0x" + (MUC_ref.ServerID)))
+                                                            AllDevices.Add("0x" + (MUC_ref.ServerID));
+
+                                                        // The list is sorted so that requests and table
+                                                        // entries follow server ID order.
+                                                        AllDevices.Sort();
+                                                    }
+                                                    if (AllDevices.Count == 0)
+                                                    {
+                                                        Read_failed = true;
+                                                    }
+                                                    Push_read2(); //einzelne Push-information für gefundene Zähler lesen
                                                 }
                                             }
                                             catch { }

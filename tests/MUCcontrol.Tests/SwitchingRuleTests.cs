@@ -180,6 +180,42 @@ namespace MUCcontrol.Tests
             }
         }
 
+        // the gateway reports no active meters: its own push jobs are read all the same
+        [Fact]
+        public void GatewayWithoutMetersHasItsOwnPushJobsRead()
+        {
+            PathList.InitPathList();
+            Page page = new Page();
+            MUC_Device muc = new MUC_Device();
+            muc.ServerID = "0A01495452000012AB";
+            muc.Username = "operator";
+            muc.Password = "secret";
+            CtrlStatePush state = new CtrlStatePush(page);
+            CtrlStateContext context = new CtrlStateContext(state, muc);
+            state.context = context;
+            state.Process(new Msg(eCommandID.PROCESS));
+            Assert.True(page.Sent.WaitOne(10000), "no read job");
+            DeviceJob job = (DeviceJob)page.ToWizard.Single().deviceJob;
+            MsgJob read = job.getNextMsgJob();
+            read.current_status = DeviceStatusId.Done;
+            read.XSmlResDoc = new XmlDocument();
+            read.XSmlResDoc.LoadXml("<SmlFile><SmlMessage><SmlMsgHeader><transactionId Type=\"data\" Value=\"" +
+                state.RequestTID_ref.Requests.Values.Single().TID + "\"/></SmlMsgHeader><SmlGetProcParameterRes><parTree>" +
+                "<parName Type=\"data\" Value=\"" + PathList.Path["AktiveSensoren_Root"].obisNr + "\"/></parTree></SmlGetProcParameterRes></SmlMessage></SmlFile>");
+            page.Sent.Reset();
+            page.ToWizard.Clear();
+
+            Msg answer = new Msg(eCommandID.DEVICE_JOB_RESPONSE);
+            answer.deviceJob = job;
+            state.Process(answer);
+
+            context.watchdog.DisableWatchdog();
+            DeviceJob next = (DeviceJob)Assert.Single(page.ToWizard).deviceJob;
+            Assert.Contains("0x8181C78A01FF", next.getNextMsgJob().XSmlReqDoc.OuterXml);
+            Assert.Equal(CtrlState.eResponseState.READING2, state.State);
+            Assert.Equal(new[] { "0x0A01495452000012AB" }, state.ParserObj.result.searchList.Entry.Keys);
+        }
+
         // a timeout in the activation step while no device is current: the step ends and hands
         // control back to the start state
         [Fact]
