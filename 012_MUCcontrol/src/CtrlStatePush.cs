@@ -1295,7 +1295,7 @@ namespace MUCcontrol
                                             watchdog.EnableWatchdog(WatchdogTimerValue_Writing);
                                             bool result = false;
 
-                                            result = ParserObj.ParseWithSearchList(mj.XSmlResDoc, RequestTID_ref);
+                                            result = ParserObj.ParseWithSearchList(mj.XSmlResDoc, RequestTID_ref, true);
 
                                             if (result == true)
                                             {

@@ -216,6 +216,61 @@ namespace MUCcontrol.Tests
             Assert.Equal(new[] { "0x0A01495452000012AB" }, state.ParserObj.result.searchList.Entry.Keys);
         }
 
+        // push jobs for two servers, written in one job per server: the write is confirmed
+        // once the answers of both are in
+        [Fact]
+        public void PushJobsWrittenToTwoServersAreConfirmedOnce()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "push-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<Template><Push>" +
+                "<Server serverid=\"0x0A01495452000012AB\"><PushJob position=\"1\" intervall=\"900\" delay=\"0\" pushtarget=\"push-target\" service=\"IPT\" source=\"Active\"/></Server>" +
+                "<Server serverid=\"0x0A01495452000012AC\"><PushJob position=\"1\" intervall=\"900\" delay=\"0\" pushtarget=\"push-target\" service=\"IPT\" source=\"Active\"/></Server>" +
+                "</Push></Template>");
+            try
+            {
+                PathList.InitPathList();
+                Page page = new Page();
+                MUC_Device muc = new MUC_Device();
+                muc.ServerID = "0A01495452000012AB";
+                muc.Username = "operator";
+                muc.Password = "secret";
+                CtrlStatePush state = new CtrlStatePush(page);
+                CtrlStateContext context = new CtrlStateContext(state, muc);
+                state.context = context;
+                state.Process(new Msg(eCommandID.PROCESS));
+                Assert.True(page.Sent.WaitOne(10000), "no read job");
+                page.Sent.Reset();
+                page.ToWizard.Clear();
+                state.LoadData(file);
+                Assert.True(page.Sent.WaitOne(10000), "no write job");
+                DeviceJob job = (DeviceJob)page.ToWizard.Single().deviceJob;
+
+                // every message of each write is acknowledged
+                int writes = 0;
+                MsgJob mj;
+                while ((mj = job.getNextMsgJob()) != null)
+                {
+                    writes++;
+                    mj.current_status = DeviceStatusId.Done;
+                    mj.XSmlResDoc = new XmlDocument();
+                    mj.XSmlResDoc.LoadXml("<SmlFile>" + string.Concat(mj.XSmlReqDoc.GetElementsByTagName("transactionId").Cast<XmlElement>().Select(tid =>
+                        "<SmlMessage><SmlMsgHeader>" + tid.OuterXml + "</SmlMsgHeader><SmlAttentionRes><attentionNo Type=\"data\" Value=\"0x8181C7C7FD00\"/></SmlAttentionRes></SmlMessage>")) + "</SmlFile>");
+                }
+                Assert.Equal(2, writes);
+                Msg answer = new Msg(eCommandID.DEVICE_JOB_RESPONSE);
+                answer.deviceJob = job;
+                state.Process(answer);
+
+                context.watchdog.DisableWatchdog();
+                Assert.IsType<CtrlStateStart>(context.CurrentState);
+            }
+            finally
+            {
+                CtrlStatePush.SkipNextReading = false;
+                File.Delete(file);
+            }
+        }
+
         // a timeout in the activation step while no device is current: the step ends and hands
         // control back to the start state
         [Fact]
