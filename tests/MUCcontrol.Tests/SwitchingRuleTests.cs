@@ -122,6 +122,24 @@ namespace MUCcontrol.Tests
             }
         }
 
+        // a value of a day program is written under its season program, and a value of a rule
+        // list under its day program
+        [Fact]
+        public void DayProgramAndRuleValuesAreWrittenUnderTheirSeasonAndDayProgram()
+        {
+            RequestGenerator gen = new RequestGenerator();
+            TID_List tids;
+            Value_List day = new Value_List();
+            day.Values.Add("0x8181C7A00601", new NameValue { FriendlyName = "0x8181C7A00601", Value = "01" });
+            XmlDocument dayReq = gen.Build_Tagesprog_Write_Request("0x8181C7A00101", "0x8181C7A00301", day, null, null, "0A01495452000012AB", "operator", "secret", out tids);
+            Assert.Equal(new[] { "0x8181C7A00101", "0x8181C7A00301", "0x8181C7A006FF" }, Paths(dayReq).Single());
+
+            Value_List rules = new Value_List();
+            rules.Values.Add("0x8181C7A00A01", new NameValue { FriendlyName = "0x8181C7A00A01", Value = "01" });
+            XmlDocument ruleReq = gen.Build_RegelUndAktionen_Write_Request("0x8181C7A00101", "0x8181C7A00301", "0x8181C7A00601", rules, null, null, null, "0A01495452000012AB", "operator", "secret", out tids);
+            Assert.Equal(new[] { "0x8181C7A00101", "0x8181C7A00301", "0x8181C7A00601", "0x8181C7A00AFF" }, Paths(ruleReq).Single());
+        }
+
         // a template push job without position for a server whose job 1 the template also
         // gives: it is written at the next free position, and its answer is awaited there
         [Fact]
@@ -158,6 +176,97 @@ namespace MUCcontrol.Tests
             }
             finally
             {
+                File.Delete(file);
+            }
+        }
+
+        // the gateway reports no active meters: its own push jobs are read all the same
+        [Fact]
+        public void GatewayWithoutMetersHasItsOwnPushJobsRead()
+        {
+            PathList.InitPathList();
+            Page page = new Page();
+            MUC_Device muc = new MUC_Device();
+            muc.ServerID = "0A01495452000012AB";
+            muc.Username = "operator";
+            muc.Password = "secret";
+            CtrlStatePush state = new CtrlStatePush(page);
+            CtrlStateContext context = new CtrlStateContext(state, muc);
+            state.context = context;
+            state.Process(new Msg(eCommandID.PROCESS));
+            Assert.True(page.Sent.WaitOne(10000), "no read job");
+            DeviceJob job = (DeviceJob)page.ToWizard.Single().deviceJob;
+            MsgJob read = job.getNextMsgJob();
+            read.current_status = DeviceStatusId.Done;
+            read.XSmlResDoc = new XmlDocument();
+            read.XSmlResDoc.LoadXml("<SmlFile><SmlMessage><SmlMsgHeader><transactionId Type=\"data\" Value=\"" +
+                state.RequestTID_ref.Requests.Values.Single().TID + "\"/></SmlMsgHeader><SmlGetProcParameterRes><parTree>" +
+                "<parName Type=\"data\" Value=\"" + PathList.Path["AktiveSensoren_Root"].obisNr + "\"/></parTree></SmlGetProcParameterRes></SmlMessage></SmlFile>");
+            page.Sent.Reset();
+            page.ToWizard.Clear();
+
+            Msg answer = new Msg(eCommandID.DEVICE_JOB_RESPONSE);
+            answer.deviceJob = job;
+            state.Process(answer);
+
+            context.watchdog.DisableWatchdog();
+            DeviceJob next = (DeviceJob)Assert.Single(page.ToWizard).deviceJob;
+            Assert.Contains("0x8181C78A01FF", next.getNextMsgJob().XSmlReqDoc.OuterXml);
+            Assert.Equal(CtrlState.eResponseState.READING2, state.State);
+            Assert.Equal(new[] { "0x0A01495452000012AB" }, state.ParserObj.result.searchList.Entry.Keys);
+        }
+
+        // push jobs for two servers, written in one job per server: the write is confirmed
+        // once the answers of both are in
+        [Fact]
+        public void PushJobsWrittenToTwoServersAreConfirmedOnce()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "push-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<Template><Push>" +
+                "<Server serverid=\"0x0A01495452000012AB\"><PushJob position=\"1\" intervall=\"900\" delay=\"0\" pushtarget=\"push-target\" service=\"IPT\" source=\"Active\"/></Server>" +
+                "<Server serverid=\"0x0A01495452000012AC\"><PushJob position=\"1\" intervall=\"900\" delay=\"0\" pushtarget=\"push-target\" service=\"IPT\" source=\"Active\"/></Server>" +
+                "</Push></Template>");
+            try
+            {
+                PathList.InitPathList();
+                Page page = new Page();
+                MUC_Device muc = new MUC_Device();
+                muc.ServerID = "0A01495452000012AB";
+                muc.Username = "operator";
+                muc.Password = "secret";
+                CtrlStatePush state = new CtrlStatePush(page);
+                CtrlStateContext context = new CtrlStateContext(state, muc);
+                state.context = context;
+                state.Process(new Msg(eCommandID.PROCESS));
+                Assert.True(page.Sent.WaitOne(10000), "no read job");
+                page.Sent.Reset();
+                page.ToWizard.Clear();
+                state.LoadData(file);
+                Assert.True(page.Sent.WaitOne(10000), "no write job");
+                DeviceJob job = (DeviceJob)page.ToWizard.Single().deviceJob;
+
+                // every message of each write is acknowledged
+                int writes = 0;
+                MsgJob mj;
+                while ((mj = job.getNextMsgJob()) != null)
+                {
+                    writes++;
+                    mj.current_status = DeviceStatusId.Done;
+                    mj.XSmlResDoc = new XmlDocument();
+                    mj.XSmlResDoc.LoadXml("<SmlFile>" + string.Concat(mj.XSmlReqDoc.GetElementsByTagName("transactionId").Cast<XmlElement>().Select(tid =>
+                        "<SmlMessage><SmlMsgHeader>" + tid.OuterXml + "</SmlMsgHeader><SmlAttentionRes><attentionNo Type=\"data\" Value=\"0x8181C7C7FD00\"/></SmlAttentionRes></SmlMessage>")) + "</SmlFile>");
+                }
+                Assert.Equal(2, writes);
+                Msg answer = new Msg(eCommandID.DEVICE_JOB_RESPONSE);
+                answer.deviceJob = job;
+                state.Process(answer);
+
+                context.watchdog.DisableWatchdog();
+                Assert.IsType<CtrlStateStart>(context.CurrentState);
+            }
+            finally
+            {
+                CtrlStatePush.SkipNextReading = false;
                 File.Delete(file);
             }
         }
